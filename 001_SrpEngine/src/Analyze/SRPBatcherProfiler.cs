@@ -1,0 +1,14 @@
+/*
+ * Declares SRPBatcherProfiler, a MonoBehaviour component that has no members.
+ */
+using UnityEngine;
+using UnityEngine.Rendering;
+using UnityEngine.Profiling;
+using SrpEngine.Pool;
+namespace SrpEngine.Analyze
+{
+	public class SRPBatcherProfiler : MonoBehaviour
+	{
+	}
+
+}

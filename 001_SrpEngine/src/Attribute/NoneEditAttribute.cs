@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+
+namespace SrpEngine.Attribute
+{
+    /// <summary>
+    /// Marker for a custom inspector drawer; it has no data.
+    /// </summary>
+    public class NoneEditAttribute : PropertyAttribute
+    {
+    }
+}

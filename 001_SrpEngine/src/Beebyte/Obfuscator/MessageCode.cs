@@ -1,0 +1,10 @@
+/*
+ * Message codes, where zero means a Unity reflection method was not found.
+ */
+namespace Beebyte.Obfuscator
+{
+    public enum MessageCode
+    {
+        UnityReflectionMethodNotFound = 0,
+    }
+}

@@ -1,0 +1,13 @@
+/*
+ * Quality tiers for control code, from Perfect at 0 through Low at 3.
+ */
+namespace SrpEngine.Components.Control
+{
+    public enum SrpQualityLevel
+    {
+        Perfect,
+        Good,
+        Normal,
+        Low,
+    }
+}

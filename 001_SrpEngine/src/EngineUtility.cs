@@ -1,0 +1,10 @@
+/*
+ * Declares EngineUtility, a class with no members.
+ */
+namespace SrpEngine
+{
+    public class EngineUtility
+    {
+
+    }
+}

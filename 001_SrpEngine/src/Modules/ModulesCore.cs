@@ -1,0 +1,17 @@
+using System.Diagnostics;
+using NirvanaNative;
+using SrpEngine.WebGL;
+using Unity.Collections.LowLevel.Unsafe;
+using Unity.Profiling;
+using Debug = UnityEngine.Debug;
+
+namespace SrpEngine.Modules
+{
+    /// <summary>
+    /// Empty class; it declares no members.
+    /// </summary>
+    public class ModulesCore
+    {
+
+    }
+}

@@ -1,0 +1,5 @@
+using NirvanaUtilities;
+
+public class Particle
+{
+}

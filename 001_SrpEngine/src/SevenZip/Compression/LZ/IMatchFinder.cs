@@ -1,0 +1,26 @@
+/*
+ * Contracts for a sliding window over an input stream and a match finder built on it. IMatchFinder
+ * extends IInWindowStream, so it also answers byte and match-length queries; Create sets the
+ * history and buffer sizes.
+ */
+using System.IO;
+
+namespace SevenZip.Compression.LZ
+{
+    internal interface IInWindowStream
+    {
+        void SetStream(Stream inStream);
+        void Init();
+        void ReleaseStream();
+        byte GetIndexByte(int index);
+        uint GetMatchLen(int index, uint distance, uint limit);
+        uint GetNumAvailableBytes();
+    }
+
+    internal interface IMatchFinder : IInWindowStream
+    {
+        void Create(uint historySize, uint keepAddBufferBefore, uint matchMaxLen, uint keepAddBufferAfter);
+        uint GetMatches(uint[] distances);
+        void Skip(uint num);
+    }
+}

@@ -1,0 +1,13 @@
+/*
+ * Contract for a terrain pass that culls using the pipeline context.
+ */
+using SrpEngine.Terrain.Patch;
+using UnityEngine;
+
+namespace SrpEngine.Terrain
+{
+    public interface ITerrainCullingPass
+    {
+        void Culling(PipelineContext pipelineContext);
+    }
+}

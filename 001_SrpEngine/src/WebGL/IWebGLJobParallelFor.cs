@@ -1,0 +1,15 @@
+/*
+ * Contract for a job body that is called once per loop index.
+ */
+using Unity.Collections;
+using Unity.Jobs;
+using UnityEngine;
+using UnityEngine.Jobs;
+
+namespace SrpEngine.WebGL
+{
+    public interface IWebGLJobParallelFor
+    {
+        void Execute(int forIndex);
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * An empty MonoBehaviour with no fields or behaviour of its own.
+ */
+using UnityEngine;
+using SrpEngine;
+
+public class ParticleAnimationTexMaker : MonoBehaviour {
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Lua hook
+/// </summary>
+public class WebGLLuaHook
+{
+	
+}

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.Rendering;
-using NirvanaUtilities;
-using NirvanaNative;
 using System.Collections.Generic;
 using SrpEngine.Components.Control;
 

@@ -1,4 +1,3 @@
-using NirvanaUtilities;
 
 public class Particle
 {

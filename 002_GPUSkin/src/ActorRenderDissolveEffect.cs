@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ActorRender;
 using SrpEngine;
-using NPBehave;
 using System;
 public class ActorRenderDissolveEffect: IActorRenderEffect
 {

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ActorRender;
 using SrpEngine;
-using NPBehave;
 public class ActorRenderFadeEffect : IActorRenderEffect
 {
     bool isPlaying = false;

@@ -1,22 +1,17 @@
-using YooAsset;
 using Ellavex.File;
-using Sirenix.OdinInspector.Editor.Validation;
 using Main;
 using Logic.PVP;
 using SrpEngine.WebGL;
 using Logic.Skill;
 using RankUIData = Logic.PVP.RankUIData;
-using HostSvr;
 using UnityEngine.Rendering;
 using UnityEngine.EventSystems;
 using SrpEngine.WebGL;
 using SrpEngine;
 using UnityEngine;
-using Weather;
 using Logic.Chat;
 using Logic;
 using SkillRefAssetOperation = Logic.Skill.SkillRefAssetOperation;
-using Sirenix.Utilities;
 using LuaInterface;
 
 /// <summary>

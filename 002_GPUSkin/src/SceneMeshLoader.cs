@@ -8,7 +8,6 @@ using Object = UnityEngine.Object;
 using Game.UI;
 using DG.Tweening;
 using DG.Tweening.Core;
-using DG.Tweening.Core.Enums;
 using DG.Tweening.Plugins.Options;
 using System.Collections;
 using Debug = UnityEngine.Debug;

@@ -8,7 +8,6 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using SrpEngine;
 using SrpEngine.WebGL;
-using UBlockMaker;
 using System.Collections.Generic;
 using SrpEngine.Tools;
 using Object = UnityEngine.Object;

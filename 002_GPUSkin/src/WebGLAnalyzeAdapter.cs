@@ -1,4 +1,3 @@
-using HostSvr;
 using Main.Assets;
 using Ellavex.Timing;
 using SrpEngine;

@@ -1,4 +1,3 @@
-using YooAsset;
 using UnityEngine;
 using System.Collections.Generic;
 using SrpEngine.Asset;

@@ -1,14 +1,10 @@
 using System.Linq;
-using YooAsset;
 using SrpEngine.WebGL;
 using UnityEngine;
 using SrpEngine;
 using System;
 using Logic.SceneNew.GameConfig;
-using Util;
-using OdinSerializer;
 using VALDELOR;
-using Sirenix.OdinInspector;
 using Json.Analysis;
 using LuaInterface;
 

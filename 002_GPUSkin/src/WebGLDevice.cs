@@ -6,7 +6,6 @@ using CRWASM;
 using WeChatWASM;
 using UnityEngine.SceneManagement;
 using Nirvana;
-using Windows;
 using Debug = UnityEngine.Debug;
 using IO = System.IO;
 using System.Runtime.InteropServices;

@@ -21,6 +21,7 @@ namespace SrpEngine.Modules
 
     public enum AssetMaskFlag
     {
+        None = 0,
         Default = 1 << 0, //生成
         /// <summary>
         /// 2 &lt;&lt; 0 equals 2, so the members are the single bits 1, 2, 4 and 8.

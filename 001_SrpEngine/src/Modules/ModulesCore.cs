@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using NirvanaNative;
 using SrpEngine.WebGL;
 using Unity.Collections.LowLevel.Unsafe;
 using Unity.Profiling;

@@ -61,7 +61,7 @@ namespace SrpEngine.Modules
         {
             // If the existing array can hold the request after compaction, data is moved to the
             // front instead of allocating.
-            if (buffer.Length - readPos >= capacity)
+            if (buffer.Length >= capacity)
             {
                 int num = Payload;
                 System.Array.Copy(buffer, readPos, buffer, 0, num);

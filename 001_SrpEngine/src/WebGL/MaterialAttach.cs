@@ -254,6 +254,7 @@ namespace SrpEngine.WebGL
             SRPEffect = 1,
             Actor = 2,
             Scene = 8,
+            LOD = 16, LoadingBlackHoleMap = 32,
         }
 
         public void EnableAllMaterials(MaterialAttach.EnableTriggerFlag enableTriggerFlag, bool isUseLod)

@@ -14,6 +14,7 @@ namespace SrpEngine.WebGL
             Actor,
             Effect,
             Scene,
+            Owner, SceneObstacle,
         }
 
         private static Dictionary<Renderer, RendererTag> renderDic = new Dictionary<Renderer, RendererTag>();

@@ -1,7 +1,6 @@
 using System.Text;
 using System;
 using UnityEngine;
-using NirvanaNative;
 
 namespace SrpEngine.WebGL
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using nirvana;
 using System.Diagnostics;
 using System.Text;
 using SrpEngine.Modules;

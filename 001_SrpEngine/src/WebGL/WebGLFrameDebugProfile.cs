@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using nirvana;
 using System;
 using System.Text;
 using SrpEngine.Modules;

@@ -26,6 +26,7 @@ namespace SrpEngine.WebGL
             LoginStep_StartGame = 2,
             LoginStep_CloseLoginView = 3,
             LoginStep_EnterGameScene = 4,
+            Normal = LoginStep_EnterGameScene,
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using nirvana;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Text;

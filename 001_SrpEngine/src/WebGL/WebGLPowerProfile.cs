@@ -1,6 +1,5 @@
 #if UNITY_WEBGL
 using System.Collections.Generic;
-using NirvanaMath;
 using UnityEngine;
 using UnityEngine.Events;
 using SrpEngine.Modules;

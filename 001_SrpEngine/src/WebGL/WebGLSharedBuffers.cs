@@ -42,6 +42,7 @@ namespace SrpEngine.WebGL
             Immediate,
             Delay,
             DonotDestory,
+            Immediately = Immediate, CLUA = Immediate,
         }
 
         public class SharedBuffer

@@ -1,0 +1,102 @@
+// Stand-in for Unity's Sprite, SpriteAtlas, AnimationClip, Avatar, ShaderVariantCollection, the experimental
+// ShaderWarmup, Timeline's AnimationTrack, PlayableDirector and Input: only the members this project calls.
+// A SpriteAtlas loaded from a bundle packs that bundle's `name:Sprite` entries; GetSprite returns a clone.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Playables;
+
+namespace UnityEngine
+{
+    public sealed partial class Sprite : Object
+    {
+        public Texture2D texture { get; internal set; }
+        public Rect rect { get; internal set; }
+        public Vector2[] vertices { get; internal set; } = new Vector2[0];
+        public ushort[] triangles { get; internal set; } = new ushort[0];
+        public Vector2[] uv { get; internal set; } = new Vector2[0];
+    }
+
+    public partial class AnimationClip : Object
+    {
+        public float length { get; set; }
+    }
+
+    public partial class Avatar : Object { }
+
+    public sealed partial class ShaderVariantCollection : Object { }
+
+    public static partial class Input
+    {
+        public static bool touchSupported => false;
+        public static int touchCount => 0;
+        public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
+    }
+}
+
+namespace UnityEngine.U2D
+{
+    public partial class SpriteAtlas : Object
+    {
+        internal AssetBundle m_Bundle;
+        public Sprite GetSprite(string name)
+        {
+            var s = m_Bundle != null && AssetBundle.s_loaded.Contains(m_Bundle) ? m_Bundle.LoadAsset<Sprite>(name) : null;
+            if (s == null) return null;
+            var clone = Instantiate(s);
+            clone.name = s.name + "(Clone)";
+            return clone;
+        }
+    }
+}
+
+namespace UnityEngine.Experimental.Rendering
+{
+    public partial struct ShaderWarmupSetup
+    {
+        public global::UnityEngine.Rendering.VertexAttributeDescriptor[] vdecl;
+    }
+
+    public static partial class ShaderWarmup
+    {
+        public static void WarmupShaderFromCollection(ShaderVariantCollection collection, Shader shader, ShaderWarmupSetup setup)
+        {
+            if (collection == null || shader == null) throw new ArgumentNullException(collection == null ? nameof(collection) : nameof(shader));
+        }
+    }
+}
+
+namespace UnityEngine.Playables
+{
+    public enum PlayState { Paused = 0, Playing = 1, Delayed = 2 }
+
+    public partial class PlayableAsset : ScriptableObject { }
+
+    public partial class PlayableDirector : Behaviour
+    {
+        public bool playOnAwake { get; set; } = true;
+        public PlayState state { get; private set; } = PlayState.Paused;
+        public void Play() => state = PlayState.Playing;
+        public void Stop() => state = PlayState.Paused;
+    }
+}
+
+namespace UnityEngine.Timeline
+{
+    public partial class TimelineClip
+    {
+        public Object asset { get; set; }
+    }
+
+    public partial class TrackAsset : PlayableAsset
+    {
+        internal readonly List<TimelineClip> m_Clips = new List<TimelineClip>();
+        public IEnumerable<TimelineClip> GetClips() => m_Clips;
+    }
+
+    public partial class AnimationTrack : TrackAsset { }
+
+    public partial class AnimationPlayableAsset : PlayableAsset
+    {
+        public AnimationClip clip { get; set; }
+    }
+}

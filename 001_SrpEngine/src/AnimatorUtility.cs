@@ -62,6 +62,14 @@ namespace SrpEngine
             return false;
         }
 
+        // The first layer that holds the state (IsExistsState has checked there is one).
+        private static int GetStateLayer(Animator animator, int stateId)
+        {
+            int i = 0;
+            while (i < animator.layerCount - 1 && !animator.HasState(i, stateId)) i++;
+            return i;
+        }
+
         private static bool TryGetAnimatorSharedController(Animator animator,
             out RuntimeAnimatorController sharedControlller)
         {
@@ -291,7 +299,7 @@ namespace SrpEngine
             // Nothing is changed when no layer holds a state with this hash.
             if (IsExistsState(animator, stateId))
             {
-                animator.SetLayerWeight(stateId, value);
+                animator.SetLayerWeight(GetStateLayer(animator, stateId), value);
             }
         }
 
@@ -302,7 +310,7 @@ namespace SrpEngine
 
             if (IsExistsState(animator, stateId))
             {
-                animator.SetLayerWeight(stateId, value);
+                animator.SetLayerWeight(GetStateLayer(animator, stateId), value);
             }
         }
 

@@ -532,7 +532,7 @@ namespace SrpEngine {
                 return vpMatrixCpu;
             }
 
-            vpMatrixCpu = CameraUtility.GetGpuVpMatrix(pipelineContext.camera, false);
+            vpMatrixCpu = CameraUtility.GetCpuVpMatrix(pipelineContext.camera);
 
             pipelineContext.calcedFlag |= CameraCalcedFlag.CPUVpMatrix;
             return vpMatrixCpu;

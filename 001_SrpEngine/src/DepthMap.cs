@@ -90,7 +90,7 @@ namespace SrpEngine
 			{
 				drawMode = DrawMode.DelayBlit;
 			}
-			else if(CaldadexRenderPipelineAsset.DepthMapOption.Automatic == depthMapOption)
+			else if(CaldadexRenderPipelineAsset.DepthMapOption.Auto == depthMapOption)
 			{
 				// ExpensivePreDepthMap is tested first, so a camera carrying both flags gets
 				// PreDraw, and one with neither gets no depth. An option outside the three handled

@@ -323,7 +323,7 @@ namespace SrpEngine
             {
                 return false;
             }
-            return pipelineContext.srpFeaturesSettings.IsQualityEnable(featureItem.featureName, featureItem.featureType);
+            return pipelineContext.srpFeaturesSettings.IsQualityEnable(featureItem.featureType.FullName, featureItem.featureType);
         }
 
 

@@ -18,5 +18,10 @@ namespace SrpEngine
         AfterRenderingTransparents,
         BeforeRenderingPostProcessing,
         AfterRenderingPostProcessing,
+        // Names other callers use for the same points.
+        BeforeRendering = BeforeEarlyDrawPass, BeforeOpaque = BeforeEarlyDrawPass, OpaqueBeforeRender = BeforeEarlyDrawPass, ShadowCasterAfterRender = BeforeEarlyDrawPass,
+        AfterOpaque = AfterRenderingOpaques, OpaqueAfterRender = AfterRenderingOpaques, AfterRenderingSkybox = BeforeRenderingTransparents,
+        BeforeBlur = BeforeRenderingPostProcessing, AfterBlur = AfterRenderingPostProcessing, AfterCamera = AfterRenderingPostProcessing,
+        AfterRendering = AfterRenderingPostProcessing, LastPass = AfterRenderingPostProcessing,
     };
 }

@@ -69,6 +69,7 @@ namespace SrpEngine
         ShadowReceive = 1 << 8,
         UIBloom = 1 << 9,
         NoBloom = 1 << 10,
+        AlwaysRendering = ~0, Everything = AlwaysRendering, ReflectionRenderer = Reflection, Layer1 = Reflection, UI = Default,
     }
 }
 
@@ -77,6 +78,7 @@ namespace SrpEngine.Particle
     public enum MoveType
     {
         TargetDistance,
+        AxesGradiant = TargetDistance,
         Square,
         Curve,
     }
@@ -96,12 +98,14 @@ namespace SrpEngine.Particle
     public enum ParticleScaleType
     {
         TargetScale,
+        AxesGradiant = TargetScale,
         Curve,
     }
 
     public enum ParticleRotationType
     {
         TargetEuler,
+        Fixed = TargetEuler,
         Curve,
     }
 
@@ -115,6 +119,7 @@ namespace SrpEngine.Particle
         Mesh,
         LoopMesh,
         Particle,
+        Normal = Particle,
     }
 
 

@@ -20,6 +20,7 @@ namespace SrpEngine
     {
         Off,
         Wave,
+        WaveSphere,
     }
 
     /// <summary>
@@ -64,6 +65,7 @@ namespace SrpEngine
         UICamera = 4,
         UISceneCamera = 5,
         Max = 6,
+        None = Untagged,
     }
 
     /// <summary>
@@ -78,6 +80,7 @@ namespace SrpEngine
         MainCamera = 1 << (int)CameraTag.MainCamera,
         UICamera = 1 << (int)CameraTag.UICamera,
         UISceneCamera = 1 << (int)CameraTag.UISceneCamera,
+        Main = MainCamera, ONLY_MAIN_CAMERA_TAG = MainCamera, GAME_CAMERA = MainCamera, UI = UICamera, CT_UI = UICamera,
     }
 
     /// <summary>
@@ -149,6 +152,7 @@ namespace SrpEngine
         RFloat = RenderTextureFormat.RFloat,
         RHalf = RenderTextureFormat.RHalf,
         RGB111110Float = RenderTextureFormat.RGB111110Float,
+        R11G11B10 = RGB111110Float,
     }
 
     public enum GPUDrivenFlag
@@ -209,7 +213,8 @@ namespace SrpEngine
         Percent40 = 40,
         Percent30 = 30,
         Percent20 = 20,
-        Percent10 = 10
+        Percent10 = 10,
+        Size50 = Percent50, half = Percent50, One = Full, Default = Full, ScreenSize = Full, Large = Full,
     }
 
     /// <summary>

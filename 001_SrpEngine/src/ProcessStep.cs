@@ -16,5 +16,6 @@ namespace SrpEngine
         CamerRenderEnd,
         MonitorRenderEnd,
         PipelineDispose,
+        ExecuteBefore = CameraRenderBegin,
     }
 }

@@ -127,17 +127,13 @@ namespace SrpEngine{
         private void RenderToRT(PipelineContext pipelineContext)
         {
             CommandBuffer cmd = CommandBufferPool.Get("Reflection");
-            // This command buffer is executed while still empty, before the temporary RT request
-            // is added to it.
-            pipelineContext.context.ExecuteCommandBuffer(cmd);
 
             var desc = RenderTextures.GetColorRtDescriptor(pipelineContext, rtDimensionSize, false);
             desc.colorFormat = RenderTextures.GetRenderTextureFormat(colorRtForamt, false);
             desc.depthBufferBits = (int)DepthBits.Depth16;
             
-            // The RT request is recorded after the buffer was executed and is never executed
-            // itself.
             cmd.GetTemporaryRT(rtHandle.id, desc);
+            pipelineContext.context.ExecuteCommandBuffer(cmd);
 
             // 设置并清屏
             RenderTarget.Instance.PushColorRt(pipelineContext, rtHandle.Identifier(),RenderBufferAction.ColorOnlyStoreClearAll);

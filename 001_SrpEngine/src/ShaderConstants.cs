@@ -35,8 +35,8 @@ namespace SrpEngine
 
         public void Execute(ProcessStep processStep, PipelineContext pipelineContext)
         {
-            // Steps other than RenderEngine and CamerRender fall through and set nothing.
-            if (ProcessStep.RenderEngine == processStep)
+            // Steps other than MonitorRenderBegin and CamerRender fall through and set nothing.
+            if (ProcessStep.MonitorRenderBegin == processStep)
             {
                 OnMonitorRender(pipelineContext);
             }

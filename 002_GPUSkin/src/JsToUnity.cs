@@ -1,17 +1,9 @@
-using Ellavex.File;
-using Main;
-using Logic.PVP;
 using SrpEngine.WebGL;
-using Logic.Skill;
-using RankUIData = Logic.PVP.RankUIData;
 using UnityEngine.Rendering;
 using UnityEngine.EventSystems;
 using SrpEngine.WebGL;
 using SrpEngine;
 using UnityEngine;
-using Logic.Chat;
-using Logic;
-using SkillRefAssetOperation = Logic.Skill.SkillRefAssetOperation;
 using LuaInterface;
 
 /// <summary>

@@ -12,7 +12,6 @@ public class SafeAreaAdpater : MonoBehaviour
 {
     private static Action safeAreaChanged;
     private static Rect lastArea;
-    private static int lastFrame = -1;
 
     private Rect appliedArea;
 
@@ -45,12 +44,11 @@ public class SafeAreaAdpater : MonoBehaviour
         WebGLDevice.GetScreenSafeArea(out area, out width, out height);
         if (width <= 0 || height <= 0) return;
 
-        // The first adapter to notice a new area in a frame runs the callback once for all.
-        if (area != lastArea && lastFrame != Time.frameCount)
+        // The first adapter to notice a new area runs the callback, once for all adapters.
+        if (area != lastArea)
         {
             bool first = lastArea.width <= 0;
             lastArea = area;
-            lastFrame = Time.frameCount;
             if (!first) safeAreaChanged?.Invoke();
         }
         if (area == appliedArea) return;

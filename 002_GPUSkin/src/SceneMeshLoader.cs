@@ -5,7 +5,6 @@ using SrpEngine;
 using SrpEngine.WebGL;
 using SrpEngine.Modules;
 using Object = UnityEngine.Object;
-using Game.UI;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;

@@ -1,15 +1,11 @@
 using System;
 using DG.Tweening;
 using Game;
-using Game.Entities;
-using Game.Services.Manager;
-using Game.UI;
 using UnityEngine;
 using UnityEngine.Rendering;
 using SrpEngine;
 using SrpEngine.WebGL;
 using System.Collections.Generic;
-using SrpEngine.Tools;
 using Object = UnityEngine.Object;
 
 /// <summary>

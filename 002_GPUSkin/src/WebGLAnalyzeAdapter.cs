@@ -1,5 +1,3 @@
-using Main.Assets;
-using Ellavex.Timing;
 using SrpEngine;
 using SrpEngine.WebGL;
 using UnityEngine;

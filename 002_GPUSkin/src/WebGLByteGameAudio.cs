@@ -1,13 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SrpEngine.Asset;
 using SrpEngine;
 using System.Collections;
 using SrpEngine.WebGL;
 using System;
-using SrpEngine.WxSupport;
-using AudioduleEnum = SrpEngine.AudioduleEnum;
-using Logic.SceneNew.Time;
 using LuaInterface;
 
 /// <summary>

@@ -3,7 +3,6 @@ using SrpEngine.WebGL;
 using UnityEngine;
 using SrpEngine;
 using System;
-using Logic.SceneNew.GameConfig;
 using VALDELOR;
 using Json.Analysis;
 using LuaInterface;

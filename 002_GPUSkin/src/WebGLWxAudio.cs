@@ -1,5 +1,4 @@
 using LuaInterface;
-using SrpEngine.Exceptions;
 using SrpEngine.Modules;
 using SrpEngine.WebGL;
 using System;

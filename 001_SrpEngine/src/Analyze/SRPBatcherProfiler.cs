@@ -4,7 +4,6 @@
 using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.Profiling;
-using SrpEngine.Pool;
 namespace SrpEngine.Analyze
 {
 	public class SRPBatcherProfiler : MonoBehaviour

@@ -8,5 +8,6 @@ namespace SrpEngine.EasyButtons
         AlwaysEnabled = 0,
         EnabledInPlayMode = 1,
         DisabledInPlayMode = 2,
+        AlwaysClickable = AlwaysEnabled,
     }
 }

@@ -53,7 +53,7 @@ namespace SrpEngine.LOD
             for (int i = 0; i < levelCount; i++)
             {
                 var mesh = list[i];
-                if (null != mesh && ShouldRelease(levelCount, offsetLevel))
+                if (null != mesh && ShouldRelease(levelCount, i))
                 {
                     assetLoader.ReleaseObject(mesh);
                 }

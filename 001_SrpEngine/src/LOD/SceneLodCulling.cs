@@ -248,7 +248,7 @@ namespace SrpEngine.LOD
             // If nothing is cached, a load is started and the original mesh is shown meanwhile.
             if (!meshPool.TryGetMesh(meshInfo.key, lodLevel, out var replaceMesh, out var loadedLod))
             {
-                meshPool.LoadMesh(ref meshInfo, lodLevel);
+                meshPool.LoadMesh(ref meshInfo, lodLevel, true);
                 SetSharedMesh(renderer, renderer.originalMesh, 0);
                 return sharedMesh != renderer.GetSharedMesh();
             }
@@ -258,7 +258,7 @@ namespace SrpEngine.LOD
             SetSharedMesh(renderer, replaceMesh, loadedLod);
             if (loadedLod != lodLevel)
             {
-                meshPool.LoadMesh(ref meshInfo, lodLevel);
+                meshPool.LoadMesh(ref meshInfo, lodLevel, true);
             }
             return sharedMesh != renderer.GetSharedMesh();
         }

@@ -137,7 +137,7 @@ namespace SrpEngine.Modules
         public void OnEffectEnable(SRPEffect effect)
         {
             WebGLProfiles.OnEffectEnable(effect);
-            if((effect.assetMask & (int)AssetMaskFlag.SoftParticle) != 0)
+            if((effect.assetMask & AssetMaskFlag.SoftParticle) != 0)
             {
                 // Enable and disable must be paired, or the counter drifts and the depth map stays
                 // requested or is dropped.
@@ -147,7 +147,7 @@ namespace SrpEngine.Modules
         public void OnEffectDisable(SRPEffect effect)
         {
             WebGLProfiles.OnEffectDisable(effect);
-            if ((effect.assetMask & (int)AssetMaskFlag.SoftParticle) != 0)
+            if ((effect.assetMask & AssetMaskFlag.SoftParticle) != 0)
             {
                 softParticleEffect--;
             }
@@ -226,7 +226,7 @@ namespace SrpEngine.Modules
 
             // 场景特效请在预制里调，这样可以代码选中该预制Override到Sence
             // SceneFx无法实现动态排序，因为代码里的Order一旦选中只被序列化一次，暂时未发现用该方式更新场景特效层级
-            if ((sRPEffect.assetMask & (int)AssetMaskFlag.Scene) != 0)
+            if ((sRPEffect.assetMask & AssetMaskFlag.Scene) != 0)
             {
                 return;
             }

@@ -1,7 +1,6 @@
 /*
  * Contract for a terrain pass that culls using the pipeline context.
  */
-using SrpEngine.Terrain.Patch;
 using UnityEngine;
 
 namespace SrpEngine.Terrain

@@ -2,7 +2,6 @@
  * Contract for a terrain draw pass. Prepare, PreDraw, Draw and Release take the pipeline context;
  * SetDirty and Dispose take nothing.
  */
-using SrpEngine.Terrain.Patch;
 using UnityEngine;
 
 namespace SrpEngine.Terrain

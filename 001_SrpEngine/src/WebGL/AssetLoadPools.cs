@@ -277,11 +277,10 @@ namespace SrpEngine.WebGL
             if (!assetItemIdDic.TryGetValue(assetItemId, out assetItem) || null == assetItem.asset)
             {
                 UnityEngine.Debug.LogErrorFormat("[AssetLoadPool] TryGetAsset 失败，AB包资源可能未在池中！ {0}, {1}, {2}", bundleName, assetName, type);
+                Release(assetItemId);
                 return null;
             }
-            // LoadAsset already added one reference, so a successful call holds two and needs two
-            // Releases; a failure still leaves the first.
-            assetItem.refCount++;
+            // The reference LoadAsset added is the caller's, dropped by one Release.
             return assetItem.asset;
         }
 
@@ -296,7 +295,7 @@ namespace SrpEngine.WebGL
             return InternalLoadAsset(StringPool.IdToLuaString(bundleNameId), StringPool.IdToLuaString(assetNameId), type, complete, loadPriority, isRetryDownloadAgain);
         }
 
-        public static int LoadAsset(string bundleName, string assetName, System.Type type, Action<int, UnityEngine.Object> complete, WebGLLoadUtility.LoadPriority loadPriority, bool isRetryDownloadAgain)
+        public static int LoadAsset(string bundleName, string assetName, System.Type type, Action<int, UnityEngine.Object> complete, WebGLLoadUtility.LoadPriority loadPriority, bool isRetryDownloadAgain = false)
         {
             return InternalLoadAsset(bundleName, assetName, type, complete, loadPriority, isRetryDownloadAgain);
         }

@@ -5,8 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
-using WebGLConst;
-using WebGLLoadUtility = WebGLBundlePreload.WebGLLoadUtility;
+using WebGLBundlePreload = SrpEngine.WebGL;
 
 namespace SrpEngine.WebGL
 {
@@ -1097,6 +1096,7 @@ namespace SrpEngine.WebGL
             if (SRPTime.GetFrameTime() - goItem.lastAddExpTime >= addExpLimitTime)
             {
                 goItem.lifeExp += addExpOnUes;
+                goItem.lastAddExpTime = SRPTime.GetFrameTime();
                 if (goItem.lifeExp >= lifeLevelUpExps[goItem.lifeLevel] &&
                     goItem.lifeLevel < lifeLevelUpExps.Length - 1)
                 {

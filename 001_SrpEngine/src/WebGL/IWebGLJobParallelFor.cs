@@ -2,9 +2,7 @@
  * Contract for a job body that is called once per loop index.
  */
 using Unity.Collections;
-using Unity.Jobs;
 using UnityEngine;
-using UnityEngine.Jobs;
 
 namespace SrpEngine.WebGL
 {

@@ -28,7 +28,7 @@ namespace SrpEngine.WebGL
         /// Pooled items are cleared on release so their dictionaries and state arrays can be
         /// reused.
         /// </summary>
-        private static ObjectPool<AttachItem> attachItemPool = new ObjectPool<AttachItem>((l) => {l.Clear(); });
+        private static SrpEngine.ObjectPool<AttachItem> attachItemPool = new SrpEngine.ObjectPool<AttachItem>((l) => {l.Clear(); });
         private bool isUseLod;
 
         private void TryInitialize()

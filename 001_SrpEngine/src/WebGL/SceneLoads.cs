@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.SceneManagement;
 using UnityEngine.Pool;
 using SrpEngine;
@@ -214,6 +213,12 @@ namespace SrpEngine.WebGL
                         additiveSceneDic.Remove(sceneItem.unitySceneName);
                     }
                     sceneItem.loadComplete(false);
+                    // A failed single load leaves the queue so the next one can start.
+                    if (sceneItem.loadSceneMode == LoadSceneMode.Single)
+                    {
+                        loadSingleModeQueue.Dequeue();
+                        TryLoadNextScene();
+                    }
                     return;
                 }
                 else

@@ -254,7 +254,7 @@ namespace SrpEngine.WebGL
                 new VertexAttributeDescriptor(VertexAttribute.Color, VertexAttributeFormat.UNorm8, 4, 1)
             };
             setup.vdecl = list.ToArray();
-            ShaderWarmup.WarmupShaderFromCollection(collection, shader, setup);
+            UnityEngine.Experimental.Rendering.ShaderWarmup.WarmupShaderFromCollection(collection, shader, setup);
 
             float costTime = Time.realtimeSinceStartup - startTime;
             WebGLLoginLog.LogStep(string.Format("[ShaderWarmup] InternalWarmup Succ {0}, {1}, costTime={2}", material.name, shader.name, costTime));

@@ -126,10 +126,10 @@ namespace SrpEngine.WebGL {
             // Caps loads started per frame across all priorities; the per-priority caps below are
             // separate limits for each priority.
             setting.maxTotalLoadCountInFrame = 7;     //如果在加载其他资源时触发，可能下载变深卡顿
-            setting.maxLoadCountInFrames[(int)WebGLLoadUtility.LoadPriority.WxSync] = 8;  //不能设一个
-            setting.maxLoadCountInFrames[(int)WebGLLoadUtility.LoadPriority.UIRenderSync] = 5;  //不能设一个
-            setting.maxLoadCountInFrames[(int)WebGLLoadUtility.LoadPriority.UISync] = 3;  //不能设一个
-            setting.maxLoadCountInFrames[(int)WebGLLoadUtility.LoadPriority.UISprite] = 1;  //不能设一个
+            setting.maxLoadCountInFrames[(int)WebGLAssetPools.LimitCountGroup.Sync] = 8;  //不能设一个
+            setting.maxLoadCountInFrames[(int)WebGLAssetPools.LimitCountGroup.High] = 5;  //不能设一个
+            setting.maxLoadCountInFrames[(int)WebGLAssetPools.LimitCountGroup.Middle] = 3;  //不能设一个
+            setting.maxLoadCountInFrames[(int)WebGLAssetPools.LimitCountGroup.Low] = 1;  //不能设一个
             setting.assetPool = this;
             setting.isLog = false;
             pools.Initialize(typeof(SpriteAtlas), setting);

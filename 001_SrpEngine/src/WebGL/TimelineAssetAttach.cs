@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.Timeline;
-using SrpEngine.Core.WebGL.Memory;
 
 namespace SrpEngine.WebGL
 {

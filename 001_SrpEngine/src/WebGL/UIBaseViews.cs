@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
-using SrpEngine.Core.WebGL.Memory;
 
 namespace SrpEngine.WebGL
 {

@@ -4,7 +4,6 @@ using UnityEngine;
 using SrpEngine.Modules;
 using UnityEngine.Events;
 using UnityEngine.U2D;
-using UnityEngine.Serialization;
 
 namespace SrpEngine.WebGL
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Unity.Mathematics;
 using SrpEngine.Culling;
-using SrpEngine.Loader;
 
 namespace SrpEngine.WebGL
 {

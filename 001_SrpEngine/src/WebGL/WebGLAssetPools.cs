@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SrpEngine.FrameWork.Base;
 using SrpEngine.Modules;
 using UnityEngine;
 using UnityEngine.Events;
@@ -217,7 +216,7 @@ namespace SrpEngine.WebGL
                 // item is rebuilt here on re-download after UnloadFalse or failure.
                 depAbItems.Clear();
                 var depArray = WebGLAssetBundleManifest.GetABDepList(this.bundleName);
-                var depLength = depArray.Length;
+                var depLength = depArray.Count;
                 for(var i = 0; i < depLength; i++)
                 {
                     var depName = depArray[i];

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Text;
-using SrpEngine.AssetBundlePatch;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using SrpEngine.Launch;
 using SrpEngine.Modules;
 
 namespace SrpEngine.WebGL

@@ -4,6 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
+using SrpEngine.Modules;
 
 namespace SrpEngine.WebGL
 {

@@ -153,7 +153,7 @@ namespace SrpEngine.WebGL
                     var reportStr = string.Empty;
                     if(isUseCompress)
                     {
-                        reportStr = string.Format("{0},{1},{2}", nameIndex, costTime, callTime);
+                        reportStr = string.Format("{0},{1},{2},\n", nameIndex, costTime, callTime);
                     }
                     else
                     {
@@ -161,21 +161,19 @@ namespace SrpEngine.WebGL
                     }
                     reportStringBuilder.Append(reportStr);
                 }
-                // Completion is only reached from inside the loop, so with no records
-                // isStepReporting stays set and the callback never runs.
-                if (stepReportCount == recordNameIndexList.Count)
-                {
-                    OnStepReportComplete();
-                }
+            }
+            if (stepReportCount == recordNameIndexList.Count)
+            {
+                OnStepReportComplete();
             }
         }
 
         private void OnStepReportComplete()
         {
             isStepReporting = false;
-            // Drops the trailing ",\n" plus one more character before closing the array; in
-            // compressed mode this trims the record text instead.
-            reportStringBuilder.Remove(reportStringBuilder.Length - 3, 3);
+            // Drops the trailing ",\n" of the last entry, if any, before closing the array.
+            if (reportStringBuilder[reportStringBuilder.Length - 2] == ',')
+                reportStringBuilder.Remove(reportStringBuilder.Length - 2, 2);
             reportStringBuilder.Append("]}");
 
             string text = reportStringBuilder.ToString();

@@ -67,9 +67,7 @@ namespace SrpEngine.WebGL
             item.recordType = RecordType.Event;
             item.reqDownloadTime = SRPTime.GetFrameTime();
             this.downloadList.Add(item);
-            // The set stores the decorated name, while the lookup above checks the raw eventName,
-            // so the two forms must match for the duplicate check to work.
-            eventSet.Add(item.name);
+            eventSet.Add(eventName);
         }
         #endregion
 

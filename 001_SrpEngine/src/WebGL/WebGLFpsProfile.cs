@@ -334,23 +334,24 @@ namespace SrpEngine.WebGL
             {
                 total += (long)recordList[i].maxLuaFrameTime * 1000 / Freq;
             }
-            // Divides by recordList.Count, so with no records this throws DivideByZeroException.
-            // Integer division also drops parts of a millisecond.
-            return total / recordList.Count;
+            // Integer division drops parts of a millisecond; no records give 0.
+            return recordList.Count > 0 ? total / recordList.Count : 0;
         }
 
 
         public override void GenerateReport(StringBuilder stringBuilder, System.Action<bool, string> callBack)
         {
-            // Report fills generateData, so it has to run before the summary lines below are
-            // written.
-            Report(callBack);
-            stringBuilder.AppendLine();
-            stringBuilder.AppendLine("【CPU性能】");
-            stringBuilder.AppendLine($"平均帧率: {generateData.avgFps.ToString("0.0f")},  1%Low：{generateData.lowFps.ToString("0.0f")}");
-            long freq = System.Diagnostics.Stopwatch.Frequency;
-            long maxLuaTime = (long)generateData.maxLuaFrameTime * 1000 / freq;
-            stringBuilder.AppendLine($"Lua平均耗时: {generateData.luaAvgCost}ms,  最大耗时：{maxLuaTime}ms");
+            // Report fills generateData; the summary is written once its upload calls back.
+            Report((isSucc, info) =>
+            {
+                stringBuilder.AppendLine();
+                stringBuilder.AppendLine("【CPU性能】");
+                stringBuilder.AppendLine($"平均帧率: {generateData.avgFps.ToString("0.0")},  1%Low：{generateData.lowFps.ToString("0.0")}");
+                long freq = System.Diagnostics.Stopwatch.Frequency;
+                long maxLuaTime = (long)generateData.maxLuaFrameTime * 1000 / freq;
+                stringBuilder.AppendLine($"Lua平均耗时: {generateData.luaAvgCost}ms,  最大耗时：{maxLuaTime}ms");
+                callBack(isSucc, info);
+            });
         }
 
         class GenerateData

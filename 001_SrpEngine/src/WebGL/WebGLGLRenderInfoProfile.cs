@@ -388,9 +388,7 @@ namespace SrpEngine.WebGL
             for (int i = 0; i < renderInfoList.Count; i++)
             {
                 RenderInfo renderInfo = renderInfoList[i];
-                // This format has no trailing comma, unlike the other graphs, so event text joins
-                // the UI column.
-                stringBuilder.Append(string.Format("{0},{1},{2},{3},{4}",
+                stringBuilder.Append(string.Format("{0},{1},{2},{3},{4},",
                 renderInfo.glCmdCount,
                 renderInfo.shaderGLCmdCounts[(int)GLShaderType.Scene],
                 renderInfo.shaderGLCmdCounts[(int)GLShaderType.Role],

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
-using SrpEngine.Core;
-using SrpEngine.Debugging;
 using Unity.Collections;
 using Unity.Collections.LowLevel.Unsafe;
 using UnityEngine;
@@ -178,9 +176,8 @@ namespace SrpEngine.WebGL
                 OnWriteCacheFail(writeCacheItem);
                 return;
             }
-            // The file is checked against the expected size, compared in "kb" units as
-            // FilesUtility reports them.
-            if (FilesUtility.GetFileSize(writePath, "kb") != writeCacheItem.size)
+            // The file is checked against the expected size in bytes.
+            if (FilesUtility.GetFileSize(writePath, "b") != writeCacheItem.size)
             {
                 OnWriteCacheFail(writeCacheItem);
                 return;

@@ -144,7 +144,6 @@ namespace SrpEngine.WebGL
                 loadPriority = LoadPriority.Normal;
                 limitCountGroupIndex = -1;
                 loadRequesterFlag = 0;
-                isOffDownloadLoginAttachLzma = false;
                 frameOnAddQueue = 0;
 
                 ListPool<Action<AssetBundle, LoadResult> >.Release(completes);

@@ -518,16 +518,14 @@ namespace SrpEngine.WebGL
                 {
                     decompressStream.Seek(headEndPos + abPosStart, SeekOrigin.Begin);
                     decompressStream.Read(abBuffer.bytes, 0, abSize);
-                    // The whole shared buffer is passed, not just abSize bytes, so the bytes after
-                    // abSize belong to earlier, larger bundles.
-                    var ab = AssetBundle.LoadFromMemory(abBuffer.bytes);
+                    var ab = AssetBundle.LoadFromMemory(abBuffer.bytes[..abSize]);
 
                     WebGLBundleCache.CacheAssetBundle(abName, ab, abSize);
                     // The take-and-delayed-release pair keeps the new bundle alive for 300 and
                     // then lets it be freed, along with the archive reference, if no one else
                     // holds it.
                     WebGLBundleCache.GetAssetBundle(abName);
-                    WebGLBundleCache.DelayReleaseAssetBundle(abName, 300, releaseLzmaRef: true);
+                    WebGLBundleCache.DelayReleaseAssetBundle(abName, 300, isOnlyTryUnloadTrue: true);
 
                     (WebGLProfiles.GetProfile(WebGLProfileType.WebGLDownloadProfile) as WebGLDownloadProfile).OnUnCompressLzma(lzmaName, abName, abSize);
 
@@ -997,7 +995,7 @@ namespace SrpEngine.WebGL
             int indexSize = (int)(indexNum * sizeof(ushort) * 8);
             // Assumes every vertex attribute is a 4-byte float and only submesh 0's indices at 16
             // bits.
-            int vertexSize = vertexNum * attrNum * sizeof(float) * 32;
+            int vertexSize = vertexNum * attrNum * sizeof(float) * 8;
 
             return (int)System.Math.Round((double)((indexSize + vertexSize) / 8f));
         }

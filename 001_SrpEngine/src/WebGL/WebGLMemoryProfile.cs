@@ -272,7 +272,7 @@ namespace SrpEngine.WebGL
         private void AnalyzeReport(StringBuilder stringBuilder)
         {
             stringBuilder.AppendLine();
-            stringBuilder.AppendLine("【GLRenderInfo】");
+            stringBuilder.AppendLine("【Memory】");
             stringBuilder.AppendLine(string.Format("内存峰值：Reserve:{0}, Mono:{1}, Graphic:{2}, Lua:{3}", 
                 generateData.reserve.ToString("0.0"), generateData.mono.ToString("0.0"), generateData.graphic.ToString("0.0"), generateData.lua.ToString("0.0")));
         }

@@ -169,6 +169,8 @@ namespace SrpEngine.WebGL
                 recordIndex++;
                 psRecord.totalActiveTime += effectItem.totalActiveTime;
             }
+            // The time is now in the records, so a later report or destroy does not add it again.
+            effectItem.totalActiveTime = 0;
         }
 
         private void Report(Action<bool, string> callback = null)

@@ -181,6 +181,7 @@ namespace SrpEngine.WebGL
             //开始上报开销
             reportStringBuilder = new StringBuilder();
             reportStringBuilder.Append("{\n\"traceEvents\": [\n");
+            stepReportCount = 0;
             isStepReporting = true;
 
             reportCallback = callBack;
@@ -222,13 +223,10 @@ namespace SrpEngine.WebGL
                     reportLine = string.Format("{{\"name\": \"{0}\", \"ph\": \"X\", \"dur\": {1}, \"ts\": {2}, \"pid\": 1}},\n", name, costTime, beginTime);
                     reportStringBuilder.Append(reportLine);
                 }
-                
-                // The report only finishes once a record is processed. If nothing was recorded,
-                // the loop never runs and the callback is never invoked.
-                if (stepReportCount == recordNameIndexList.Count)
-                {
-                    OnStepReportComplete();
-                }
+            }
+            if (stepReportCount == recordNameIndexList.Count)
+            {
+                OnStepReportComplete();
             }
         }
         
@@ -236,9 +234,9 @@ namespace SrpEngine.WebGL
         {
             isStepReporting = false;
 
-            // Removes the trailing ",\n" plus one more character before closing the array. This
-            // assumes at least one entry was appended.
-            reportStringBuilder.Remove(reportStringBuilder.Length - 3, 3);
+            // Drops the trailing ",\n" of the last entry, if any, before closing the array.
+            if (reportStringBuilder[reportStringBuilder.Length - 2] == ',')
+                reportStringBuilder.Remove(reportStringBuilder.Length - 2, 2);
             reportStringBuilder.Append("]}");
 
             string content = reportStringBuilder.ToString();
@@ -250,9 +248,7 @@ namespace SrpEngine.WebGL
                     {
                         if (succ)
                         {
-                            // The records are kept when the upload fails, but stepReportCount is
-                            // never reset, so a later report resumes after the records already
-                            // processed.
+                            // The records are kept when the upload fails and sent again by a later report.
                             recordNameIndexList.Clear();
                             recordCallTimeStampList.Clear();
                             recordCostTimeList.Clear();

@@ -192,10 +192,6 @@ namespace SrpEngine.WebGL
             }
         }
         
-        /// <summary>
-        /// This drops Delay buffers without going through InternalDestroy, so totalBufferSize and
-        /// their state are left as they were.
-        /// </summary>
         public static void DestroyAllUnused()
         {
             for (var i = buffers.Count-1; i >= 0; i--)
@@ -209,7 +205,7 @@ namespace SrpEngine.WebGL
                     continue;
                 }
 
-                buffers.RemoveAt(i);
+                InternalDestroy(buffers[i]);
             }
         }
 

@@ -168,6 +168,8 @@ namespace SrpEngine.WebGL
 
                 fileContent.AppendFormat("{0}, {1}, {2}, {3}, {4}\n", i, typeInfo, msgCodeList[i], timeList[i], kb.ToString("0.0"));
             }
+            msgCodeList.Clear();
+            timeList.Clear();
             
             WebGLLoadUtility.iWebglLoad.UploadFile(filename, fileContent.ToString(), "application/csv", callback);
         }

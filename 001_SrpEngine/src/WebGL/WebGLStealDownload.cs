@@ -142,17 +142,17 @@ namespace SrpEngine.WebGL
             var roleLevel = WebGLGameEngineEvent.roleLevel;
             // Stops after the first download that starts; the rest follow from OnDownloadComplete.
             // A bundle that fails to start is skipped and the next one is tried in the same frame.
-            while (stealDownloadIndex <= targetDownloadIndex && stealDownloadIndex < abList.Count)
+            while (null != abList && stealDownloadIndex <= targetDownloadIndex && stealDownloadIndex < abList.Count)
             {
                 var abItem = abList[stealDownloadIndex];
                 stealDownloadIndex += 1;
                 string bundleName = StringPool.GetString(abItem.nameStrId);
                 steaLoadState = LoadState.Loading;
-                if (WebGLLoadUtility.StealDownload(bundleName, invokeAfterPreload: true, OnDownloadComplete, waitCacheTime: unloadTime))
+                if (WebGLLoadUtility.StealDownload(bundleName, true, OnDownloadComplete, unloadTime))
                 {
                     break;
                 }
-                else
+                else if (null != abList)
                 {
                     steaLoadState = LoadState.WaitLoad;
                 }

@@ -278,8 +278,6 @@ namespace SrpEngine.WebGL
                 }
 
                 ++debug_index;
-                // The item is a struct copy, so this flag is set on the local copy only; the list
-                // entry stays unloaded.
                 item.isLoaded = true;
 
                 string abFileName = StringPool.GetString(item.abNameStrId);
@@ -674,10 +672,7 @@ namespace SrpEngine.WebGL
         #endregion
 
 
-        /// <summary>
-        /// A value type: changes made to a copy taken from the list do not reach the list.
-        /// </summary>
-        private struct LoadAssetItem
+        private class LoadAssetItem
         {
             public int abNameStrId;
             public int assetNameStrId;

@@ -5,7 +5,6 @@ using UnityEngine.Events;
 using SrpEngine.Culling;
 using SrpEngine.Modules;
 using System.Runtime.InteropServices;
-using SrpEngine.HLSLHelper;
 using UnityEngine.Rendering;
 using Unity.Mathematics;
 
@@ -53,8 +52,7 @@ namespace SrpEngine.WebGL
         /// </summary>
         static bool isStepReporting = false;
         /// <summary>
-        /// Index of the next row to write; it is not reset by Report or OnGameStop, so a later
-        /// report starts after rows already written.
+        /// Index of the next row to write; Report starts it over.
         /// </summary>
         static int stepReportCount = 0;
         static int curEventIndex = 0;
@@ -299,10 +297,10 @@ namespace SrpEngine.WebGL
             {
                 nextAutoReportTime = time + autoReportTimeInterval;
             }
-            if (time >= nextAutoReportTime)
+            if (isAutoReport && time >= nextAutoReportTime)
             {
                 nextAutoReportTime = time + autoReportTimeInterval;
-                Report(null);
+                Report((isSucc, info) => { });
             }
 
         }
@@ -391,6 +389,7 @@ namespace SrpEngine.WebGL
 
             isStepReporting = true;
             curEventIndex = 0;
+            stepReportCount = 0;
             reportStringBuilder = new StringBuilder();
             reportStringBuilder.AppendLine("TotalTriangles(K), AttachTriangles(K), SceneTriangles(K), Renderers, Event");
         }
@@ -401,8 +400,6 @@ namespace SrpEngine.WebGL
         static void UpdateStepReport()
         {
             int triCountLimit = 0;
-            // triCountLimit is never increased here, so the loop runs until every pending row is
-            // written.
             while(stepReportCount < (triangleList.Count) && triCountLimit <= 10)
             {
                 int stepIndex = stepReportCount;
@@ -438,13 +435,11 @@ namespace SrpEngine.WebGL
                 }
 
                 reportStringBuilder.Append("\n");
-
-                // Completion only fires while rows remain; with no pending rows the report stays
-                // open and the callback never runs.
-                if(stepReportCount == (triangleList.Count ))
-                {
-                    OnStepReportComplete();
-                }
+                triCountLimit++;
+            }
+            if(stepReportCount == (triangleList.Count ))
+            {
+                OnStepReportComplete();
             }
         }
         static void OnStepReportComplete()

@@ -53,3 +53,140 @@ namespace SrpEngine.WebGL
         TlsHandshakeFailure = 1015,
     }
 }
+
+namespace SrpEngine.WebGL
+{
+    using System;
+    using System.IO;
+    using System.Threading;
+    using System.Threading.Tasks;
+    using System.Net.WebSockets;
+    using SrpEngine.Modules;
+
+    /// <summary>
+    /// IWebSocket over System.Net.WebSockets.ClientWebSocket. Received data goes into the
+    /// ReceiveBuffer and every event is raised on the main thread through SRPScheduler.PostTask.
+    /// Data is sent and received as it is; the framing belongs to the caller.
+    /// </summary>
+    public class WebSocket : IWebSocket, IDisposable
+    {
+        private readonly ReceiveBuffer receiveBuffer;
+        private ClientWebSocket socket;
+        private CancellationTokenSource cancel;
+        private Task sendTask = Task.CompletedTask;
+        private SRPScheduler scheduler;
+
+        public string Address { get; private set; }
+        public WebSocketState ReadyState { get; private set; } = WebSocketState.Closed;
+
+        public event EventHandler<OpenEventArgs> OnOpen;
+        public event EventHandler<CloseEventArgs> OnClose;
+        public event EventHandler<ErrorEventArgs> OnError;
+        public event EventHandler<MessageEventArgs> OnMessage;
+
+        public WebSocket(string address, ReceiveBuffer receiveBuffer)
+        {
+            Address = address;
+            this.receiveBuffer = receiveBuffer;
+        }
+
+        public void ConnectAsync()
+        {
+            if (ReadyState != WebSocketState.Closed)
+            {
+                return;
+            }
+            ReadyState = WebSocketState.Connecting;
+            scheduler = SRPScheduler.Instance;
+            socket = new ClientWebSocket();
+            cancel = new CancellationTokenSource();
+            _ = Run(socket, cancel.Token);
+        }
+
+        private async Task Run(ClientWebSocket ws, CancellationToken token)
+        {
+            try
+            {
+                await ws.ConnectAsync(new Uri(Address), token);
+                Post(() => { ReadyState = WebSocketState.Open; OnOpen?.Invoke(this, new OpenEventArgs()); });
+                var buffer = new byte[64 * 1024];
+                var message = new MemoryStream();
+                while (true)
+                {
+                    var result = await ws.ReceiveAsync(new ArraySegment<byte>(buffer), token);
+                    if (result.MessageType == WebSocketMessageType.Close)
+                    {
+                        ushort code = (ushort)(ws.CloseStatus ?? (WebSocketCloseStatus)CloseStatusCode.NoStatus);
+                        string reason = ws.CloseStatusDescription;
+                        Post(() => RaiseClose(code, reason));
+                        return;
+                    }
+                    message.Write(buffer, 0, result.Count);
+                    if (!result.EndOfMessage)
+                    {
+                        continue;
+                    }
+                    byte[] data = message.ToArray();
+                    message.SetLength(0);
+                    Opcode opcode = result.MessageType == WebSocketMessageType.Text ? Opcode.Text : Opcode.Binary;
+                    Post(() =>
+                    {
+                        receiveBuffer.WriteBuffer(data, data.Length);
+                        OnMessage?.Invoke(this, new MessageEventArgs(opcode, data));
+                    });
+                }
+            }
+            catch (Exception e)
+            {
+                if (!token.IsCancellationRequested)
+                {
+                    Post(() => { ReadyState = WebSocketState.Closed; OnError?.Invoke(this, new ErrorEventArgs(e.Message, e)); });
+                }
+            }
+        }
+
+        private void RaiseClose(ushort code, string reason)
+        {
+            if (ReadyState == WebSocketState.Closed)
+            {
+                return;
+            }
+            ReadyState = WebSocketState.Closed;
+            OnClose?.Invoke(this, new CloseEventArgs(code, reason));
+        }
+
+        private void Post(Action action)
+        {
+            scheduler.PostTask(action);
+        }
+
+        public void CloseAsync()
+        {
+            if (ReadyState != WebSocketState.Open)
+            {
+                return;
+            }
+            ReadyState = WebSocketState.Closing;
+            var ws = socket;
+            sendTask = sendTask.ContinueWith(_ => ws.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, string.Empty, CancellationToken.None)).Unwrap();
+        }
+
+        public void SendAsync(byte[] data)
+        {
+            if (ReadyState != WebSocketState.Open)
+            {
+                return;
+            }
+            var ws = socket;
+            sendTask = sendTask.ContinueWith(_ => ws.SendAsync(new ArraySegment<byte>(data), WebSocketMessageType.Binary, true, CancellationToken.None)).Unwrap();
+        }
+
+        public void Dispose()
+        {
+            ReadyState = WebSocketState.Closed;
+            cancel?.Cancel();
+            socket?.Dispose();
+            socket = null;
+        }
+    }
+}

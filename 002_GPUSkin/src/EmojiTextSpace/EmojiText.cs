@@ -440,7 +440,7 @@ namespace EmojiTextSpace
             emojiText = EmojiTextUtil.ParseText(ref m_Text, setting, emojiHandleID);
             if (isActiveAndEnabled && HasEmoji())
             {
-                EmojiTextSpace.EmojiTexts.TryLoadEmojiTexture();
+                EmojiTexts.TryLoadEmojiTexture();
             }
         }
         public bool HasEmoji()
@@ -635,7 +635,7 @@ namespace EmojiTextSpace
             s_TempVerts[1].uv1 = new Vector2(emojiInfo.x - min_uv + emojiInfo.size_x, emojiInfo.y + min_uv);
             s_TempVerts[2].uv1 = new Vector2(emojiInfo.x - min_uv + emojiInfo.size_x, emojiInfo.y - min_uv + emojiInfo.size_y);
             s_TempVerts[3].uv1 = new Vector2(emojiInfo.x + min_uv, emojiInfo.y - min_uv + emojiInfo.size_y);
-            if (!EmojiTextSpace.EmojiTexts.HasTexture)//纯色
+            if (!EmojiTexts.HasTexture)//纯色
             {
                 for (int i = 0; i < 4; ++i)
                 {

@@ -204,7 +204,7 @@ namespace GPUSkin
                 {
                     assetStates[slotIndex] = GPUSkinAssetState.Loading;
                     loadingSlotList.Add(slotIndex);
-                    AttachPointPools.Instance.TryLoadData(slotInfo.abName, slotInfo.assetName, loadPriority);
+                    AttachPointPools.Instance.TryLoadData(slotInfo.abName, slotInfo.assetName, loadPriority, true);
                 }
 
                 return false;
@@ -223,7 +223,7 @@ namespace GPUSkin
             {
                 var slotIndex = loadingSlotList[i];
                 var slotInfo = attachPointABInfos[slotIndex];
-                AnimationClipPools.Instance.TryChangeLoadPriority(slotInfo.abName, slotInfo.assetName, loadPriority);
+                AttachPointPools.Instance.TryChangeLoadPriority(slotInfo.abName, slotInfo.assetName, loadPriority);
             }
         }
     }

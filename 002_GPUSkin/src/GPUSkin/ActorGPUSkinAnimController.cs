@@ -150,7 +150,7 @@ namespace GPUSkin
                 if (posesTexLoadState == GPUSkinAssetState.None)
                 {
                     posesTexLoadState = GPUSkinAssetState.Loading;
-                    AnimGPUSkinPools.Instance.TryLoadClip(bindPosesABName, bindPosesAssetName);
+                    AnimGPUSkinPools.Instance.TryLoadClip(bindPosesABName, bindPosesAssetName, WebGLLoadUtility.LoadPriority.High, true);
                 }
 
                 return false;
@@ -246,7 +246,7 @@ namespace GPUSkin
             // later call.
             if (loadState == GPUSkinAssetState.None)
             {
-                AnimationClipPools.Instance.TryLoadClip(SHARED_AB_PATH, assetName);
+                AnimationClipPools.Instance.TryLoadClip(SHARED_AB_PATH, assetName, WebGLLoadUtility.LoadPriority.ActorAnimationClip, true);
                 animClipLoadStateDic[assetName] = GPUSkinAssetState.Loading;
                 return false;
             }

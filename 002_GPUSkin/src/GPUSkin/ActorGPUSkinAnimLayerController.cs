@@ -225,7 +225,7 @@ namespace GPUSkin
                 {
                     texLoadStates[slotIndex] = GPUSkinAssetState.Loading;
                     loadingSlotList.Add(slotIndex);
-                    AnimGPUSkinPools.Instance.TryLoadClip(slotInfo.abName, slotInfo.assetName, loadPriority);
+                    AnimGPUSkinPools.Instance.TryLoadClip(slotInfo.abName, slotInfo.assetName, loadPriority, true);
                 }
 
                 return false;
@@ -242,7 +242,7 @@ namespace GPUSkin
             {
                 var slotIndex = loadingSlotList[i];
                 var slotInfo = animClipDatas[slotIndex];
-                AnimationClipPools.Instance.TryChangeLoadPriority(slotInfo.abName, slotInfo.assetName, loadPriority);
+                AnimGPUSkinPools.Instance.TryChangeLoadPriority(slotInfo.abName, slotInfo.assetName, loadPriority);
             }
         }
 

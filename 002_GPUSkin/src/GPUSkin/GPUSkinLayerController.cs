@@ -241,6 +241,7 @@ namespace GPUSkin
                     // original start time.
                     var blendStartTime = animState.blendStartTime;
                     animState.SetAnimData(nextClipData);
+                    animState.SetEnterBlend(currentDestTransition, blendStartTime);
                     if (isCrossFade)
                     {
                         animState.ResetTime(blendStartTime);
@@ -442,7 +443,7 @@ namespace GPUSkin
         public void SetBlendMainAttachPoint(AttachPointTrs[] attachPointTrsArray)
         {
 
-            if (animState.isNone || pointLayerController == null)
+            if (animState.isNone || pointLayerController == null || attachPointTrsArray == null)
             {
                 return;
             }
@@ -499,7 +500,7 @@ namespace GPUSkin
         public void SetBlendAttachPoint(AttachPointTrs[] attachPointTrsArray, float blendProgress)
         {
 
-            if (animState.isNone || pointLayerController == null)
+            if (animState.isNone || pointLayerController == null || attachPointTrsArray == null)
             {
                 return;
             }
@@ -556,7 +557,7 @@ namespace GPUSkin
         /// </summary>
         public void UpdateAttachPoint(AttachPointTrs[] attachPointTrsArray)
         {
-            if (animState.isNone || pointLayerController == null)
+            if (animState.isNone || pointLayerController == null || attachPointTrsArray == null)
             {
                 return;
             }

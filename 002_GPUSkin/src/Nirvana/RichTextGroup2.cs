@@ -366,7 +366,7 @@ namespace Nirvana
             GameObject newLineObject = PopPool("RichTextNewLine");
             if (null == newLineObject)
             {
-                newLineObject = new GameObject("NewLine", typeof(RectTransform));
+                newLineObject = new GameObject("RichTextNewLine", typeof(RectTransform));
             }
             LayoutElement layoutElement = newLineObject.AddComponent<LayoutElement>();
             layoutElement.preferredWidth = width;

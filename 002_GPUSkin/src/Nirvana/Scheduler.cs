@@ -1,8 +1,8 @@
 /*
  * Runs code off the frame loop for objects that are not MonoBehaviours. The first use creates one
- * hidden, persistent "Scheduler" GameObject. Frame listeners run every Update; Delay runs a call on
- * the next frame, or once the given seconds have passed; RunCoroutine steps a coroutine on the
- * scheduler. Clear drops pending delays and listeners and stops the coroutines.
+ * persistent "Scheduler" GameObject. Frame listeners run every Update; Delay runs a call at the
+ * scheduler's next Update, or the first one after the given seconds; RunCoroutine steps a
+ * coroutine on the scheduler. Clear drops pending delays and listeners and stops the coroutines.
  */
 using System;
 using System.Collections;
@@ -71,7 +71,7 @@ namespace Nirvana
             {
                 // The next node is taken first so a listener may remove itself.
                 var next = node.Next;
-                Invoke(node.Value);
+                SafeCall(node.Value);
                 node = next;
             }
 
@@ -87,12 +87,12 @@ namespace Nirvana
             // Due calls run in the order they were scheduled.
             for (int i = dueCalls.Count - 1; i >= 0; i--)
             {
-                Invoke(dueCalls[i]);
+                SafeCall(dueCalls[i]);
             }
             dueCalls.Clear();
         }
 
-        private static void Invoke(Action action)
+        private static void SafeCall(Action action)
         {
             try
             {

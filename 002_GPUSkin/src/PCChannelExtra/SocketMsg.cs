@@ -186,7 +186,7 @@ public sealed class SocketMsg
     {
         // A message without "cmd" throws KeyNotFoundException, and unknown commands are ignored.
         // The decoder returns numbers as double, so "show" is cast to double.
-        Dictionary<string, object> dictionary = (Dictionary<string, object>)Json.Decode(message);
+        Dictionary<string, object> dictionary = (Dictionary<string, object>)BestHTTP.JSON.Json.Decode(message);
         if (dictionary["cmd"].Equals("boss_key"))
         {
             double show = (double)dictionary["show"];

@@ -44,7 +44,7 @@ namespace daldarel
         {
             if (Camera.current != null)
             {
-                isInRenderer = false;
+                isInRenderer = true;
                 transform.forward = GetAxis(axis, Camera.current);
             }
         }

@@ -96,7 +96,7 @@ namespace DG.Tweening
     public partial class Tweener : Tween { }
     public sealed partial class Sequence : Tween { }
 
-    static class EaseUtil
+    static partial class EaseUtil
     {
         const float PI = (float)Math.PI;
         internal static float Eval(Ease ease, float t)
@@ -137,12 +137,12 @@ namespace DG.Tweening
         }
     }
 
-    sealed class DOTweenComponent : MonoBehaviour
+    sealed partial class DOTweenComponent : MonoBehaviour
     {
         void Update() => DOTween.Tick(Time.deltaTime, Time.unscaledDeltaTime);
     }
 
-    sealed class DOTweenInit : IDOTweenInit { }
+    sealed partial class DOTweenInit : IDOTweenInit { }
 
     public static partial class DOTween
     {

@@ -26,6 +26,11 @@ namespace Unity.Mathematics
     {
         public float x, y, z;
         public float3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+        public float this[int i]
+        {
+            get => i switch { 0 => x, 1 => y, 2 => z, _ => throw new ArgumentException("index must be between[0...2]") };
+            set { switch (i) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break; default: throw new ArgumentException("index must be between[0...2]"); } }
+        }
         public float2 xy => new float2(x, y);
         public static implicit operator float3(float v) => new float3(v, v, v);
         public static implicit operator float3(Vector3 v) => new float3(v.x, v.y, v.z);

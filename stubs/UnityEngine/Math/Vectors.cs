@@ -88,6 +88,7 @@ namespace UnityEngine
         public float x, y, z, w;
         public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
         public Vector4(float x, float y, float z) { this.x = x; this.y = y; this.z = z; w = 0; }
+        public Vector4(float x, float y) { this.x = x; this.y = y; z = 0; w = 0; }
         public static Vector4 zero => new Vector4(0, 0, 0, 0);
         public float this[int i]
         {

@@ -10,33 +10,25 @@ using UnityEngine.Animations;
 namespace UnityEngine
 {
     public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
-    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
     public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
     public partial struct AnimatorStateInfo
     {
         internal int m_Name, m_Path;
-        internal float m_Length, m_Time;
         public int fullPathHash => m_Path;
-        public int shortNameHash => m_Name;
         public int nameHash => m_Path;
-        public float normalizedTime => m_Length > 0f ? m_Time / m_Length : 0f;
-        public float length => m_Length;
-        public bool IsName(string name) { int h = Animator.StringToHash(name); return h == m_Name || h == m_Path; }
     }
 
     public partial struct AnimatorClipInfo
     {
         internal AnimationClip m_Clip;
         public AnimationClip clip => m_Clip;
-        public float weight => m_Clip != null ? 1f : 0f;
     }
 
     public partial class AnimatorControllerParameter
     {
         public string name { get; set; }
         public int nameHash => Animator.StringToHash(name);
-        public AnimatorControllerParameterType type { get; set; }
     }
 
     public partial class RuntimeAnimatorController : Object
@@ -128,7 +120,6 @@ namespace UnityEngine
         public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
         public void ResetTrigger(int id) => m_Bools[id] = false;
         public void SetLayerWeight(int layerIndex, float weight) => m_LayerWeights[layerIndex] = weight;
-        public float GetLayerWeight(int layerIndex) => m_LayerWeights.TryGetValue(layerIndex, out var w) ? w : layerIndex == 0 ? 1f : 0f;
 
         const string BaseLayer = "Base Layer.";
         AnimationClip FindClip(int hash)
@@ -153,7 +144,7 @@ namespace UnityEngine
         public void Play(string stateName, int layer) => Play(StringToHash(stateName), layer, float.NegativeInfinity);
         public void Play(int stateNameHash, int layer) => Play(stateNameHash, layer, float.NegativeInfinity);
         public void Play(string stateName, int layer, float normalizedTime) => Play(StringToHash(stateName), layer, normalizedTime);
-        public void Play(int stateNameHash, int layer, float normalizedTime) => EnterState(stateNameHash, layer < 0 ? 0 : layer, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
+        public void Play(int stateNameHash, int layer, float normalizedTime) => EnterState(stateNameHash, layer < 0 ? 0 : layer);
 
         // No blending: a cross-fade switches to the target state at once.
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) => CrossFadeInFixedTime(StringToHash(stateName), fixedTransitionDuration, -1, 0f, 0f);
@@ -163,13 +154,9 @@ namespace UnityEngine
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer, float fixedTimeOffset) => CrossFadeInFixedTime(StringToHash(stateName), fixedTransitionDuration, layer, fixedTimeOffset, 0f);
         public void CrossFadeInFixedTime(int stateHashName, float fixedTransitionDuration, int layer, float fixedTimeOffset) => CrossFadeInFixedTime(stateHashName, fixedTransitionDuration, layer, fixedTimeOffset, 0f);
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer, float fixedTimeOffset, float normalizedTransitionTime) => CrossFadeInFixedTime(StringToHash(stateName), fixedTransitionDuration, layer, fixedTimeOffset, normalizedTransitionTime);
-        public void CrossFadeInFixedTime(int stateHashName, float fixedTransitionDuration, int layer, float fixedTimeOffset, float normalizedTransitionTime)
-        {
-            var clip = FindClip(stateHashName);
-            EnterState(stateHashName, layer < 0 ? 0 : layer, clip != null && clip.length > 0f ? fixedTimeOffset / clip.length : 0f);
-        }
+        public void CrossFadeInFixedTime(int stateHashName, float fixedTransitionDuration, int layer, float fixedTimeOffset, float normalizedTransitionTime) => EnterState(stateHashName, layer < 0 ? 0 : layer);
 
-        void EnterState(int hash, int layer, float normalizedTime)
+        void EnterState(int hash, int layer)
         {
             var clip = FindClip(hash);
             if (clip == null) { Debug.LogWarning($"Animator.GotoState: State could not be found"); return; }
@@ -177,26 +164,18 @@ namespace UnityEngine
             var behaviours = runtimeAnimatorController.behaviours.ToArray();
             if (m_States.TryGetValue(layer, out var old))
                 foreach (var b in behaviours) { b.OnStateExit(this, old, layer); b.OnStateExit(this, old, layer, playable); }
-            var info = new AnimatorStateInfo { m_Name = StringToHash(clip.name), m_Path = StringToHash(BaseLayer + clip.name), m_Length = clip.length, m_Time = normalizedTime * clip.length };
+            var info = new AnimatorStateInfo { m_Name = StringToHash(clip.name), m_Path = StringToHash(BaseLayer + clip.name) };
             m_States[layer] = info;
             foreach (var b in behaviours) { b.OnStateEnter(this, info, layer); b.OnStateEnter(this, info, layer, playable); }
         }
     }
 
-    public enum WrapMode { Once = 1, Loop = 2, Default = 0, PingPong = 4, ClampForever = 8 }
-
     public partial class AnimationState
     {
         internal AnimationState(AnimationClip clip, string name) { this.clip = clip; this.name = name; }
         public AnimationClip clip { get; }
-        public string name { get; set; }
+        public string name { get; }
         public bool enabled { get; set; }
-        public float weight { get; set; }
-        public float speed { get; set; } = 1f;
-        public float time { get; set; }
-        public float length => clip != null ? clip.length : 0f;
-        public float normalizedTime { get => length > 0f ? time / length : 0f; set => time = value * length; }
-        public AnimationBlendMode blendMode { get; set; }
     }
 
     // Legacy Animation: clips by name; Play/CrossFade make the named state the one playing.
@@ -204,27 +183,28 @@ namespace UnityEngine
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
         public AnimationClip clip { get; set; }
-        public bool isPlaying => m_States.Exists(s => s.enabled);
-        public AnimationState this[string name] => m_States.Find(s => s.name == name);
+        AnimationState Find(string name) => m_States.Find(s => s.name == name);
 
         public void AddClip(AnimationClip clip, string newName)
         {
             m_States.RemoveAll(s => s.name == newName);
             m_States.Add(new AnimationState(clip, newName));
         }
-        public AnimationClip GetClip(string name) => this[name]?.clip;
-        public bool Play() => clip != null && Play(m_States.Find(s => s.clip == clip)?.name ?? AddDefault());
-        string AddDefault() { AddClip(clip, clip.name); return clip.name; }
+        public AnimationClip GetClip(string name) => Find(name)?.clip;
+        public bool Play()
+        {
+            if (clip == null) return false;
+            if (!m_States.Exists(s => s.clip == clip)) AddClip(clip, clip.name);
+            return Play(m_States.Find(s => s.clip == clip).name);
+        }
         public bool Play(string animation)
         {
-            var st = this[animation];
+            var st = Find(animation);
             if (st == null) return false;
-            foreach (var s in m_States) { s.enabled = s == st; s.weight = s == st ? 1f : 0f; }
-            st.time = 0f;
+            foreach (var s in m_States) s.enabled = s == st;
             return true;
         }
         public void CrossFade(string animation) => Play(animation);
-        public void Stop() { foreach (var s in m_States) { s.enabled = false; s.time = 0f; } }
     }
 
     [Serializable]
@@ -242,14 +222,12 @@ namespace UnityEngine
     [Serializable]
     public partial class AnimationCurve
     {
-        Keyframe[] m_Keys;
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-        public Keyframe[] keys
+        readonly Keyframe[] m_Keys;
+        public AnimationCurve(params Keyframe[] keys)
         {
-            get => (Keyframe[])m_Keys.Clone();
-            set { m_Keys = value != null ? (Keyframe[])value.Clone() : new Keyframe[0]; Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time)); }
+            m_Keys = keys != null ? (Keyframe[])keys.Clone() : new Keyframe[0];
+            Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
         }
-        public int length => m_Keys.Length;
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
@@ -283,7 +261,6 @@ namespace UnityEngine
     {
         public GradientColorKey[] colorKeys { get; set; } = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
         public GradientAlphaKey[] alphaKeys { get; set; } = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.colorKeys = colorKeys; this.alphaKeys = alphaKeys; }
 
         static T Blend<T>(T[] keys, float t, Func<T, float> time, Func<T, T, float, T> lerp, T none)
         {

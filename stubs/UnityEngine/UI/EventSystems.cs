@@ -14,7 +14,6 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
         public virtual bool IsActive() => isActiveAndEnabled;
-        protected virtual void OnRectTransformDimensionsChange() { }
     }
 
     public partial class EventSystem : UIBehaviour
@@ -26,9 +25,6 @@ namespace UnityEngine.EventSystems
         internal static bool s_useRaycastStopOptimize;
         public static void UnUseRycastStopOptimizeInEasyTouchSwipe(int touchId) => s_unusedStopOptimize.Add(touchId);
         public static void SetIsUseRaycastStopOptimize(bool value) => s_useRaycastStopOptimize = value;
-
-        public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
 
         protected override void OnEnable() { base.OnEnable(); s_systems.Add(this); }
         protected override void OnDisable() { s_systems.Remove(this); base.OnDisable(); }
@@ -47,9 +43,6 @@ namespace UnityEngine.EventSystems
     {
         protected readonly EventSystem m_EventSystem;
         public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-        public bool used { get; private set; }
-        public void Use() => used = true;
-        public GameObject selectedObject { get => m_EventSystem?.currentSelectedGameObject; set => m_EventSystem?.SetSelectedGameObject(value); }
     }
 
     public partial class PointerEventData : BaseEventData
@@ -57,23 +50,12 @@ namespace UnityEngine.EventSystems
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public InputButton button { get; set; }
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public GameObject pointerPress { get; set; }
-        public GameObject rawPointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
         public GameObject pointerClick { get; set; }
+        public GameObject pointerDrag { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
-        public bool dragging { get; set; }
-        public bool eligibleForClick { get; set; }
-        public int clickCount { get; set; }
-        public float clickTime { get; set; }
-        public Vector2 scrollDelta { get; set; }
-        public Camera enterEventCamera => pointerCurrentRaycast.module?.eventCamera;
         public Camera pressEventCamera => pointerPressRaycast.module?.eventCamera;
     }
 
@@ -81,12 +63,7 @@ namespace UnityEngine.EventSystems
     {
         public GameObject gameObject;
         public BaseRaycaster module;
-        public float distance;
-        public float index;
         public int depth;
-        public Vector3 worldPosition;
-        public Vector2 screenPosition;
-        public bool isValid => module != null && gameObject != null;
     }
 
     public partial interface IEventSystemHandler { }
@@ -99,19 +76,18 @@ namespace UnityEngine.EventSystems
     public partial interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public partial interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public partial interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-    public partial interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
+    public partial interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
     public partial interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
 
     public static partial class ExecuteEvents
     {
         public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 
-        static Action s_trackClick;
-        public static void SetTrackClickActoin(Action action) => s_trackClick = action;
+        // Fork member: told of every GameObject that a pointer click is executed on.
+        static Action<GameObject> s_trackClick;
+        public static void SetTrackClickActoin(Action<GameObject> action) => s_trackClick = action;
 
-        public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, e) => { h.OnPointerClick((PointerEventData)e); s_trackClick?.Invoke(); };
-        public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, e) => h.OnPointerDown((PointerEventData)e);
-        public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, e) => h.OnPointerUp((PointerEventData)e);
+        public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, e) => h.OnPointerClick((PointerEventData)e);
         public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag { get; } = (h, e) => h.OnInitializePotentialDrag((PointerEventData)e);
         public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, e) => h.OnBeginDrag((PointerEventData)e);
         public static EventFunction<IDragHandler> dragHandler { get; } = (h, e) => h.OnDrag((PointerEventData)e);
@@ -129,14 +105,8 @@ namespace UnityEngine.EventSystems
                 try { functor(c, eventData); } catch (Exception e) { Debug.LogException(e); }
                 handled = true;
             }
+            if (handled && (object)functor == pointerClickHandler) s_trackClick?.Invoke(target);
             return handled;
-        }
-
-        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
-        {
-            for (var t = root != null ? root.transform : null; t != null; t = t.parent)
-                if (Execute(t.gameObject, eventData, callbackFunction)) return t.gameObject;
-            return null;
         }
     }
 
@@ -158,9 +128,7 @@ namespace UnityEngine.EventSystems
 
     public abstract partial class BaseInputModule : UIBehaviour
     {
-        BaseInput m_DefaultInput;
         public BaseInput inputOverride { get; set; }
-        public BaseInput input => inputOverride != null ? inputOverride : (m_DefaultInput ??= GetComponent<BaseInput>() ?? gameObject.AddComponent<BaseInput>());
     }
 
     public partial class StandaloneInputModule : BaseInputModule { }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's uGUI graphics (Graphic, MaskableGraphic, Image, RawImage, Text, FontData, FontUpdateTracker,
-// VertexHelper, UIVertex, mesh effects, masks): only the members this project calls. No pixels: graphics keep what
-// they are given; dirty calls run the registered callbacks.
+// VertexHelper, UIVertex, mesh effects): only the members this project calls. No pixels: graphics keep what
+// they are given; SetLayoutDirty runs the registered layout callbacks.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -33,68 +33,34 @@ namespace UnityEngine.UI
 
         protected Material m_Material;
         Color m_Color = Color.white;
-        CanvasRenderer m_CanvasRenderer;
-        UnityAction m_OnDirtyLayout, m_OnDirtyVertices, m_OnDirtyMaterial;
-        internal bool m_VertsDirty, m_MaterialDirty;
+        UnityAction m_OnDirtyLayout;
+        internal bool m_VertsDirty, m_MaterialDirty, m_ForceRenderingOff;
 
         public virtual Color color { get => m_Color; set { if (m_Color == value) return; m_Color = value; SetVerticesDirty(); } }
         public virtual bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform => transform as RectTransform;
         public Canvas canvas => GetComponentInParent<Canvas>();
-        public CanvasRenderer canvasRenderer => m_CanvasRenderer ??= GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
         public int depth => transform.GetSiblingIndex();
         public virtual Material defaultMaterial => defaultGraphicMaterial;
         public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); } }
-        public virtual Material materialForRendering
-        {
-            get
-            {
-                var m = material;
-                foreach (var mod in GetComponents<IMaterialModifier>()) m = mod.GetModifiedMaterial(m);
-                return m;
-            }
-        }
         public virtual Texture mainTexture => null;
 
         // Fork member: stops drawing without disabling, like Renderer.forceRenderingOff.
-        public void SetIsForceRenderingOff(bool value) => canvasRenderer.cull = value;
+        public void SetIsForceRenderingOff(bool value) => m_ForceRenderingOff = value;
 
         public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
         public virtual void SetLayoutDirty() { if (IsActive()) m_OnDirtyLayout?.Invoke(); }
-        public virtual void SetVerticesDirty() { if (!IsActive()) return; m_VertsDirty = true; m_OnDirtyVertices?.Invoke(); }
-        public virtual void SetMaterialDirty() { if (!IsActive()) return; m_MaterialDirty = true; m_OnDirtyMaterial?.Invoke(); }
+        public virtual void SetVerticesDirty() { if (IsActive()) m_VertsDirty = true; }
+        public virtual void SetMaterialDirty() { if (IsActive()) m_MaterialDirty = true; }
         public void RegisterDirtyLayoutCallback(UnityAction action) => m_OnDirtyLayout += action;
         public void UnregisterDirtyLayoutCallback(UnityAction action) => m_OnDirtyLayout -= action;
-        public void RegisterDirtyVerticesCallback(UnityAction action) => m_OnDirtyVertices += action;
-        public void UnregisterDirtyVerticesCallback(UnityAction action) => m_OnDirtyVertices -= action;
-        public void RegisterDirtyMaterialCallback(UnityAction action) => m_OnDirtyMaterial += action;
-        public void UnregisterDirtyMaterialCallback(UnityAction action) => m_OnDirtyMaterial -= action;
 
         protected override void OnEnable() { base.OnEnable(); SetAllDirty(); }
 
-        // Builds the mesh into vh: the graphic's own geometry, then every enabled IMeshModifier on the object.
-        public void PopulateMesh(VertexHelper vh)
-        {
-            OnPopulateMesh(vh);
-            foreach (var m in GetComponents<IMeshModifier>()) m.ModifyMesh(vh);
-            m_VertsDirty = false;
-        }
-
-        protected virtual void OnPopulateMesh(VertexHelper vh)
-        {
-            var r = GetPixelAdjustedRect();
-            Color32 c = color;
-            vh.Clear();
-            vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector2(0f, 0f));
-            vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector2(0f, 1f));
-            vh.AddVert(new Vector3(r.xMax, r.yMax), c, new Vector2(1f, 1f));
-            vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector2(1f, 0f));
-            vh.AddTriangle(0, 1, 2);
-            vh.AddTriangle(2, 3, 0);
-        }
-
+        // No pixels: a plain graphic adds no geometry; subclasses and mesh effects fill vh.
+        protected virtual void OnPopulateMesh(VertexHelper vh) => vh.Clear();
         public Vector2 PixelAdjustPoint(Vector2 point) => point;
-        public Rect GetPixelAdjustedRect() => rectTransform.rect;
+        public virtual void SetNativeSize() { }
 
         // False when a CanvasGroup on the way up blocks raycasts.
         public virtual bool Raycast(Vector2 sp, Camera eventCamera)
@@ -103,46 +69,30 @@ namespace UnityEngine.UI
             for (var t = transform; t != null; t = t.parent)
             {
                 var g = t.GetComponent<CanvasGroup>();
-                if (g != null && g.enabled)
-                {
-                    if (!g.blocksRaycasts) return false;
-                    if (g.ignoreParentGroups) break;
-                }
+                if (g != null && g.enabled && !g.blocksRaycasts) return false;
             }
             return true;
         }
-
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { var c = color; c.a = alpha; color = c; }
-        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) => color = useAlpha ? targetColor : new Color(targetColor.r, targetColor.g, targetColor.b, color.a);
     }
 
-    public abstract partial class MaskableGraphic : Graphic, IMaterialModifier
-    {
-        public bool maskable { get; set; } = true;
-        public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
-    }
+    public abstract partial class MaskableGraphic : Graphic { }
 
     public partial class Image : MaskableGraphic, ILayoutElement
     {
         public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
         public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
 
-        Sprite m_Sprite, m_OverrideSprite;
+        Sprite m_Sprite;
         float m_FillAmount = 1f;
         public Sprite sprite { get => m_Sprite; set { if (m_Sprite == value) return; m_Sprite = value; SetAllDirty(); } }
-        public Sprite overrideSprite { get => m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; set { m_OverrideSprite = value; SetAllDirty(); } }
         public Type type { get; set; }
         public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
         public float fillAmount { get => m_FillAmount; set { m_FillAmount = Mathf.Clamp01(value); SetVerticesDirty(); } }
-        public int fillOrigin { get; set; }
-        public bool fillClockwise { get; set; } = true;
-        public bool fillCenter { get; set; } = true;
-        public bool preserveAspect { get; set; }
-        public override Texture mainTexture => overrideSprite != null ? overrideSprite.texture : null;
+        public override Texture mainTexture => m_Sprite != null ? m_Sprite.texture : null;
 
         public override void SetNativeSize()
         {
-            var s = overrideSprite;
+            var s = m_Sprite;
             if (s == null) return;
             rectTransform.anchorMax = rectTransform.anchorMin;
             rectTransform.sizeDelta = new Vector2(s.rect.width, s.rect.height);
@@ -152,10 +102,10 @@ namespace UnityEngine.UI
         public virtual void CalculateLayoutInputHorizontal() { }
         public virtual void CalculateLayoutInputVertical() { }
         public virtual float minWidth => 0f;
-        public virtual float preferredWidth => overrideSprite != null ? overrideSprite.rect.width : 0f;
+        public virtual float preferredWidth => m_Sprite != null ? m_Sprite.rect.width : 0f;
         public virtual float flexibleWidth => -1f;
         public virtual float minHeight => 0f;
-        public virtual float preferredHeight => overrideSprite != null ? overrideSprite.rect.height : 0f;
+        public virtual float preferredHeight => m_Sprite != null ? m_Sprite.rect.height : 0f;
         public virtual float flexibleHeight => -1f;
         public virtual int layoutPriority => 0;
     }
@@ -164,19 +114,16 @@ namespace UnityEngine.UI
     {
         Texture m_Texture;
         public Texture texture { get => m_Texture; set { if (m_Texture == value) return; m_Texture = value; SetVerticesDirty(); SetMaterialDirty(); } }
-        public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
         public override Texture mainTexture => m_Texture;
 
         public override void SetNativeSize()
         {
             if (m_Texture == null) return;
             rectTransform.anchorMax = rectTransform.anchorMin;
-            rectTransform.sizeDelta = new Vector2(m_Texture.width * uvRect.width, m_Texture.height * uvRect.height);
+            rectTransform.sizeDelta = new Vector2(m_Texture.width, m_Texture.height);
             SetAllDirty();
         }
     }
-
-    public partial class Graphic { public virtual void SetNativeSize() { } }
 
     [Serializable]
     public partial class FontData
@@ -251,6 +198,9 @@ namespace UnityEngine.UI
             return s;
         }
 
+        // Fork member: fills the text from packed prefab data; stand-in Texts hold their text directly.
+        protected void TryReadData() { }
+
         public void FontTextureChanged()
         {
             if (!this) { FontUpdateTracker.UntrackText(this); return; }
@@ -267,7 +217,7 @@ namespace UnityEngine.UI
         public virtual float preferredWidth => cachedTextGeneratorForLayout.GetPreferredWidth(m_Text, GetGenerationSettings(Vector2.zero)) / pixelsPerUnit;
         public virtual float flexibleWidth => -1f;
         public virtual float minHeight => 0f;
-        public virtual float preferredHeight => cachedTextGeneratorForLayout.GetPreferredHeight(m_Text, GetGenerationSettings(new Vector2(GetPixelAdjustedRect().size.x, 0f))) / pixelsPerUnit;
+        public virtual float preferredHeight => cachedTextGeneratorForLayout.GetPreferredHeight(m_Text, GetGenerationSettings(new Vector2(rectTransform.rect.size.x, 0f))) / pixelsPerUnit;
         public virtual float flexibleHeight => -1f;
         public virtual int layoutPriority => 0;
     }
@@ -304,7 +254,6 @@ namespace UnityEngine.UI
 
         public IList<Vector3> positions => m_Positions;
         public int currentVertCount => m_Positions.Count;
-        public int currentIndexCount => m_Indices.Count;
 
         public void Clear()
         {
@@ -313,50 +262,35 @@ namespace UnityEngine.UI
         }
         public void Dispose() => Clear();
 
-        public void PopulateUIVertex(ref UIVertex vertex, int i)
+        void PopulateUIVertex(ref UIVertex vertex, int i)
         {
             vertex.position = m_Positions[i]; vertex.color = m_Colors[i];
             vertex.uv0 = m_Uv0S[i]; vertex.uv1 = m_Uv1S[i]; vertex.uv2 = m_Uv2S[i]; vertex.uv3 = m_Uv3S[i];
             vertex.normal = m_Normals[i]; vertex.tangent = m_Tangents[i];
         }
-        public void SetUIVertex(UIVertex vertex, int i)
-        {
-            m_Positions[i] = vertex.position; m_Colors[i] = vertex.color;
-            m_Uv0S[i] = vertex.uv0; m_Uv1S[i] = vertex.uv1; m_Uv2S[i] = vertex.uv2; m_Uv3S[i] = vertex.uv3;
-            m_Normals[i] = vertex.normal; m_Tangents[i] = vertex.tangent;
-        }
 
-        public void AddVert(Vector3 position, Color32 color, Vector4 uv0, Vector4 uv1, Vector4 uv2, Vector4 uv3, Vector3 normal, Vector4 tangent)
+        void AddVert(Vector3 position, Color32 color, Vector4 uv0, Vector4 uv1, Vector4 uv2, Vector4 uv3, Vector3 normal, Vector4 tangent)
         {
             m_Positions.Add(position); m_Colors.Add(color);
             m_Uv0S.Add(uv0); m_Uv1S.Add(uv1); m_Uv2S.Add(uv2); m_Uv3S.Add(uv3);
             m_Normals.Add(normal); m_Tangents.Add(tangent);
         }
-        public void AddVert(Vector3 position, Color32 color, Vector4 uv0) => AddVert(position, color, uv0, Vector4.zero, Vector4.zero, Vector4.zero, Vector3.back, new Vector4(1f, 0f, 0f, -1f));
-        public void AddVert(UIVertex v) => AddVert(v.position, v.color, v.uv0, v.uv1, v.uv2, v.uv3, v.normal, v.tangent);
-        public void AddTriangle(int idx0, int idx1, int idx2) { m_Indices.Add(idx0); m_Indices.Add(idx1); m_Indices.Add(idx2); }
+        void AddVert(Vector3 position, Color32 color, Vector4 uv0) => AddVert(position, color, uv0, Vector4.zero, Vector4.zero, Vector4.zero, Vector3.back, new Vector4(1f, 0f, 0f, -1f));
+        void AddVert(UIVertex v) => AddVert(v.position, v.color, v.uv0, v.uv1, v.uv2, v.uv3, v.normal, v.tangent);
 
-        public void AddUIVertexQuad(UIVertex[] verts)
-        {
-            int start = currentVertCount;
-            for (int i = 0; i < 4; i++) AddVert(verts[i]);
-            AddTriangle(start, start + 1, start + 2);
-            AddTriangle(start + 2, start + 3, start);
-        }
+        void AddQuad(int s) => m_Indices.AddRange(new[] { s, s + 1, s + 2, s + 2, s + 3, s });
         // Fork members: a quad taking only position, colour and uv0 (and uv1).
         public void AddUIVertexQuadPosColorUV0(UIVertex[] verts)
         {
             int start = currentVertCount;
             for (int i = 0; i < 4; i++) AddVert(verts[i].position, verts[i].color, verts[i].uv0);
-            AddTriangle(start, start + 1, start + 2);
-            AddTriangle(start + 2, start + 3, start);
+            AddQuad(start);
         }
         public void AddUIVertexQuadPosColorUV01(UIVertex[] verts)
         {
             int start = currentVertCount;
             for (int i = 0; i < 4; i++) AddVert(verts[i].position, verts[i].color, verts[i].uv0, verts[i].uv1, Vector4.zero, Vector4.zero, Vector3.back, new Vector4(1f, 0f, 0f, -1f));
-            AddTriangle(start, start + 1, start + 2);
-            AddTriangle(start + 2, start + 3, start);
+            AddQuad(start);
         }
 
         public void AddUIVertexTriangleStream(List<UIVertex> verts)
@@ -418,11 +352,7 @@ namespace UnityEngine.UI
     }
 
     public partial class Outline : Shadow { }
-
-    public partial class Mask : UIBehaviour
-    {
-        public bool showMaskGraphic { get; set; } = true;
-    }
-
-    public partial class RectMask2D : UIBehaviour { }
 }
+
+namespace UnityEngine.Internal { }
+namespace UnityEngine.TextCore { }

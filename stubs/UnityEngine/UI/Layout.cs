@@ -256,7 +256,7 @@ namespace UnityEngine.UI
             {
                 var g = graphics[i];
                 if (!g.raycastTarget || !g.isActiveAndEnabled || !RectTransformUtility.RectangleContainsScreenPoint(g.rectTransform, eventData.position, cam) || !g.Raycast(eventData.position, cam)) continue;
-                resultAppendList.Add(new RaycastResult { gameObject = g.gameObject, module = this, depth = i, index = resultAppendList.Count, screenPosition = eventData.position, worldPosition = g.transform.position });
+                resultAppendList.Add(new RaycastResult { gameObject = g.gameObject, module = this, depth = i });
             }
         }
     }

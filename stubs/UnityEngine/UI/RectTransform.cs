@@ -1,7 +1,6 @@
-// Stand-in for Unity's RectTransform, RectTransformUtility, Canvas, CanvasGroup and CanvasRenderer: only the members
+// Stand-in for Unity's RectTransform, RectTransformUtility, Canvas and CanvasGroup: only the members
 // this project calls. A RectTransform keeps anchors, pivot and size; its rect follows the parent's rect.
 using System;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {
@@ -31,15 +30,21 @@ namespace UnityEngine
             get { var p = localPosition; return new Vector2(p.x, p.y) - AnchorReference; }
             set { var r = AnchorReference; localPosition = new Vector3(r.x + value.x, r.y + value.y, localPosition.z); }
         }
-        public Vector3 anchoredPosition3D
-        {
-            get { var a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
-            set { anchoredPosition = new Vector2(value.x, value.y); localPosition = new Vector3(localPosition.x, localPosition.y, value.z); }
-        }
         public Vector2 anchorMin { get => m_anchorMin; set { var a = anchoredPosition; m_anchorMin = value; anchoredPosition = a; } }
         public Vector2 anchorMax { get => m_anchorMax; set { var a = anchoredPosition; m_anchorMax = value; anchoredPosition = a; } }
         public Vector2 pivot { get => m_pivot; set { var a = anchoredPosition; m_pivot = value; anchoredPosition = a; } }
         public Vector2 sizeDelta { get => m_sizeDelta; set { m_sizeDelta = value; hasChanged = true; } }
+        // Lower-left and upper-right corners relative to the anchors.
+        public Vector2 offsetMin
+        {
+            get => anchoredPosition - m_sizeDelta * m_pivot;
+            set { var d = value - offsetMin; sizeDelta = m_sizeDelta - d; anchoredPosition += d * (Vector2.one - m_pivot); }
+        }
+        public Vector2 offsetMax
+        {
+            get => anchoredPosition + m_sizeDelta * (Vector2.one - m_pivot);
+            set { var d = value - offsetMax; sizeDelta = m_sizeDelta + d; anchoredPosition += d * m_pivot; }
+        }
 
         public Rect rect
         {
@@ -117,14 +122,11 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
         public float scaleFactor { get; set; } = 1f;
         public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
-        public Canvas rootCanvas { get { var c = this; for (var t = transform.parent; t != null; t = t.parent) { var p = t.GetComponent<Canvas>(); if (p != null) c = p; } return c; } }
         public bool overrideSorting
         {
             get => m_overrideSorting;
             set { bool was = m_overrideSorting; m_overrideSorting = value; if (value && !was && !isRootCanvas) UI.UGUIStartup.s_createOverrideCanvas?.Invoke(this); }
         }
-        public static event Action willRenderCanvases;
-        public static void ForceUpdateCanvases() => willRenderCanvases?.Invoke();
     }
 
     public sealed partial class CanvasGroup : Behaviour
@@ -132,23 +134,6 @@ namespace UnityEngine
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
-    }
-
-    public sealed partial class CanvasRenderer : Component
-    {
-        Color m_color = Color.white;
-        public Mesh mesh { get; private set; }
-        public Material material { get; private set; }
-        public Texture texture { get; private set; }
-        public bool cull { get; set; }
-        public void SetColor(Color color) => m_color = color;
-        public Color GetColor() => m_color;
-        public void SetAlpha(float alpha) => m_color.a = alpha;
-        public float GetAlpha() => m_color.a;
-        public void SetMesh(Mesh m) => mesh = m;
-        public void SetMaterial(Material m, Texture t) { material = m; texture = t; }
-        public void Clear() { mesh = null; material = null; texture = null; }
     }
 }
 

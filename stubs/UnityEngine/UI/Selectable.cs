@@ -21,7 +21,7 @@ namespace UnityEngine.UI
             for (var t = transform; t != null; t = t.parent)
             {
                 var g = t.GetComponent<CanvasGroup>();
-                if (g != null && g.enabled) { if (!g.interactable) return false; if (g.ignoreParentGroups) break; }
+                if (g != null && g.enabled && !g.interactable) return false;
             }
             return true;
         }

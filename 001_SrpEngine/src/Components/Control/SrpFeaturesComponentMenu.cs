@@ -7,7 +7,7 @@ namespace SrpEngine.Components.Control
     /// A feature class may list several menu entries, each tied to a feature type.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class SrpFeaturesComponentMenu : Attribute
+    public sealed class SrpFeaturesComponentMenu : System.Attribute
     {
         public readonly string menu;
         public readonly Type typeFeature;

@@ -70,8 +70,6 @@ namespace SrpEngine.Components.Control
                 isEnableCom = true;
             }
 
-            // Results are keyed by featureName, not by type, so two types queried under the same
-            // name share one cached answer.
             qualityEnableDic.TryAdd(featureName, isEnableCom);
 
             return isEnableCom;

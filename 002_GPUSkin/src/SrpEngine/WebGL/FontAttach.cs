@@ -7,7 +7,7 @@ namespace SrpEngine.WebGL
 	{
 		public enum FontType
 		{
-			DefaultTTF,
+			Default,
 			ArtFont,
 			BuildinMinTTF,
 			MainSceneDefaultTTF,

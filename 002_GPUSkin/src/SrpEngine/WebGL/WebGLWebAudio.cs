@@ -166,13 +166,13 @@ namespace SrpEngine.WebGL
         public static void SetAudioSetting(WebGLWXAudioSetting setting)
         {
             audioSettingDic.Clear();
-            for (int i = 0; i < setting.audioList.Length; i++)
+            for (int i = 0; i < setting.audioList.Count; i++)
             {
                 var clipItem = setting.audioList[i];
                 audioSettingDic.Add(clipItem.path, clipItem);
             }
             audioMixerDic.Clear();
-            for (int i = 0; i < setting.mixerList.Length; i++)
+            for (int i = 0; i < setting.mixerList.Count; i++)
             {
                 var mixer = setting.mixerList[i];
                 audioMixerDic.Add(mixer.name, mixer);
@@ -449,7 +449,7 @@ namespace SrpEngine.WebGL
             }
             item.isBgm = isBgm;
             item.path = path;
-            item.SetVolume(isBgm ? bgmVoulme : audioClipVolume);
+            item.SetVolume(GetMixVolume(path, isBgm));
             item.beginRealPlayTime = 0;
             item.audioSource.clip = GetOrLoadAudioClip(path);
 

@@ -1,0 +1,10 @@
+using LuaInterface;
+
+public class ActorAttachmentWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginClass(typeof(ActorAttachment), typeof(UnityEngine.MonoBehaviour));
+		L.EndClass();
+	}
+}

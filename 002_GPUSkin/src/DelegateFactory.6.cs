@@ -1,0 +1,795 @@
+// ToLua's generated DelegateFactory header: the table of delegate makers, the *_Event classes whose Call or
+// CallWithSelf a made delegate is bound to (they call the Lua function, with self first for CallWithSelf),
+// and the factory methods Register names that were not generated yet.
+using System;
+using System.Collections.Generic;
+using LuaInterface;
+
+public partial class DelegateFactory
+{
+	public delegate Delegate DelegateCreate(LuaFunction func, LuaTable self, bool flag);
+	public static Dictionary<Type, DelegateCreate> dict = new Dictionary<Type, DelegateCreate>();
+	static DelegateFactory factory = new DelegateFactory();
+
+	public static void Init()
+	{
+		Register();
+	}
+
+	// Delegate types LuaBinder and the wraps create that Register does not list.
+	static void RegisterUnlisted()
+	{
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DoubleTap2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DoubleTap2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DoubleTap2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_Drag2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_Drag2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_Drag2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DragEnd2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DragEnd2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DragEnd2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DragEndHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DragEndHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DragEndHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DragHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DragHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DragHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DragStart2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DragStart2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DragStart2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DragStartHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DragStartHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DragStartHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_EasyTouchIsReadyHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_EasyTouchIsReadyHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_EasyTouchIsReadyHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_LongTap2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_LongTap2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_LongTap2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_LongTapEnd2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_LongTapEnd2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_LongTapEnd2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_LongTapEndHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_LongTapEndHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_LongTapEndHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_LongTapHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_LongTapHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_LongTapHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_LongTapStart2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_LongTapStart2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_LongTapStart2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_LongTapStartHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_LongTapStartHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_LongTapStartHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_OverUIElementHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_OverUIElementHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_OverUIElementHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_PinchEndHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_PinchEndHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_PinchEndHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_PinchInHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_PinchInHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_PinchInHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_PinchOutHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_PinchOutHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_PinchOutHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_SimpleTap2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_SimpleTap2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_SimpleTap2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_Swipe2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_Swipe2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_Swipe2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_SwipeEnd2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_SwipeEnd2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_SwipeEnd2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_SwipeStart2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_SwipeStart2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_SwipeStart2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchDown2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchDown2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchDown2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchStart2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchStart2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchStart2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchUp2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchUp2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchUp2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TwistEndHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TwistEndHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TwistEndHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TwistHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TwistHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TwistHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_UIElementTouchUpHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_UIElementTouchUpHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_UIElementTouchUpHandler);
+		Add(factory.System_Action_UnityEngine_Playables_PlayableDirector, factory.Check_System_Action_UnityEngine_Playables_PlayableDirector, factory.Push_System_Action_UnityEngine_Playables_PlayableDirector);
+		Add(factory.UnityEngine_Canvas_WillRenderCanvases, factory.Check_UnityEngine_Canvas_WillRenderCanvases, factory.Push_UnityEngine_Canvas_WillRenderCanvases);
+	}
+
+	static void Add<T>(Func<LuaFunction, LuaTable, bool, T> create, Func<IntPtr, int, bool> check, Action<IntPtr, T> push) where T : Delegate
+	{
+		dict.Add(typeof(T), new DelegateCreate(create.Invoke));
+		DelegateTraits<T>.Init(create);
+		TypeTraits<T>.Init(check);
+		StackTraits<T>.Push = push;
+	}
+
+	static bool Check<T>(IntPtr L, int pos) => TypeChecker.CheckDelegateType(typeof(T), L, pos);
+
+	static T Bind<T>(LuaDelegate d, T result) where T : Delegate
+	{
+		d.method = result.Method;
+		return result;
+	}
+
+	public class VoidEvent : LuaDelegate
+	{
+		public VoidEvent(LuaFunction func, LuaTable self) : base(func, self) { }
+		public void Call() { func.Call(); }
+		public void CallWithSelf() { func.Call(self); }
+	}
+
+	public class FuncEvent<R> : LuaDelegate
+	{
+		public FuncEvent(LuaFunction func, LuaTable self) : base(func, self) { }
+		public R Call() { return func.Invoke<R>(); }
+		public R CallWithSelf() { return func.Invoke<R>(self); }
+	}
+
+	public class VoidEvent<A> : LuaDelegate
+	{
+		public VoidEvent(LuaFunction func, LuaTable self) : base(func, self) { }
+		public void Call(A a) { func.Call(a); }
+		public void CallWithSelf(A a) { func.Call(self, a); }
+	}
+
+	public class FuncEvent<R, A> : LuaDelegate
+	{
+		public FuncEvent(LuaFunction func, LuaTable self) : base(func, self) { }
+		public R Call(A a) { return func.Invoke<R>(a); }
+		public R CallWithSelf(A a) { return func.Invoke<R>(self, a); }
+	}
+
+	public class VoidEvent<A, B> : LuaDelegate
+	{
+		public VoidEvent(LuaFunction func, LuaTable self) : base(func, self) { }
+		public void Call(A a, B b) { func.Call(a, b); }
+		public void CallWithSelf(A a, B b) { func.Call(self, a, b); }
+	}
+
+	public class FuncEvent<R, A, B> : LuaDelegate
+	{
+		public FuncEvent(LuaFunction func, LuaTable self) : base(func, self) { }
+		public R Call(A a, B b) { return func.Invoke<R>(a, b); }
+		public R CallWithSelf(A a, B b) { return func.Invoke<R>(self, a, b); }
+	}
+
+	public class VoidEvent<A, B, C> : LuaDelegate
+	{
+		public VoidEvent(LuaFunction func, LuaTable self) : base(func, self) { }
+		public void Call(A a, B b, C c) { func.Call(a, b, c); }
+		public void CallWithSelf(A a, B b, C c) { func.Call(self, a, b, c); }
+	}
+
+	public class FuncEvent<R, A, B, C> : LuaDelegate
+	{
+		public FuncEvent(LuaFunction func, LuaTable self) : base(func, self) { }
+		public R Call(A a, B b, C c) { return func.Invoke<R>(a, b, c); }
+		public R CallWithSelf(A a, B b, C c) { return func.Invoke<R>(self, a, b, c); }
+	}
+
+	public class VoidEvent<A, B, C, D> : LuaDelegate
+	{
+		public VoidEvent(LuaFunction func, LuaTable self) : base(func, self) { }
+		public void Call(A a, B b, C c, D d) { func.Call(a, b, c, d); }
+		public void CallWithSelf(A a, B b, C c, D d) { func.Call(self, a, b, c, d); }
+	}
+
+	public class FuncEvent<R, A, B, C, D> : LuaDelegate
+	{
+		public FuncEvent(LuaFunction func, LuaTable self) : base(func, self) { }
+		public R Call(A a, B b, C c, D d) { return func.Invoke<R>(a, b, c, d); }
+		public R CallWithSelf(A a, B b, C c, D d) { return func.Invoke<R>(self, a, b, c, d); }
+	}
+
+	public class ClickManager_ClickGroundDelegate_Event : VoidEvent<UnityEngine.RaycastHit> { public ClickManager_ClickGroundDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_UnityEngine_Color_Event : FuncEvent<UnityEngine.Color> { public DG_Tweening_Core_DOGetter_UnityEngine_Color_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_UnityEngine_Quaternion_Event : FuncEvent<UnityEngine.Quaternion> { public DG_Tweening_Core_DOGetter_UnityEngine_Quaternion_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_UnityEngine_Rect_Event : FuncEvent<UnityEngine.Rect> { public DG_Tweening_Core_DOGetter_UnityEngine_Rect_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_UnityEngine_Vector2_Event : FuncEvent<UnityEngine.Vector2> { public DG_Tweening_Core_DOGetter_UnityEngine_Vector2_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_UnityEngine_Vector3_Event : FuncEvent<UnityEngine.Vector3> { public DG_Tweening_Core_DOGetter_UnityEngine_Vector3_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_UnityEngine_Vector4_Event : FuncEvent<UnityEngine.Vector4> { public DG_Tweening_Core_DOGetter_UnityEngine_Vector4_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_double_Event : FuncEvent<double> { public DG_Tweening_Core_DOGetter_double_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_float_Event : FuncEvent<float> { public DG_Tweening_Core_DOGetter_float_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_int_Event : FuncEvent<int> { public DG_Tweening_Core_DOGetter_int_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_long_Event : FuncEvent<long> { public DG_Tweening_Core_DOGetter_long_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_string_Event : FuncEvent<string> { public DG_Tweening_Core_DOGetter_string_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_uint_Event : FuncEvent<uint> { public DG_Tweening_Core_DOGetter_uint_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOGetter_ulong_Event : FuncEvent<ulong> { public DG_Tweening_Core_DOGetter_ulong_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_UnityEngine_Color_Event : VoidEvent<UnityEngine.Color> { public DG_Tweening_Core_DOSetter_UnityEngine_Color_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_UnityEngine_Quaternion_Event : VoidEvent<UnityEngine.Quaternion> { public DG_Tweening_Core_DOSetter_UnityEngine_Quaternion_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_UnityEngine_Rect_Event : VoidEvent<UnityEngine.Rect> { public DG_Tweening_Core_DOSetter_UnityEngine_Rect_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_UnityEngine_Vector2_Event : VoidEvent<UnityEngine.Vector2> { public DG_Tweening_Core_DOSetter_UnityEngine_Vector2_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_UnityEngine_Vector3_Event : VoidEvent<UnityEngine.Vector3> { public DG_Tweening_Core_DOSetter_UnityEngine_Vector3_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_UnityEngine_Vector4_Event : VoidEvent<UnityEngine.Vector4> { public DG_Tweening_Core_DOSetter_UnityEngine_Vector4_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_double_Event : VoidEvent<double> { public DG_Tweening_Core_DOSetter_double_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_float_Event : VoidEvent<float> { public DG_Tweening_Core_DOSetter_float_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_int_Event : VoidEvent<int> { public DG_Tweening_Core_DOSetter_int_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_long_Event : VoidEvent<long> { public DG_Tweening_Core_DOSetter_long_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_string_Event : VoidEvent<string> { public DG_Tweening_Core_DOSetter_string_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_uint_Event : VoidEvent<uint> { public DG_Tweening_Core_DOSetter_uint_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class DG_Tweening_Core_DOSetter_ulong_Event : VoidEvent<ulong> { public DG_Tweening_Core_DOSetter_ulong_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_DoubleTap2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_DoubleTap2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_Drag2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_Drag2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_DragEnd2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_DragEnd2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_DragEndHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_DragEndHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_DragHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_DragHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_DragStart2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_DragStart2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_DragStartHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_DragStartHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_EasyTouchIsReadyHandler_Event : VoidEvent { public HedgehogTeam_EasyTouch_EasyTouch_EasyTouchIsReadyHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_LongTap2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_LongTap2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_LongTapEnd2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_LongTapEnd2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_LongTapEndHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_LongTapEndHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_LongTapHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_LongTapHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_LongTapStart2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_LongTapStart2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_LongTapStartHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_LongTapStartHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_OverUIElementHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_OverUIElementHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_PinchEndHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_PinchEndHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_PinchHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_PinchHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_PinchInHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_PinchInHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_PinchOutHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_PinchOutHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_SimpleTap2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_SimpleTap2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_Swipe2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_Swipe2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_SwipeEnd2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_SwipeEnd2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_SwipeEndHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_SwipeEndHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_SwipeHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_SwipeHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_SwipeStart2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_SwipeStart2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_SwipeStartHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_SwipeStartHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_TouchDown2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_TouchDown2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_TouchStart2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_TouchStart2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_TouchUp2FingersHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_TouchUp2FingersHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_TwistEndHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_TwistEndHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_TwistHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_TwistHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class HedgehogTeam_EasyTouch_EasyTouch_UIElementTouchUpHandler_Event : VoidEvent<HedgehogTeam.EasyTouch.Gesture> { public HedgehogTeam_EasyTouch_EasyTouch_UIElementTouchUpHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class Nirvana_EventTriggerListener_AxisEventDelegate_Event : VoidEvent<UnityEngine.EventSystems.AxisEventData> { public Nirvana_EventTriggerListener_AxisEventDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class Nirvana_EventTriggerListener_BaseEventDelegate_Event : VoidEvent<UnityEngine.EventSystems.BaseEventData> { public Nirvana_EventTriggerListener_BaseEventDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class Nirvana_EventTriggerListener_PointerEventDelegate_Event : VoidEvent<UnityEngine.EventSystems.PointerEventData> { public Nirvana_EventTriggerListener_PointerEventDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class Spine_AnimationState_TrackEntryDelegate_Event : VoidEvent<Spine.TrackEntry> { public Spine_AnimationState_TrackEntryDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class Spine_AnimationState_TrackEntryEventDelegate_Event : VoidEvent<Spine.TrackEntry, Spine.Event> { public Spine_AnimationState_TrackEntryEventDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class Spine_Unity_MeshGeneratorDelegate_Event : VoidEvent<Spine.Unity.MeshGeneratorBuffers> { public Spine_Unity_MeshGeneratorDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class Spine_Unity_SkeletonGraphic_SkeletonRendererDelegate_Event : VoidEvent<Spine.Unity.SkeletonGraphic> { public Spine_Unity_SkeletonGraphic_SkeletonRendererDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class Spine_Unity_UpdateBonesDelegate_Event : VoidEvent<Spine.Unity.ISkeletonAnimation> { public Spine_Unity_UpdateBonesDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class SrpEngine_WebGL_BaseNetClient_ConnectDelegate_Event : VoidEvent<bool> { public SrpEngine_WebGL_BaseNetClient_ConnectDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class SrpEngine_WebGL_BaseNetClient_DisconnectDelegate_Event : VoidEvent { public SrpEngine_WebGL_BaseNetClient_DisconnectDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class SrpEngine_WebGL_BaseNetClient_ReceiveDelegate_Event : VoidEvent<byte[], int> { public SrpEngine_WebGL_BaseNetClient_ReceiveDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_UnityEngine_AssetBundle_SrpEngine_WebGL_WebGLLoadUtility_LoadResult_Event : VoidEvent<UnityEngine.AssetBundle, SrpEngine.WebGL.WebGLLoadUtility.LoadResult> { public System_Action_UnityEngine_AssetBundle_SrpEngine_WebGL_WebGLLoadUtility_LoadResult_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_UnityEngine_Camera_UnityEngine_Vector3_UnityEngine_Quaternion_Event : VoidEvent<UnityEngine.Camera, UnityEngine.Vector3, UnityEngine.Quaternion> { public System_Action_UnityEngine_Camera_UnityEngine_Vector3_UnityEngine_Quaternion_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_UnityEngine_Cubemap_Event : VoidEvent<UnityEngine.Cubemap> { public System_Action_UnityEngine_Cubemap_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_UnityEngine_GameObject_Event : VoidEvent<UnityEngine.GameObject> { public System_Action_UnityEngine_GameObject_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_UnityEngine_ReflectionProbe_UnityEngine_ReflectionProbe_ReflectionProbeEvent_Event : VoidEvent<UnityEngine.ReflectionProbe, UnityEngine.ReflectionProbe.ReflectionProbeEvent> { public System_Action_UnityEngine_ReflectionProbe_UnityEngine_ReflectionProbe_ReflectionProbeEvent_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_UnityEngine_Texture_Event : VoidEvent<UnityEngine.Texture> { public System_Action_UnityEngine_Texture_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_bool_Event : VoidEvent<bool> { public System_Action_bool_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_bool_SrpEngine_WebGL_WebGLSharedBuffers_SharedBuffer_Event : VoidEvent<bool, SrpEngine.WebGL.WebGLSharedBuffers.SharedBuffer> { public System_Action_bool_SrpEngine_WebGL_WebGLSharedBuffers_SharedBuffer_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_bool_Unity_Collections_NativeArray_byte_ReadOnly_Event : VoidEvent<bool, Unity.Collections.NativeArray<byte>.ReadOnly> { public System_Action_bool_Unity_Collections_NativeArray_byte_ReadOnly_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_bool_int_Event : VoidEvent<bool, int> { public System_Action_bool_int_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_bool_int_string_Event : VoidEvent<bool, int, string> { public System_Action_bool_int_string_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_double_Event : VoidEvent<double> { public System_Action_double_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_double_int_Event : VoidEvent<double, int> { public System_Action_double_int_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_float_float_Event : VoidEvent<float, float> { public System_Action_float_float_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_int_UnityEngine_GameObject_Event : VoidEvent<int, UnityEngine.GameObject> { public System_Action_int_UnityEngine_GameObject_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_int_UnityEngine_Object_Event : VoidEvent<int, UnityEngine.Object> { public System_Action_int_UnityEngine_Object_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_int_string_Event : VoidEvent<int, string> { public System_Action_int_string_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_string_bool_Event : VoidEvent<string, bool> { public System_Action_string_bool_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Action_strings_Event : VoidEvent<string[]> { public System_Action_strings_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Comparison_string_Event : FuncEvent<int, string, string> { public System_Comparison_string_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class System_Predicate_string_Event : FuncEvent<bool, string> { public System_Predicate_string_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class UnityEngine_Events_UnityAction_UnityEngine_SceneManagement_Scene_Event : VoidEvent<UnityEngine.SceneManagement.Scene> { public UnityEngine_Events_UnityAction_UnityEngine_SceneManagement_Scene_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class UnityEngine_Events_UnityAction_UnityEngine_SceneManagement_Scene_UnityEngine_SceneManagement_LoadSceneMode_Event : VoidEvent<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> { public UnityEngine_Events_UnityAction_UnityEngine_SceneManagement_Scene_UnityEngine_SceneManagement_LoadSceneMode_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class UnityEngine_Events_UnityAction_UnityEngine_SceneManagement_Scene_UnityEngine_SceneManagement_Scene_Event : VoidEvent<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.Scene> { public UnityEngine_Events_UnityAction_UnityEngine_SceneManagement_Scene_UnityEngine_SceneManagement_Scene_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class UnityEngine_Events_UnityAction_UnityEngine_SpriteRenderer_Event : VoidEvent<UnityEngine.SpriteRenderer> { public UnityEngine_Events_UnityAction_UnityEngine_SpriteRenderer_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class UnityEngine_Events_UnityAction_float_Event : VoidEvent<float> { public UnityEngine_Events_UnityAction_float_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class UnityEngine_Events_UnityAction_int_Event : VoidEvent<int> { public UnityEngine_Events_UnityAction_int_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class UnityEngine_Events_UnityAction_string_Event : VoidEvent<string> { public UnityEngine_Events_UnityAction_string_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class WebGLSocketNetClient_ReceiveMessageDelegate_Event : VoidEvent<LuaInterface.LuaByteBuffer, int> { public WebGLSocketNetClient_ReceiveMessageDelegate_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class WebGLTouch_TouchCancelHandler_Event : VoidEvent<int, UnityEngine.Vector2> { public WebGLTouch_TouchCancelHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class WebGLTouch_TouchDownHandler_Event : VoidEvent<int, UnityEngine.Vector2> { public WebGLTouch_TouchDownHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class WebGLTouch_TouchStartHandler_Event : VoidEvent<int, UnityEngine.Vector2> { public WebGLTouch_TouchStartHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public class WebGLTouch_TouchUpHandler_Event : VoidEvent<int, UnityEngine.Vector2> { public WebGLTouch_TouchUpHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
+	public DG.Tweening.Core.DOGetter<UnityEngine.RectOffset> DG_Tweening_Core_DOGetter_UnityEngine_RectOffset(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<UnityEngine.RectOffset>(func, self);
+		return Bind<DG.Tweening.Core.DOGetter<UnityEngine.RectOffset>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_DG_Tweening_Core_DOGetter_UnityEngine_RectOffset(IntPtr L, int pos) => Check<DG.Tweening.Core.DOGetter<UnityEngine.RectOffset>>(L, pos);
+	void Push_DG_Tweening_Core_DOGetter_UnityEngine_RectOffset(IntPtr L, DG.Tweening.Core.DOGetter<UnityEngine.RectOffset> o) => ToLua.Push(L, o);
+	public DG.Tweening.Core.DOSetter<UnityEngine.RectOffset> DG_Tweening_Core_DOSetter_UnityEngine_RectOffset(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.RectOffset>(func, self);
+		return Bind<DG.Tweening.Core.DOSetter<UnityEngine.RectOffset>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_DG_Tweening_Core_DOSetter_UnityEngine_RectOffset(IntPtr L, int pos) => Check<DG.Tweening.Core.DOSetter<UnityEngine.RectOffset>>(L, pos);
+	void Push_DG_Tweening_Core_DOSetter_UnityEngine_RectOffset(IntPtr L, DG.Tweening.Core.DOSetter<UnityEngine.RectOffset> o) => ToLua.Push(L, o);
+	public DG.Tweening.EaseFunction DG_Tweening_EaseFunction(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<float, float, float, float, float>(func, self);
+		return Bind<DG.Tweening.EaseFunction>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_DG_Tweening_EaseFunction(IntPtr L, int pos) => Check<DG.Tweening.EaseFunction>(L, pos);
+	void Push_DG_Tweening_EaseFunction(IntPtr L, DG.Tweening.EaseFunction o) => ToLua.Push(L, o);
+	public DG.Tweening.TweenCallback DG_Tweening_TweenCallback(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent(func, self);
+		return Bind<DG.Tweening.TweenCallback>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_DG_Tweening_TweenCallback(IntPtr L, int pos) => Check<DG.Tweening.TweenCallback>(L, pos);
+	void Push_DG_Tweening_TweenCallback(IntPtr L, DG.Tweening.TweenCallback o) => ToLua.Push(L, o);
+	public DG.Tweening.TweenCallback<int> DG_Tweening_TweenCallback_int(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<int>(func, self);
+		return Bind<DG.Tweening.TweenCallback<int>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_DG_Tweening_TweenCallback_int(IntPtr L, int pos) => Check<DG.Tweening.TweenCallback<int>>(L, pos);
+	void Push_DG_Tweening_TweenCallback_int(IntPtr L, DG.Tweening.TweenCallback<int> o) => ToLua.Push(L, o);
+	public EnhancedUI.EnhancedScroller.CellViewVisibilityChangedDelegate EnhancedUI_EnhancedScroller_CellViewVisibilityChangedDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(func, self);
+		return Bind<EnhancedUI.EnhancedScroller.CellViewVisibilityChangedDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_EnhancedUI_EnhancedScroller_CellViewVisibilityChangedDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.CellViewVisibilityChangedDelegate>(L, pos);
+	void Push_EnhancedUI_EnhancedScroller_CellViewVisibilityChangedDelegate(IntPtr L, EnhancedUI.EnhancedScroller.CellViewVisibilityChangedDelegate o) => ToLua.Push(L, o);
+	public EnhancedUI.EnhancedScroller.CellViewWillRecycleDelegate EnhancedUI_EnhancedScroller_CellViewWillRecycleDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(func, self);
+		return Bind<EnhancedUI.EnhancedScroller.CellViewWillRecycleDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_EnhancedUI_EnhancedScroller_CellViewWillRecycleDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.CellViewWillRecycleDelegate>(L, pos);
+	void Push_EnhancedUI_EnhancedScroller_CellViewWillRecycleDelegate(IntPtr L, EnhancedUI.EnhancedScroller.CellViewWillRecycleDelegate o) => ToLua.Push(L, o);
+	public EnhancedUI.EnhancedScroller.ScrollerScrolledDelegate EnhancedUI_EnhancedScroller_ScrollerScrolledDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, UnityEngine.Vector2, float>(func, self);
+		return Bind<EnhancedUI.EnhancedScroller.ScrollerScrolledDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_EnhancedUI_EnhancedScroller_ScrollerScrolledDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerScrolledDelegate>(L, pos);
+	void Push_EnhancedUI_EnhancedScroller_ScrollerScrolledDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerScrolledDelegate o) => ToLua.Push(L, o);
+	public EnhancedUI.EnhancedScroller.ScrollerScrollingChangedDelegate EnhancedUI_EnhancedScroller_ScrollerScrollingChangedDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, bool>(func, self);
+		return Bind<EnhancedUI.EnhancedScroller.ScrollerScrollingChangedDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_EnhancedUI_EnhancedScroller_ScrollerScrollingChangedDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerScrollingChangedDelegate>(L, pos);
+	void Push_EnhancedUI_EnhancedScroller_ScrollerScrollingChangedDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerScrollingChangedDelegate o) => ToLua.Push(L, o);
+	public EnhancedUI.EnhancedScroller.ScrollerScrollingEndDelegate EnhancedUI_EnhancedScroller_ScrollerScrollingEndDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller>(func, self);
+		return Bind<EnhancedUI.EnhancedScroller.ScrollerScrollingEndDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_EnhancedUI_EnhancedScroller_ScrollerScrollingEndDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerScrollingEndDelegate>(L, pos);
+	void Push_EnhancedUI_EnhancedScroller_ScrollerScrollingEndDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerScrollingEndDelegate o) => ToLua.Push(L, o);
+	public EnhancedUI.EnhancedScroller.ScrollerSnapJumpToCenterDelegate EnhancedUI_EnhancedScroller_ScrollerSnapJumpToCenterDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, int>(func, self);
+		return Bind<EnhancedUI.EnhancedScroller.ScrollerSnapJumpToCenterDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_EnhancedUI_EnhancedScroller_ScrollerSnapJumpToCenterDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerSnapJumpToCenterDelegate>(L, pos);
+	void Push_EnhancedUI_EnhancedScroller_ScrollerSnapJumpToCenterDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerSnapJumpToCenterDelegate o) => ToLua.Push(L, o);
+	public EnhancedUI.EnhancedScroller.ScrollerSnappedDelegate EnhancedUI_EnhancedScroller_ScrollerSnappedDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, int, int, EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(func, self);
+		return Bind<EnhancedUI.EnhancedScroller.ScrollerSnappedDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_EnhancedUI_EnhancedScroller_ScrollerSnappedDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerSnappedDelegate>(L, pos);
+	void Push_EnhancedUI_EnhancedScroller_ScrollerSnappedDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerSnappedDelegate o) => ToLua.Push(L, o);
+	public EnhancedUI.EnhancedScroller.ScrollerTweeningChangedDelegate EnhancedUI_EnhancedScroller_ScrollerTweeningChangedDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, bool>(func, self);
+		return Bind<EnhancedUI.EnhancedScroller.ScrollerTweeningChangedDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_EnhancedUI_EnhancedScroller_ScrollerTweeningChangedDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerTweeningChangedDelegate>(L, pos);
+	void Push_EnhancedUI_EnhancedScroller_ScrollerTweeningChangedDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerTweeningChangedDelegate o) => ToLua.Push(L, o);
+	public HedgehogTeam.EasyTouch.EasyTouch.Cancel2FingersHandler HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
+		return Bind<HedgehogTeam.EasyTouch.EasyTouch.Cancel2FingersHandler>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.Cancel2FingersHandler>(L, pos);
+	void Push_HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.Cancel2FingersHandler o) => ToLua.Push(L, o);
+	public HedgehogTeam.EasyTouch.EasyTouch.DoubleTapHandler HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
+		return Bind<HedgehogTeam.EasyTouch.EasyTouch.DoubleTapHandler>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.DoubleTapHandler>(L, pos);
+	void Push_HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.DoubleTapHandler o) => ToLua.Push(L, o);
+	public HedgehogTeam.EasyTouch.EasyTouch.SimpleTapHandler HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
+		return Bind<HedgehogTeam.EasyTouch.EasyTouch.SimpleTapHandler>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.SimpleTapHandler>(L, pos);
+	void Push_HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.SimpleTapHandler o) => ToLua.Push(L, o);
+	public HedgehogTeam.EasyTouch.EasyTouch.TouchCancelHandler HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
+		return Bind<HedgehogTeam.EasyTouch.EasyTouch.TouchCancelHandler>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.TouchCancelHandler>(L, pos);
+	void Push_HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.TouchCancelHandler o) => ToLua.Push(L, o);
+	public HedgehogTeam.EasyTouch.EasyTouch.TouchDownHandler HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
+		return Bind<HedgehogTeam.EasyTouch.EasyTouch.TouchDownHandler>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.TouchDownHandler>(L, pos);
+	void Push_HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.TouchDownHandler o) => ToLua.Push(L, o);
+	public HedgehogTeam.EasyTouch.EasyTouch.TouchStartHandler HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
+		return Bind<HedgehogTeam.EasyTouch.EasyTouch.TouchStartHandler>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.TouchStartHandler>(L, pos);
+	void Push_HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.TouchStartHandler o) => ToLua.Push(L, o);
+	public HedgehogTeam.EasyTouch.EasyTouch.TouchUpHandler HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
+		return Bind<HedgehogTeam.EasyTouch.EasyTouch.TouchUpHandler>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.TouchUpHandler>(L, pos);
+	void Push_HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.TouchUpHandler o) => ToLua.Push(L, o);
+	public ListViewCell.RefreshCell ListViewCell_RefreshCell(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<ListViewCell, int>(func, self);
+		return Bind<ListViewCell.RefreshCell>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_ListViewCell_RefreshCell(IntPtr L, int pos) => Check<ListViewCell.RefreshCell>(L, pos);
+	void Push_ListViewCell_RefreshCell(IntPtr L, ListViewCell.RefreshCell o) => ToLua.Push(L, o);
+	public ListViewDelegate.CellViewDelegate ListViewDelegate_CellViewDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView, EnhancedUI.EnhancedScroller.EnhancedScroller, int, int>(func, self);
+		return Bind<ListViewDelegate.CellViewDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_ListViewDelegate_CellViewDelegate(IntPtr L, int pos) => Check<ListViewDelegate.CellViewDelegate>(L, pos);
+	void Push_ListViewDelegate_CellViewDelegate(IntPtr L, ListViewDelegate.CellViewDelegate o) => ToLua.Push(L, o);
+	public ListViewDelegate.CellViewSizeDelegate ListViewDelegate_CellViewSizeDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<float, int>(func, self);
+		return Bind<ListViewDelegate.CellViewSizeDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_ListViewDelegate_CellViewSizeDelegate(IntPtr L, int pos) => Check<ListViewDelegate.CellViewSizeDelegate>(L, pos);
+	void Push_ListViewDelegate_CellViewSizeDelegate(IntPtr L, ListViewDelegate.CellViewSizeDelegate o) => ToLua.Push(L, o);
+	public ListViewDelegate.NumberOfCellsDelegate ListViewDelegate_NumberOfCellsDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<int>(func, self);
+		return Bind<ListViewDelegate.NumberOfCellsDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_ListViewDelegate_NumberOfCellsDelegate(IntPtr L, int pos) => Check<ListViewDelegate.NumberOfCellsDelegate>(L, pos);
+	void Push_ListViewDelegate_NumberOfCellsDelegate(IntPtr L, ListViewDelegate.NumberOfCellsDelegate o) => ToLua.Push(L, o);
+	public ListViewSimpleDelegate.CellRefreshDelegate ListViewSimpleDelegate_CellRefreshDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<ListViewCell, int>(func, self);
+		return Bind<ListViewSimpleDelegate.CellRefreshDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_ListViewSimpleDelegate_CellRefreshDelegate(IntPtr L, int pos) => Check<ListViewSimpleDelegate.CellRefreshDelegate>(L, pos);
+	void Push_ListViewSimpleDelegate_CellRefreshDelegate(IntPtr L, ListViewSimpleDelegate.CellRefreshDelegate o) => ToLua.Push(L, o);
+	public ListViewSimpleDelegate.CellSizeDelegate ListViewSimpleDelegate_CellSizeDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<float, int>(func, self);
+		return Bind<ListViewSimpleDelegate.CellSizeDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_ListViewSimpleDelegate_CellSizeDelegate(IntPtr L, int pos) => Check<ListViewSimpleDelegate.CellSizeDelegate>(L, pos);
+	void Push_ListViewSimpleDelegate_CellSizeDelegate(IntPtr L, ListViewSimpleDelegate.CellSizeDelegate o) => ToLua.Push(L, o);
+	public ListViewSimpleDelegate.NumberOfCellsDelegate ListViewSimpleDelegate_NumberOfCellsDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<int>(func, self);
+		return Bind<ListViewSimpleDelegate.NumberOfCellsDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_ListViewSimpleDelegate_NumberOfCellsDelegate(IntPtr L, int pos) => Check<ListViewSimpleDelegate.NumberOfCellsDelegate>(L, pos);
+	void Push_ListViewSimpleDelegate_NumberOfCellsDelegate(IntPtr L, ListViewSimpleDelegate.NumberOfCellsDelegate o) => ToLua.Push(L, o);
+	public Nirvana.ListView.CellCountDelegate Nirvana_ListView_CellCountDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<int>(func, self);
+		return Bind<Nirvana.ListView.CellCountDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_Nirvana_ListView_CellCountDelegate(IntPtr L, int pos) => Check<Nirvana.ListView.CellCountDelegate>(L, pos);
+	void Push_Nirvana_ListView_CellCountDelegate(IntPtr L, Nirvana.ListView.CellCountDelegate o) => ToLua.Push(L, o);
+	public Nirvana.ListView.GetCellDelegate Nirvana_ListView_GetCellDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<UnityEngine.GameObject, int>(func, self);
+		return Bind<Nirvana.ListView.GetCellDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_Nirvana_ListView_GetCellDelegate(IntPtr L, int pos) => Check<Nirvana.ListView.GetCellDelegate>(L, pos);
+	void Push_Nirvana_ListView_GetCellDelegate(IntPtr L, Nirvana.ListView.GetCellDelegate o) => ToLua.Push(L, o);
+	public Nirvana.ListView.GetCellSizeDelegate Nirvana_ListView_GetCellSizeDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<float, int>(func, self);
+		return Bind<Nirvana.ListView.GetCellSizeDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_Nirvana_ListView_GetCellSizeDelegate(IntPtr L, int pos) => Check<Nirvana.ListView.GetCellSizeDelegate>(L, pos);
+	void Push_Nirvana_ListView_GetCellSizeDelegate(IntPtr L, Nirvana.ListView.GetCellSizeDelegate o) => ToLua.Push(L, o);
+	public Nirvana.ListView.RecycleCellDelegate Nirvana_ListView_RecycleCellDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<int, UnityEngine.GameObject>(func, self);
+		return Bind<Nirvana.ListView.RecycleCellDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_Nirvana_ListView_RecycleCellDelegate(IntPtr L, int pos) => Check<Nirvana.ListView.RecycleCellDelegate>(L, pos);
+	void Push_Nirvana_ListView_RecycleCellDelegate(IntPtr L, Nirvana.ListView.RecycleCellDelegate o) => ToLua.Push(L, o);
+	public Nirvana.ToggleClickHandler.PointerEventDelegate Nirvana_ToggleClickHandler_PointerEventDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.EventSystems.PointerEventData>(func, self);
+		return Bind<Nirvana.ToggleClickHandler.PointerEventDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_Nirvana_ToggleClickHandler_PointerEventDelegate(IntPtr L, int pos) => Check<Nirvana.ToggleClickHandler.PointerEventDelegate>(L, pos);
+	void Push_Nirvana_ToggleClickHandler_PointerEventDelegate(IntPtr L, Nirvana.ToggleClickHandler.PointerEventDelegate o) => ToLua.Push(L, o);
+	public PageViewSimpleDelegate.CellRecycleDelegate PageViewSimpleDelegate_CellRecycleDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<int, UnityEngine.GameObject>(func, self);
+		return Bind<PageViewSimpleDelegate.CellRecycleDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_PageViewSimpleDelegate_CellRecycleDelegate(IntPtr L, int pos) => Check<PageViewSimpleDelegate.CellRecycleDelegate>(L, pos);
+	void Push_PageViewSimpleDelegate_CellRecycleDelegate(IntPtr L, PageViewSimpleDelegate.CellRecycleDelegate o) => ToLua.Push(L, o);
+	public PageViewSimpleDelegate.CellRefreshDelegate PageViewSimpleDelegate_CellRefreshDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<int, UnityEngine.GameObject>(func, self);
+		return Bind<PageViewSimpleDelegate.CellRefreshDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_PageViewSimpleDelegate_CellRefreshDelegate(IntPtr L, int pos) => Check<PageViewSimpleDelegate.CellRefreshDelegate>(L, pos);
+	void Push_PageViewSimpleDelegate_CellRefreshDelegate(IntPtr L, PageViewSimpleDelegate.CellRefreshDelegate o) => ToLua.Push(L, o);
+	public PageViewSimpleDelegate.NumberOfCellsDelegate PageViewSimpleDelegate_NumberOfCellsDelegate(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<int>(func, self);
+		return Bind<PageViewSimpleDelegate.NumberOfCellsDelegate>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_PageViewSimpleDelegate_NumberOfCellsDelegate(IntPtr L, int pos) => Check<PageViewSimpleDelegate.NumberOfCellsDelegate>(L, pos);
+	void Push_PageViewSimpleDelegate_NumberOfCellsDelegate(IntPtr L, PageViewSimpleDelegate.NumberOfCellsDelegate o) => ToLua.Push(L, o);
+	public System.Action System_Action(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent(func, self);
+		return Bind<System.Action>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action(IntPtr L, int pos) => Check<System.Action>(L, pos);
+	void Push_System_Action(IntPtr L, System.Action o) => ToLua.Push(L, o);
+	public System.Action<UnityEngine.AsyncOperation> System_Action_UnityEngine_AsyncOperation(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.AsyncOperation>(func, self);
+		return Bind<System.Action<UnityEngine.AsyncOperation>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_UnityEngine_AsyncOperation(IntPtr L, int pos) => Check<System.Action<UnityEngine.AsyncOperation>>(L, pos);
+	void Push_System_Action_UnityEngine_AsyncOperation(IntPtr L, System.Action<UnityEngine.AsyncOperation> o) => ToLua.Push(L, o);
+	public System.Action<UnityEngine.Canvas> System_Action_UnityEngine_Canvas(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.Canvas>(func, self);
+		return Bind<System.Action<UnityEngine.Canvas>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_UnityEngine_Canvas(IntPtr L, int pos) => Check<System.Action<UnityEngine.Canvas>>(L, pos);
+	void Push_System_Action_UnityEngine_Canvas(IntPtr L, System.Action<UnityEngine.Canvas> o) => ToLua.Push(L, o);
+	public System.Action<UnityEngine.GameObject,int> System_Action_UnityEngine_GameObject_int(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.GameObject, int>(func, self);
+		return Bind<System.Action<UnityEngine.GameObject,int>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_UnityEngine_GameObject_int(IntPtr L, int pos) => Check<System.Action<UnityEngine.GameObject,int>>(L, pos);
+	void Push_System_Action_UnityEngine_GameObject_int(IntPtr L, System.Action<UnityEngine.GameObject,int> o) => ToLua.Push(L, o);
+	public System.Action<UnityEngine.PhysicsScene,Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>> System_Action_UnityEngine_PhysicsScene_Unity_Collections_NativeArray_UnityEngine_ModifiableContactPair(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.PhysicsScene, Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>>(func, self);
+		return Bind<System.Action<UnityEngine.PhysicsScene,Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_UnityEngine_PhysicsScene_Unity_Collections_NativeArray_UnityEngine_ModifiableContactPair(IntPtr L, int pos) => Check<System.Action<UnityEngine.PhysicsScene,Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>>>(L, pos);
+	void Push_System_Action_UnityEngine_PhysicsScene_Unity_Collections_NativeArray_UnityEngine_ModifiableContactPair(IntPtr L, System.Action<UnityEngine.PhysicsScene,Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>> o) => ToLua.Push(L, o);
+	public System.Action<UnityEngine.Playables.PlayableDirector> System_Action_UnityEngine_Playables_PlayableDirector(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.Playables.PlayableDirector>(func, self);
+		return Bind<System.Action<UnityEngine.Playables.PlayableDirector>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_UnityEngine_Playables_PlayableDirector(IntPtr L, int pos) => Check<System.Action<UnityEngine.Playables.PlayableDirector>>(L, pos);
+	void Push_System_Action_UnityEngine_Playables_PlayableDirector(IntPtr L, System.Action<UnityEngine.Playables.PlayableDirector> o) => ToLua.Push(L, o);
+	public System.Action<UnityEngine.UI.Text> System_Action_UnityEngine_UI_Text(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.UI.Text>(func, self);
+		return Bind<System.Action<UnityEngine.UI.Text>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_UnityEngine_UI_Text(IntPtr L, int pos) => Check<System.Action<UnityEngine.UI.Text>>(L, pos);
+	void Push_System_Action_UnityEngine_UI_Text(IntPtr L, System.Action<UnityEngine.UI.Text> o) => ToLua.Push(L, o);
+	bool Check_System_Action_bool_int_string(IntPtr L, int pos) => Check<System.Action<bool,int,string>>(L, pos);
+	void Push_System_Action_bool_int_string(IntPtr L, System.Action<bool,int,string> o) => ToLua.Push(L, o);
+	public System.Action<bool,string> System_Action_bool_string(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<bool, string>(func, self);
+		return Bind<System.Action<bool,string>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_bool_string(IntPtr L, int pos) => Check<System.Action<bool,string>>(L, pos);
+	void Push_System_Action_bool_string(IntPtr L, System.Action<bool,string> o) => ToLua.Push(L, o);
+	public System.Action<bool,string,string> System_Action_bool_string_string(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<bool, string, string>(func, self);
+		return Bind<System.Action<bool,string,string>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_bool_string_string(IntPtr L, int pos) => Check<System.Action<bool,string,string>>(L, pos);
+	void Push_System_Action_bool_string_string(IntPtr L, System.Action<bool,string,string> o) => ToLua.Push(L, o);
+	public System.Action<float> System_Action_float(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<float>(func, self);
+		return Bind<System.Action<float>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_float(IntPtr L, int pos) => Check<System.Action<float>>(L, pos);
+	void Push_System_Action_float(IntPtr L, System.Action<float> o) => ToLua.Push(L, o);
+	public System.Action<int> System_Action_int(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<int>(func, self);
+		return Bind<System.Action<int>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_int(IntPtr L, int pos) => Check<System.Action<int>>(L, pos);
+	void Push_System_Action_int(IntPtr L, System.Action<int> o) => ToLua.Push(L, o);
+	public System.Action<int,float,float> System_Action_int_float_float(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<int, float, float>(func, self);
+		return Bind<System.Action<int,float,float>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_int_float_float(IntPtr L, int pos) => Check<System.Action<int,float,float>>(L, pos);
+	void Push_System_Action_int_float_float(IntPtr L, System.Action<int,float,float> o) => ToLua.Push(L, o);
+	public System.Action<string> System_Action_string(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<string>(func, self);
+		return Bind<System.Action<string>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_string(IntPtr L, int pos) => Check<System.Action<string>>(L, pos);
+	void Push_System_Action_string(IntPtr L, System.Action<string> o) => ToLua.Push(L, o);
+	public System.Action<string,UnityEngine.AnimatorStateInfo> System_Action_string_UnityEngine_AnimatorStateInfo(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<string, UnityEngine.AnimatorStateInfo>(func, self);
+		return Bind<System.Action<string,UnityEngine.AnimatorStateInfo>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_string_UnityEngine_AnimatorStateInfo(IntPtr L, int pos) => Check<System.Action<string,UnityEngine.AnimatorStateInfo>>(L, pos);
+	void Push_System_Action_string_UnityEngine_AnimatorStateInfo(IntPtr L, System.Action<string,UnityEngine.AnimatorStateInfo> o) => ToLua.Push(L, o);
+	public System.Action<string,string> System_Action_string_string(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<string, string>(func, self);
+		return Bind<System.Action<string,string>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Action_string_string(IntPtr L, int pos) => Check<System.Action<string,string>>(L, pos);
+	void Push_System_Action_string_string(IntPtr L, System.Action<string,string> o) => ToLua.Push(L, o);
+	public System.Comparison<int> System_Comparison_int(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<int, int, int>(func, self);
+		return Bind<System.Comparison<int>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Comparison_int(IntPtr L, int pos) => Check<System.Comparison<int>>(L, pos);
+	void Push_System_Comparison_int(IntPtr L, System.Comparison<int> o) => ToLua.Push(L, o);
+	public System.Func<bool> System_Func_bool(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<bool>(func, self);
+		return Bind<System.Func<bool>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Func_bool(IntPtr L, int pos) => Check<System.Func<bool>>(L, pos);
+	void Push_System_Func_bool(IntPtr L, System.Func<bool> o) => ToLua.Push(L, o);
+	public System.Func<float,bool> System_Func_float_bool(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<bool, float>(func, self);
+		return Bind<System.Func<float,bool>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Func_float_bool(IntPtr L, int pos) => Check<System.Func<float,bool>>(L, pos);
+	void Push_System_Func_float_bool(IntPtr L, System.Func<float,bool> o) => ToLua.Push(L, o);
+	public System.Func<int,int> System_Func_int_int(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<int, int>(func, self);
+		return Bind<System.Func<int,int>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Func_int_int(IntPtr L, int pos) => Check<System.Func<int,int>>(L, pos);
+	void Push_System_Func_int_int(IntPtr L, System.Func<int,int> o) => ToLua.Push(L, o);
+	public System.Predicate<int> System_Predicate_int(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<bool, int>(func, self);
+		return Bind<System.Predicate<int>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_System_Predicate_int(IntPtr L, int pos) => Check<System.Predicate<int>>(L, pos);
+	void Push_System_Predicate_int(IntPtr L, System.Predicate<int> o) => ToLua.Push(L, o);
+	public UIDrag.DropCallBackAction UIDrag_DropCallBackAction(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.GameObject, UnityEngine.GameObject>(func, self);
+		return Bind<UIDrag.DropCallBackAction>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UIDrag_DropCallBackAction(IntPtr L, int pos) => Check<UIDrag.DropCallBackAction>(L, pos);
+	void Push_UIDrag_DropCallBackAction(IntPtr L, UIDrag.DropCallBackAction o) => ToLua.Push(L, o);
+	public UnityEngine.Application.AdvertisingIdentifierCallback UnityEngine_Application_AdvertisingIdentifierCallback(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<string, bool, string>(func, self);
+		return Bind<UnityEngine.Application.AdvertisingIdentifierCallback>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_Application_AdvertisingIdentifierCallback(IntPtr L, int pos) => Check<UnityEngine.Application.AdvertisingIdentifierCallback>(L, pos);
+	void Push_UnityEngine_Application_AdvertisingIdentifierCallback(IntPtr L, UnityEngine.Application.AdvertisingIdentifierCallback o) => ToLua.Push(L, o);
+	public UnityEngine.Application.LogCallback UnityEngine_Application_LogCallback(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<string, string, UnityEngine.LogType>(func, self);
+		return Bind<UnityEngine.Application.LogCallback>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_Application_LogCallback(IntPtr L, int pos) => Check<UnityEngine.Application.LogCallback>(L, pos);
+	void Push_UnityEngine_Application_LogCallback(IntPtr L, UnityEngine.Application.LogCallback o) => ToLua.Push(L, o);
+	public UnityEngine.Application.LowMemoryCallback UnityEngine_Application_LowMemoryCallback(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent(func, self);
+		return Bind<UnityEngine.Application.LowMemoryCallback>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_Application_LowMemoryCallback(IntPtr L, int pos) => Check<UnityEngine.Application.LowMemoryCallback>(L, pos);
+	void Push_UnityEngine_Application_LowMemoryCallback(IntPtr L, UnityEngine.Application.LowMemoryCallback o) => ToLua.Push(L, o);
+	public UnityEngine.AudioClip.PCMReaderCallback UnityEngine_AudioClip_PCMReaderCallback(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<float[]>(func, self);
+		return Bind<UnityEngine.AudioClip.PCMReaderCallback>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_AudioClip_PCMReaderCallback(IntPtr L, int pos) => Check<UnityEngine.AudioClip.PCMReaderCallback>(L, pos);
+	void Push_UnityEngine_AudioClip_PCMReaderCallback(IntPtr L, UnityEngine.AudioClip.PCMReaderCallback o) => ToLua.Push(L, o);
+	public UnityEngine.AudioClip.PCMSetPositionCallback UnityEngine_AudioClip_PCMSetPositionCallback(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<int>(func, self);
+		return Bind<UnityEngine.AudioClip.PCMSetPositionCallback>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_AudioClip_PCMSetPositionCallback(IntPtr L, int pos) => Check<UnityEngine.AudioClip.PCMSetPositionCallback>(L, pos);
+	void Push_UnityEngine_AudioClip_PCMSetPositionCallback(IntPtr L, UnityEngine.AudioClip.PCMSetPositionCallback o) => ToLua.Push(L, o);
+	public UnityEngine.Camera.CameraCallback UnityEngine_Camera_CameraCallback(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.Camera>(func, self);
+		return Bind<UnityEngine.Camera.CameraCallback>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_Camera_CameraCallback(IntPtr L, int pos) => Check<UnityEngine.Camera.CameraCallback>(L, pos);
+	void Push_UnityEngine_Camera_CameraCallback(IntPtr L, UnityEngine.Camera.CameraCallback o) => ToLua.Push(L, o);
+	public UnityEngine.Canvas.WillRenderCanvases UnityEngine_Canvas_WillRenderCanvases(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent(func, self);
+		return Bind<UnityEngine.Canvas.WillRenderCanvases>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_Canvas_WillRenderCanvases(IntPtr L, int pos) => Check<UnityEngine.Canvas.WillRenderCanvases>(L, pos);
+	void Push_UnityEngine_Canvas_WillRenderCanvases(IntPtr L, UnityEngine.Canvas.WillRenderCanvases o) => ToLua.Push(L, o);
+	public UnityEngine.Events.UnityAction UnityEngine_Events_UnityAction(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent(func, self);
+		return Bind<UnityEngine.Events.UnityAction>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_Events_UnityAction(IntPtr L, int pos) => Check<UnityEngine.Events.UnityAction>(L, pos);
+	void Push_UnityEngine_Events_UnityAction(IntPtr L, UnityEngine.Events.UnityAction o) => ToLua.Push(L, o);
+	public UnityEngine.Events.UnityAction<UnityEngine.Vector2> UnityEngine_Events_UnityAction_UnityEngine_Vector2(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.Vector2>(func, self);
+		return Bind<UnityEngine.Events.UnityAction<UnityEngine.Vector2>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_Events_UnityAction_UnityEngine_Vector2(IntPtr L, int pos) => Check<UnityEngine.Events.UnityAction<UnityEngine.Vector2>>(L, pos);
+	void Push_UnityEngine_Events_UnityAction_UnityEngine_Vector2(IntPtr L, UnityEngine.Events.UnityAction<UnityEngine.Vector2> o) => ToLua.Push(L, o);
+	public UnityEngine.Events.UnityAction<bool> UnityEngine_Events_UnityAction_bool(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<bool>(func, self);
+		return Bind<UnityEngine.Events.UnityAction<bool>>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_Events_UnityAction_bool(IntPtr L, int pos) => Check<UnityEngine.Events.UnityAction<bool>>(L, pos);
+	void Push_UnityEngine_Events_UnityAction_bool(IntPtr L, UnityEngine.Events.UnityAction<bool> o) => ToLua.Push(L, o);
+	public UnityEngine.RectTransform.ReapplyDrivenProperties UnityEngine_RectTransform_ReapplyDrivenProperties(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { };
+		var d = new VoidEvent<UnityEngine.RectTransform>(func, self);
+		return Bind<UnityEngine.RectTransform.ReapplyDrivenProperties>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_RectTransform_ReapplyDrivenProperties(IntPtr L, int pos) => Check<UnityEngine.RectTransform.ReapplyDrivenProperties>(L, pos);
+	void Push_UnityEngine_RectTransform_ReapplyDrivenProperties(IntPtr L, UnityEngine.RectTransform.ReapplyDrivenProperties o) => ToLua.Push(L, o);
+	public UnityEngine.UI.InputField.OnValidateInput UnityEngine_UI_InputField_OnValidateInput(LuaFunction func, LuaTable self, bool flag)
+	{
+		if (func == null) return delegate { return default; };
+		var d = new FuncEvent<char, string, int, char>(func, self);
+		return Bind<UnityEngine.UI.InputField.OnValidateInput>(d, flag ? d.CallWithSelf : d.Call);
+	}
+	bool Check_UnityEngine_UI_InputField_OnValidateInput(IntPtr L, int pos) => Check<UnityEngine.UI.InputField.OnValidateInput>(L, pos);
+	void Push_UnityEngine_UI_InputField_OnValidateInput(IntPtr L, UnityEngine.UI.InputField.OnValidateInput o) => ToLua.Push(L, o);}

@@ -1,0 +1,10 @@
+using LuaInterface;
+
+public class Nirvana_AudioGVoiceWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginStaticLibs("AudioGVoice");
+		L.EndStaticLibs();
+	}
+}

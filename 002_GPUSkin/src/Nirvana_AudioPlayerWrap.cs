@@ -1,0 +1,10 @@
+using LuaInterface;
+
+public class Nirvana_AudioPlayerWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginStaticLibs("AudioPlayer");
+		L.EndStaticLibs();
+	}
+}

@@ -1,0 +1,10 @@
+using LuaInterface;
+
+public class Nirvana_DeviceToolWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginStaticLibs("DeviceTool");
+		L.EndStaticLibs();
+	}
+}

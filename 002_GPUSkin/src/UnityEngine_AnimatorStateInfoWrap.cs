@@ -1,0 +1,10 @@
+using LuaInterface;
+
+public class UnityEngine_AnimatorStateInfoWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginClass(typeof(UnityEngine.AnimatorStateInfo), null);
+		L.EndClass();
+	}
+}

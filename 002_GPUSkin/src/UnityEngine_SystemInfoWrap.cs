@@ -1,0 +1,10 @@
+using LuaInterface;
+
+public class UnityEngine_SystemInfoWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginStaticLibs("SystemInfo");
+		L.EndStaticLibs();
+	}
+}

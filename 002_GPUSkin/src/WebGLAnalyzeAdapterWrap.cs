@@ -1,0 +1,10 @@
+using LuaInterface;
+
+public class WebGLAnalyzeAdapterWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginClass(typeof(WebGLAnalyzeAdapter), typeof(object));
+		L.EndClass();
+	}
+}

@@ -1,0 +1,149 @@
+// The UI and Nirvana classes behind the Lua wraps, each driven the way its wrap calls it.
+using System;
+using System.Collections.Generic;
+using EnhancedUI.EnhancedScroller;
+using Nirvana;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class NirvanaUiTests
+{
+    [Fact]
+    public void UINameTable_BindsAndFindsWidgetsByName()
+    {
+        var table = new GameObject("View").AddComponent<UINameTable>();
+        var button = new GameObject("Button");
+        var title = new GameObject("Title");
+
+        Assert.True(table.Add("ok_btn", button));
+        Assert.True(table.Add("title", title));
+        Assert.False(table.Add("ok_btn", title));
+
+        Assert.Same(button, table.Find("ok_btn"));
+        Assert.Null(table.Find("missing"));
+        Assert.Equal(2, table.GetCount());
+        table.GetBindPair2(1, out string name, out GameObject widget);
+        Assert.Equal("title", name);
+        Assert.Same(title, widget);
+        Assert.Same(button, table.Lookup["ok_btn"]);
+    }
+
+    [Fact]
+    public void EventTriggerListener_ForwardsPointerClickToListener()
+    {
+        var listener = new GameObject("Btn").AddComponent<EventTriggerListener>();
+        var clicks = new List<PointerEventData>();
+        listener.AddPointerClickListener(e => clicks.Add(e));
+
+        var data = new PointerEventData(null) { position = new Vector2(10, 20) };
+        ExecuteEvents.Execute(listener.gameObject, data, ExecuteEvents.pointerClickHandler);
+
+        Assert.Single(clicks);
+        Assert.Same(data, clicks[0]);
+    }
+
+    [Fact]
+    public void Scheduler_RunsDelayedCallAfterItsTime()
+    {
+        int calls = 0;
+        Scheduler.Delay(() => calls++, 3 * PlayerLoop.frameDeltaTime + 0.001f);
+
+        PlayerLoop.RunFrame();
+        Assert.Equal(0, calls);
+        PlayerLoop.RunFrames(4);
+        Assert.Equal(1, calls);
+        PlayerLoop.RunFrames(3);
+        Assert.Equal(1, calls);
+        Scheduler.Clear();
+    }
+
+    [Fact]
+    public void ListViewSimpleDelegate_FillsListWithCellCountAndRefresh()
+    {
+        var cellPrefab = new GameObject("Cell", typeof(RectTransform)).AddComponent<ListViewCell>();
+        var go = new GameObject("List", typeof(RectTransform));
+        ((RectTransform)go.transform).sizeDelta = new Vector2(100f, 200f);
+        var content = new GameObject("Content", typeof(RectTransform));
+        content.transform.SetParent(go.transform, false);
+        go.AddComponent<ScrollRect>().content = (RectTransform)content.transform;
+        var scroller = go.AddComponent<EnhancedScroller>();
+        var list = go.AddComponent<ListViewSimpleDelegate>();
+        var filled = new List<int>();
+        list.CellPrefab = cellPrefab;
+        list.NumberOfCellsDel = () => 3;
+        list.CellSizeDel = i => 40f;
+        list.CellRefreshDel = (cell, index) => { filled.Add(index); cell.name = "item" + index; };
+
+        scroller.ReloadData();
+
+        Assert.Equal(3, list.GetNumberOfCells(scroller));
+        Assert.Equal(40f, list.GetCellViewSize(scroller, 0));
+        Assert.Equal(new[] { 0, 1, 2 }, filled);
+        Assert.Equal(3, content.transform.childCount);
+        Assert.Equal("item2", content.transform.GetChild(2).name);
+    }
+
+    [Fact]
+    public void QualityConfig_NotifiesListenersOnLevelChange()
+    {
+        QualityConfig.OnGameStop();
+        int first = 0, second = 0;
+        QualityConfig.ListenQualityChanged(() => first++);
+        var node = QualityConfig.ListenQualityChanged(() => second++);
+
+        QualityConfig.QualityLevel = 2;
+        QualityConfig.QualityLevel = 2;
+        Assert.Equal(1, first);
+        Assert.Equal(1, second);
+
+        QualityConfig.UnlistenQualtiy(node);
+        QualityConfig.QualityLevel = 1;
+        Assert.Equal(2, first);
+        Assert.Equal(1, second);
+        QualityConfig.OnGameStop();
+    }
+
+    [Fact]
+    public void UIFollowTarget_PlacesElementOverWorldTarget()
+    {
+        var camera = new GameObject("Cam").AddComponent<Camera>();
+        var canvas = new GameObject("Canvas", typeof(RectTransform)).AddComponent<Canvas>();
+        canvas.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+        var label = new GameObject("Name", typeof(RectTransform)).AddComponent<UIFollowTarget>();
+        label.transform.SetParent(canvas.transform, false);
+        var target = new GameObject("Actor").transform;
+        target.position = new Vector3(2f, 1f, 10f);
+
+        label.Target = target;
+        label.Camera = camera;
+        label.Canvas = canvas;
+        PlayerLoop.RunFrame();
+
+        var screen = camera.WorldToScreenPoint(target.position);
+        Assert.Equal(screen.x, label.transform.position.x, 3);
+        Assert.Equal(screen.y, label.transform.position.y, 3);
+        Assert.NotEqual(0f, label.transform.localPosition.x);
+    }
+
+    [Fact]
+    public void UIGrey_GreysAndRestoresGraphic()
+    {
+        var root = new GameObject("Panel", typeof(RectTransform));
+        var image = new GameObject("Icon", typeof(RectTransform)).AddComponent<RawImage>();
+        image.transform.SetParent(root.transform, false);
+        var own = new Material(Shader.Find("UI/Default"));
+        var grey = new Material(Shader.Find("UI/Grey"));
+        image.material = own;
+        var uiGrey = root.AddComponent<UIGrey>();
+
+        uiGrey.SetIsGrey(true, grey);
+        Assert.True(uiGrey.GetIsGrey());
+        Assert.Same(grey, image.material);
+
+        uiGrey.SetIsGrey(false, grey);
+        Assert.False(uiGrey.GetIsGrey());
+        Assert.Same(own, image.material);
+    }
+}

@@ -56,7 +56,7 @@ namespace SrpEngine
     /// Each member is a single bit from 1 to 1024, so several layers combine into one mask with
     /// bitwise OR.
     /// </summary>
-    public enum RenderingLayerMask
+    public enum RenderingLayerMask : uint
     {
         Default = 1 << 0,
         Reflection = 1 << 1,
@@ -69,7 +69,7 @@ namespace SrpEngine
         ShadowReceive = 1 << 8,
         UIBloom = 1 << 9,
         NoBloom = 1 << 10,
-        AlwaysRendering = ~0, Everything = AlwaysRendering, ReflectionRenderer = Reflection, Layer1 = Reflection, UI = Default,
+        AlwaysRendering = uint.MaxValue, Everything = AlwaysRendering, ReflectionRenderer = Reflection, Layer1 = Reflection, UI = Default,
     }
 }
 

@@ -110,14 +110,14 @@ namespace SrpEngine
             // before any Volume is checked.
             if (pipelineContext.isMainCamera)
             {
-                if (PostProcessingType.Off == pipelineContext.postProcessing.scenePostProcessing)
+                if (PostProcessingType.Off == (PostProcessingType)pipelineContext.postProcessing.scenePostProcessing)
                 {
                     return AttributeFlag.None;
                 }
             }
             if (pipelineContext.isUIcamera)
             {
-                if (PostProcessingType.Off == pipelineContext.postProcessing.uiPostProcessing)
+                if (PostProcessingType.Off == (PostProcessingType)pipelineContext.postProcessing.uiPostProcessing)
                 {
                     return AttributeFlag.None;
                 }

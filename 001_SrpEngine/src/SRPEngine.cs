@@ -68,6 +68,8 @@ namespace SrpEngine{
                 SRPScheduler.Instance.Update();
                 
                 RenderTextures.Update();
+
+                WebGLUpdateUrl.Update();
             }
         }
         
@@ -136,6 +138,8 @@ namespace SrpEngine{
             WebGLBoundsCullings.Instance.Initialize();
 
             WebGLJobs.Instance.Initialize();
+            GPUInstances.Instance.Initialize();
+            AdaptivePerformances.Instance.Initialize();
         }
 
         /// <summary>
@@ -153,8 +157,8 @@ namespace SrpEngine{
 
             WebGLBoundsCullings.Instance.Dispose();
 
+            AdaptivePerformances.Instance.Dispose();
             SRPScheduler.Instance.Dispose();
-            // GPUInstances is disposed here but not started in StartUpEngine.
             GPUInstances.Instance.Dispose();
             Effects.Instance.Dispose();
             Features.Instance.Dispose();

@@ -7,7 +7,6 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
-using ActorRender;
 using SrpEngine;
 using System;
 public class ActorRenderDissolveEffect: IActorRenderEffect
@@ -48,7 +47,7 @@ public class ActorRenderDissolveEffect: IActorRenderEffect
         isPlaying = true;
         for (int i = 0; i < renderList.Count; i++)
         {
-            RenderItem item = renderList[i];
+            ActorRender.RenderItem item = renderList[i];
             Material material = Singleton<MaterialMgr>.Instance.GetClonedMaterial(item.renderer);
             if (item.renderer != null && material != null)
             {
@@ -74,7 +73,7 @@ public class ActorRenderDissolveEffect: IActorRenderEffect
         isPlaying = false;
         for (int i = 0; i < renderList.Count; i++)
         {
-            RenderItem item = renderList[i];
+            ActorRender.RenderItem item = renderList[i];
             Material material = Singleton<MaterialMgr>.Instance.GetClonedMaterial(item.renderer);
             if (null != material)
             {
@@ -91,7 +90,7 @@ public class ActorRenderDissolveEffect: IActorRenderEffect
         }
         for (int i = 0; i < renderList.Count; i++)
         {
-            RenderItem item = renderList[i];
+            ActorRender.RenderItem item = renderList[i];
             Material material = Singleton<MaterialMgr>.Instance.GetClonedMaterial(item.renderer);
             if (null == item.renderer || null == material)
             {

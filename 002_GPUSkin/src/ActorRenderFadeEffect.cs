@@ -9,7 +9,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ActorRender;
 using SrpEngine;
 public class ActorRenderFadeEffect : IActorRenderEffect
 {
@@ -23,9 +22,9 @@ public class ActorRenderFadeEffect : IActorRenderEffect
     float fadeinTotal = -1;
     Action fadeoutCallback;
     Action fadeinCallback;
-    List<RenderItem> renderList;
+    List<ActorRender.RenderItem> renderList;
 
-    public ActorRenderFadeEffect(List<RenderItem> renderList)
+    public ActorRenderFadeEffect(List<ActorRender.RenderItem> renderList)
     {
         this.renderList = renderList;
     }
@@ -66,7 +65,7 @@ public class ActorRenderFadeEffect : IActorRenderEffect
         fadeoutCallback = null;
         for (int i = 0; i < renderList.Count; i++)
         {
-            RenderItem item = renderList[i];
+            ActorRender.RenderItem item = renderList[i];
             // Restoring the shared materials drops every alpha and blend change made on the
             // clones.
             Singleton<MaterialMgr>.Instance.ResumeSharedMaterials(item.renderer);
@@ -195,7 +194,7 @@ public class ActorRenderFadeEffect : IActorRenderEffect
     {
         for (int i = 0; i < renderList.Count; i++)
         {
-            RenderItem item = renderList[i];
+            ActorRender.RenderItem item = renderList[i];
             Material material = Singleton<MaterialMgr>.Instance.GetClonedMaterial(item.renderer);
             if (null == (UnityEngine.Object)item.renderer || null == material)
             {

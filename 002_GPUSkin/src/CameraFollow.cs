@@ -111,9 +111,11 @@ public class CameraFollow : MonoBehaviour
         if (AutoRotation && Target != null) angle.y = Target.eulerAngles.y + OriginAngle.y;
         float t = ZoomSmoothing > 0f ? Mathf.Clamp01(ZoomSmoothing * Time.deltaTime) : 1f;
         currentDistance = Mathf.Lerp(currentDistance, Distance, t);
-        currentAngle = new Vector2(Mathf.Lerp(currentAngle.x, angle.x, t), currentAngle.y + ((angle.y - currentAngle.y) % 360f + 540f) % 360f * t - 180f * t);
+        currentAngle = new Vector2(Mathf.Lerp(currentAngle.x, angle.x, t), currentAngle.y + DeltaAngle(currentAngle.y, angle.y) * t);
         Apply();
     }
+
+    static float DeltaAngle(float from, float to) => ((to - from) % 360f + 540f) % 360f - 180f;
 
     void Apply()
     {

@@ -419,12 +419,12 @@ public class LoopScrollView : MonoBehaviour, IBeginDragHandler, IEndDragHandler
             if (isVertical)
             {
                 var startPos = scrollRect.verticalNormalizedPosition;
-                scrollRect.DoVerticalPosition(startPos, GetNearestPagePos(), snapTweenTime);
+                scrollRect.DoVerticalPosition(startPos, GetNearestPagePos(), snapTweenTime, null);
             }
             else
             {
                 var startPos = scrollRect.horizontalNormalizedPosition;
-                scrollRect.DoHorizontalPosition(startPos, GetNearestPagePos(), snapTweenTime);
+                scrollRect.DoHorizontalPosition(startPos, GetNearestPagePos(), snapTweenTime, null);
             }
         }
     }

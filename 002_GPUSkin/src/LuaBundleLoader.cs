@@ -72,7 +72,7 @@ public class LuaBundleLoader : LuaFileUtils
             // The entry is removed before Dispose, so ReadFile can no longer find a bundle that is
             // being disposed.
             luabDic.Remove(WebGLLoader.loginLuaLzmaName);
-            item.Dispose();
+            item.Dispose(WebGLSharedBuffers.DestroyType.Immediate);
         }
     }
 
@@ -343,7 +343,7 @@ public class LuaBundleLoader : LuaFileUtils
             return null;
         }
 
-        return bundleItem.lzmaBundle.LoadLuaBytes(luaName, ref offset, ref length);
+        return bundleItem.lzmaBundle.LoadLuaBytes(luaName, out offset, out length);
     }
 
 

@@ -277,8 +277,9 @@ public class MoveableObject : MonoBehaviour
             jumpLandY = qingGongTarget.y;
         }
         float keep = Mathf.Max(0f, 1f - drag * dt);
-        velocity = new Vector3(velocity.x * keep, velocity.y - Gravity * gravityMultiplier * dt, velocity.z * keep);
-        var next = p + velocity * dt;
+        float fall = Gravity * gravityMultiplier * dt;
+        velocity = new Vector3(velocity.x * keep, velocity.y - fall, velocity.z * keep);
+        var next = p + new Vector3(velocity.x, velocity.y + fall / 2f, velocity.z) * dt;
         var left = new Vector3(jumpTarget.x - p.x, 0f, jumpTarget.z - p.z);
         if (hasJumpTarget && new Vector3(velocity.x, 0f, velocity.z).magnitude * dt >= left.magnitude)
         {

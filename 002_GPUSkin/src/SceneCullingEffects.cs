@@ -6,7 +6,7 @@
  * across full passes, checking pauses until it moves again.
  */
 using Game;
-using SceneOptimize;
+using static SceneOptimize;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

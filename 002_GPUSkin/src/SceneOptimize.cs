@@ -238,7 +238,7 @@ public class SceneOptimize : MonoBehaviour, ISceneOptimize
     }
     /// <summary>
     /// Once all four groups report, the non-urgent material, skybox and lightmap loads begin; the
-    /// callback receives true if any group failed.
+    /// callback receives true when every group succeeded.
     /// </summary>
     private void OnLoadUnityAssetsComlete(bool isSucc, Action<bool> loadAllAssetsComplete, string assetTypeStr)
     {
@@ -254,7 +254,7 @@ public class SceneOptimize : MonoBehaviour, ISceneOptimize
             sceneSkybox.LoadSkyboxAsset(unitySceneBundleName, false, null);
             sceneLightmap.LoadLightmaps(unitySceneBundleName, false, null);
 
-            loadAllAssetsComplete(isLoadAssetsError);   
+            loadAllAssetsComplete(!isLoadAssetsError);
         }
     }
     private int waitLoadAssetsCount;

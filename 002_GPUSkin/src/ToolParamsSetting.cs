@@ -53,7 +53,7 @@ public class ToolParamsSetting : MonoBehaviour, IFeature, IExecute, IFeatureTrig
     {
         // passEvent is read only here, so changing it while the component is enabled has no effect
         // until it is re-enabled.
-        Features.Instance.AddFeature(this, CameraTagFlag.Main, passEvent, isSceneCanvas: true, this);
+        Features.Instance.AddFeature(this, CameraTagFlag.Main, passEvent, isExecuteInEditMode: true, this);
 
     }
     private void OnDisable()

@@ -140,8 +140,8 @@ public class UICloneReflection : RenderObjects
 
         //设置rt栈
         RenderTarget.Instance.PushColorRt(pipelineContext, colorRt,//替换目标，
-            color: RenderBufferAction.ColorOnlyStoreClearAll,
-            depth: RenderBufferAction.DepthMemoryless);
+            colorAction: RenderBufferAction.ColorOnlyStoreClearAll,
+            depthAction: RenderBufferAction.DepthMemoryless);
 
         // Draws into the pushed target, whose color is cleared and stored while depth stays
         // memoryless.

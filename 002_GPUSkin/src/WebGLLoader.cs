@@ -646,6 +646,7 @@ public class WebGLLoader
                 {
                     this.logingLuaAbItem.lzmaBundle = WebGLLuaLzmaBundles.ReadLzma(this.logingLuaAbItem.abName, this.assetVersion, sharedBuffer, filePath, false, !this.loadParams.isOpenProfile);
                     this.luaBundleLoader.TryAddLuaBundle(this.logingLuaAbItem.abName, this.logingLuaAbItem);
+                    this.RequireLoginCfgLuaFiles();
                     this.OnLoadStepSuccess(LoadStepType.LoginLuaLzma);
                 }
                 else

@@ -91,7 +91,7 @@ public class YYShadowProject : Projection
         {
             if (PassEvent.BeforeRendering == evt)
             {
-                GetCullingParameters(pipelineContext, ref cullingParameters);
+                GetCullingParameters(pipelineContext, out cullingParameters);
                 // Adds UI3D to every layer the projector does not ignore; with ignoreLayers 0 the
                 // complement makes every layer pass.
                 cullingParameters.cullingMask = (uint)(castShadowLayerMask | ~projector.ignoreLayers);

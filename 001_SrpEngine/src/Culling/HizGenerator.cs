@@ -97,7 +97,7 @@ namespace SrpEngine.Culling
             if (hizSetting.isGPUDriven)
             {
                 descriptor.colorFormat = RenderTextureFormat.RHalf;
-                if (SystemInfo.IsFormatSupported(descriptor.graphicsFormat, UnityEngine.Experimental.Rendering.FormatUsage.MSAA2x))
+                if (SystemInfo.IsFormatSupported(descriptor.graphicsFormat, UnityEngine.Experimental.Rendering.FormatUsage.LoadStore))
                 {
                     isUseGpuDriven = true;
                 }
@@ -105,7 +105,7 @@ namespace SrpEngine.Culling
                 if (!isUseGpuDriven)
                 {
                     descriptor.colorFormat = RenderTextureFormat.RFloat;
-                    if (SystemInfo.IsFormatSupported(descriptor.graphicsFormat, UnityEngine.Experimental.Rendering.FormatUsage.MSAA2x))
+                    if (SystemInfo.IsFormatSupported(descriptor.graphicsFormat, UnityEngine.Experimental.Rendering.FormatUsage.LoadStore))
                     {
                         isUseGpuDriven = true;
                     }
@@ -133,19 +133,17 @@ namespace SrpEngine.Culling
 
             HizSetting hizSetting = pipelineContext.cullingSetting.hiz;
             int2 resoultion = GetResoultion(hizSetting.hizResolution);
+            //差错处理，防止生成Hiz的分辨率小于Mipmap层级对应的分辨率
+            RenderTextureDescriptor descriptor = GetRenderTextureDescriptor(pipelineContext, resoultion, out bool isUseGpuDrive);
             if (hizMipmap)
             {
-                // The textures are rebuilt when resolution or the configured mip count changes. If
-                // the count was clamped lower by the descriptor, this comparison differs every
-                // frame and the texture is recreated each frame.
-                if (resoultion.x != hizMipmap.width || resoultion.y != hizMipmap.height || hizMipmap.mipmapCount != hizSetting.maxMipmapCount)
+                // The textures are rebuilt when resolution or the (clamped) mip count changes.
+                if (resoultion.x != hizMipmap.width || resoultion.y != hizMipmap.height || hizMipmap.mipmapCount != descriptor.mipCount)
                 {
                     ReleaseHizMipmap();
                 }
             }
 
-            //差错处理，防止生成Hiz的分辨率小于Mipmap层级对应的分辨率
-            RenderTextureDescriptor descriptor = GetRenderTextureDescriptor(pipelineContext, resoultion, out bool isUseGpuDrive);
             if (null == hizMipmap)
             {
                 hizMipmap = RenderTexture.GetTemporary(descriptor);
@@ -194,8 +192,8 @@ namespace SrpEngine.Culling
             cmd.SetComputeTextureParam(genMipmapCS, curKernel, CullingShaderID.DepthMap, DepthMap.GetDepthmapIdentifier(pipelineContext));
             cmd.SetComputeVectorParam(genMipmapCS, CullingShaderID.HizMipmapParams, new Vector4(1.0f / curSrcResoution.x, 1.0f / curSrcResoution.y, curSrcResoution.x, curSrcResoution.y));
 
-            // Both axes divide the width by minSize. Example: 1024x512 gives 32x64 groups.
-            int2 groupSize = curSrcResoution.x / minSize;
+            // Example: 1024x512 gives 32x32 groups.
+            int2 groupSize = curSrcResoution / minSize;
             cmd.DispatchCompute(genMipmapCS, curKernel, groupSize.x, groupSize.y, 1);
 
             curKernel = genMipmapCS.FindKernel("GenHizMipmap");

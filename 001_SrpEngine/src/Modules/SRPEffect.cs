@@ -375,7 +375,7 @@ namespace SrpEngine.Modules
             this.overrideQualityLevel = overrideQualityLevel;
             // If the override equals the level already in use, the visible result does not change,
             // so the renderers are not recomputed.
-            if(this.overrideQualityLevel == (int)qualityLevel)
+            if(this.overrideQualityLevel == (int)this.qualityLevel)
             {
                 return;
             }

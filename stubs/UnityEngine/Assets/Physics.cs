@@ -40,7 +40,7 @@ namespace UnityEngine
                 tMax = Math.Min(tMax, Math.Max(t1, t2));
                 if (tMin > tMax) return false;
             }
-            hitInfo = new RaycastHit { point = ray.GetPoint(tMin), distance = tMin };
+            hitInfo = new RaycastHit { point = ray.GetPoint(tMin), distance = tMin, collider = this };
             return true;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's mouse Input and for the PlayableDirector/Timeline members the gameplay classes
+// Stand-in for Unity's mouse Input, RaycastHit.collider and for the PlayableDirector/Timeline members the gameplay classes
 // (ClickManager, CGController) call. The host or a test delivers mouse presses with SetMouseButton and
 // moves the pointer with mousePosition; a press or release set between frames is "Down"/"Up" in the next frame.
 using System.Collections.Generic;
@@ -13,6 +13,11 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => s_downFrame[button] == Time.frameCount;
         public static bool GetMouseButtonUp(int button) => s_upFrame[button] == Time.frameCount;
         public static void SetMouseButton(int button, bool down) => (down ? s_downFrame : s_upFrame)[button] = Time.frameCount + 1;
+    }
+
+    public partial struct RaycastHit
+    {
+        public Collider collider { get; internal set; }
     }
 }
 

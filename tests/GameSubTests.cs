@@ -1,0 +1,282 @@
+// The 002_GPUSkin subfolder jobs: GPU skinning, attached prefabs, emoji text, web audio and the hall socket.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using EmojiTextSpace;
+using GPUSkin;
+using PCChannelExtra;
+using SrpEngine.Modules;
+using SrpEngine.WebGL;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class GameSubTests
+{
+    // Serves fixed files from 127.0.0.1 until disposed.
+    sealed class FileServer : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        public readonly string Root;
+        public FileServer(Dictionary<string, byte[]> files)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Root = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+            probe.Stop();
+            listener.Prefixes.Add(Root);
+            listener.Start();
+            Task.Run(async () =>
+            {
+                while (listener.IsListening)
+                {
+                    var ctx = await listener.GetContextAsync();
+                    if (files.TryGetValue(ctx.Request.Url.AbsolutePath, out var body)) ctx.Response.OutputStream.Write(body, 0, body.Length);
+                    else ctx.Response.StatusCode = 404;
+                    ctx.Response.Close();
+                }
+            });
+        }
+        public void Dispose() => listener.Close();
+    }
+
+    // A mono 16-bit PCM WAV of the given sample count at 8 kHz.
+    static byte[] Wav(int samples)
+    {
+        var ms = new MemoryStream();
+        var w = new BinaryWriter(ms);
+        w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + samples * 2); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+        w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(8000); w.Write(16000); w.Write((short)2); w.Write((short)16);
+        w.Write(Encoding.ASCII.GetBytes("data")); w.Write(samples * 2); w.Write(new byte[samples * 2]);
+        return ms.ToArray();
+    }
+
+    // Puts stand-in bundles (one `asset:Type` line each) in the bundle cache, as if downloaded.
+    static void CacheBundles(params (string name, string assets)[] bundles)
+    {
+        WebGLBundleCache.OnGameStop();
+        WebGLBundleCache.Initialize();
+        foreach (var (name, assets) in bundles) WebGLBundleCache.CacheAssetBundle(name, AssetBundle.LoadFromMemory(Encoding.UTF8.GetBytes(assets)));
+    }
+
+    // Runs frames (after tick, standing in for GameRoot's module updates) until done or 10 s pass.
+    static void RunUntil(Func<bool> done, Action tick)
+    {
+        var end = DateTime.Now.AddSeconds(10);
+        while (!done() && DateTime.Now < end)
+        {
+            SRPTime.Update();
+            WebGLAssetPools.ClearInEveryFrame();
+            tick();
+            PlayerLoop.RunFrame();
+            Thread.Sleep(2);
+        }
+    }
+
+    [Fact]
+    public void ActorGPUSkinPlayer_PlaysAnAnimatorStateAndWritesItsPropertyBlocks()
+    {
+        CacheBundles(("actors/hero_skin", "poses.png:Texture2D\nidle_bone.png:Texture2D"), ("anims/gpuskinanim", "gpuskin_301.anim:AnimationClip"));
+        TexturePools.Instance.OnGameStop();
+        TexturePools.Instance.Initialize();
+        AnimationClipPools.Instance.OnGameStop();
+        AnimationClipPools.Instance.Initialize();
+        var baseController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "idle", length = 1f } } };
+        baseController.behaviours.Add(ScriptableObject.CreateInstance<ActorAnimStateMachineBehaviour>());
+        var skin = ScriptableObject.CreateInstance<ActorGPUSkinAnimController>();
+        skin.bindPosesABName = "actors/hero_skin";
+        skin.bindPosesAssetName = "poses.png";
+        skin.overrideController = new AnimatorOverrideController(baseController);
+        skin.layerControllers = new[] { new ActorGPUSkinAnimLayerController { animClipDatas = new[] { new AnimClipData {
+            stateName = "idle", abName = "actors/hero_skin", assetName = "idle_bone.png", frameLength = 30, isLooping = true,
+            size = new Vector2Int(64, 32), boneCount = 24, nameHash = Animator.StringToHash("Base Layer.idle"), overrideClipNames = new[] { "idle" } } } } };
+
+        var actor = new GameObject("Hero");
+        actor.SetActive(false);
+        var animator = actor.AddComponent<Animator>();
+        animator.runtimeAnimatorController = baseController;
+        var renderer = new GameObject("Body").AddComponent<MeshRenderer>();
+        renderer.transform.SetParent(actor.transform);
+        var skinRenderers = actor.AddComponent<GPUSkinRenderers>();
+        skinRenderers.meshRenderers = new[] { renderer };
+        skinRenderers.worldToLocalMatrixs = new[] { Matrix4x4.identity };
+        var player = actor.AddComponent<ActorGPUSkinPlayer>();
+        player.animator = animator;
+        player.animController = skin;
+        player.skinRenderers = skinRenderers;
+        actor.SetActive(true);
+        Assert.Same(skin.overrideController, animator.runtimeAnimatorController);
+        Assert.True(renderer.forceRenderingOff);
+
+        animator.Play("idle");
+        var block = new MaterialPropertyBlock();
+        RunUntil(() =>
+        {
+            MaterialPropertyBlocks.OnPipelineMonitorRenderBegin();
+            renderer.GetPropertyBlock(block);
+            return block.GetTexture(GPUSkinShaderID.boneTexID) != null;
+        }, () => { TexturePools.Instance.Update(); AnimationClipPools.Instance.Update(); });
+
+        Assert.Same(TexturePools.Instance.DetectionTexture("actors/hero_skin", "idle_bone.png"), block.GetTexture(GPUSkinShaderID.boneTexID));
+        Assert.Same(TexturePools.Instance.DetectionTexture("actors/hero_skin", "poses.png"), block.GetTexture(GPUSkinShaderID.bindPosesTexID));
+        Assert.Equal(24f, block.GetVector(GPUSkinShaderID.skinInfo1ID).x);
+        var info2 = block.GetVector(GPUSkinShaderID.skinInfo2ID);
+        Assert.Equal(new Vector3(30f, 64f, 1f), new Vector3(info2.y, info2.z, info2.w));
+        Assert.False(renderer.forceRenderingOff);
+        Assert.Same(AnimationClipPools.Instance.pools.DetectionAsset("anims/gpuskinanim", "gpuskin_301.anim"), skin.overrideController["idle"]);
+
+        actor.SetActive(false);
+        Assert.Same(baseController, animator.runtimeAnimatorController);
+        UnityEngine.Object.DestroyImmediate(actor);
+    }
+
+    [Fact]
+    public void GameObjectAttach_AttachesAPooledPrefab()
+    {
+        CacheBundles(("effects/fire", "fire.prefab:GameObject"));
+        GameObjects.OnGameStop();
+        GameObjects.Initialize();
+        var sword = new GameObject("Sword");
+        sword.SetActive(false);
+        var attach = sword.AddComponent<Game.GameObjectAttach>();
+        attach.BundleName = "Effects/Fire";
+        attach.AssetName = "Fire";
+        Action tick = () => { SRPScheduler.Instance.Update(); GameObjects.Update(); };
+        sword.SetActive(true);
+        RunUntil(() => attach.HasLoaded, tick);
+
+        var fire = attach.GetGameObject();
+        Assert.NotNull(fire);
+        Assert.Same(sword.transform, fire.transform.parent);
+        Assert.Same(GameObjects.TryGetGoPrefab(fire), WebGLBundleCache.PeekAssetBundle("effects/fire").LoadAsset<GameObject>("fire.prefab"));
+
+        sword.SetActive(false);
+        Assert.Null(attach.GetGameObject());
+        sword.SetActive(true);
+        RunUntil(() => attach.HasLoaded, tick);
+        Assert.Same(fire, attach.GetGameObject());
+        UnityEngine.Object.DestroyImmediate(sword);
+    }
+
+    [Fact]
+    public void EmojiText_LaysOutAnEmojiAndFiresItsButton()
+    {
+        EmojiText.BuildEmojiLookUp("id\tkey\tcount\tx\ty\tw\th\tflags\n1\tsmile\t1\t0.25\t0.5\t0.25\t0.25\t1\n");
+        var cam = new GameObject("UICamera").AddComponent<Camera>();
+        cam.orthographic = true;
+        cam.orthographicSize = Screen.height / 2f;
+        cam.transform.position = new Vector3(0f, 0f, -10f);
+        var canvas = new GameObject("Canvas", typeof(RectTransform)).AddComponent<Canvas>();
+        canvas.worldCamera = cam;
+        var go = new GameObject("Chat", typeof(RectTransform));
+        go.transform.SetParent(canvas.transform, false);
+        var text = go.AddComponent<EmojiText>();
+        text.font = new Font();
+        text.fontSize = 20;
+        var clicks = new List<Vector2>();
+        text.AddClickListener((x, y) => clicks.Add(new Vector2(x, y)), 1);
+
+        text.text = "<button><1>[smile]</button>";
+        Assert.True(text.HasEmoji());
+        Assert.Equal(new Vector2(21f, 21f), text.rectTransform.sizeDelta);
+        text.Rebuild(CanvasUpdate.PreRender);
+
+        Vector2 ToScreen(float x, float y) => cam.WorldToScreenPoint(text.transform.TransformPoint(new Vector3(x, y, 0f)));
+        text.OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Left, pressPosition = ToScreen(50f, -10f) });
+        Assert.Empty(clicks);
+        var inside = ToScreen(10f, -10f);
+        text.OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Left, pressPosition = inside });
+        Assert.Equal(new[] { inside }, clicks);
+        UnityEngine.Object.DestroyImmediate(canvas.gameObject);
+        UnityEngine.Object.DestroyImmediate(cam.gameObject);
+    }
+
+    [Fact]
+    public void WebGLWebAudio_DownloadsCachesAndPlaysAClip()
+    {
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "gpuskin_audio_" + Guid.NewGuid().ToString("N"));
+        var wav = Wav(4000);
+        using var server = new FileServer(new Dictionary<string, byte[]> { ["/Assets/sound/hit_m5.wav"] = wav });
+        WebGLUpdateUrl.Init(server.Root + "StreamingAssets", string.Empty, null);
+        var root = new GameObject("GameRoot");
+        var setting = ScriptableObject.CreateInstance<WebGLWXAudioSetting>();
+        setting.audioList.Add(new WebGLWXAudioSetting.AudioCliptem { path = "sound/hit", md5 = "m5", ext = ".wav", size = wav.Length, mixerGroup = "sfx" });
+        setting.mixerList.Add(new WebGLWXAudioSetting.Mixer { name = "sfx", volume = -0.5f });
+        WebGLWebAudio.SetAudioSetting(setting);
+        WebGLWebAudio.Initialize();
+
+        bool started = false, ended = false;
+        var item = WebGLWebAudio.PlayAudioClip("sound/hit", false, () => ended = true, () => started = true);
+        Assert.Equal(0.5f, item.audioSource.volume);
+        Assert.Null(item.audioSource.clip);
+        RunUntil(() => started, WebGLWebAudio.Update);
+
+        Assert.True(started);
+        Assert.True(item.audioSource.isPlaying);
+        Assert.Equal(0.5f, item.audioSource.clip.length);
+        Assert.Equal(1, WebGLWebAudio.totalDownloadAudioClipCount);
+        Assert.Equal(wav, File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Assets/sound/hit_m5.wav")));
+        WebGLWebAudio.StopAudioClip(item);
+        Assert.True(ended);
+        WebGLWebAudio.OnGameStop();
+        UnityEngine.Object.DestroyImmediate(root);
+    }
+
+    [Fact]
+    public void SocketMsg_TakesHallCommandsAndSaysGoodbye()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        string received = null;
+        var sent = new TaskCompletionSource<bool>();
+        var server = Task.Run(async () =>
+        {
+            using var tcp = await listener.AcceptTcpClientAsync();
+            var stream = tcp.GetStream();
+            var head = new StringBuilder();
+            while (!head.ToString().EndsWith("\r\n\r\n")) head.Append((char)stream.ReadByte());
+            var key = Regex.Match(head.ToString(), @"Sec-WebSocket-Key: *(\S+)").Groups[1].Value;
+            var accept = Convert.ToBase64String(SHA1.HashData(Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
+            var reply = Encoding.ASCII.GetBytes($"HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: {accept}\r\n\r\n");
+            stream.Write(reply, 0, reply.Length);
+            var ws = System.Net.WebSockets.WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
+            await ws.SendAsync(Encoding.UTF8.GetBytes("{\"cmd\":\"boss_key\",\"show\":1}"), System.Net.WebSockets.WebSocketMessageType.Text, true, CancellationToken.None);
+            sent.SetResult(true);
+            var buf = new byte[256];
+            var r = await ws.ReceiveAsync(buf, CancellationToken.None);
+            received = Encoding.UTF8.GetString(buf, 0, r.Count);
+            await ws.ReceiveAsync(buf, CancellationToken.None);
+        });
+        var exceptions = new List<string>();
+        Application.LogCallback onLog = (c, s, t) => { if (t == LogType.Exception) exceptions.Add(c); };
+        Application.logMessageReceived += onLog;
+
+        var msg = SocketMsg.Instance;
+        msg.CommandLineArgs = new[] { "game.exe", "port=" + port, "id=u1", "key=k", "pfkey=p" };
+        msg.ParseParam();
+        Assert.Equal(port, msg.Port);
+        Assert.Equal("u1", msg.openID);
+        typeof(SocketMsg).GetMethod("InitSocket", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(msg, null);
+        msg.Connect();
+        var end = DateTime.Now.AddSeconds(10);
+        while (!sent.Task.IsCompleted && DateTime.Now < end) { PlayerLoop.RunFrame(); Thread.Sleep(5); }
+        for (int i = 0; i < 20; i++) { PlayerLoop.RunFrame(); Thread.Sleep(5); }
+        msg.GameExit();
+        server.Wait(10000);
+        Application.logMessageReceived -= onLog;
+        listener.Stop();
+
+        Assert.Equal("{\"cmd\":\"game_exit\"}", received);
+        Assert.Empty(exceptions);
+    }
+}

@@ -1,16 +1,36 @@
-// The start: does the engine's part of Unity's player (what a scene and the player would provide), then runs the
-// player loop for the number of frames given on the command line and prints what happened.
+// The start: does the engine's part of Unity's player (the pipeline and cameras of PipelineScene, the scene BootScene
+// builds), starts the CDN stand-in the settings point at, boots GameRoot, runs the player loop until the load ends (at
+// most the number of frames given on the command line) and 30 frames more (the preloads), then prints what happened.
 using System;
+using System.Linq;
+using Cdn;
+using SrpEngine.WebGL;
 using UnityEngine;
 
 static class HostMain
 {
     static int Main(string[] args)
     {
-        int frames = args.Length > 0 ? int.Parse(args[0]) : 5;
-        for (int i = 0; i < frames && !PlayerLoop.quitRequested; i++)
-            PlayerLoop.RunFrame();
+        int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
+        Debug.printToConsole = false;
+        PipelineScene.Build();
+        using var cdn = new CdnServer();
+        Console.WriteLine($"CDN stand-in at {cdn.Url}");
+        BootScene.Boot(cdn.QueryUrl);
+        string result = BootScene.RunUntilLoaded(frames);
+        for (int i = 0; i < 30; i++) { PlayerLoop.RunFrame(); System.Threading.Thread.Sleep(5); }
+        var log = BootScene.Messages(0);
+        Console.WriteLine("load steps:");
+        foreach (var m in log.Where(m => m.StartsWith("[WebGLLoader]") || m.StartsWith("[GameRoot]"))) Console.WriteLine("  " + m);
+        Console.WriteLine("served:");
+        lock (cdn.served) foreach (var s in cdn.served) Console.WriteLine("  " + s);
+        Console.WriteLine("Lua's login_strpool put into the C# string pool:");
+        for (int i = 0; i < StringPool.luaStrCount; i++) Console.WriteLine($"  {i}: {StringPool.IdToLuaString(i)}");
+        foreach (var (type, m) in Debug.messages.Where(m => m.type == LogType.Exception)) Console.WriteLine("exception: " + m);
+        Console.WriteLine($"frame log: {UnityEngine.Rendering.FrameLog.Summary()}");
+        Console.WriteLine($"result: {result ?? "load not finished"}");
         Console.WriteLine($"ran {PlayerLoop.frameCount} frames, {Debug.messages.Count} log messages");
-        return 0;
+        BootScene.Shutdown();
+        return result != null && result.EndsWith("True") ? 0 : 1;
     }
 }

@@ -60,12 +60,23 @@ public class GameSubTests
         return ms.ToArray();
     }
 
-    // Puts stand-in bundles (one `asset:Type` line each) in the bundle cache, as if downloaded.
+    // Lists stand-in bundles (one `asset:Type` line each) in the manifest and puts them in the bundle cache, as
+    // the loader does once they are downloaded.
     static void CacheBundles(params (string name, string assets)[] bundles)
     {
+        WebGLMemory.OnGameStop();
+        WebGLMemory.Initialize();
         WebGLBundleCache.OnGameStop();
         WebGLBundleCache.Initialize();
-        foreach (var (name, assets) in bundles) WebGLBundleCache.CacheAssetBundle(name, AssetBundle.LoadFromMemory(Encoding.UTF8.GetBytes(assets)));
+        WebGLBundleCache.baseRes = new WebGLBaseRes();
+        WebGLBundleCache.baseRes.Initialize(ScriptableObject.CreateInstance<WebGLBaseResSetting>());
+        WebGLAssetBundleManifest.Clear();
+        foreach (var (name, assets) in bundles)
+        {
+            var bytes = Encoding.UTF8.GetBytes(assets);
+            WebGLAssetBundleManifest.abMd5Dic[name] = new WebGLAssetBundleManifest.AssetBundleItem { size = bytes.Length, assetCount = assets.Split('\n').Length };
+            WebGLBundleCache.CacheAssetBundle(name, AssetBundle.LoadFromMemory(bytes));
+        }
     }
 
     // Runs frames (after tick, standing in for GameRoot's module updates) until done or 10 s pass.

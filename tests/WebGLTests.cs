@@ -10,6 +10,8 @@ using System.Threading.Tasks;
 using SrpEngine.Modules;
 using SrpEngine.WebGL;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The host side of IWebGLLoad: uploads are kept by name, nothing is in the host cache.
@@ -29,6 +31,74 @@ class TestWebGLLoad : IWebGLLoad
     public void DownLoadFile(string fileName, Action<bool, string> callback) => callback(false, "Not Found");
     public string GetReportTitle() => "test";
     public string GetDeviceInfo() => "test";
+}
+
+// Ticks the modules each frame as GameRoot.Update does (WebGLLoader ticks the downloads).
+class WebGLModulesHost : MonoBehaviour
+{
+    void Update()
+    {
+        WebGLLoadUtility.Update();
+        WebGLProfiles.Update(); WebGLMemory.Update(); WebGLSharedBuffers.Update(); WebGLBundleCache.Update(); WebGLLzmaBundles.Update();
+        AssetLoadPools.Update(); WebGLAssetPools.ClearInEveryFrame(); GameObjects.Update();
+        SpriteAtlasPools.Instance.Update(); TexturePools.Instance.Update(); PrefabPools.Instance.Update(); SceneLoads.Update(); ImageAttachs.Update();
+    }
+}
+
+// A CDN on 127.0.0.1 serving stand-in bundles as "/{name}_{md5}", and the init-config pack naming them.
+class TestCdn : IDisposable
+{
+    readonly HttpListener listener = new HttpListener();
+    public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+    public int requests;
+    public string url;
+
+    public TestCdn(params (string name, string assets)[] bundles)
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}";
+        probe.Stop();
+        foreach (var (name, assets) in bundles) files[$"/{name}_md5{name.Length}"] = Encoding.UTF8.GetBytes(assets);
+        listener.Prefixes.Add(url + "/");
+        listener.Start();
+        Task.Run(async () =>
+        {
+            while (listener.IsListening)
+            {
+                var ctx = await listener.GetContextAsync();
+                Interlocked.Increment(ref requests);
+                ctx.Response.StatusCode = files.TryGetValue(ctx.Request.Url.AbsolutePath, out var body) ? 200 : 404;
+                if (body != null) ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            }
+        });
+    }
+
+    // initcfg: Int32 10 sections {Int32 start, Int32 length}; StringPool (names and md5s), bundle manifest, the
+    // other eight tables empty.
+    public static byte[] InitCfg(params (string name, int size)[] bundles)
+    {
+        var strings = new List<string>();
+        foreach (var b in bundles) { strings.Add(b.name); strings.Add("md5" + b.name.Length); }
+        var pool = new MemoryStream(); var pw = new BinaryWriter(pool);
+        pw.Write(strings.Count);
+        int pos = strings.Count * 4;
+        foreach (var str in strings) { pw.Write(pos); pos += Encoding.UTF8.GetByteCount(str); }
+        foreach (var str in strings) pw.Write(Encoding.UTF8.GetBytes(str));
+        var manifest = new MemoryStream(); var mw = new BinaryWriter(manifest);
+        mw.Write(1024);
+        for (int i = 0; i < bundles.Length; i++) { mw.Write(i * 2); mw.Write(i * 2 + 1); mw.Write(bundles[i].size); mw.Write(1); mw.Write(0); }
+        var sections = new[] { pool.ToArray(), manifest.ToArray(), new byte[4], new byte[4], new byte[4], new byte[8], new byte[0], new byte[0], new byte[12], new byte[4] };
+        var cfg = new MemoryStream(); var cw = new BinaryWriter(cfg);
+        cw.Write(sections.Length);
+        int start = 0;
+        foreach (var sec in sections) { cw.Write(start); cw.Write(sec.Length); start += sec.Length; }
+        foreach (var sec in sections) cw.Write(sec);
+        return cfg.ToArray();
+    }
+
+    public void Dispose() => listener.Close();
 }
 
 public class WebGLTests
@@ -59,8 +129,11 @@ public class WebGLTests
             w.Write((int)data.Length); w.Write(bytes.Length);
             data.Write(bytes, 0, bytes.Length);
         }
-        var body = BitConverter.GetBytes((int)table.Length);
-        body = Concat(body, table.ToArray(), data.ToArray());
+        return Brotli(Concat(BitConverter.GetBytes((int)table.Length), table.ToArray(), data.ToArray()));
+    }
+
+    static WebGLSharedBuffers.SharedBuffer Brotli(byte[] body)
+    {
         var packed = new MemoryStream();
         using (var br = new BrotliStream(packed, CompressionLevel.Fastest, true)) br.Write(body, 0, body.Length);
         var head = new byte[MemoryStreamUtility.LzmaHeadByteSize];
@@ -71,6 +144,38 @@ public class WebGLTests
         var buffer = WebGLSharedBuffers.Allocate(file.Length, "pack");
         file.CopyTo(buffer.bytes, 0);
         return buffer;
+    }
+
+    static GameObject modulesHost;
+
+    // The modules GameRoot starts, in its order, the CDN's address as WebGLLoader sets it, the base-res
+    // setting and the init-config pack; frames then run through PlayerLoop with the modules ticked.
+    static void Boot(TestCdn cdn)
+    {
+        StartModules();
+        WebGLMemory.OnGameStop(); WebGLMemory.Initialize();
+        AssetLoadPools.OnGameStop(); AssetLoadPools.Initialize();
+        GameObjects.OnGameStop(); GameObjects.Initialize();
+        SpriteAtlasPools.Instance.OnGameStop(); SpriteAtlasPools.Instance.Initialize();
+        TexturePools.Instance.OnGameStop(); TexturePools.Instance.Initialize();
+        PrefabPools.Instance.OnGameStop(); PrefabPools.Instance.Initialize();
+        SceneLoads.OnGameStop(); SceneLoads.Initialize();
+        WebGLUpdateUrl.Init(cdn.url, cdn.url, null);
+        WebGLLoadUtility.Clear(); WebGLLoadUtility.Initialize("127.0.0.1");
+        WebGLBundleCache.baseRes = new WebGLBaseRes();
+        WebGLBundleCache.baseRes.Initialize(ScriptableObject.CreateInstance<WebGLBaseResSetting>());
+        var names = new List<(string, int)>();
+        foreach (var f in cdn.files) names.Add((f.Key.Substring(1, f.Key.LastIndexOf("_md5") - 1), f.Value.Length));
+        WebGLInitCfgLzmaBundle.ReadLzma("lzmas/initcfg_brotli", "1", Brotli(TestCdn.InitCfg(names.ToArray())), "lzmas/initcfg_brotli_1");
+        if (modulesHost) UnityEngine.Object.DestroyImmediate(modulesHost);
+        modulesHost = new GameObject("GameRoot", typeof(WebGLModulesHost));
+        UnityEngine.Object.DontDestroyOnLoad(modulesHost);
+    }
+
+    static void RunUntil(Func<bool> done, int seconds = 10)
+    {
+        var end = DateTime.Now.AddSeconds(seconds);
+        while (!done() && DateTime.Now < end) { PlayerLoop.RunFrame(); Thread.Sleep(2); }
     }
 
     static byte[] Concat(params byte[][] parts)
@@ -200,5 +305,104 @@ public class WebGLTests
 
         Assert.True(connected);
         Assert.Equal(payload, received);
+    }
+
+    [Fact]
+    public void InitConfigPackFillsStringPoolAndManifest()
+    {
+        using var cdn = new TestCdn(("roles/hero", "hero:GameObject\n"), ("uis/bg", "bg:Texture2D\n"));
+        Boot(cdn);
+        Assert.Equal("roles/hero", StringPool.GetString(0));
+        Assert.Equal("md56", StringPool.GetString(3));
+        Assert.True(WebGLAssetBundleManifest.TryGetInfo("uis/bg", out string md5, out int size, out string lzma));
+        Assert.Equal(("md56", 13), (md5, size));
+        Assert.False(WebGLAssetBundleManifest.IsExists("roles/none"));
+    }
+
+    [Fact]
+    public void BundleDownloadedFromALocalServerIsCachedAndReleasedByRefcount()
+    {
+        using var cdn = new TestCdn(("roles/hero", "hero:GameObject\n"));
+        Boot(cdn);
+        AssetBundle first = null, second = null;
+        WebGLLoadUtility.DownloadAssetBundle("roles/hero", (ab, r) => first = ab, WebGLLoadUtility.LoadPriority.High);
+        RunUntil(() => first != null);
+        Assert.NotNull(first.LoadAsset<GameObject>("hero"));
+        WebGLLoadUtility.DownloadAssetBundle("roles/hero", (ab, r) => second = ab, WebGLLoadUtility.LoadPriority.High);
+        Assert.Same(first, second);
+        Assert.Equal(1, cdn.requests);
+
+        WebGLBundleCache.ReleaseAssetBundle("roles/hero");
+        Assert.NotNull(WebGLBundleCache.PeekAssetBundle("roles/hero"));
+        WebGLBundleCache.ReleaseAssetBundle("roles/hero");
+        Assert.Null(WebGLBundleCache.PeekAssetBundle("roles/hero"));
+    }
+
+    [Fact]
+    public void AssetLoadsByIdThroughThePoolsAndUnloadsAfterRelease()
+    {
+        using var cdn = new TestCdn(("uis/bg", "bg:Texture2D\n"));
+        Boot(cdn);
+        UnityEngine.Object asset = null;
+        int id = AssetLoadPools.LoadAssetInId(StringPool.LuaStringToId("uis/bg"), StringPool.LuaStringToId("bg"), typeof(Texture), (i, o) => asset = o, WebGLLoadUtility.LoadPriority.High, false);
+        RunUntil(() => asset != null);
+        Assert.Equal("bg", asset.name);
+        Assert.Same(asset, AssetLoadPools.TryGetAsset("uis/bg", "bg", typeof(Texture)));
+        AssetLoadPools.Release(id);
+        Assert.True(TexturePools.Instance.IsExistsTexture("uis/bg", "bg"));
+
+        AssetLoadPools.Release(id);
+        WebGLMemory.SetMemoryThreshold(0, 0, 0, 0);
+        var t0 = DateTime.Now;
+        RunUntil(() => !TexturePools.Instance.IsExistsTexture("uis/bg", "bg"), 40);
+        Console.WriteLine("UNLOAD AFTER " + (DateTime.Now - t0).TotalSeconds);
+        Assert.False(TexturePools.Instance.IsExistsTexture("uis/bg", "bg"));
+    }
+
+    [Fact]
+    public void GameObjectsCreatesAPooledInstanceAndReusesIt()
+    {
+        using var cdn = new TestCdn(("effects/fire", "fire.prefab:GameObject\n"));
+        Boot(cdn);
+        GameObject first = null, second = null;
+        int id = GameObjects.Create("effects/fire", "fire.prefab", true, (i, go) => first = go, WebGLLoadUtility.LoadPriority.High);
+        RunUntil(() => first != null);
+        Assert.NotNull(GameObjects.TryGetGoPrefab(first));
+        GameObjects.Release(id);
+        PlayerLoop.RunFrame();
+        GameObjects.Create("effects/fire", "fire.prefab", true, (i, go) => second = go, WebGLLoadUtility.LoadPriority.High);
+        RunUntil(() => second != null);
+        Assert.Same(first, second);
+    }
+
+    [Fact]
+    public void SceneLoadsLoadsAnAdditiveSceneFromItsBundleTwice()
+    {
+        using var cdn = new TestCdn(("scenes/map1", "map1:Scene\n"));
+        Boot(cdn);
+        bool? first = null, second = null;
+        SceneLoads.LoadScene("scenes/map1", "map1", LoadSceneMode.Additive, ok => first = ok);
+        RunUntil(() => first != null);
+        Assert.True(first);
+        Assert.True(SceneManager.GetSceneByName("map1").isLoaded);
+        SceneLoads.LoadScene("scenes/map1", "map1", LoadSceneMode.Additive, ok => second = ok);
+        RunUntil(() => second != null);
+        Assert.True(second);
+    }
+
+    [Fact]
+    public void ImageAttachGetsItsSpriteFromTheAtlasPool()
+    {
+        using var cdn = new TestCdn(("uis/icons", "images_atlas.spriteatlas:U2D.SpriteAtlas\nsword:Sprite\n"));
+        Boot(cdn);
+        var go = new GameObject("Icon", typeof(RectTransform));
+        var image = go.AddComponent<Image>();
+        var attach = go.AddComponent<ImageAttach>();
+        bool loaded = false;
+        attach.LoadSprite("uis/icons", "sword", () => loaded = true);
+        RunUntil(() => loaded);
+        Assert.StartsWith("sword", image.sprite.name);
+        Assert.True(SpriteAtlasPools.Instance.IsExistsAtlas("uis/icons"));
+        UnityEngine.Object.DestroyImmediate(go);
     }
 }

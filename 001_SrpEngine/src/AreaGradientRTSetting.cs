@@ -101,7 +101,7 @@ namespace SrpEngine {
             if (null != rt) {
                 // Returns the full-size temporary texture taken in OnEnable, so a later enable
                 // allocates a new one.
-                RenderTexture.ReleaseTemporary(rt);
+                RenderTextures.ReleaseTemporary(rt);
                 rt = null;
             }
         }

@@ -137,7 +137,7 @@ namespace SrpEngine
             float scatter = Mathf.Lerp(0.05f, 0.95f, bloom.scatter.value);
             Material mat = pipelineContext.TryGetSharedMaterial(pipelineContext.resources.postShaders.bloom);
             mat.SetVector(BloomConstantBuffer.bloomParams, new Vector4(scatter, clamp, threshold, thresholdKnee));
-            RenderTextureFormat renderTextureFormat = RenderTextures.GetRenderTextureFormat(ColorRtForamt.RGB111110Float, false);
+            RenderTextureFormat renderTextureFormat = RenderTextures.GetRenderTextureFormat(pipelineContext.postProcessing.bloomPyramidFormat, false);
             FilterMode filterMode = FilterMode.Bilinear;
             CreateRT(width, height, renderTextureFormat);
             CommandBuffer cmd = CommandBufferPool.Get("PostPosing Bloom");

@@ -270,6 +270,8 @@ namespace SrpEngine {
             s_uiCamera = null;
             s_currentCamera = null;
             //must reset to null!  
+            s_uiSceneCamera = null;
+            s_sceneCamera = null;
             
             s_activeCameras = cameras;
             int mainCameraCount = 0;

@@ -203,7 +203,7 @@ namespace SrpEngine
             featureItem.passEvent = passEvent;
             // isMainCamera is captured at registration, so later changes to Cameras.mainCamera
             // aren't reflected.
-            featureItem.isMainCamera = (camera == Cameras.mainCamera);
+            featureItem.isMainCamera = null != camera && camera == Cameras.mainCamera;
             featureItem.isExecuteInEditMode = isExecuteInEditMode;
             featureItem.featureType = feature.GetType();
             featureItem.featureName = featureName;

@@ -211,8 +211,6 @@ namespace SrpEngine
 
 			int unity_LightIndicesNum = 0;
 
-			materialPropertyBlock.SetVectorArray("unity_LightIndices", unity_LightIndices);
-
 			for(int i = 0; i < impl.additionalLightPositions.Length; ++i)
 			{
 				if(unity_LightIndicesNum >= 8)//为了兼容ps4 vector4矩阵存储方式
@@ -225,6 +223,7 @@ namespace SrpEngine
 				unity_LightIndicesNum++;
 			}
 
+			materialPropertyBlock.SetVectorArray("unity_LightIndices", unity_LightIndices);
 			materialPropertyBlock.SetVector("unity_LightData", unity_LightData);
 		}
 

@@ -234,6 +234,7 @@ namespace SrpEngine
         Good,
         Normal,
         Low,
+        High = Perfect,
     }
 
     /// <summary>

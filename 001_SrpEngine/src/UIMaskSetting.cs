@@ -83,7 +83,7 @@ namespace SrpEngine
 
             if (null != rt)
             {
-                RenderTexture.ReleaseTemporary(rt);
+                RenderTextures.ReleaseTemporary(rt);
                 rt = null;
             }
         }

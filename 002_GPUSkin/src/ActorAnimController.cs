@@ -342,6 +342,7 @@ public class ActorAnimController : MonoBehaviour, IAnimControllerAttach
         if (!SystemInfos.GetIsAssetBundle())
         {
             if (null != preActiveAction) preActiveAction();
+            return;
         }
 
         var clipNameList = clipNameStr.Split(",");

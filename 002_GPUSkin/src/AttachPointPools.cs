@@ -32,13 +32,13 @@ public class AttachPointPools : WebGLAssetPools.IAssetPool
     {
         WebGLAssetPools.Setting setting = new WebGLAssetPools.Setting();
         setting.loadRequester = WebGLLoadUtility.LoadRequester.Animation;
-        // Per-frame load counts are indexed by priority value, so Dealwith gets the largest
-        // allowance and Delay the smallest.
+        // Per-frame load counts are indexed by load group, so the Sync group gets the largest
+        // allowance and Low the smallest.
         setting.maxTotalLoadCountInFrame = 7;
-        setting.maxLoadCountInFrames[(int)WebGLLoadUtility.LoadPriority.Dealwith] = 8;
-        setting.maxLoadCountInFrames[(int)WebGLLoadUtility.LoadPriority.Immediate] = 5;
-        setting.maxLoadCountInFrames[(int)WebGLLoadUtility.LoadPriority.Normal] = 3;
-        setting.maxLoadCountInFrames[(int)WebGLLoadUtility.LoadPriority.Delay] = 1;
+        setting.maxLoadCountInFrames[(int)WebGLAssetPools.LimitCountGroup.Sync] = 8;
+        setting.maxLoadCountInFrames[(int)WebGLAssetPools.LimitCountGroup.High] = 5;
+        setting.maxLoadCountInFrames[(int)WebGLAssetPools.LimitCountGroup.Middle] = 3;
+        setting.maxLoadCountInFrames[(int)WebGLAssetPools.LimitCountGroup.Low] = 1;
 
         pools.Initialize(typeof(GPUSkin.AnimAttachPointData), setting);
         // Registers the same pools object that was just configured as the handler for

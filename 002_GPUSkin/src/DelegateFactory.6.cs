@@ -19,9 +19,9 @@ public partial class DelegateFactory
 	// Delegate types LuaBinder and the wraps create that Register does not list.
 	static void RegisterUnlisted()
 	{
-		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DoubleTap2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DoubleTap2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DoubleTap2FingersHandler);
-		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_Drag2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_Drag2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_Drag2FingersHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DragEnd2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DragEnd2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DragEnd2FingersHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_DragEndHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_DragEndHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_DragEndHandler);
@@ -40,36 +40,38 @@ public partial class DelegateFactory
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_PinchInHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_PinchInHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_PinchInHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_PinchOutHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_PinchOutHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_PinchOutHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_SimpleTap2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_SimpleTap2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_SimpleTap2FingersHandler);
-		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_Swipe2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_Swipe2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_Swipe2FingersHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_SwipeEnd2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_SwipeEnd2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_SwipeEnd2FingersHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_SwipeStart2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_SwipeStart2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_SwipeStart2FingersHandler);
-		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchDown2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchDown2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchDown2FingersHandler);
-		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchStart2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchStart2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchStart2FingersHandler);
-		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchUp2FingersHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchUp2FingersHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchUp2FingersHandler);
-		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler);
+		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TwistEndHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TwistEndHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TwistEndHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_TwistHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_TwistHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_TwistHandler);
 		Add(factory.HedgehogTeam_EasyTouch_EasyTouch_UIElementTouchUpHandler, factory.Check_HedgehogTeam_EasyTouch_EasyTouch_UIElementTouchUpHandler, factory.Push_HedgehogTeam_EasyTouch_EasyTouch_UIElementTouchUpHandler);
-		Add(factory.System_Action_UnityEngine_Playables_PlayableDirector, factory.Check_System_Action_UnityEngine_Playables_PlayableDirector, factory.Push_System_Action_UnityEngine_Playables_PlayableDirector);
-		Add(factory.UnityEngine_Canvas_WillRenderCanvases, factory.Check_UnityEngine_Canvas_WillRenderCanvases, factory.Push_UnityEngine_Canvas_WillRenderCanvases);
+		Add(factory.System_Action_UnityEngine_Playables_PlayableDirector);
+		Add(factory.UnityEngine_Canvas_WillRenderCanvases);
 	}
 
-	static void Add<T>(Func<LuaFunction, LuaTable, bool, T> create, Func<IntPtr, int, bool> check, Action<IntPtr, T> push) where T : Delegate
+	static void Add<T>(Func<LuaFunction, LuaTable, bool, T> create, Func<IntPtr, int, bool> check = null, Action<IntPtr, T> push = null) where T : Delegate
 	{
 		dict.Add(typeof(T), new DelegateCreate(create.Invoke));
 		DelegateTraits<T>.Init(create);
-		TypeTraits<T>.Init(check);
-		StackTraits<T>.Push = push;
+		TypeTraits<T>.Init(check ?? Check<T>);
+		StackTraits<T>.Push = push ?? ((L, o) => ToLua.Push(L, o));
 	}
 
 	static bool Check<T>(IntPtr L, int pos) => TypeChecker.CheckDelegateType(typeof(T), L, pos);
 
-	static T Bind<T>(LuaDelegate d, T result) where T : Delegate
+	// Binds the event's Call, or CallWithSelf when the Lua function is a method of self, as a T.
+	static T Make<T>(LuaDelegate d, bool flag) where T : Delegate
 	{
+		T result = (T)Delegate.CreateDelegate(typeof(T), d, flag ? "CallWithSelf" : "Call");
 		d.method = result.Method;
 		return result;
 	}
@@ -247,549 +249,191 @@ public partial class DelegateFactory
 	public class WebGLTouch_TouchDownHandler_Event : VoidEvent<int, UnityEngine.Vector2> { public WebGLTouch_TouchDownHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
 	public class WebGLTouch_TouchStartHandler_Event : VoidEvent<int, UnityEngine.Vector2> { public WebGLTouch_TouchStartHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
 	public class WebGLTouch_TouchUpHandler_Event : VoidEvent<int, UnityEngine.Vector2> { public WebGLTouch_TouchUpHandler_Event(LuaFunction f, LuaTable s = null) : base(f, s) { } }
-	public DG.Tweening.Core.DOGetter<UnityEngine.RectOffset> DG_Tweening_Core_DOGetter_UnityEngine_RectOffset(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<UnityEngine.RectOffset>(func, self);
-		return Bind<DG.Tweening.Core.DOGetter<UnityEngine.RectOffset>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public DG.Tweening.Core.DOGetter<UnityEngine.RectOffset> DG_Tweening_Core_DOGetter_UnityEngine_RectOffset(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<DG.Tweening.Core.DOGetter<UnityEngine.RectOffset>>(new FuncEvent<UnityEngine.RectOffset>(func, self), flag);
 	bool Check_DG_Tweening_Core_DOGetter_UnityEngine_RectOffset(IntPtr L, int pos) => Check<DG.Tweening.Core.DOGetter<UnityEngine.RectOffset>>(L, pos);
 	void Push_DG_Tweening_Core_DOGetter_UnityEngine_RectOffset(IntPtr L, DG.Tweening.Core.DOGetter<UnityEngine.RectOffset> o) => ToLua.Push(L, o);
-	public DG.Tweening.Core.DOSetter<UnityEngine.RectOffset> DG_Tweening_Core_DOSetter_UnityEngine_RectOffset(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.RectOffset>(func, self);
-		return Bind<DG.Tweening.Core.DOSetter<UnityEngine.RectOffset>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public DG.Tweening.Core.DOSetter<UnityEngine.RectOffset> DG_Tweening_Core_DOSetter_UnityEngine_RectOffset(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<DG.Tweening.Core.DOSetter<UnityEngine.RectOffset>>(new VoidEvent<UnityEngine.RectOffset>(func, self), flag);
 	bool Check_DG_Tweening_Core_DOSetter_UnityEngine_RectOffset(IntPtr L, int pos) => Check<DG.Tweening.Core.DOSetter<UnityEngine.RectOffset>>(L, pos);
 	void Push_DG_Tweening_Core_DOSetter_UnityEngine_RectOffset(IntPtr L, DG.Tweening.Core.DOSetter<UnityEngine.RectOffset> o) => ToLua.Push(L, o);
-	public DG.Tweening.EaseFunction DG_Tweening_EaseFunction(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<float, float, float, float, float>(func, self);
-		return Bind<DG.Tweening.EaseFunction>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public DG.Tweening.EaseFunction DG_Tweening_EaseFunction(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<DG.Tweening.EaseFunction>(new FuncEvent<float, float, float, float, float>(func, self), flag);
 	bool Check_DG_Tweening_EaseFunction(IntPtr L, int pos) => Check<DG.Tweening.EaseFunction>(L, pos);
 	void Push_DG_Tweening_EaseFunction(IntPtr L, DG.Tweening.EaseFunction o) => ToLua.Push(L, o);
-	public DG.Tweening.TweenCallback DG_Tweening_TweenCallback(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent(func, self);
-		return Bind<DG.Tweening.TweenCallback>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public DG.Tweening.TweenCallback DG_Tweening_TweenCallback(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<DG.Tweening.TweenCallback>(new VoidEvent(func, self), flag);
 	bool Check_DG_Tweening_TweenCallback(IntPtr L, int pos) => Check<DG.Tweening.TweenCallback>(L, pos);
 	void Push_DG_Tweening_TweenCallback(IntPtr L, DG.Tweening.TweenCallback o) => ToLua.Push(L, o);
-	public DG.Tweening.TweenCallback<int> DG_Tweening_TweenCallback_int(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<int>(func, self);
-		return Bind<DG.Tweening.TweenCallback<int>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public DG.Tweening.TweenCallback<int> DG_Tweening_TweenCallback_int(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<DG.Tweening.TweenCallback<int>>(new VoidEvent<int>(func, self), flag);
 	bool Check_DG_Tweening_TweenCallback_int(IntPtr L, int pos) => Check<DG.Tweening.TweenCallback<int>>(L, pos);
 	void Push_DG_Tweening_TweenCallback_int(IntPtr L, DG.Tweening.TweenCallback<int> o) => ToLua.Push(L, o);
-	public EnhancedUI.EnhancedScroller.CellViewVisibilityChangedDelegate EnhancedUI_EnhancedScroller_CellViewVisibilityChangedDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(func, self);
-		return Bind<EnhancedUI.EnhancedScroller.CellViewVisibilityChangedDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public EnhancedUI.EnhancedScroller.CellViewVisibilityChangedDelegate EnhancedUI_EnhancedScroller_CellViewVisibilityChangedDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<EnhancedUI.EnhancedScroller.CellViewVisibilityChangedDelegate>(new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(func, self), flag);
 	bool Check_EnhancedUI_EnhancedScroller_CellViewVisibilityChangedDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.CellViewVisibilityChangedDelegate>(L, pos);
 	void Push_EnhancedUI_EnhancedScroller_CellViewVisibilityChangedDelegate(IntPtr L, EnhancedUI.EnhancedScroller.CellViewVisibilityChangedDelegate o) => ToLua.Push(L, o);
-	public EnhancedUI.EnhancedScroller.CellViewWillRecycleDelegate EnhancedUI_EnhancedScroller_CellViewWillRecycleDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(func, self);
-		return Bind<EnhancedUI.EnhancedScroller.CellViewWillRecycleDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public EnhancedUI.EnhancedScroller.CellViewWillRecycleDelegate EnhancedUI_EnhancedScroller_CellViewWillRecycleDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<EnhancedUI.EnhancedScroller.CellViewWillRecycleDelegate>(new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(func, self), flag);
 	bool Check_EnhancedUI_EnhancedScroller_CellViewWillRecycleDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.CellViewWillRecycleDelegate>(L, pos);
 	void Push_EnhancedUI_EnhancedScroller_CellViewWillRecycleDelegate(IntPtr L, EnhancedUI.EnhancedScroller.CellViewWillRecycleDelegate o) => ToLua.Push(L, o);
-	public EnhancedUI.EnhancedScroller.ScrollerScrolledDelegate EnhancedUI_EnhancedScroller_ScrollerScrolledDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, UnityEngine.Vector2, float>(func, self);
-		return Bind<EnhancedUI.EnhancedScroller.ScrollerScrolledDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public EnhancedUI.EnhancedScroller.ScrollerScrolledDelegate EnhancedUI_EnhancedScroller_ScrollerScrolledDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<EnhancedUI.EnhancedScroller.ScrollerScrolledDelegate>(new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, UnityEngine.Vector2, float>(func, self), flag);
 	bool Check_EnhancedUI_EnhancedScroller_ScrollerScrolledDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerScrolledDelegate>(L, pos);
 	void Push_EnhancedUI_EnhancedScroller_ScrollerScrolledDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerScrolledDelegate o) => ToLua.Push(L, o);
-	public EnhancedUI.EnhancedScroller.ScrollerScrollingChangedDelegate EnhancedUI_EnhancedScroller_ScrollerScrollingChangedDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, bool>(func, self);
-		return Bind<EnhancedUI.EnhancedScroller.ScrollerScrollingChangedDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public EnhancedUI.EnhancedScroller.ScrollerScrollingChangedDelegate EnhancedUI_EnhancedScroller_ScrollerScrollingChangedDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<EnhancedUI.EnhancedScroller.ScrollerScrollingChangedDelegate>(new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, bool>(func, self), flag);
 	bool Check_EnhancedUI_EnhancedScroller_ScrollerScrollingChangedDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerScrollingChangedDelegate>(L, pos);
 	void Push_EnhancedUI_EnhancedScroller_ScrollerScrollingChangedDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerScrollingChangedDelegate o) => ToLua.Push(L, o);
-	public EnhancedUI.EnhancedScroller.ScrollerScrollingEndDelegate EnhancedUI_EnhancedScroller_ScrollerScrollingEndDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller>(func, self);
-		return Bind<EnhancedUI.EnhancedScroller.ScrollerScrollingEndDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public EnhancedUI.EnhancedScroller.ScrollerScrollingEndDelegate EnhancedUI_EnhancedScroller_ScrollerScrollingEndDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<EnhancedUI.EnhancedScroller.ScrollerScrollingEndDelegate>(new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller>(func, self), flag);
 	bool Check_EnhancedUI_EnhancedScroller_ScrollerScrollingEndDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerScrollingEndDelegate>(L, pos);
 	void Push_EnhancedUI_EnhancedScroller_ScrollerScrollingEndDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerScrollingEndDelegate o) => ToLua.Push(L, o);
-	public EnhancedUI.EnhancedScroller.ScrollerSnapJumpToCenterDelegate EnhancedUI_EnhancedScroller_ScrollerSnapJumpToCenterDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, int>(func, self);
-		return Bind<EnhancedUI.EnhancedScroller.ScrollerSnapJumpToCenterDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public EnhancedUI.EnhancedScroller.ScrollerSnapJumpToCenterDelegate EnhancedUI_EnhancedScroller_ScrollerSnapJumpToCenterDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<EnhancedUI.EnhancedScroller.ScrollerSnapJumpToCenterDelegate>(new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, int>(func, self), flag);
 	bool Check_EnhancedUI_EnhancedScroller_ScrollerSnapJumpToCenterDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerSnapJumpToCenterDelegate>(L, pos);
 	void Push_EnhancedUI_EnhancedScroller_ScrollerSnapJumpToCenterDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerSnapJumpToCenterDelegate o) => ToLua.Push(L, o);
-	public EnhancedUI.EnhancedScroller.ScrollerSnappedDelegate EnhancedUI_EnhancedScroller_ScrollerSnappedDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, int, int, EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(func, self);
-		return Bind<EnhancedUI.EnhancedScroller.ScrollerSnappedDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public EnhancedUI.EnhancedScroller.ScrollerSnappedDelegate EnhancedUI_EnhancedScroller_ScrollerSnappedDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<EnhancedUI.EnhancedScroller.ScrollerSnappedDelegate>(new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, int, int, EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(func, self), flag);
 	bool Check_EnhancedUI_EnhancedScroller_ScrollerSnappedDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerSnappedDelegate>(L, pos);
 	void Push_EnhancedUI_EnhancedScroller_ScrollerSnappedDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerSnappedDelegate o) => ToLua.Push(L, o);
-	public EnhancedUI.EnhancedScroller.ScrollerTweeningChangedDelegate EnhancedUI_EnhancedScroller_ScrollerTweeningChangedDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, bool>(func, self);
-		return Bind<EnhancedUI.EnhancedScroller.ScrollerTweeningChangedDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public EnhancedUI.EnhancedScroller.ScrollerTweeningChangedDelegate EnhancedUI_EnhancedScroller_ScrollerTweeningChangedDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<EnhancedUI.EnhancedScroller.ScrollerTweeningChangedDelegate>(new VoidEvent<EnhancedUI.EnhancedScroller.EnhancedScroller, bool>(func, self), flag);
 	bool Check_EnhancedUI_EnhancedScroller_ScrollerTweeningChangedDelegate(IntPtr L, int pos) => Check<EnhancedUI.EnhancedScroller.ScrollerTweeningChangedDelegate>(L, pos);
 	void Push_EnhancedUI_EnhancedScroller_ScrollerTweeningChangedDelegate(IntPtr L, EnhancedUI.EnhancedScroller.ScrollerTweeningChangedDelegate o) => ToLua.Push(L, o);
-	public HedgehogTeam.EasyTouch.EasyTouch.Cancel2FingersHandler HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
-		return Bind<HedgehogTeam.EasyTouch.EasyTouch.Cancel2FingersHandler>(d, flag ? d.CallWithSelf : d.Call);
-	}
-	bool Check_HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.Cancel2FingersHandler>(L, pos);
-	void Push_HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.Cancel2FingersHandler o) => ToLua.Push(L, o);
-	public HedgehogTeam.EasyTouch.EasyTouch.DoubleTapHandler HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
-		return Bind<HedgehogTeam.EasyTouch.EasyTouch.DoubleTapHandler>(d, flag ? d.CallWithSelf : d.Call);
-	}
-	bool Check_HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.DoubleTapHandler>(L, pos);
-	void Push_HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.DoubleTapHandler o) => ToLua.Push(L, o);
-	public HedgehogTeam.EasyTouch.EasyTouch.SimpleTapHandler HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
-		return Bind<HedgehogTeam.EasyTouch.EasyTouch.SimpleTapHandler>(d, flag ? d.CallWithSelf : d.Call);
-	}
-	bool Check_HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.SimpleTapHandler>(L, pos);
-	void Push_HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.SimpleTapHandler o) => ToLua.Push(L, o);
-	public HedgehogTeam.EasyTouch.EasyTouch.TouchCancelHandler HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
-		return Bind<HedgehogTeam.EasyTouch.EasyTouch.TouchCancelHandler>(d, flag ? d.CallWithSelf : d.Call);
-	}
-	bool Check_HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.TouchCancelHandler>(L, pos);
-	void Push_HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.TouchCancelHandler o) => ToLua.Push(L, o);
-	public HedgehogTeam.EasyTouch.EasyTouch.TouchDownHandler HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
-		return Bind<HedgehogTeam.EasyTouch.EasyTouch.TouchDownHandler>(d, flag ? d.CallWithSelf : d.Call);
-	}
-	bool Check_HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.TouchDownHandler>(L, pos);
-	void Push_HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.TouchDownHandler o) => ToLua.Push(L, o);
-	public HedgehogTeam.EasyTouch.EasyTouch.TouchStartHandler HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
-		return Bind<HedgehogTeam.EasyTouch.EasyTouch.TouchStartHandler>(d, flag ? d.CallWithSelf : d.Call);
-	}
-	bool Check_HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.TouchStartHandler>(L, pos);
-	void Push_HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.TouchStartHandler o) => ToLua.Push(L, o);
-	public HedgehogTeam.EasyTouch.EasyTouch.TouchUpHandler HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self);
-		return Bind<HedgehogTeam.EasyTouch.EasyTouch.TouchUpHandler>(d, flag ? d.CallWithSelf : d.Call);
-	}
-	bool Check_HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler(IntPtr L, int pos) => Check<HedgehogTeam.EasyTouch.EasyTouch.TouchUpHandler>(L, pos);
-	void Push_HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler(IntPtr L, HedgehogTeam.EasyTouch.EasyTouch.TouchUpHandler o) => ToLua.Push(L, o);
-	public ListViewCell.RefreshCell ListViewCell_RefreshCell(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<ListViewCell, int>(func, self);
-		return Bind<ListViewCell.RefreshCell>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public HedgehogTeam.EasyTouch.EasyTouch.Cancel2FingersHandler HedgehogTeam_EasyTouch_EasyTouch_Cancel2FingersHandler(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<HedgehogTeam.EasyTouch.EasyTouch.Cancel2FingersHandler>(new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self), flag);
+	public HedgehogTeam.EasyTouch.EasyTouch.DoubleTapHandler HedgehogTeam_EasyTouch_EasyTouch_DoubleTapHandler(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<HedgehogTeam.EasyTouch.EasyTouch.DoubleTapHandler>(new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self), flag);
+	public HedgehogTeam.EasyTouch.EasyTouch.SimpleTapHandler HedgehogTeam_EasyTouch_EasyTouch_SimpleTapHandler(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<HedgehogTeam.EasyTouch.EasyTouch.SimpleTapHandler>(new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self), flag);
+	public HedgehogTeam.EasyTouch.EasyTouch.TouchCancelHandler HedgehogTeam_EasyTouch_EasyTouch_TouchCancelHandler(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<HedgehogTeam.EasyTouch.EasyTouch.TouchCancelHandler>(new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self), flag);
+	public HedgehogTeam.EasyTouch.EasyTouch.TouchDownHandler HedgehogTeam_EasyTouch_EasyTouch_TouchDownHandler(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<HedgehogTeam.EasyTouch.EasyTouch.TouchDownHandler>(new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self), flag);
+	public HedgehogTeam.EasyTouch.EasyTouch.TouchStartHandler HedgehogTeam_EasyTouch_EasyTouch_TouchStartHandler(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<HedgehogTeam.EasyTouch.EasyTouch.TouchStartHandler>(new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self), flag);
+	public HedgehogTeam.EasyTouch.EasyTouch.TouchUpHandler HedgehogTeam_EasyTouch_EasyTouch_TouchUpHandler(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<HedgehogTeam.EasyTouch.EasyTouch.TouchUpHandler>(new VoidEvent<HedgehogTeam.EasyTouch.Gesture>(func, self), flag);
+	public ListViewCell.RefreshCell ListViewCell_RefreshCell(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<ListViewCell.RefreshCell>(new VoidEvent<ListViewCell, int>(func, self), flag);
 	bool Check_ListViewCell_RefreshCell(IntPtr L, int pos) => Check<ListViewCell.RefreshCell>(L, pos);
 	void Push_ListViewCell_RefreshCell(IntPtr L, ListViewCell.RefreshCell o) => ToLua.Push(L, o);
-	public ListViewDelegate.CellViewDelegate ListViewDelegate_CellViewDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView, EnhancedUI.EnhancedScroller.EnhancedScroller, int, int>(func, self);
-		return Bind<ListViewDelegate.CellViewDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public ListViewDelegate.CellViewDelegate ListViewDelegate_CellViewDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<ListViewDelegate.CellViewDelegate>(new FuncEvent<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView, EnhancedUI.EnhancedScroller.EnhancedScroller, int, int>(func, self), flag);
 	bool Check_ListViewDelegate_CellViewDelegate(IntPtr L, int pos) => Check<ListViewDelegate.CellViewDelegate>(L, pos);
 	void Push_ListViewDelegate_CellViewDelegate(IntPtr L, ListViewDelegate.CellViewDelegate o) => ToLua.Push(L, o);
-	public ListViewDelegate.CellViewSizeDelegate ListViewDelegate_CellViewSizeDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<float, int>(func, self);
-		return Bind<ListViewDelegate.CellViewSizeDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public ListViewDelegate.CellViewSizeDelegate ListViewDelegate_CellViewSizeDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<ListViewDelegate.CellViewSizeDelegate>(new FuncEvent<float, int>(func, self), flag);
 	bool Check_ListViewDelegate_CellViewSizeDelegate(IntPtr L, int pos) => Check<ListViewDelegate.CellViewSizeDelegate>(L, pos);
 	void Push_ListViewDelegate_CellViewSizeDelegate(IntPtr L, ListViewDelegate.CellViewSizeDelegate o) => ToLua.Push(L, o);
-	public ListViewDelegate.NumberOfCellsDelegate ListViewDelegate_NumberOfCellsDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<int>(func, self);
-		return Bind<ListViewDelegate.NumberOfCellsDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public ListViewDelegate.NumberOfCellsDelegate ListViewDelegate_NumberOfCellsDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<ListViewDelegate.NumberOfCellsDelegate>(new FuncEvent<int>(func, self), flag);
 	bool Check_ListViewDelegate_NumberOfCellsDelegate(IntPtr L, int pos) => Check<ListViewDelegate.NumberOfCellsDelegate>(L, pos);
 	void Push_ListViewDelegate_NumberOfCellsDelegate(IntPtr L, ListViewDelegate.NumberOfCellsDelegate o) => ToLua.Push(L, o);
-	public ListViewSimpleDelegate.CellRefreshDelegate ListViewSimpleDelegate_CellRefreshDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<ListViewCell, int>(func, self);
-		return Bind<ListViewSimpleDelegate.CellRefreshDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public ListViewSimpleDelegate.CellRefreshDelegate ListViewSimpleDelegate_CellRefreshDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<ListViewSimpleDelegate.CellRefreshDelegate>(new VoidEvent<ListViewCell, int>(func, self), flag);
 	bool Check_ListViewSimpleDelegate_CellRefreshDelegate(IntPtr L, int pos) => Check<ListViewSimpleDelegate.CellRefreshDelegate>(L, pos);
 	void Push_ListViewSimpleDelegate_CellRefreshDelegate(IntPtr L, ListViewSimpleDelegate.CellRefreshDelegate o) => ToLua.Push(L, o);
-	public ListViewSimpleDelegate.CellSizeDelegate ListViewSimpleDelegate_CellSizeDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<float, int>(func, self);
-		return Bind<ListViewSimpleDelegate.CellSizeDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public ListViewSimpleDelegate.CellSizeDelegate ListViewSimpleDelegate_CellSizeDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<ListViewSimpleDelegate.CellSizeDelegate>(new FuncEvent<float, int>(func, self), flag);
 	bool Check_ListViewSimpleDelegate_CellSizeDelegate(IntPtr L, int pos) => Check<ListViewSimpleDelegate.CellSizeDelegate>(L, pos);
 	void Push_ListViewSimpleDelegate_CellSizeDelegate(IntPtr L, ListViewSimpleDelegate.CellSizeDelegate o) => ToLua.Push(L, o);
-	public ListViewSimpleDelegate.NumberOfCellsDelegate ListViewSimpleDelegate_NumberOfCellsDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<int>(func, self);
-		return Bind<ListViewSimpleDelegate.NumberOfCellsDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public ListViewSimpleDelegate.NumberOfCellsDelegate ListViewSimpleDelegate_NumberOfCellsDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<ListViewSimpleDelegate.NumberOfCellsDelegate>(new FuncEvent<int>(func, self), flag);
 	bool Check_ListViewSimpleDelegate_NumberOfCellsDelegate(IntPtr L, int pos) => Check<ListViewSimpleDelegate.NumberOfCellsDelegate>(L, pos);
 	void Push_ListViewSimpleDelegate_NumberOfCellsDelegate(IntPtr L, ListViewSimpleDelegate.NumberOfCellsDelegate o) => ToLua.Push(L, o);
-	public Nirvana.ListView.CellCountDelegate Nirvana_ListView_CellCountDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<int>(func, self);
-		return Bind<Nirvana.ListView.CellCountDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public Nirvana.ListView.CellCountDelegate Nirvana_ListView_CellCountDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<Nirvana.ListView.CellCountDelegate>(new FuncEvent<int>(func, self), flag);
 	bool Check_Nirvana_ListView_CellCountDelegate(IntPtr L, int pos) => Check<Nirvana.ListView.CellCountDelegate>(L, pos);
 	void Push_Nirvana_ListView_CellCountDelegate(IntPtr L, Nirvana.ListView.CellCountDelegate o) => ToLua.Push(L, o);
-	public Nirvana.ListView.GetCellDelegate Nirvana_ListView_GetCellDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<UnityEngine.GameObject, int>(func, self);
-		return Bind<Nirvana.ListView.GetCellDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public Nirvana.ListView.GetCellDelegate Nirvana_ListView_GetCellDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<Nirvana.ListView.GetCellDelegate>(new FuncEvent<UnityEngine.GameObject, int>(func, self), flag);
 	bool Check_Nirvana_ListView_GetCellDelegate(IntPtr L, int pos) => Check<Nirvana.ListView.GetCellDelegate>(L, pos);
 	void Push_Nirvana_ListView_GetCellDelegate(IntPtr L, Nirvana.ListView.GetCellDelegate o) => ToLua.Push(L, o);
-	public Nirvana.ListView.GetCellSizeDelegate Nirvana_ListView_GetCellSizeDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<float, int>(func, self);
-		return Bind<Nirvana.ListView.GetCellSizeDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public Nirvana.ListView.GetCellSizeDelegate Nirvana_ListView_GetCellSizeDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<Nirvana.ListView.GetCellSizeDelegate>(new FuncEvent<float, int>(func, self), flag);
 	bool Check_Nirvana_ListView_GetCellSizeDelegate(IntPtr L, int pos) => Check<Nirvana.ListView.GetCellSizeDelegate>(L, pos);
 	void Push_Nirvana_ListView_GetCellSizeDelegate(IntPtr L, Nirvana.ListView.GetCellSizeDelegate o) => ToLua.Push(L, o);
-	public Nirvana.ListView.RecycleCellDelegate Nirvana_ListView_RecycleCellDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<int, UnityEngine.GameObject>(func, self);
-		return Bind<Nirvana.ListView.RecycleCellDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public Nirvana.ListView.RecycleCellDelegate Nirvana_ListView_RecycleCellDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<Nirvana.ListView.RecycleCellDelegate>(new VoidEvent<int, UnityEngine.GameObject>(func, self), flag);
 	bool Check_Nirvana_ListView_RecycleCellDelegate(IntPtr L, int pos) => Check<Nirvana.ListView.RecycleCellDelegate>(L, pos);
 	void Push_Nirvana_ListView_RecycleCellDelegate(IntPtr L, Nirvana.ListView.RecycleCellDelegate o) => ToLua.Push(L, o);
-	public Nirvana.ToggleClickHandler.PointerEventDelegate Nirvana_ToggleClickHandler_PointerEventDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.EventSystems.PointerEventData>(func, self);
-		return Bind<Nirvana.ToggleClickHandler.PointerEventDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public Nirvana.ToggleClickHandler.PointerEventDelegate Nirvana_ToggleClickHandler_PointerEventDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<Nirvana.ToggleClickHandler.PointerEventDelegate>(new VoidEvent<UnityEngine.EventSystems.PointerEventData>(func, self), flag);
 	bool Check_Nirvana_ToggleClickHandler_PointerEventDelegate(IntPtr L, int pos) => Check<Nirvana.ToggleClickHandler.PointerEventDelegate>(L, pos);
 	void Push_Nirvana_ToggleClickHandler_PointerEventDelegate(IntPtr L, Nirvana.ToggleClickHandler.PointerEventDelegate o) => ToLua.Push(L, o);
-	public PageViewSimpleDelegate.CellRecycleDelegate PageViewSimpleDelegate_CellRecycleDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<int, UnityEngine.GameObject>(func, self);
-		return Bind<PageViewSimpleDelegate.CellRecycleDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public PageViewSimpleDelegate.CellRecycleDelegate PageViewSimpleDelegate_CellRecycleDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<PageViewSimpleDelegate.CellRecycleDelegate>(new VoidEvent<int, UnityEngine.GameObject>(func, self), flag);
 	bool Check_PageViewSimpleDelegate_CellRecycleDelegate(IntPtr L, int pos) => Check<PageViewSimpleDelegate.CellRecycleDelegate>(L, pos);
 	void Push_PageViewSimpleDelegate_CellRecycleDelegate(IntPtr L, PageViewSimpleDelegate.CellRecycleDelegate o) => ToLua.Push(L, o);
-	public PageViewSimpleDelegate.CellRefreshDelegate PageViewSimpleDelegate_CellRefreshDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<int, UnityEngine.GameObject>(func, self);
-		return Bind<PageViewSimpleDelegate.CellRefreshDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public PageViewSimpleDelegate.CellRefreshDelegate PageViewSimpleDelegate_CellRefreshDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<PageViewSimpleDelegate.CellRefreshDelegate>(new VoidEvent<int, UnityEngine.GameObject>(func, self), flag);
 	bool Check_PageViewSimpleDelegate_CellRefreshDelegate(IntPtr L, int pos) => Check<PageViewSimpleDelegate.CellRefreshDelegate>(L, pos);
 	void Push_PageViewSimpleDelegate_CellRefreshDelegate(IntPtr L, PageViewSimpleDelegate.CellRefreshDelegate o) => ToLua.Push(L, o);
-	public PageViewSimpleDelegate.NumberOfCellsDelegate PageViewSimpleDelegate_NumberOfCellsDelegate(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<int>(func, self);
-		return Bind<PageViewSimpleDelegate.NumberOfCellsDelegate>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public PageViewSimpleDelegate.NumberOfCellsDelegate PageViewSimpleDelegate_NumberOfCellsDelegate(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<PageViewSimpleDelegate.NumberOfCellsDelegate>(new FuncEvent<int>(func, self), flag);
 	bool Check_PageViewSimpleDelegate_NumberOfCellsDelegate(IntPtr L, int pos) => Check<PageViewSimpleDelegate.NumberOfCellsDelegate>(L, pos);
 	void Push_PageViewSimpleDelegate_NumberOfCellsDelegate(IntPtr L, PageViewSimpleDelegate.NumberOfCellsDelegate o) => ToLua.Push(L, o);
-	public System.Action System_Action(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent(func, self);
-		return Bind<System.Action>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action System_Action(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action>(new VoidEvent(func, self), flag);
 	bool Check_System_Action(IntPtr L, int pos) => Check<System.Action>(L, pos);
 	void Push_System_Action(IntPtr L, System.Action o) => ToLua.Push(L, o);
-	public System.Action<UnityEngine.AsyncOperation> System_Action_UnityEngine_AsyncOperation(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.AsyncOperation>(func, self);
-		return Bind<System.Action<UnityEngine.AsyncOperation>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<UnityEngine.AsyncOperation> System_Action_UnityEngine_AsyncOperation(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<UnityEngine.AsyncOperation>>(new VoidEvent<UnityEngine.AsyncOperation>(func, self), flag);
 	bool Check_System_Action_UnityEngine_AsyncOperation(IntPtr L, int pos) => Check<System.Action<UnityEngine.AsyncOperation>>(L, pos);
 	void Push_System_Action_UnityEngine_AsyncOperation(IntPtr L, System.Action<UnityEngine.AsyncOperation> o) => ToLua.Push(L, o);
-	public System.Action<UnityEngine.Canvas> System_Action_UnityEngine_Canvas(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.Canvas>(func, self);
-		return Bind<System.Action<UnityEngine.Canvas>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<UnityEngine.Canvas> System_Action_UnityEngine_Canvas(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<UnityEngine.Canvas>>(new VoidEvent<UnityEngine.Canvas>(func, self), flag);
 	bool Check_System_Action_UnityEngine_Canvas(IntPtr L, int pos) => Check<System.Action<UnityEngine.Canvas>>(L, pos);
 	void Push_System_Action_UnityEngine_Canvas(IntPtr L, System.Action<UnityEngine.Canvas> o) => ToLua.Push(L, o);
-	public System.Action<UnityEngine.GameObject,int> System_Action_UnityEngine_GameObject_int(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.GameObject, int>(func, self);
-		return Bind<System.Action<UnityEngine.GameObject,int>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<UnityEngine.GameObject,int> System_Action_UnityEngine_GameObject_int(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<UnityEngine.GameObject,int>>(new VoidEvent<UnityEngine.GameObject, int>(func, self), flag);
 	bool Check_System_Action_UnityEngine_GameObject_int(IntPtr L, int pos) => Check<System.Action<UnityEngine.GameObject,int>>(L, pos);
 	void Push_System_Action_UnityEngine_GameObject_int(IntPtr L, System.Action<UnityEngine.GameObject,int> o) => ToLua.Push(L, o);
-	public System.Action<UnityEngine.PhysicsScene,Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>> System_Action_UnityEngine_PhysicsScene_Unity_Collections_NativeArray_UnityEngine_ModifiableContactPair(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.PhysicsScene, Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>>(func, self);
-		return Bind<System.Action<UnityEngine.PhysicsScene,Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<UnityEngine.PhysicsScene,Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>> System_Action_UnityEngine_PhysicsScene_Unity_Collections_NativeArray_UnityEngine_ModifiableContactPair(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<UnityEngine.PhysicsScene,Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>>>(new VoidEvent<UnityEngine.PhysicsScene, Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>>(func, self), flag);
 	bool Check_System_Action_UnityEngine_PhysicsScene_Unity_Collections_NativeArray_UnityEngine_ModifiableContactPair(IntPtr L, int pos) => Check<System.Action<UnityEngine.PhysicsScene,Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>>>(L, pos);
 	void Push_System_Action_UnityEngine_PhysicsScene_Unity_Collections_NativeArray_UnityEngine_ModifiableContactPair(IntPtr L, System.Action<UnityEngine.PhysicsScene,Unity.Collections.NativeArray<UnityEngine.ModifiableContactPair>> o) => ToLua.Push(L, o);
-	public System.Action<UnityEngine.Playables.PlayableDirector> System_Action_UnityEngine_Playables_PlayableDirector(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.Playables.PlayableDirector>(func, self);
-		return Bind<System.Action<UnityEngine.Playables.PlayableDirector>>(d, flag ? d.CallWithSelf : d.Call);
-	}
-	bool Check_System_Action_UnityEngine_Playables_PlayableDirector(IntPtr L, int pos) => Check<System.Action<UnityEngine.Playables.PlayableDirector>>(L, pos);
-	void Push_System_Action_UnityEngine_Playables_PlayableDirector(IntPtr L, System.Action<UnityEngine.Playables.PlayableDirector> o) => ToLua.Push(L, o);
-	public System.Action<UnityEngine.UI.Text> System_Action_UnityEngine_UI_Text(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.UI.Text>(func, self);
-		return Bind<System.Action<UnityEngine.UI.Text>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<UnityEngine.Playables.PlayableDirector> System_Action_UnityEngine_Playables_PlayableDirector(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<UnityEngine.Playables.PlayableDirector>>(new VoidEvent<UnityEngine.Playables.PlayableDirector>(func, self), flag);
+	public System.Action<UnityEngine.UI.Text> System_Action_UnityEngine_UI_Text(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<UnityEngine.UI.Text>>(new VoidEvent<UnityEngine.UI.Text>(func, self), flag);
 	bool Check_System_Action_UnityEngine_UI_Text(IntPtr L, int pos) => Check<System.Action<UnityEngine.UI.Text>>(L, pos);
 	void Push_System_Action_UnityEngine_UI_Text(IntPtr L, System.Action<UnityEngine.UI.Text> o) => ToLua.Push(L, o);
 	bool Check_System_Action_bool_int_string(IntPtr L, int pos) => Check<System.Action<bool,int,string>>(L, pos);
 	void Push_System_Action_bool_int_string(IntPtr L, System.Action<bool,int,string> o) => ToLua.Push(L, o);
-	public System.Action<bool,string> System_Action_bool_string(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<bool, string>(func, self);
-		return Bind<System.Action<bool,string>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<bool,string> System_Action_bool_string(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<bool,string>>(new VoidEvent<bool, string>(func, self), flag);
 	bool Check_System_Action_bool_string(IntPtr L, int pos) => Check<System.Action<bool,string>>(L, pos);
 	void Push_System_Action_bool_string(IntPtr L, System.Action<bool,string> o) => ToLua.Push(L, o);
-	public System.Action<bool,string,string> System_Action_bool_string_string(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<bool, string, string>(func, self);
-		return Bind<System.Action<bool,string,string>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<bool,string,string> System_Action_bool_string_string(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<bool,string,string>>(new VoidEvent<bool, string, string>(func, self), flag);
 	bool Check_System_Action_bool_string_string(IntPtr L, int pos) => Check<System.Action<bool,string,string>>(L, pos);
 	void Push_System_Action_bool_string_string(IntPtr L, System.Action<bool,string,string> o) => ToLua.Push(L, o);
-	public System.Action<float> System_Action_float(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<float>(func, self);
-		return Bind<System.Action<float>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<float> System_Action_float(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<float>>(new VoidEvent<float>(func, self), flag);
 	bool Check_System_Action_float(IntPtr L, int pos) => Check<System.Action<float>>(L, pos);
 	void Push_System_Action_float(IntPtr L, System.Action<float> o) => ToLua.Push(L, o);
-	public System.Action<int> System_Action_int(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<int>(func, self);
-		return Bind<System.Action<int>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<int> System_Action_int(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<int>>(new VoidEvent<int>(func, self), flag);
 	bool Check_System_Action_int(IntPtr L, int pos) => Check<System.Action<int>>(L, pos);
 	void Push_System_Action_int(IntPtr L, System.Action<int> o) => ToLua.Push(L, o);
-	public System.Action<int,float,float> System_Action_int_float_float(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<int, float, float>(func, self);
-		return Bind<System.Action<int,float,float>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<int,float,float> System_Action_int_float_float(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<int,float,float>>(new VoidEvent<int, float, float>(func, self), flag);
 	bool Check_System_Action_int_float_float(IntPtr L, int pos) => Check<System.Action<int,float,float>>(L, pos);
 	void Push_System_Action_int_float_float(IntPtr L, System.Action<int,float,float> o) => ToLua.Push(L, o);
-	public System.Action<string> System_Action_string(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<string>(func, self);
-		return Bind<System.Action<string>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<string> System_Action_string(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<string>>(new VoidEvent<string>(func, self), flag);
 	bool Check_System_Action_string(IntPtr L, int pos) => Check<System.Action<string>>(L, pos);
 	void Push_System_Action_string(IntPtr L, System.Action<string> o) => ToLua.Push(L, o);
-	public System.Action<string,UnityEngine.AnimatorStateInfo> System_Action_string_UnityEngine_AnimatorStateInfo(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<string, UnityEngine.AnimatorStateInfo>(func, self);
-		return Bind<System.Action<string,UnityEngine.AnimatorStateInfo>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<string,UnityEngine.AnimatorStateInfo> System_Action_string_UnityEngine_AnimatorStateInfo(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<string,UnityEngine.AnimatorStateInfo>>(new VoidEvent<string, UnityEngine.AnimatorStateInfo>(func, self), flag);
 	bool Check_System_Action_string_UnityEngine_AnimatorStateInfo(IntPtr L, int pos) => Check<System.Action<string,UnityEngine.AnimatorStateInfo>>(L, pos);
 	void Push_System_Action_string_UnityEngine_AnimatorStateInfo(IntPtr L, System.Action<string,UnityEngine.AnimatorStateInfo> o) => ToLua.Push(L, o);
-	public System.Action<string,string> System_Action_string_string(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<string, string>(func, self);
-		return Bind<System.Action<string,string>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Action<string,string> System_Action_string_string(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<System.Action<string,string>>(new VoidEvent<string, string>(func, self), flag);
 	bool Check_System_Action_string_string(IntPtr L, int pos) => Check<System.Action<string,string>>(L, pos);
 	void Push_System_Action_string_string(IntPtr L, System.Action<string,string> o) => ToLua.Push(L, o);
-	public System.Comparison<int> System_Comparison_int(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<int, int, int>(func, self);
-		return Bind<System.Comparison<int>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Comparison<int> System_Comparison_int(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<System.Comparison<int>>(new FuncEvent<int, int, int>(func, self), flag);
 	bool Check_System_Comparison_int(IntPtr L, int pos) => Check<System.Comparison<int>>(L, pos);
 	void Push_System_Comparison_int(IntPtr L, System.Comparison<int> o) => ToLua.Push(L, o);
-	public System.Func<bool> System_Func_bool(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<bool>(func, self);
-		return Bind<System.Func<bool>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Func<bool> System_Func_bool(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<System.Func<bool>>(new FuncEvent<bool>(func, self), flag);
 	bool Check_System_Func_bool(IntPtr L, int pos) => Check<System.Func<bool>>(L, pos);
 	void Push_System_Func_bool(IntPtr L, System.Func<bool> o) => ToLua.Push(L, o);
-	public System.Func<float,bool> System_Func_float_bool(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<bool, float>(func, self);
-		return Bind<System.Func<float,bool>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Func<float,bool> System_Func_float_bool(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<System.Func<float,bool>>(new FuncEvent<bool, float>(func, self), flag);
 	bool Check_System_Func_float_bool(IntPtr L, int pos) => Check<System.Func<float,bool>>(L, pos);
 	void Push_System_Func_float_bool(IntPtr L, System.Func<float,bool> o) => ToLua.Push(L, o);
-	public System.Func<int,int> System_Func_int_int(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<int, int>(func, self);
-		return Bind<System.Func<int,int>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Func<int,int> System_Func_int_int(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<System.Func<int,int>>(new FuncEvent<int, int>(func, self), flag);
 	bool Check_System_Func_int_int(IntPtr L, int pos) => Check<System.Func<int,int>>(L, pos);
 	void Push_System_Func_int_int(IntPtr L, System.Func<int,int> o) => ToLua.Push(L, o);
-	public System.Predicate<int> System_Predicate_int(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<bool, int>(func, self);
-		return Bind<System.Predicate<int>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public System.Predicate<int> System_Predicate_int(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<System.Predicate<int>>(new FuncEvent<bool, int>(func, self), flag);
 	bool Check_System_Predicate_int(IntPtr L, int pos) => Check<System.Predicate<int>>(L, pos);
 	void Push_System_Predicate_int(IntPtr L, System.Predicate<int> o) => ToLua.Push(L, o);
-	public UIDrag.DropCallBackAction UIDrag_DropCallBackAction(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.GameObject, UnityEngine.GameObject>(func, self);
-		return Bind<UIDrag.DropCallBackAction>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UIDrag.DropCallBackAction UIDrag_DropCallBackAction(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UIDrag.DropCallBackAction>(new VoidEvent<UnityEngine.GameObject, UnityEngine.GameObject>(func, self), flag);
 	bool Check_UIDrag_DropCallBackAction(IntPtr L, int pos) => Check<UIDrag.DropCallBackAction>(L, pos);
 	void Push_UIDrag_DropCallBackAction(IntPtr L, UIDrag.DropCallBackAction o) => ToLua.Push(L, o);
-	public UnityEngine.Application.AdvertisingIdentifierCallback UnityEngine_Application_AdvertisingIdentifierCallback(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<string, bool, string>(func, self);
-		return Bind<UnityEngine.Application.AdvertisingIdentifierCallback>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.Application.AdvertisingIdentifierCallback UnityEngine_Application_AdvertisingIdentifierCallback(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.Application.AdvertisingIdentifierCallback>(new VoidEvent<string, bool, string>(func, self), flag);
 	bool Check_UnityEngine_Application_AdvertisingIdentifierCallback(IntPtr L, int pos) => Check<UnityEngine.Application.AdvertisingIdentifierCallback>(L, pos);
 	void Push_UnityEngine_Application_AdvertisingIdentifierCallback(IntPtr L, UnityEngine.Application.AdvertisingIdentifierCallback o) => ToLua.Push(L, o);
-	public UnityEngine.Application.LogCallback UnityEngine_Application_LogCallback(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<string, string, UnityEngine.LogType>(func, self);
-		return Bind<UnityEngine.Application.LogCallback>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.Application.LogCallback UnityEngine_Application_LogCallback(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.Application.LogCallback>(new VoidEvent<string, string, UnityEngine.LogType>(func, self), flag);
 	bool Check_UnityEngine_Application_LogCallback(IntPtr L, int pos) => Check<UnityEngine.Application.LogCallback>(L, pos);
 	void Push_UnityEngine_Application_LogCallback(IntPtr L, UnityEngine.Application.LogCallback o) => ToLua.Push(L, o);
-	public UnityEngine.Application.LowMemoryCallback UnityEngine_Application_LowMemoryCallback(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent(func, self);
-		return Bind<UnityEngine.Application.LowMemoryCallback>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.Application.LowMemoryCallback UnityEngine_Application_LowMemoryCallback(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.Application.LowMemoryCallback>(new VoidEvent(func, self), flag);
 	bool Check_UnityEngine_Application_LowMemoryCallback(IntPtr L, int pos) => Check<UnityEngine.Application.LowMemoryCallback>(L, pos);
 	void Push_UnityEngine_Application_LowMemoryCallback(IntPtr L, UnityEngine.Application.LowMemoryCallback o) => ToLua.Push(L, o);
-	public UnityEngine.AudioClip.PCMReaderCallback UnityEngine_AudioClip_PCMReaderCallback(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<float[]>(func, self);
-		return Bind<UnityEngine.AudioClip.PCMReaderCallback>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.AudioClip.PCMReaderCallback UnityEngine_AudioClip_PCMReaderCallback(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.AudioClip.PCMReaderCallback>(new VoidEvent<float[]>(func, self), flag);
 	bool Check_UnityEngine_AudioClip_PCMReaderCallback(IntPtr L, int pos) => Check<UnityEngine.AudioClip.PCMReaderCallback>(L, pos);
 	void Push_UnityEngine_AudioClip_PCMReaderCallback(IntPtr L, UnityEngine.AudioClip.PCMReaderCallback o) => ToLua.Push(L, o);
-	public UnityEngine.AudioClip.PCMSetPositionCallback UnityEngine_AudioClip_PCMSetPositionCallback(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<int>(func, self);
-		return Bind<UnityEngine.AudioClip.PCMSetPositionCallback>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.AudioClip.PCMSetPositionCallback UnityEngine_AudioClip_PCMSetPositionCallback(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.AudioClip.PCMSetPositionCallback>(new VoidEvent<int>(func, self), flag);
 	bool Check_UnityEngine_AudioClip_PCMSetPositionCallback(IntPtr L, int pos) => Check<UnityEngine.AudioClip.PCMSetPositionCallback>(L, pos);
 	void Push_UnityEngine_AudioClip_PCMSetPositionCallback(IntPtr L, UnityEngine.AudioClip.PCMSetPositionCallback o) => ToLua.Push(L, o);
-	public UnityEngine.Camera.CameraCallback UnityEngine_Camera_CameraCallback(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.Camera>(func, self);
-		return Bind<UnityEngine.Camera.CameraCallback>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.Camera.CameraCallback UnityEngine_Camera_CameraCallback(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.Camera.CameraCallback>(new VoidEvent<UnityEngine.Camera>(func, self), flag);
 	bool Check_UnityEngine_Camera_CameraCallback(IntPtr L, int pos) => Check<UnityEngine.Camera.CameraCallback>(L, pos);
 	void Push_UnityEngine_Camera_CameraCallback(IntPtr L, UnityEngine.Camera.CameraCallback o) => ToLua.Push(L, o);
-	public UnityEngine.Canvas.WillRenderCanvases UnityEngine_Canvas_WillRenderCanvases(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent(func, self);
-		return Bind<UnityEngine.Canvas.WillRenderCanvases>(d, flag ? d.CallWithSelf : d.Call);
-	}
-	bool Check_UnityEngine_Canvas_WillRenderCanvases(IntPtr L, int pos) => Check<UnityEngine.Canvas.WillRenderCanvases>(L, pos);
-	void Push_UnityEngine_Canvas_WillRenderCanvases(IntPtr L, UnityEngine.Canvas.WillRenderCanvases o) => ToLua.Push(L, o);
-	public UnityEngine.Events.UnityAction UnityEngine_Events_UnityAction(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent(func, self);
-		return Bind<UnityEngine.Events.UnityAction>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.Canvas.WillRenderCanvases UnityEngine_Canvas_WillRenderCanvases(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.Canvas.WillRenderCanvases>(new VoidEvent(func, self), flag);
+	public UnityEngine.Events.UnityAction UnityEngine_Events_UnityAction(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.Events.UnityAction>(new VoidEvent(func, self), flag);
 	bool Check_UnityEngine_Events_UnityAction(IntPtr L, int pos) => Check<UnityEngine.Events.UnityAction>(L, pos);
 	void Push_UnityEngine_Events_UnityAction(IntPtr L, UnityEngine.Events.UnityAction o) => ToLua.Push(L, o);
-	public UnityEngine.Events.UnityAction<UnityEngine.Vector2> UnityEngine_Events_UnityAction_UnityEngine_Vector2(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.Vector2>(func, self);
-		return Bind<UnityEngine.Events.UnityAction<UnityEngine.Vector2>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.Events.UnityAction<UnityEngine.Vector2> UnityEngine_Events_UnityAction_UnityEngine_Vector2(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.Events.UnityAction<UnityEngine.Vector2>>(new VoidEvent<UnityEngine.Vector2>(func, self), flag);
 	bool Check_UnityEngine_Events_UnityAction_UnityEngine_Vector2(IntPtr L, int pos) => Check<UnityEngine.Events.UnityAction<UnityEngine.Vector2>>(L, pos);
 	void Push_UnityEngine_Events_UnityAction_UnityEngine_Vector2(IntPtr L, UnityEngine.Events.UnityAction<UnityEngine.Vector2> o) => ToLua.Push(L, o);
-	public UnityEngine.Events.UnityAction<bool> UnityEngine_Events_UnityAction_bool(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<bool>(func, self);
-		return Bind<UnityEngine.Events.UnityAction<bool>>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.Events.UnityAction<bool> UnityEngine_Events_UnityAction_bool(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.Events.UnityAction<bool>>(new VoidEvent<bool>(func, self), flag);
 	bool Check_UnityEngine_Events_UnityAction_bool(IntPtr L, int pos) => Check<UnityEngine.Events.UnityAction<bool>>(L, pos);
 	void Push_UnityEngine_Events_UnityAction_bool(IntPtr L, UnityEngine.Events.UnityAction<bool> o) => ToLua.Push(L, o);
-	public UnityEngine.RectTransform.ReapplyDrivenProperties UnityEngine_RectTransform_ReapplyDrivenProperties(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { };
-		var d = new VoidEvent<UnityEngine.RectTransform>(func, self);
-		return Bind<UnityEngine.RectTransform.ReapplyDrivenProperties>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.RectTransform.ReapplyDrivenProperties UnityEngine_RectTransform_ReapplyDrivenProperties(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { } : Make<UnityEngine.RectTransform.ReapplyDrivenProperties>(new VoidEvent<UnityEngine.RectTransform>(func, self), flag);
 	bool Check_UnityEngine_RectTransform_ReapplyDrivenProperties(IntPtr L, int pos) => Check<UnityEngine.RectTransform.ReapplyDrivenProperties>(L, pos);
 	void Push_UnityEngine_RectTransform_ReapplyDrivenProperties(IntPtr L, UnityEngine.RectTransform.ReapplyDrivenProperties o) => ToLua.Push(L, o);
-	public UnityEngine.UI.InputField.OnValidateInput UnityEngine_UI_InputField_OnValidateInput(LuaFunction func, LuaTable self, bool flag)
-	{
-		if (func == null) return delegate { return default; };
-		var d = new FuncEvent<char, string, int, char>(func, self);
-		return Bind<UnityEngine.UI.InputField.OnValidateInput>(d, flag ? d.CallWithSelf : d.Call);
-	}
+	public UnityEngine.UI.InputField.OnValidateInput UnityEngine_UI_InputField_OnValidateInput(LuaFunction func, LuaTable self, bool flag) => func == null ? delegate { return default; } : Make<UnityEngine.UI.InputField.OnValidateInput>(new FuncEvent<char, string, int, char>(func, self), flag);
 	bool Check_UnityEngine_UI_InputField_OnValidateInput(IntPtr L, int pos) => Check<UnityEngine.UI.InputField.OnValidateInput>(L, pos);
 	void Push_UnityEngine_UI_InputField_OnValidateInput(IntPtr L, UnityEngine.UI.InputField.OnValidateInput o) => ToLua.Push(L, o);}

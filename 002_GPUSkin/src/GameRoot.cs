@@ -86,7 +86,7 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
 
     private void OnLoadComplete(WebGLLoader.LoadResult result)
     {
-        Debug.LogFormat("[GameRoot] load complete: {0} {1}", result.isSucc, result.failedReason);
+        Debug.LogErrorFormat("[GameRoot] load complete: {0} {1}", result.isSucc, result.failedReason);
         if (!result.isSucc)
         {
             loaderView.OnLoadComplete(false, string.IsNullOrEmpty(result.failedReason) ? "加载资源失败，请重新登陆" : result.failedReason);

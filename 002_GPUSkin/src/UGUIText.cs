@@ -9,8 +9,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Internal;
-using UnityEngine.TextCore;
 using UnityEngine.UI;
 
 [AddComponentMenu("UI/UGUIText", 10)]

@@ -148,8 +148,6 @@ public class UIReflection : MonoBehaviour, IFeature, IExecute, IFeatureTrigger
 
     private void OnDestroy()
     {
-        _tokenPool.Enqueue(_token);
-
         if (waterMaterial)
         {
             CoreUtils.Destroy(waterMaterial);

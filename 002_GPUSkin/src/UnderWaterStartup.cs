@@ -21,7 +21,7 @@ public class UnderWaterStartup : MonoBehaviour
 
     public Material material;
     public bool spawnBubbles = false;
-    private YYBubbleBehaviour bubbleBehaviour;
+    private YYSmallBubbleBehaviour bubbleBehaviour;
 
     public GameObject bubble;
     private float t2;
@@ -36,7 +36,7 @@ public class UnderWaterStartup : MonoBehaviour
     {
         underWater = new UnderWater(material);
 
-        bubbleBehaviour = bubble.GetComponent<YYBubbleBehaviour>();
+        bubbleBehaviour = bubble.GetComponent<YYSmallBubbleBehaviour>();
         // Integer Random.Range excludes its upper bound, so a maximumBubbleCount of 10 gives a cap
         // from 5 to 9, chosen once here.
         maxBubbleCount = Random.Range(maximumBubbleCount / 2, maximumBubbleCount);

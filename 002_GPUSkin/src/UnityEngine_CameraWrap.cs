@@ -1,5 +1,6 @@
 using System;
 using LuaInterface;
+using DG.Tweening;
 
 /// <summary>
 /// Registers Camera members for Lua scripts. Each callback reads its arguments from the Lua stack,

@@ -32,7 +32,7 @@ public class WebGLSocketNetClient
             {
                 netClient.SetPlatformType(1);
             }
-            return new WebSocketNetClient();
+            return netClient;
         }
         return new NetClient();
     }

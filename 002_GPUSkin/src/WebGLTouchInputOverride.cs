@@ -52,7 +52,7 @@ public class WebGLTouchInputOverride : BaseInput
         data.touch.rawPosition = data.touch.position;
         // Start time is stored once per touch, so later deltaTime values measure time since the
         // touch began.
-        data.timeStamp = (long)SRPTime.GetFrameTime();
+        data.timeStamp = (long)(SRPTime.GetFrameTime() * 1000000);
     }
 
     // 触摸移动时的回调
@@ -60,7 +60,7 @@ public class WebGLTouchInputOverride : BaseInput
     {
         // A move for an unknown id creates the touch, so a missed start still produces input.
         TouchData data = FindOrCreateTouchData(identifier);
-        UpdateTouchData(data, position, (long)SRPTime.GetFrameTime(), TouchPhase.Moved);
+        UpdateTouchData(data, position, (long)(SRPTime.GetFrameTime() * 1000000), TouchPhase.Moved);
     }
 
     // 触摸结束时的回调
@@ -72,7 +72,7 @@ public class WebGLTouchInputOverride : BaseInput
         {
             return;
         }
-        UpdateTouchData(data, position, (long)SRPTime.GetFrameTime(), TouchPhase.Ended);
+        UpdateTouchData(data, position, (long)(SRPTime.GetFrameTime() * 1000000), TouchPhase.Ended);
     }
 
     // 触摸取消时的回调
@@ -83,7 +83,7 @@ public class WebGLTouchInputOverride : BaseInput
         {
             return;
         }
-        UpdateTouchData(data, position, (long)SRPTime.GetFrameTime(), TouchPhase.Canceled);
+        UpdateTouchData(data, position, (long)(SRPTime.GetFrameTime() * 1000000), TouchPhase.Canceled);
     }
 
     /// <summary>

@@ -178,7 +178,7 @@ public class WebGLWXAudio
             {
                 this.hasReqDownload = false;
 
-                WebGLDownloadProfile profile = WebGLProfiles.GetProfile(WebGLProfileType.Audio) as WebGLDownloadProfile;
+                WebGLDownloadProfile profile = WebGLProfiles.GetProfile(WebGLProfileType.Download) as WebGLDownloadProfile;
                 profile.OnDownloadComplete(this.path, this.audioClipSize);
             }
         }

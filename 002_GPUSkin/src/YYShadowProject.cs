@@ -10,7 +10,6 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.Experimental.Rendering;
 using Unity.Collections;
-using Unity.Jobs;
 using SrpEngine;
 
 public class YYShadowProject : Projection

@@ -3,8 +3,6 @@ using Unity.Mathematics;
 using UnityEngine;
 using UnityEngine.Profiling;
 using UnityEngine.Rendering;
-using Unity.Burst;
-using Unity.Jobs;
 using UnityEngine.SceneManagement;
 
 namespace SrpEngine.LOD

@@ -6,8 +6,6 @@ using System.Runtime.CompilerServices;
 using Unity.Collections;
 using UnityEngine.Profiling;
 using UnityEngine.Rendering;
-using Unity.Burst;
-using Unity.Jobs;
 
 namespace SrpEngine.LOD
 {

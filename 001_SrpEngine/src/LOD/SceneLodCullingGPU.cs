@@ -5,8 +5,6 @@ using Unity.Mathematics;
 using UnityEngine;
 using UnityEngine.Profiling;
 using UnityEngine.Rendering;
-using Unity.Burst;
-using Unity.Jobs;
 using SrpEngine.Culling;
 
 namespace SrpEngine.LOD
@@ -220,7 +218,7 @@ namespace SrpEngine.LOD
             var isSupportsAsyncCompute = SystemInfos.IsSupportsAsyncCompute();
             CommandBuffer cb = CommandBufferPool.Get("LodCulling(GPUDriven)");
             cb.SetExecutionFlags(isSupportsAsyncCompute
-                ? CommandBufferExecutionFlags.AllowAsyncCompute
+                ? CommandBufferExecutionFlags.AsyncCompute
                 : CommandBufferExecutionFlags.None);
             var gpuCullingSetting = pipelineContext.lodSetting.gpuCullingSetting;
             var lodCullingComputeShader = gpuCullingSetting.cullingShader;

@@ -676,10 +676,11 @@ namespace SrpEngine.Modules
                 renderingFlags[i] |= (1 << 1);
                 UpdateRendererActive(i, renderCullItem.renderer);
 
-                // The id is not added for a null renderer, so every entry after it in cullingIds
-                // is shifted. This holds unless no renderer is null.
+                // A null renderer gets id -1 (ignored by the culling service), so cullingIds stays
+                // index-aligned with cullingRendererList.
                 if (null == renderCullItem.renderer)
                 {
+                    cullingIds.Add(-1);
                     time++;
                     continue;
                 }

@@ -259,6 +259,18 @@ namespace SrpEngine.WebGL
                     assetItem.pools.ReleaseAsset(assetItem.bundleName, assetItem.assetName);
                     OnReleaseAssetItem(assetItem);
                 }
+                else if (assetItem.state == State.LoadFail)
+                {
+                    TryRemoveAssetItem(assetItem);
+                    OnReleaseAssetItem(assetItem);
+                }
+                else if (assetItem.state != State.LoadCancel)
+                {
+                    // Preloading attach assets: the pool already holds the asset; UpdateLoadAsset recycles the item.
+                    assetItem.state = State.LoadCancel;
+                    TryRemoveAssetItem(assetItem);
+                    assetItem.pools.ReleaseAsset(assetItem.bundleName, assetItem.assetName);
+                }
             }
 
         }

@@ -123,6 +123,10 @@ namespace SrpEngine.WebGL
                     }
                 }
 
+                if (this.loadState == LoadState.Loading)
+                {
+                    SpriteAtlasPools.Instance.TryCancleLoadAsset(this.bundleName, this.assetName); // served: leaves the atlas's reqLoadCount
+                }
                 this.loadState = LoadState.LoadedAndDonotRelease;
                 this.image = base.GetComponent<Image>();
                 if ((null != this.image) && (null != this.loadComplete))
@@ -171,6 +175,7 @@ namespace SrpEngine.WebGL
                 {
                     return false;
                 }
+                SpriteAtlasPools.Instance.TryCancleLoadAsset(this.bundleName, this.assetName); // served: leaves the atlas's reqLoadCount
                 this.loadState = LoadState.LoadedAndNeedRelease;
                 this.image.SetIsForceRenderingOff(false);
                 this.image.sprite = sprite;

@@ -169,9 +169,7 @@ namespace SrpEngine.WebGL
             sceneItem.loadComplete = loadComplete;
             if (loadSceneMode == LoadSceneMode.Additive)
             {
-                // Add throws if the same scene name is already tracked, so an additive scene
-                // cannot be loaded twice at once.
-                additiveSceneDic.Add(sceneName, sceneItem);
+                additiveSceneDic[sceneName] = sceneItem;
                 LoadSceneInSceneItem(sceneItem);
             }
             else

@@ -106,6 +106,7 @@ namespace SrpEngine.WebGL {
                 SpriteAtlasPools.Instance.IncReqLoadCount(abName);
             }
             if(null != sprite) {
+                if (useAtlas) SpriteAtlasPools.Instance.TryCancleLoadAsset(abName, assetName); // served: leaves the atlas's reqLoadCount
                 loadState = LoadState.Loaded;
             }
 

@@ -84,7 +84,8 @@ namespace SrpEngine.WebGL
 
             // The map file is optional. Without it, every shader resource is labelled with unknown
             // names.
-            TextAsset textAsset = WebGLBundleCache.GetAssetBundle("shaders").LoadAsset<TextAsset>("shaderprogrammap.txt");
+            AssetBundle shaders = WebGLBundleCache.PeekAssetBundle("shaders");
+            TextAsset textAsset = null != shaders ? shaders.LoadAsset<TextAsset>("shaderprogrammap.txt") : null;
             if (null != textAsset)
             {
                 SetShaderProgramMap(textAsset.text);

@@ -89,9 +89,10 @@ namespace UnityEngine
             return o;
         }
 
-        Object Load(string name, Type type)
+        // A loaded SpriteAtlas keeps serving its sprites after Unload(false) (keptAfterUnload).
+        internal Object Load(string name, Type type, bool keptAfterUnload = false)
         {
-            if (!s_loaded.Contains(this)) { Debug.LogError("AssetBundle has been unloaded."); return null; }
+            if (!keptAfterUnload && !s_loaded.Contains(this)) { Debug.LogError("AssetBundle has been unloaded."); return null; }
             foreach (var (entry, typeName) in m_entries)
             {
                 if (!NameMatches(entry, name)) continue;

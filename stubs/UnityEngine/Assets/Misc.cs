@@ -40,7 +40,7 @@ namespace UnityEngine.U2D
         internal AssetBundle m_Bundle;
         public Sprite GetSprite(string name)
         {
-            var s = m_Bundle != null && AssetBundle.s_loaded.Contains(m_Bundle) ? m_Bundle.LoadAsset<Sprite>(name) : null;
+            var s = m_Bundle?.Load(name, typeof(Sprite), true) as Sprite;
             if (s == null) return null;
             var clone = Instantiate(s);
             clone.name = s.name + "(Clone)";

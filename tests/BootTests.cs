@@ -1,0 +1,66 @@
+using System.Linq;
+using System.Threading;
+using Cdn;
+using SrpEngine.WebGL;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The start: GameRoot boots against the CDN stand-in, the loader runs its steps and hands over to Lua.
+public class BootTests : System.IDisposable
+{
+    // Ends the game, then gives the other tests the process as they expect it (no AB mode, all log levels).
+    public void Dispose()
+    {
+        BootScene.Shutdown();
+        SrpEngine.SystemInfos.SetIsAssetBundle(false);
+        Debug.unityLogger.filterLogType = LogType.Log;
+    }
+
+    [Fact]
+    public void Boot_loads_from_the_cdn_and_the_login_lua_calls_into_csharp()
+    {
+        using var cdn = new CdnServer();
+        BootScene.Boot(cdn.QueryUrl);
+        Assert.Equal("[GameRoot] load complete: True", BootScene.RunUntilLoaded(600));
+        Assert.Contains($"GET /cdn/lzmas/initcfg_brotli_{CdnServer.Version} 200", cdn.served);
+        Assert.NotNull(WebGLBundleCache.GetAssetBundle("misc/bundle"));
+        // login_strpool handed its strings and the asset version (asked from GameRoot) to the string pool.
+        Assert.Equal(new[] { "登录", "进入游戏", CdnServer.Version }, Enumerable.Range(0, 3).Select(StringPool.IdToLuaString));
+    }
+
+    [Fact]
+    public void Without_the_server_the_load_fails_with_a_reason_and_restart_boots_again()
+    {
+        string deadUrl;
+        using (var gone = new CdnServer()) deadUrl = gone.QueryUrl;
+        var root = BootScene.Boot(deadUrl);
+        Assert.Equal("[GameRoot] load complete: False 连接服务器失败", BootScene.RunUntilLoaded(600));
+        var box = root.transform.Find("UILayer/WebGLLoaderView/MessageBox");
+        Assert.True(box.gameObject.activeSelf);
+        Assert.Equal("连接服务器失败", box.Find("box_content").GetComponent<Text>().text);
+
+        using var cdn = new CdnServer();
+        WebGLChannelAgent.platSetting.queryUrl = cdn.QueryUrl;
+        root.Restart();
+        Assert.Equal("[GameRoot] load complete: True", BootScene.RunUntilLoaded(600));
+    }
+
+    [Fact]
+    public void GameRoot_ticks_web_audio_which_downloads_a_sound_over_frames()
+    {
+        using var cdn = new CdnServer();
+        BootScene.Boot(cdn.QueryUrl);
+        BootScene.RunUntilLoaded(600);
+        var setting = ScriptableObject.CreateInstance<WebGLWXAudioSetting>();
+        setting.audioList.Add(new WebGLWXAudioSetting.AudioCliptem { path = CdnServer.AudioPath, md5 = cdn.AudioMd5, ext = ".wav", size = cdn.AudioSize, mixerGroup = "" });
+        WebGLWebAudio.SetAudioSetting(setting);
+        int downloaded = WebGLWebAudio.totalDownloadAudioClipCount;
+
+        var item = WebGLWebAudio.PlayAudioClip(CdnServer.AudioPath, false, null);
+        Assert.Null(item.audioSource.clip);
+        for (int i = 0; i < 300 && item.audioSource.clip == null; i++) { PlayerLoop.RunFrame(); Thread.Sleep(5); }
+        Assert.Equal(0.1f, item.audioSource.clip.length, 3);
+        Assert.Equal(downloaded + 1, WebGLWebAudio.totalDownloadAudioClipCount);
+    }
+}

@@ -9,6 +9,9 @@ using Xunit;
 // The start: GameRoot boots against the CDN stand-in, the loader runs its steps and hands over to Lua.
 public class BootTests : System.IDisposable
 {
+    // Other tests register their own asset pools; a boot starts from none, as a new player does.
+    public BootTests() => AssetLoadPools.OnGameStop();
+
     // Ends the game, then gives the other tests the process as they expect it (no AB mode, all log levels).
     public void Dispose()
     {

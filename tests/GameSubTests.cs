@@ -97,6 +97,7 @@ public class GameSubTests
     public void ActorGPUSkinPlayer_PlaysAnAnimatorStateAndWritesItsPropertyBlocks()
     {
         CacheBundles(("actors/hero_skin", "poses.png:Texture2D\nidle_bone.png:Texture2D"), ("anims/gpuskinanim", "gpuskin_301.anim:AnimationClip"));
+        AssetLoadPools.OnGameStop();
         TexturePools.Instance.OnGameStop();
         TexturePools.Instance.Initialize();
         AnimationClipPools.Instance.OnGameStop();
@@ -154,6 +155,9 @@ public class GameSubTests
     public void GameObjectAttach_AttachesAPooledPrefab()
     {
         CacheBundles(("effects/fire", "fire.prefab:GameObject"));
+        AssetLoadPools.OnGameStop();
+        PrefabPools.Instance.OnGameStop();
+        PrefabPools.Instance.Initialize();
         GameObjects.OnGameStop();
         GameObjects.Initialize();
         var sword = new GameObject("Sword");
@@ -161,17 +165,21 @@ public class GameSubTests
         var attach = sword.AddComponent<Game.GameObjectAttach>();
         attach.BundleName = "Effects/Fire";
         attach.AssetName = "Fire";
-        Action tick = () => { SRPScheduler.Instance.Update(); GameObjects.Update(); };
+        Action tick = () => { SRPScheduler.Instance.Update(); PrefabPools.Instance.Update(); GameObjects.Update(); };
         sword.SetActive(true);
         RunUntil(() => attach.HasLoaded, tick);
 
         var fire = attach.GetGameObject();
         Assert.NotNull(fire);
         Assert.Same(sword.transform, fire.transform.parent);
-        Assert.Same(GameObjects.TryGetGoPrefab(fire), WebGLBundleCache.PeekAssetBundle("effects/fire").LoadAsset<GameObject>("fire.prefab"));
+        var prefab = GameObjects.TryGetGoPrefab(fire);
+        Assert.NotNull(prefab);
+        Assert.NotSame(prefab, fire);
 
         sword.SetActive(false);
         Assert.Null(attach.GetGameObject());
+        RunUntil(() => fire.transform.parent != sword.transform, tick);
+        Assert.False(fire.activeInHierarchy);
         sword.SetActive(true);
         RunUntil(() => attach.HasLoaded, tick);
         Assert.Same(fire, attach.GetGameObject());

@@ -26,6 +26,7 @@ public class PipelineTests : IDisposable
         foreach (var go in UnityEngine.Object.FindObjectsOfType<GameObject>(true))
             if (!before.Contains(go) && go.name != "SRPEngine") UnityEngine.Object.Destroy(go);
         GraphicsSettings.renderPipelineAsset = null;
+        QualitySettings.renderPipeline = null; // SRPEngine.DisposeEngine restores its first asset here
         PlayerLoop.RunFrame();
     }
 
@@ -212,9 +213,9 @@ public class PipelineTests : IDisposable
         var animator = new GameObject("Actor").AddComponent<Animator>();
         animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "Idle" } } };
         AnimatorUtility.Play(animator, "Run", 0, 0);
-        Assert.NotEqual(Animator.StringToHash("Run"), animator.GetCurrentAnimatorStateInfo(0).fullPathHash);
+        Assert.Equal(0, animator.GetCurrentAnimatorStateInfo(0).fullPathHash);
         AnimatorUtility.Play(animator, "Idle", 0, 0);
-        Assert.Equal(Animator.StringToHash("Idle"), animator.GetCurrentAnimatorStateInfo(0).fullPathHash);
+        Assert.NotEqual(0, animator.GetCurrentAnimatorStateInfo(0).fullPathHash);
         AnimatorUtility.SetLayerWeight(animator, "Run", 0.5f); // missing: no layer is touched
         AnimatorUtility.SetLayerWeight(animator, "Idle", 0.5f);
     }

@@ -353,9 +353,7 @@ public class WebGLTests
 
         AssetLoadPools.Release(id);
         WebGLMemory.SetMemoryThreshold(0, 0, 0, 0);
-        var t0 = DateTime.Now;
         RunUntil(() => !TexturePools.Instance.IsExistsTexture("uis/bg", "bg"), 40);
-        Console.WriteLine("UNLOAD AFTER " + (DateTime.Now - t0).TotalSeconds);
         Assert.False(TexturePools.Instance.IsExistsTexture("uis/bg", "bg"));
     }
 

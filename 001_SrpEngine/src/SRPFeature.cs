@@ -61,10 +61,10 @@ namespace SrpEngine
         ExpensivePreDepthMap    = 1 << 4,//更昂贵的带半透部分的深度图
         HDR                     = 1 << 5,//需要在HDR下才能用
         OverrideIntermediate    = 1 << 6,//覆盖默认场景视图分辨率的RT
-        ScreenShadow = 1 << 7, GetIntermediateFormat = 1 << 8, RequireRenderTargetHandle = 1 << 9, OverridePostRenderAttachments = 1 << 10,
+        ScreenShadow = 1 << 7, GetIntermediateFormat = 1 << 8, RequireRenderTargetHandle = 1 << 9,
         PostOpaqueExecute = 1 << 11, UIMask = 1 << 12, Expensive = 1 << 13, LimitedRes = 1 << 14, UpdataBackgroundTexture = 1 << 15, UpdataFog = 1 << 16,
         AfterOpaqueOnly = 1 << 17, AfterTransparentOnly = 1 << 18, Extra = 1 << 19, IsOverrideDestRt = 1 << 20, NeedPackColorRT = 1 << 21, RequirePerFrame = 1 << 22,
-        NeedColor = Intermediate, NeedDepth = DepthMap, IsOverrideIntermediate = OverrideIntermediate,
+        NeedColor = Intermediate, OverridePostRenderAttachments = Intermediate, NeedDepth = DepthMap, IsOverrideIntermediate = OverrideIntermediate,
     }
 
 }

@@ -180,6 +180,7 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
         WebGLLogs.Initialize();
         WebGLMemory.Initialize();
         WebGLSharedBuffers.Initialize();
+        WebGLDiskCache.setDiskCacheMode = WebGLChannelAgent.SetDiskCacheMode;
         WebGLDiskCache.Initialize(WebGLChannelAgent.IsWeixin());
         WebGLBundleCache.Initialize();
         WebGLLzmaBundles.Initialize();

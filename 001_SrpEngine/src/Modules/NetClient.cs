@@ -134,7 +134,7 @@ namespace SrpEngine.Modules
                 if (ips.Length == 0)
                 {
                     Debug.LogError("[NetClient]Connect failed: can not resolve DNS.");
-                    ExecuteConnectEvent(false);
+                    SRPScheduler.Instance.PostTask(() => ExecuteConnectEvent(false));
                     return;
                 }
 
@@ -155,7 +155,7 @@ namespace SrpEngine.Modules
                 catch (Exception e)
                 {
                     Debug.LogError($"[NetClient]Connect failed: {e.Message}");
-                    ExecuteConnectEvent(false);
+                    SRPScheduler.Instance.PostTask(() => ExecuteConnectEvent(false));
                 }
             }, null);
         }

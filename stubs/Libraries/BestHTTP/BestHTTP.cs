@@ -69,7 +69,7 @@ namespace BestHTTP.WebSocket
         public void Close()
         {
             var ws = m_ws;
-            if (ws != null && ws.State == WebSocketState.Open) Task.Run(() => ws.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None));
+            if (ws != null && ws.State == WebSocketState.Open) lock (this) m_send = m_send.ContinueWith(_ => ws.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None)).Unwrap();
         }
 
         async Task Run()

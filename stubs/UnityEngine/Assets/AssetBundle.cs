@@ -63,7 +63,8 @@ namespace UnityEngine
                 if (t == null)
                     foreach (var a in asms)
                     {
-                        if (t != null || a.IsDynamic) break;
+                        if (t != null) break;
+                        if (a.IsDynamic) continue;
                         try { t = a.GetTypes().FirstOrDefault(x => x.Name == typeName && typeof(Object).IsAssignableFrom(x)); } catch (ReflectionTypeLoadException) { }
                     }
                 return s_types[typeName] = t;

@@ -7,17 +7,16 @@ using UnityEngine.UI;
 using Xunit;
 
 // The start: GameRoot boots against the CDN stand-in, the loader runs its steps and hands over to Lua.
-public class BootTests : System.IDisposable
+public class BootTests : PlayerTest
 {
     // Other tests register their own asset pools; a boot starts from none, as a new player does.
     public BootTests() => AssetLoadPools.OnGameStop();
 
-    // Ends the game, then gives the other tests the process as they expect it (no AB mode, all log levels).
-    public void Dispose()
+    // Ends the game, then gives the other tests the process back (AB mode, log filter, data folder: PlayerTest).
+    public override void Dispose()
     {
         BootScene.Shutdown();
-        SrpEngine.SystemInfos.SetIsAssetBundle(false);
-        Debug.unityLogger.filterLogType = LogType.Log;
+        base.Dispose();
     }
 
     [Fact]
@@ -26,7 +25,7 @@ public class BootTests : System.IDisposable
         using var cdn = new CdnServer();
         BootScene.Boot(cdn.QueryUrl);
         Assert.Equal("[GameRoot] load complete: True", BootScene.RunUntilLoaded(600));
-        Assert.Contains($"GET /cdn/lzmas/initcfg_brotli_{CdnServer.Version} 200", cdn.served);
+        lock (cdn.served) Assert.Contains($"GET /cdn/lzmas/initcfg_brotli_{CdnServer.Version} 200", cdn.served); // the server thread adds to it
         Assert.NotNull(WebGLBundleCache.GetAssetBundle("misc/bundle"));
         // login_strpool handed its strings and the asset version (asked from GameRoot) to the string pool.
         Assert.Equal(new[] { "登录", "进入游戏", CdnServer.Version }, Enumerable.Range(0, 3).Select(StringPool.IdToLuaString));

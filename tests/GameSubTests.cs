@@ -20,7 +20,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-public class GameSubTests
+public class GameSubTests : PlayerTest
 {
     // Serves fixed files from 127.0.0.1 until disposed.
     sealed class FileServer : IDisposable
@@ -222,7 +222,7 @@ public class GameSubTests
     [Fact]
     public void WebGLWebAudio_DownloadsCachesAndPlaysAClip()
     {
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "gpuskin_audio_" + Guid.NewGuid().ToString("N"));
+        Application.persistentDataPath = DataPath; // the player's folder, where WebGLWebAudio keeps its cache
         var wav = Wav(4000);
         using var server = new FileServer(new Dictionary<string, byte[]> { ["/Assets/sound/hit_m5.wav"] = wav });
         WebGLUpdateUrl.Init(server.Root + "StreamingAssets", string.Empty, null);

@@ -18,16 +18,16 @@ using UnityEngine.Rendering;
 using UnityEngine.UI;
 using Xunit;
 
-public class GameTests : IDisposable
+public class GameTests : PlayerTest
 {
     readonly HashSet<GameObject> before = new HashSet<GameObject>(UnityEngine.Object.FindObjectsOfType<GameObject>(true));
 
-    public void Dispose()
+    public override void Dispose()
     {
         foreach (var go in UnityEngine.Object.FindObjectsOfType<GameObject>(true))
             if (!before.Contains(go) && go.name != "SRPEngine" && go.name != "Scheduler") UnityEngine.Object.DestroyImmediate(go);
         if (GraphicsSettings.renderPipelineAsset != null) { GraphicsSettings.renderPipelineAsset = null; PlayerLoop.RunFrame(); }
-        SystemInfos.SetIsAssetBundle(false);
+        base.Dispose();
     }
 
     static void UsePlatSetting(string queryUrl, string channelId)

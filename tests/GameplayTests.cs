@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class GameplayTests
+public class GameplayTests : PlayerTest
 {
     // 5 x 3 cells: a wall at x = 2 on rows 0 and 1, open on row 2.
     const string Map = "11011" + "11011" + "11111";

@@ -5,7 +5,7 @@ using SrpEngine.WebGL;
 using UnityEngine;
 using Xunit;
 
-public class LuaBindingTests
+public class LuaBindingTests : PlayerTest
 {
     // A state as the game binds it: delegate makers first, then every wrap.
     static LuaState Bound()

@@ -8,7 +8,7 @@ using SrpEngine.Modules;
 using UnityEngine;
 using Xunit;
 
-public class SchedulerTests
+public class SchedulerTests : PlayerTest
 {
     [Fact]
     public void RunsDelayedActionsAndTasksPostedFromOtherThreadsOnItsUpdate()
@@ -32,7 +32,7 @@ public class SchedulerTests
     }
 }
 
-public class NetClientTests
+public class NetClientTests : PlayerTest
 {
     [Fact]
     public void SendsAndReceivesFramedMessagesOverTcp()

@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-public class NirvanaUiTests
+public class NirvanaUiTests : PlayerTest
 {
     [Fact]
     public void UINameTable_BindsAndFindsWidgetsByName()

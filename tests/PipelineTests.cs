@@ -11,7 +11,7 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using Xunit;
 
-public class PipelineTests : IDisposable
+public class PipelineTests : PlayerTest
 {
     readonly HashSet<GameObject> before = new HashSet<GameObject>(UnityEngine.Object.FindObjectsOfType<GameObject>(true));
 
@@ -21,13 +21,14 @@ public class PipelineTests : IDisposable
         FrameLog.Clear();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         foreach (var go in UnityEngine.Object.FindObjectsOfType<GameObject>(true))
             if (!before.Contains(go) && go.name != "SRPEngine") UnityEngine.Object.Destroy(go);
         GraphicsSettings.renderPipelineAsset = null;
         QualitySettings.renderPipeline = null; // SRPEngine.DisposeEngine restores its first asset here
         PlayerLoop.RunFrame();
+        base.Dispose();
     }
 
     static List<string> LastFrame() => FrameLog.frames.Last().entries;

@@ -38,7 +38,7 @@ class WebGLModulesHost : MonoBehaviour
 {
     void Update()
     {
-        WebGLLoadUtility.Update();
+        WebGLLoadUtility.Update(); WebGLLoadCache.Update();
         WebGLProfiles.Update(); WebGLMemory.Update(); WebGLSharedBuffers.Update(); WebGLBundleCache.Update(); WebGLLzmaBundles.Update();
         AssetLoadPools.Update(); WebGLAssetPools.ClearInEveryFrame(); GameObjects.Update();
         SpriteAtlasPools.Instance.Update(); TexturePools.Instance.Update(); PrefabPools.Instance.Update(); SceneLoads.Update(); ImageAttachs.Update();
@@ -101,7 +101,7 @@ class TestCdn : IDisposable
     public void Dispose() => listener.Close();
 }
 
-public class WebGLTests
+public class WebGLTests : PlayerTest
 {
     static TestWebGLLoad StartModules()
     {
@@ -161,6 +161,9 @@ public class WebGLTests
         PrefabPools.Instance.OnGameStop(); PrefabPools.Instance.Initialize();
         SceneLoads.OnGameStop(); SceneLoads.Initialize();
         WebGLUpdateUrl.Init(cdn.url, cdn.url, null);
+        // As WebGLLoader after the query: the disk cache (in a new player folder: nothing cached yet), then the loads.
+        Application.persistentDataPath = Path.Combine(DataPath, "webgl_" + Guid.NewGuid().ToString("N"));
+        WebGLLoadCache.Clear(); WebGLLoadCache.Initialize();
         WebGLLoadUtility.Clear(); WebGLLoadUtility.Initialize("127.0.0.1");
         WebGLBundleCache.baseRes = new WebGLBaseRes();
         WebGLBundleCache.baseRes.Initialize(ScriptableObject.CreateInstance<WebGLBaseResSetting>());
@@ -170,6 +173,16 @@ public class WebGLTests
         if (modulesHost) UnityEngine.Object.DestroyImmediate(modulesHost);
         modulesHost = new GameObject("GameRoot", typeof(WebGLModulesHost));
         UnityEngine.Object.DontDestroyOnLoad(modulesHost);
+    }
+
+    // Stops what Boot started, as GameRoot.StopGame and WebGLLoader do, then PlayerTest puts the process back.
+    public override void Dispose()
+    {
+        if (modulesHost) UnityEngine.Object.DestroyImmediate(modulesHost);
+        ImageAttachs.OnGameStop(); SceneLoads.OnGameStop(); PrefabPools.Instance.OnGameStop(); TexturePools.Instance.OnGameStop();
+        SpriteAtlasPools.Instance.OnGameStop(); GameObjects.OnGameStop(); AssetLoadPools.OnGameStop();
+        WebGLBundleCache.OnGameStop(); WebGLSharedBuffers.OnGameStop(); WebGLMemory.OnGameStop(); WebGLLoadUtility.Clear(); WebGLLoadCache.Clear();
+        base.Dispose();
     }
 
     static void RunUntil(Func<bool> done, int seconds = 10)

@@ -1,23 +1,9 @@
 /*
- * Lazy process-wide instance of T: the first Instance read creates it through its parameterless
- * constructor, and every later read returns that same object.
+ * The Nirvana name of SrpEngine.Singleton<T>: both names give the same lazy process-wide instance of T.
  */
 namespace Nirvana
 {
-    public class Singleton<T> where T : class, new()
+    public class Singleton<T> : SrpEngine.Singleton<T> where T : class, new()
     {
-        private static T instance;
-
-        public static T Instance
-        {
-            get
-            {
-                if (instance == null)
-                {
-                    instance = new T();
-                }
-                return instance;
-            }
-        }
     }
 }

@@ -354,5 +354,3 @@ namespace UnityEngine.UI
     public partial class Outline : Shadow { }
 }
 
-namespace UnityEngine.Internal { }
-namespace UnityEngine.TextCore { }

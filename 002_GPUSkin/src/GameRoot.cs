@@ -505,7 +505,7 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
 
     public void OnLogin()
     {
-        WebGLProfiles.OnOtherEvent("OnLogin");
+        PCPlatform.OnLogin();
     }
 
     public void Req360Pay(int roleRMB, int rechargeType, string userId, string roleId, string tipsMsg, string payLink)

@@ -10,8 +10,7 @@ using UnityEngine.Rendering;
 public static class PipelineScene
 {
     public static CaldadexRenderPipelineAsset asset;
-    public static Camera mainCamera, uiCamera;
-    public static Light sun;
+    public static Camera mainCamera;
 
     public static void Build()
     {
@@ -51,9 +50,9 @@ public static class PipelineScene
 
         mainCamera = NewCamera("Main Camera", "MainCamera", 0, ~(1 << 5), CameraClearFlags.Skybox);
         mainCamera.transform.position = new Vector3(0, 3, -10);
-        uiCamera = NewCamera("UICamera", "UICamera", 10, 1 << 5, CameraClearFlags.Depth);
+        NewCamera("UICamera", "UICamera", 10, 1 << 5, CameraClearFlags.Depth);
 
-        sun = new GameObject("Directional Light").AddComponent<Light>();
+        var sun = new GameObject("Directional Light").AddComponent<Light>();
         sun.type = LightType.Directional;
         sun.shadows = LightShadows.Soft;
         sun.transform.rotation = Quaternion.Euler(50, -30, 0);

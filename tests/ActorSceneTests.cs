@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using Nirvana;
 using SrpEngine;
 using SrpEngine.Modules;
@@ -58,10 +57,7 @@ public class ActorSceneTests : IDisposable
         SystemInfos.SetIsAssetBundle(true);
         WebGLLoadUtility.iWebglLoad = new TestWebGLLoad();
         WebGLSharedBuffers.OnGameStop(); WebGLSharedBuffers.Initialize();
-        WebGLMemory.OnGameStop(); WebGLMemory.Initialize();
-        WebGLBundleCache.OnGameStop(); WebGLBundleCache.Initialize();
-        WebGLBundleCache.baseRes = new WebGLBaseRes();
-        WebGLBundleCache.baseRes.Initialize(ScriptableObject.CreateInstance<WebGLBaseResSetting>());
+        Shared.StartBundleCache();
         WebGLLzmaBundles.Initialize();
         AssetLoadPools.OnGameStop(); AssetLoadPools.Initialize();
         MaterialPools.Instance.OnGameStop(); MaterialPools.Instance.Initialize();
@@ -81,19 +77,13 @@ public class ActorSceneTests : IDisposable
     }
 
     // Frames with the loader's and GameRoot's module updates, until done or 10 s pass.
-    static void RunUntil(Func<bool> done)
+    static void RunUntil(Func<bool> done) => Shared.RunUntil(done, () =>
     {
-        var end = DateTime.Now.AddSeconds(10);
-        while (!done() && DateTime.Now < end)
-        {
-            SRPTime.Update();
-            WebGLLoadUtility.Update(); WebGLLoadCache.Update(); WebGLBundleCache.Update(); AssetLoadPools.Update(); WebGLAssetPools.ClearInEveryFrame();
-            MaterialPools.Instance.Update(); TexturePools.Instance.Update(); MeshPools.Instance.Update(); SceneMeshPools.Instance.Update();
-            SceneOptimizeMgr.OnPipelineMonitorRenderBegin();
-            PlayerLoop.RunFrame();
-            Thread.Sleep(2);
-        }
-    }
+        SRPTime.Update();
+        WebGLLoadUtility.Update(); WebGLLoadCache.Update(); WebGLBundleCache.Update(); AssetLoadPools.Update(); WebGLAssetPools.ClearInEveryFrame();
+        MaterialPools.Instance.Update(); TexturePools.Instance.Update(); MeshPools.Instance.Update(); SceneMeshPools.Instance.Update();
+        SceneOptimizeMgr.OnPipelineMonitorRenderBegin();
+    });
 
     static byte[] Bytes(Action<BinaryWriter> write)
     {

@@ -22,33 +22,6 @@ using Xunit;
 
 public class GameSubTests : PlayerTest
 {
-    // Serves fixed files from 127.0.0.1 until disposed.
-    sealed class FileServer : IDisposable
-    {
-        readonly HttpListener listener = new HttpListener();
-        public readonly string Root;
-        public FileServer(Dictionary<string, byte[]> files)
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Root = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-            probe.Stop();
-            listener.Prefixes.Add(Root);
-            listener.Start();
-            Task.Run(async () =>
-            {
-                while (listener.IsListening)
-                {
-                    var ctx = await listener.GetContextAsync();
-                    if (files.TryGetValue(ctx.Request.Url.AbsolutePath, out var body)) ctx.Response.OutputStream.Write(body, 0, body.Length);
-                    else ctx.Response.StatusCode = 404;
-                    ctx.Response.Close();
-                }
-            });
-        }
-        public void Dispose() => listener.Close();
-    }
-
     // A mono 16-bit PCM WAV of the given sample count at 8 kHz.
     static byte[] Wav(int samples)
     {
@@ -64,12 +37,7 @@ public class GameSubTests : PlayerTest
     // the loader does once they are downloaded.
     static void CacheBundles(params (string name, string assets)[] bundles)
     {
-        WebGLMemory.OnGameStop();
-        WebGLMemory.Initialize();
-        WebGLBundleCache.OnGameStop();
-        WebGLBundleCache.Initialize();
-        WebGLBundleCache.baseRes = new WebGLBaseRes();
-        WebGLBundleCache.baseRes.Initialize(ScriptableObject.CreateInstance<WebGLBaseResSetting>());
+        Shared.StartBundleCache();
         WebGLAssetBundleManifest.Clear();
         foreach (var (name, assets) in bundles)
         {
@@ -80,18 +48,8 @@ public class GameSubTests : PlayerTest
     }
 
     // Runs frames (after tick, standing in for GameRoot's module updates) until done or 10 s pass.
-    static void RunUntil(Func<bool> done, Action tick)
-    {
-        var end = DateTime.Now.AddSeconds(10);
-        while (!done() && DateTime.Now < end)
-        {
-            SRPTime.Update();
-            WebGLAssetPools.ClearInEveryFrame();
-            tick();
-            PlayerLoop.RunFrame();
-            Thread.Sleep(2);
-        }
-    }
+    static void RunUntil(Func<bool> done, Action tick) =>
+        Shared.RunUntil(done, () => { SRPTime.Update(); WebGLAssetPools.ClearInEveryFrame(); tick(); });
 
     [Fact]
     public void ActorGPUSkinPlayer_PlaysAnAnimatorStateAndWritesItsPropertyBlocks()
@@ -224,8 +182,9 @@ public class GameSubTests : PlayerTest
     {
         Application.persistentDataPath = DataPath; // the player's folder, where WebGLWebAudio keeps its cache
         var wav = Wav(4000);
-        using var server = new FileServer(new Dictionary<string, byte[]> { ["/Assets/sound/hit_m5.wav"] = wav });
-        WebGLUpdateUrl.Init(server.Root + "StreamingAssets", string.Empty, null);
+        using var server = new TestCdn();
+        server.files["/Assets/sound/hit_m5.wav"] = wav;
+        WebGLUpdateUrl.Init(server.url + "/StreamingAssets", string.Empty, null);
         var root = new GameObject("GameRoot");
         var setting = ScriptableObject.CreateInstance<WebGLWXAudioSetting>();
         setting.audioList.Add(new WebGLWXAudioSetting.AudioCliptem { path = "sound/hit", md5 = "m5", ext = ".wav", size = wav.Length, mixerGroup = "sfx" });

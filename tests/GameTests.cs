@@ -5,10 +5,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Json.Analysis;
 using SrpEngine;
@@ -17,6 +15,7 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.UI;
 using Xunit;
+using static Shared;
 
 public class GameTests : PlayerTest
 {
@@ -40,12 +39,6 @@ public class GameTests : PlayerTest
         WebGLChannelAgent.Initialize();
     }
 
-    static void RunUntil(Func<bool> done)
-    {
-        var end = DateTime.Now.AddSeconds(10);
-        while (!done() && DateTime.Now < end) { PlayerLoop.RunFrame(); Thread.Sleep(2); }
-    }
-
     [Fact]
     public void WebGLChannelAgent_BuildsQueryUrlsWithSavedFallbacksFirst()
     {
@@ -63,10 +56,7 @@ public class GameTests : PlayerTest
     [Fact]
     public void ReportMgr_PostsAStepLineToTheReportUrl()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        string url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-        probe.Stop();
+        string url = $"http://127.0.0.1:{Shared.FreePort()}/";
         var posted = new List<string>();
         using var listener = new HttpListener();
         listener.Prefixes.Add(url);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -13,6 +12,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Shared;
 
 // The host side of IWebGLLoad: uploads are kept by name, nothing is in the host cache.
 class TestWebGLLoad : IWebGLLoad
@@ -45,7 +45,8 @@ class WebGLModulesHost : MonoBehaviour
     }
 }
 
-// A CDN on 127.0.0.1 serving stand-in bundles as "/{name}_{md5}", and the init-config pack naming them.
+// A CDN on 127.0.0.1 serving stand-in bundles as "/{name}_{md5}" (and any file put in files), and the init-config
+// pack naming them.
 class TestCdn : IDisposable
 {
     readonly HttpListener listener = new HttpListener();
@@ -55,10 +56,7 @@ class TestCdn : IDisposable
 
     public TestCdn(params (string name, string assets)[] bundles)
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}";
-        probe.Stop();
+        url = $"http://127.0.0.1:{Shared.FreePort()}";
         foreach (var (name, assets) in bundles) files[$"/{name}_md5{name.Length}"] = Encoding.UTF8.GetBytes(assets);
         listener.Prefixes.Add(url + "/");
         listener.Start();
@@ -185,12 +183,6 @@ public class WebGLTests : PlayerTest
         base.Dispose();
     }
 
-    static void RunUntil(Func<bool> done, int seconds = 10)
-    {
-        var end = DateTime.Now.AddSeconds(seconds);
-        while (!done() && DateTime.Now < end) { PlayerLoop.RunFrame(); Thread.Sleep(2); }
-    }
-
     static byte[] Concat(params byte[][] parts)
     {
         var ms = new MemoryStream();
@@ -282,10 +274,7 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void WebSocketNetClientExchangesAFramedMessage()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int port = Shared.FreePort();
         var listener = new HttpListener();
         listener.Prefixes.Add($"http://127.0.0.1:{port}/");
         listener.Start();
@@ -366,7 +355,7 @@ public class WebGLTests : PlayerTest
 
         AssetLoadPools.Release(id);
         WebGLMemory.SetMemoryThreshold(0, 0, 0, 0);
-        RunUntil(() => !TexturePools.Instance.IsExistsTexture("uis/bg", "bg"), 40);
+        RunUntil(() => !TexturePools.Instance.IsExistsTexture("uis/bg", "bg"), seconds: 40);
         Assert.False(TexturePools.Instance.IsExistsTexture("uis/bg", "bg"));
     }
 

@@ -30,11 +30,7 @@ public class CameraFollow : MonoBehaviour
     Camera Cam => cam != null ? cam : cam = GetComponent<Camera>();
     public float FieldOfView { get => Cam.fieldOfView; set => Cam.fieldOfView = value; }
 
-    public static CameraFollow Bind(GameObject go)
-    {
-        var follow = go.GetComponent<CameraFollow>();
-        return follow != null ? follow : go.AddComponent<CameraFollow>();
-    }
+    public static CameraFollow Bind(GameObject go) => go.GetOrAddComponent<CameraFollow>();
 
     // Culling and LOD measure from (x, y, z) instead of the camera while isOverride holds.
     public static void SetCameraCullingPosition(float x, float y, float z, bool isOverride) =>

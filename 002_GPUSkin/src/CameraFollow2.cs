@@ -25,11 +25,7 @@ public class CameraFollow2 : MonoBehaviour
     Camera Cam => cam != null ? cam : cam = GetComponent<Camera>();
     public float FieldOfView { get => Cam.fieldOfView; set => Cam.fieldOfView = value; }
 
-    public static CameraFollow2 Bind(GameObject go)
-    {
-        var follow = go.GetComponent<CameraFollow2>();
-        return follow != null ? follow : go.AddComponent<CameraFollow2>();
-    }
+    public static CameraFollow2 Bind(GameObject go) => go.GetOrAddComponent<CameraFollow2>();
 
     void Awake()
     {

@@ -29,7 +29,6 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
     private ProfileWindow profileWindow;
     private FPSSampler fpsSampler;
     private bool isModulesStarted;
-    private bool isLuaDelayGC;
 
     void Awake()
     {
@@ -330,7 +329,7 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
 
     /// <summary>
     /// Lua's collectgarbage for the profiles: "count" gives the memory in KB, "collect" runs the collector,
-    /// "stop"/"restart" pause and resume the delayed GC.
+    /// "stop"/"restart" answer 0.
     /// </summary>
     public double Collectgarbage(string opt)
     {
@@ -343,10 +342,7 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
             case "count":
                 return LuaState.LuaGC(LuaGCOptions.LUA_GCCOUNT);
             case "stop":
-                isLuaDelayGC = true;
-                return 0;
             case "restart":
-                isLuaDelayGC = false;
                 return 0;
             default:
                 return LuaState.LuaGC(LuaGCOptions.LUA_GCCOLLECT);
@@ -364,7 +360,6 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
 
     public void SetLuaDelayGCEnable(bool isEnable)
     {
-        isLuaDelayGC = isEnable;
         WebGLProfiles.SetLuaGCState(!isEnable);
     }
 

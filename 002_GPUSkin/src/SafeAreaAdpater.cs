@@ -20,11 +20,7 @@ public class SafeAreaAdpater : MonoBehaviour
         safeAreaChanged = callback;
     }
 
-    public static SafeAreaAdpater Bind(GameObject go)
-    {
-        var adapter = go.GetComponent<SafeAreaAdpater>();
-        return adapter != null ? adapter : go.AddComponent<SafeAreaAdpater>();
-    }
+    public static SafeAreaAdpater Bind(GameObject go) => go.GetOrAddComponent<SafeAreaAdpater>();
 
     private void OnEnable()
     {

@@ -21,11 +21,7 @@ public class UIOverrideOrder : MonoBehaviour, IOverrideOrder
 
     public void SetOverrideOrder(int order, int orderInterval, int maxOrder, bool enabledBloom, out int incOrder)
     {
-        if (canvas == null)
-        {
-            canvas = GetComponent<Canvas>();
-            if (canvas == null) canvas = gameObject.AddComponent<Canvas>();
-        }
+        if (canvas == null) canvas = gameObject.GetOrAddComponent<Canvas>();
         canvas.overrideSorting = true;
         canvas.sortingOrder = Mathf.Min(order, maxOrder);
         incOrder = 1;

@@ -21,8 +21,8 @@ namespace Cdn
         public const string Version = "1";
         readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
-        // Every path asked for, in order, with the status answered; the bodies posted to /report.
-        public readonly List<string> served = new List<string>(), reports = new List<string>();
+        // Every path asked for, in order, with the status answered.
+        public readonly List<string> served = new List<string>();
         public int Port { get; }
         public string Url => "http://127.0.0.1:" + Port;
         public string QueryUrl => Url + "/init-query.php";
@@ -209,7 +209,6 @@ namespace Cdn
                     var posted = new byte[length];
                     while (n < length && (r = stream.Read(posted, n, length - n)) > 0) n += r;
                     string path = request.Length > 1 ? request[1].Split('?')[0] : "/";
-                    if (path == "/report") lock (served) reports.Add(WebUtility.UrlDecode(Encoding.UTF8.GetString(posted, 0, n)));
                     bool found = files.TryGetValue(path, out var body) || path == "/report";
                     body ??= Encoding.ASCII.GetBytes(found ? "ok" : "Not Found");
                     lock (served) served.Add($"{request[0]} {path} {(found ? 200 : 404)}");

@@ -40,7 +40,7 @@ namespace SrpEngine.WebGL
             Count = MaxPriorityCount, Max = MaxPriorityCount, Highest = WxSync, P_0 = StealLow, Scene3 = SceneLow, Scene4 = Low,
             _10 = UISprite, Critical_6_Change_7 = Normal, Default = Normal, Middle = Normal, UrgentLow = Normal, SceneSky = SceneLow,
             SceneObject_17 = SceneLow, StaticObjectAnimationClip = Low, Hight = High, HighPriority = High, Preload = High,
-            UrgentMeduim = High, Asset_30 = High, UrgentMax = Sync, NativeUi = RenderSync, Delay = Low, Immediate = High, Dealwith = Sync,
+            UrgentMeduim = High, Asset_30 = High, UrgentMax = Sync, NativeUi = RenderSync,
             // WebGLAssetPools' names, in their order (Role20PreLoad and up load at once).
             ViewLowDownload = SceneLow, ViewMiddleDownload = Low, ViewHighDownload = SceneActorLow, ViewLowLoad = SceneActorNormal,
             ViewMiddleLoad = Normal, ViewHighLoad = ActorAnimationClip, ViewChangeLoad = SceneActorHigh, Item20Download = UISprite,

@@ -27,9 +27,7 @@ namespace Nirvana
 
         public static SignalHandle ListenEvent(this Animator animator, string eventName, Action<string, AnimatorStateInfo> callback)
         {
-            var dispatcher = animator.GetComponent<EventDispatcher>();
-            if (dispatcher == null) dispatcher = animator.gameObject.AddComponent<EventDispatcher>();
-            return dispatcher.Listen(eventName, callback);
+            return animator.GetOrAddComponent<EventDispatcher>().Listen(eventName, callback);
         }
 
         public static IEnumerator WaitEvent(this Animator animator, string eventName)

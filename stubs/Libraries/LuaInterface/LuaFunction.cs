@@ -10,54 +10,27 @@ namespace LuaInterface
 	{
 		internal readonly LuaState state;
 		internal readonly DynValue fn;
-		List<DynValue> args;
-		DynValue[] rets;
-		int next;
 
 		internal LuaFunction(LuaState state, DynValue fn) { this.state = state; this.fn = fn; }
 
-		public void Call(params object[] args)
-		{
-			BeginPCall();
-			foreach (object a in args ?? new object[1]) Push(a);
-			PCall();
-			EndPCall();
-		}
+		public void Call(params object[] args) { Run(args); }
 
+		// The first result, as R.
 		public R Invoke<R>(params object[] args)
 		{
-			BeginPCall();
-			foreach (object a in args ?? new object[1]) Push(a);
-			PCall();
-			R r = CheckValue<R>();
-			EndPCall();
-			return r;
+			DynValue[] rets = Run(args);
+			DynValue v = rets.Length > 0 ? rets[0] : DynValue.Nil;
+			object o = state.FromDyn(v, typeof(R), out bool ok);
+			if (!ok) throw new ScriptRuntimeException("bad return value #1 (" + typeof(R).FullName + " expected, got " + v.Type.ToLuaTypeString() + ")");
+			return (R)o;
 		}
 
-		// Pushes arguments one by one, calls, then reads the results in order with the Check* members.
-		public void BeginPCall() { args = new List<DynValue>(); rets = null; next = 0; }
-		public void Push(object arg) { args.Add(state.ToDyn(arg)); }
-
-		public void PCall()
+		DynValue[] Run(object[] args)
 		{
-			rets = state.CallLua(fn, args.ToArray());
+			List<DynValue> a = new List<DynValue>();
+			foreach (object o in args ?? new object[1]) a.Add(state.ToDyn(o));
+			return state.CallLua(fn, a.ToArray());
 		}
-
-		public void EndPCall() { args = null; rets = null; }
-
-		public object CheckObject(Type t)
-		{
-			DynValue v = rets != null && next < rets.Length ? rets[next] : DynValue.Nil;
-			next++;
-			object o = state.FromDyn(v, t, out bool ok);
-			if (!ok) throw new ScriptRuntimeException("bad return value #" + next + " (" + t.FullName + " expected, got " + v.Type.ToLuaTypeString() + ")");
-			return o;
-		}
-
-		public T CheckValue<T>() { return (T)CheckObject(typeof(T)); }
-		public double CheckNumber() { return CheckValue<double>(); }
-		public bool CheckBoolean() { return CheckValue<bool>(); }
-		public string CheckString() { return CheckValue<string>(); }
 	}
 
 	public partial class LuaTable

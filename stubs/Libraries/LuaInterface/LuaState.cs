@@ -80,11 +80,6 @@ namespace LuaInterface
 			script.DoString(chunk, null, chunkName);
 		}
 
-		public void Require(string fileName)
-		{
-			script.Call(script.Globals.Get("require"), fileName);
-		}
-
 		public LuaFunction GetFunction(string name, bool beLogMiss = true)
 		{
 			DynValue v = DynValue.NewTable(script.Globals);

@@ -170,19 +170,15 @@ namespace UnityEngine
 
     public partial class WWWForm
     {
-        readonly List<(string name, string value, byte[] data, string file, string mime)> m_fields = new List<(string, string, byte[], string, string)>();
-        public void AddField(string fieldName, string value) => m_fields.Add((fieldName, value, null, null, null));
+        readonly List<(string name, byte[] data, string file, string mime)> m_fields = new List<(string, byte[], string, string)>();
         public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) =>
-            m_fields.Add((fieldName, null, contents, fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream"));
+            m_fields.Add((fieldName, contents, fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream"));
 
         internal HttpContent ToContent()
         {
-            if (m_fields.TrueForAll(f => f.data == null))
-                return new FormUrlEncodedContent(m_fields.ConvertAll(f => new KeyValuePair<string, string>(f.name, f.value)));
             var multi = new MultipartFormDataContent();
             foreach (var f in m_fields)
             {
-                if (f.data == null) { multi.Add(new StringContent(f.value ?? ""), f.name); continue; }
                 var part = new ByteArrayContent(f.data);
                 part.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(f.mime);
                 multi.Add(part, f.name, f.file);

@@ -1,6 +1,6 @@
 // Stand-in for the Unity types and members only the game's Lua bindings name (the wraps, EnumSettings in
 // Injection.cs, DelegateFactory and LuaBinder): enums with Unity's values, types the wraps only register, and
-// the Transform/Camera overloads the wraps call.
+// the Camera overload the wraps call (their Transform overloads are in Transform.cs).
 namespace UnityEngine
 {
 	public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
@@ -14,23 +14,6 @@ namespace UnityEngine
 	public partial struct ModifiableContactPair { }
 	public sealed partial class TextMesh : Component { }
 	public sealed partial class Canvas { public delegate void WillRenderCanvases(); }
-
-	public partial class Transform
-	{
-		public void Translate(Vector3 translation, Transform relativeTo) => position += relativeTo != null ? relativeTo.TransformDirection(translation) : translation;
-		public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-		public void Translate(float x, float y, float z, Transform relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) => Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) Rotate(axis, angle);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-
-		public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
-		public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
-	}
 
 	public partial class Camera
 	{

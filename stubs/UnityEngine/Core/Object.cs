@@ -214,6 +214,11 @@ namespace UnityEngine
         {
             foreach (var c in m_coroutines.ToArray()) if (c.m_root == routine) c.Stop();
         }
+        // Stops the coroutines that StartCoroutine(methodName) started from that iterator method.
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var c in m_coroutines.ToArray()) if (c.m_root.GetType().Name.StartsWith("<" + methodName + ">")) c.Stop();
+        }
         public void StopAllCoroutines() { foreach (var c in m_coroutines.ToArray()) c.Stop(); }
 
         public void Invoke(string methodName, float time) => PlayerLoop.AddInvoke(this, methodName, time, -1f);

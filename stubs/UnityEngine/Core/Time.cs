@@ -80,6 +80,8 @@ namespace UnityEngine
 
     public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
+    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+
     public static partial class Application
     {
         public delegate void LowMemoryCallback();
@@ -97,8 +99,12 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
+        // The host may set the reachability.
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static void Quit() => PlayerLoop.quitRequested = true;
+        // A page opened outside the game: there is no browser here, so it is only logged.
+        public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
         // The host calls this to deliver the platform's low-memory warning.

@@ -25,10 +25,9 @@ namespace UnityEngine.Playables
 {
     public partial class PlayableDirector
     {
-        readonly Dictionary<Object, Object> m_Bindings = new Dictionary<Object, Object>();
         public double time { get; set; }
         public PlayableAsset playableAsset { get; set; }
-        public void SetGenericBinding(Object key, Object value) => m_Bindings[key] = value;
+        public void SetGenericBinding(Object key, Object value) { }
     }
 }
 

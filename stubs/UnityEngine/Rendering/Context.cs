@@ -202,7 +202,7 @@ namespace UnityEngine.Rendering
         {
             tags = new List<string> { shaderPassName.name };
             this.sortingSettings = sortingSettings;
-            overrideMaterial = null; overrideMaterialPassIndex = 0; perObjectData = PerObjectData.None; enableInstancing = enableDynamicBatching = false;
+            overrideMaterial = null; overrideMaterialPassIndex = 0; perObjectData = PerObjectData.None; enableInstancing = false;
         }
         public void SetShaderPassName(int index, ShaderTagId shaderPassName)
         {
@@ -215,6 +215,5 @@ namespace UnityEngine.Rendering
         public int overrideMaterialPassIndex { get; set; }
         public PerObjectData perObjectData { get; set; }
         public bool enableInstancing { get; set; }
-        public bool enableDynamicBatching { get; set; }
     }
 }

@@ -164,10 +164,9 @@ namespace UnityEngine
     {
         internal Array m_Data;
         public ComputeBuffer(int count, int stride) : this(count, stride, ComputeBufferType.Default) { }
-        public ComputeBuffer(int count, int stride, ComputeBufferType type) { this.count = count; this.stride = stride; bufferType = type; }
+        public ComputeBuffer(int count, int stride, ComputeBufferType type) { this.count = count; this.stride = stride; }
         public int count { get; }
         public int stride { get; }
-        internal ComputeBufferType bufferType;
         internal int counterValue;
         public bool IsValid() => count > 0;
         public void Release() => m_Data = null;

@@ -16,7 +16,6 @@ namespace UnityEngine
         public Vector4 tangent;
         public Color32 color;
         public Vector4 uv0, uv1, uv2, uv3;
-        public static UIVertex simpleVert = new UIVertex { normal = Vector3.back, tangent = new Vector4(1f, 0f, 0f, -1f), color = new Color32(255, 255, 255, 255) };
     }
 }
 
@@ -80,14 +79,10 @@ namespace UnityEngine.UI
     public partial class Image : MaskableGraphic, ILayoutElement
     {
         public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
-        public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
 
         Sprite m_Sprite;
-        float m_FillAmount = 1f;
         public Sprite sprite { get => m_Sprite; set { if (m_Sprite == value) return; m_Sprite = value; SetAllDirty(); } }
         public Type type { get; set; }
-        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
-        public float fillAmount { get => m_FillAmount; set { m_FillAmount = Mathf.Clamp01(value); SetVerticesDirty(); } }
         public override Texture mainTexture => m_Sprite != null ? m_Sprite.texture : null;
 
         public override void SetNativeSize()
@@ -136,7 +131,6 @@ namespace UnityEngine.UI
         public bool bestFit;
         public int minSize = 10, maxSize = 40;
         public TextAnchor alignment;
-        public bool alignByGeometry;
         public bool richText = true;
         public HorizontalWrapMode horizontalOverflow;
         public VerticalWrapMode verticalOverflow;
@@ -275,7 +269,7 @@ namespace UnityEngine.UI
             m_Uv0S.Add(uv0); m_Uv1S.Add(uv1); m_Uv2S.Add(uv2); m_Uv3S.Add(uv3);
             m_Normals.Add(normal); m_Tangents.Add(tangent);
         }
-        void AddVert(Vector3 position, Color32 color, Vector4 uv0) => AddVert(position, color, uv0, Vector4.zero, Vector4.zero, Vector4.zero, Vector3.back, new Vector4(1f, 0f, 0f, -1f));
+        void AddVert(Vector3 position, Color32 color, Vector4 uv0, Vector4 uv1 = default) => AddVert(position, color, uv0, uv1, Vector4.zero, Vector4.zero, Vector3.back, new Vector4(1f, 0f, 0f, -1f));
         void AddVert(UIVertex v) => AddVert(v.position, v.color, v.uv0, v.uv1, v.uv2, v.uv3, v.normal, v.tangent);
 
         void AddQuad(int s) => m_Indices.AddRange(new[] { s, s + 1, s + 2, s + 2, s + 3, s });
@@ -289,7 +283,7 @@ namespace UnityEngine.UI
         public void AddUIVertexQuadPosColorUV01(UIVertex[] verts)
         {
             int start = currentVertCount;
-            for (int i = 0; i < 4; i++) AddVert(verts[i].position, verts[i].color, verts[i].uv0, verts[i].uv1, Vector4.zero, Vector4.zero, Vector3.back, new Vector4(1f, 0f, 0f, -1f));
+            for (int i = 0; i < 4; i++) AddVert(verts[i].position, verts[i].color, verts[i].uv0, verts[i].uv1);
             AddQuad(start);
         }
 

@@ -1,7 +1,6 @@
 // Stand-in for Unity's uGUI controls (Selectable, Button, Toggle, ToggleGroup, Slider, ScrollRect, InputField,
 // Dropdown): only the members this project calls. Values are kept and their events really fire.
 using System;
-using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -12,7 +11,6 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
         public Graphic targetGraphic { get; set; }
         public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
-        protected bool isPointerInside, isPointerDown;
 
         // False when disabled, not interactable, or under a CanvasGroup that is not interactable.
         public virtual bool IsInteractable()
@@ -27,10 +25,10 @@ namespace UnityEngine.UI
         }
         public override bool IsActive() => base.IsActive() && IsInteractable();
 
-        public virtual void OnPointerDown(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) isPointerDown = true; }
-        public virtual void OnPointerUp(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) isPointerDown = false; }
-        public virtual void OnPointerEnter(PointerEventData eventData) => isPointerInside = true;
-        public virtual void OnPointerExit(PointerEventData eventData) => isPointerInside = false;
+        public virtual void OnPointerDown(PointerEventData eventData) { }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerEnter(PointerEventData eventData) { }
+        public virtual void OnPointerExit(PointerEventData eventData) { }
     }
 
     public partial class Button : Selectable, IPointerClickHandler, ISubmitHandler
@@ -46,86 +44,27 @@ namespace UnityEngine.UI
     {
         [Serializable] public partial class ToggleEvent : UnityEvent<bool> { }
         bool m_IsOn;
-        ToggleGroup m_Group;
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-        public Graphic graphic { get; set; }
-        public ToggleGroup group
-        {
-            get => m_Group;
-            set { m_Group?.UnregisterToggle(this); m_Group = value; if (value != null && IsActive()) { value.RegisterToggle(this); if (m_IsOn) value.NotifyToggleOn(this); } }
-        }
-        public bool isOn { get => m_IsOn; set => Set(value, true); }
-        public void SetIsOnWithoutNotify(bool value) => Set(value, false);
-
-        void Set(bool value, bool notify)
-        {
-            if (m_IsOn == value) return;
-            m_IsOn = value;
-            if (m_Group != null && IsActive())
-            {
-                if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff)) { m_IsOn = true; m_Group.NotifyToggleOn(this, notify); }
-            }
-            if (graphic != null) graphic.enabled = m_IsOn;
-            if (notify) onValueChanged.Invoke(m_IsOn);
-        }
-
-        protected override void OnEnable() { base.OnEnable(); if (m_Group != null) { m_Group.RegisterToggle(this); if (m_IsOn) m_Group.NotifyToggleOn(this); } }
-        protected override void OnDisable() { m_Group?.UnregisterToggle(this); base.OnDisable(); }
+        public bool isOn { get => m_IsOn; set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(m_IsOn); } }
 
         void InternalToggle() { if (IsActive()) isOn = !isOn; }
         public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) InternalToggle(); }
         public virtual void OnSubmit(BaseEventData eventData) => InternalToggle();
     }
 
-    public partial class ToggleGroup : UIBehaviour
-    {
-        readonly List<Toggle> m_Toggles = new List<Toggle>();
-        public bool allowSwitchOff { get; set; }
-        public void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
-        public void UnregisterToggle(Toggle toggle) => m_Toggles.Remove(toggle);
-        public void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
-        {
-            foreach (var t in m_Toggles.ToArray())
-                if (t != toggle) { if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false); }
-        }
-        public bool AnyTogglesOn() => m_Toggles.Exists(t => t.isOn);
-        public IEnumerable<Toggle> ActiveToggles() => m_Toggles.FindAll(t => t.isOn);
-        public void SetAllTogglesOff(bool sendCallback = true)
-        {
-            bool old = allowSwitchOff;
-            allowSwitchOff = true;
-            foreach (var t in m_Toggles.ToArray()) { if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false); }
-            allowSwitchOff = old;
-        }
-    }
+    public partial class ToggleGroup : UIBehaviour { }
 
     public partial class Slider : Selectable
     {
         public enum Direction { LeftToRight = 0, RightToLeft = 1, BottomToTop = 2, TopToBottom = 3 }
         [Serializable] public partial class SliderEvent : UnityEvent<float> { }
-        float m_Value, m_MinValue, m_MaxValue = 1f;
+        float m_Value;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        public Direction direction { get; set; }
-        public bool wholeNumbers { get; set; }
-        public RectTransform fillRect { get; set; }
-        public RectTransform handleRect { get; set; }
-        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value, true); } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value, true); } }
-        public virtual float value { get => wholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value, true); }
-        public float normalizedValue
+        // Range 0..1: nothing in the project sets minValue/maxValue.
+        public virtual float value
         {
-            get => Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, value);
-            set => this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value);
-        }
-        public virtual void SetValueWithoutNotify(float input) => Set(input, false);
-
-        protected virtual void Set(float input, bool sendCallback)
-        {
-            float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-            if (wholeNumbers) v = Mathf.Round(v);
-            if (m_Value == v) return;
-            m_Value = v;
-            if (sendCallback) onValueChanged.Invoke(v);
+            get => m_Value;
+            set { float v = Mathf.Clamp01(value); if (m_Value == v) return; m_Value = v; onValueChanged.Invoke(v); }
         }
     }
 
@@ -143,8 +82,6 @@ namespace UnityEngine.UI
         public Vector2 velocity { get; set; }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
         RectTransform viewRect => viewport != null ? viewport : (RectTransform)transform;
-
-        public void StopMovement() => velocity = Vector2.zero;
 
         // The content's rect in the viewport's local space.
         Rect ContentBounds()
@@ -223,16 +160,15 @@ namespace UnityEngine.UI
         public Graphic placeholder { get; set; }
         public bool isFocused { get; private set; }
 
-        public string text { get => m_Text; set => SetText(value, true); }
-        public void SetTextWithoutNotify(string input) => SetText(input, false);
-        void SetText(string value, bool sendCallback)
+        public string text { get => m_Text; set => SetText(value); }
+        void SetText(string value)
         {
             value ??= "";
             if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
             if (m_Text == value) return;
             m_Text = value;
             if (textComponent != null) textComponent.text = value;
-            if (sendCallback) onValueChanged.Invoke(value);
+            onValueChanged.Invoke(value);
         }
 
         public void ActivateInputField() { if (IsActive()) isFocused = true; }
@@ -255,38 +191,11 @@ namespace UnityEngine.UI
 
     public partial class Dropdown : Selectable, IPointerClickHandler
     {
-        [Serializable] public partial class OptionData
-        {
-            public OptionData() { }
-            public OptionData(string text) { this.text = text; }
-            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
-            public string text { get; set; }
-            public Sprite image { get; set; }
-        }
+        [Serializable] public partial class OptionData { }
         [Serializable] public partial class DropdownEvent : UnityEvent<int> { }
 
-        int m_Value;
         GameObject m_Dropdown;
         public RectTransform template { get; set; }
-        public Text captionText { get; set; }
-        public List<OptionData> options { get; set; } = new List<OptionData>();
-        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
-        public int value { get => m_Value; set => Set(value, true); }
-        public void SetValueWithoutNotify(int input) => Set(input, false);
-        void Set(int v, bool notify)
-        {
-            if (options.Count > 0) v = Mathf.Clamp(v, 0, options.Count - 1);
-            if (m_Value == v) return;
-            m_Value = v;
-            RefreshShownValue();
-            if (notify) onValueChanged.Invoke(v);
-        }
-        public void RefreshShownValue()
-        {
-            if (captionText != null) captionText.text = m_Value >= 0 && m_Value < options.Count ? options[m_Value].text ?? "" : "";
-        }
-        public void AddOptions(List<string> items) { foreach (var s in items) options.Add(new OptionData(s)); RefreshShownValue(); }
-        public void ClearOptions() { options.Clear(); m_Value = 0; RefreshShownValue(); }
 
         public void Show()
         {

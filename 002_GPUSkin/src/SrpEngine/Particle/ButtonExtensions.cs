@@ -7,4 +7,11 @@ public static class ButtonExtensions
     {
         button.onClick.AddListener(call);
     }
+
+    // Replaces the runtime listeners with the one given.
+    public static void SetClickListener(this Button button, UnityAction call)
+    {
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(call);
+    }
 }

@@ -92,4 +92,62 @@ public class LuaBindingTests : PlayerTest
         Assert.Equal("cfg3true", L.GetFunction("loaded").Invoke<string>());
         LuaFileUtils.instance = null;
     }
+
+    [Fact]
+    public void LuaReachesAnimatorUtilityAndWebGLDeviceThroughTheirWraps()
+    {
+        LuaState L = Bound();
+        var animator = new GameObject("actor").AddComponent<Animator>();
+        var platSetting = WebGLChannelAgent.platSetting;
+        string platform = WebGLDevice.platform;
+        WebGLChannelAgent.platSetting = ScriptableObject.CreateInstance<WebGLPlatSetting>();
+        WebGLChannelAgent.platSetting.platType = WebGLPlatType.WebGL_Web;
+        L.DoString(@"
+            function run(animator)
+                local U = AnimatorUtility
+                U.SetFloat(animator, 'speed', 2.5)
+                U.SetBool(animator, 'run', true)
+                U.SetLayerWeight(animator, 'Idle', 0.5)
+                WebGLDevice.platform = 'androidWeb'
+                local w, h
+                safeArea, w, h = WebGLDevice.GetScreenSafeArea(nil, nil, nil)
+                local battery
+                WebGLDevice.GetSystemBatteryAsync(function(level) battery = level end)
+                return U.GetFloat(animator, 'speed') .. ' ' .. tostring(U.GetBool(animator, 'run')) .. ' ' ..
+                    tostring(WebGLDevice.IsMobileWeb()) .. ' ' .. w .. 'x' .. h .. ' ' .. battery
+            end
+            function area() return safeArea end");
+
+        Assert.Equal($"2.5 true true {Screen.width}x{Screen.height} 0", L.GetFunction("run").Invoke<string>(animator));
+        Assert.Equal(new Rect(80, 0, Screen.width - 160, Screen.height), L.GetFunction("area").Invoke<Rect>());
+        Assert.Equal(2.5f, animator.GetFloat("speed"));
+        WebGLChannelAgent.platSetting = platSetting;
+        WebGLDevice.platform = platform;
+    }
+
+    [Fact]
+    public void GroundClickListenerInLuaReadsTheHit()
+    {
+        LuaState L = Bound();
+        var camera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
+        camera.transform.position = new Vector3(0f, 0f, -10f);
+        new GameObject("ClickManager").AddComponent<ClickManager>();
+        var ground = new GameObject("Ground") { layer = GameLayers.Walkable }.AddComponent<BoxCollider>();
+        L.DoString(@"
+            ClickManager.Instance:ListenClickGround(function(hit)
+                got = hit.point.z .. ' ' .. hit.normal.z .. ' ' .. hit.distance
+                collider, transform = hit.collider, hit.transform
+            end)
+            function result() return got end
+            function hitObjects() return collider, transform end");
+
+        Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+        Input.SetMouseButton(0, true);
+        PlayerLoop.RunFrame();
+        Input.SetMouseButton(0, false);
+        PlayerLoop.RunFrame();
+
+        Assert.Equal("-0.5 -1 9.5", L.GetFunction("result").Invoke<string>());
+        Assert.Same(ground, L.GetFunction("hitObjects").Invoke<Collider>());
+    }
 }

@@ -341,6 +341,7 @@ namespace LuaInterface
 				case UnityEngine.Vector4 v: return Fields("x", v.x, "y", v.y, "z", v.z, "w", v.w);
 				case UnityEngine.Quaternion q: return Fields("x", q.x, "y", q.y, "z", q.z, "w", q.w);
 				case UnityEngine.Color c: return Fields("r", c.r, "g", c.g, "b", c.b, "a", c.a);
+				case UnityEngine.RaycastHit h: return Hit(h);
 				case UnityEngine.Object uo when uo == null: return DynValue.Nil;
 			}
 			if (o is IConvertible && o.GetType().IsPrimitive || o is decimal) return DynValue.NewNumber(Convert.ToDouble(o));
@@ -352,6 +353,18 @@ namespace LuaInterface
 		{
 			Table t = new Table(script);
 			for (int i = 0; i < kv.Length; i += 2) t[kv[i]] = Convert.ToDouble(kv[i + 1]);
+			return DynValue.NewTable(t);
+		}
+
+		// A RaycastHit goes to Lua as a table of what the hit gives: collider, distance, normal, point, transform.
+		DynValue Hit(UnityEngine.RaycastHit h)
+		{
+			Table t = new Table(script);
+			t["collider"] = ToDyn(h.collider);
+			t["distance"] = (double)h.distance;
+			t["normal"] = ToDyn(h.normal);
+			t["point"] = ToDyn(h.point);
+			t["transform"] = ToDyn(h.transform);
 			return DynValue.NewTable(t);
 		}
 

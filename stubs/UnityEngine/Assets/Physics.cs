@@ -9,7 +9,9 @@ namespace UnityEngine
     public partial struct RaycastHit
     {
         public Vector3 point { get; set; }
-        internal float distance;
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
+        public Transform transform => collider != null ? collider.transform : null;
     }
 
     public partial class Collider : Component
@@ -31,16 +33,18 @@ namespace UnityEngine
             hitInfo = default;
             var b = bounds;
             float tMin = 0f, tMax = maxDistance;
+            // The normal is that of the box face the ray enters through (against the ray when it starts inside).
+            Vector3 normal = -ray.direction;
             for (int i = 0; i < 3; i++)
             {
                 float o = ray.origin[i], d = ray.direction[i], lo = b.min[i], hi = b.max[i];
                 if (Math.Abs(d) < 1e-8f) { if (o < lo || o > hi) return false; continue; }
                 float t1 = (lo - o) / d, t2 = (hi - o) / d;
-                tMin = Math.Max(tMin, Math.Min(t1, t2));
+                if (Math.Min(t1, t2) > tMin) { tMin = Math.Min(t1, t2); normal = Vector3.zero; normal[i] = -Math.Sign(d); }
                 tMax = Math.Min(tMax, Math.Max(t1, t2));
                 if (tMin > tMax) return false;
             }
-            hitInfo = new RaycastHit { point = ray.GetPoint(tMin), distance = tMin, collider = this };
+            hitInfo = new RaycastHit { point = ray.GetPoint(tMin), normal = normal, distance = tMin, collider = this };
             return true;
         }
     }

@@ -1,5 +1,5 @@
 // The 002_GPUSkin top-level jobs: scene culling, the sky dome and snapshot features, the endless list,
-// the channel's query URLs and the step report.
+// the channel's query URLs, the PC channel's start and the step report.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,6 +51,17 @@ public class GameTests : PlayerTest
         WebGLChannelAgent.SaveFallbackUrl((JsonArray)JsonConvert.AnalysisJson("[\"http://127.0.0.1:8/q.php\"]"));
         Assert.Equal(new[] { "http://127.0.0.1:8/q.php", "http://127.0.0.1:9/init-query.php" },
             WebGLChannelAgent.GetQueryUrls().Select(u => u.Substring(0, u.IndexOf('?'))));
+    }
+
+    // The QQ hall channel's start through the PC platform and the Windows stand-ins: the window takes 70% of the screen.
+    [Fact]
+    public void PCPlatform_QQHallChannelSizesTheWindowFromTheScreen()
+    {
+        UsePlatSetting("http://127.0.0.1:9/init-query.php", "wcs");
+        int width = Screen.width, height = Screen.height;
+        PCPlatform.Instance.InitPCChannel();
+        Assert.Equal((1344, 756), (Screen.width, Screen.height));
+        Screen.SetResolution(width, height, false);
     }
 
     [Fact]

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using Cdn;
 using Nirvana;
 using SrpEngine;
 using SrpEngine.Modules;
@@ -19,7 +20,8 @@ public class ActorSceneTests : IDisposable
     readonly Dictionary<FieldInfo, object> statics = new Dictionary<FieldInfo, object>();
     readonly IWebGLLoad webglLoad = WebGLLoadUtility.iWebglLoad;
     readonly WebGLBaseRes baseRes = WebGLBundleCache.baseRes;
-    TestCdn cdn;
+    CdnServer cdn;
+    (string name, string assets)[] bundles;
     List<string> strings;
 
     public ActorSceneTests()
@@ -42,18 +44,17 @@ public class ActorSceneTests : IDisposable
         MaterialDatas.OnGameStop();
         MaterialPools.Instance.OnGameStop(); TexturePools.Instance.OnGameStop(); MeshPools.Instance.OnGameStop(); SceneMeshPools.Instance.OnGameStop();
         AssetLoadPools.OnGameStop(); WebGLLzmaBundles.OnGameStop(); WebGLBundleCache.OnGameStop(); WebGLMemory.OnGameStop(); WebGLSharedBuffers.OnGameStop();
-        foreach (var name in cdn.files.Keys) WebGLAssetBundleManifest.abMd5Dic.Remove(BundleName(name));
+        foreach (var (name, _) in bundles) WebGLAssetBundleManifest.abMd5Dic.Remove(name);
         foreach (var s in statics) s.Key.SetValue(null, s.Value);
         SystemInfos.SetIsAssetBundle(false);
     }
 
-    static string BundleName(string path) => path.Substring(1, path.LastIndexOf("_md5") - 1);
-
     // The modules GameRoot starts, in asset-bundle mode, downloading from the CDN; the string pool holds the
     // bundles' names and md5s, then `names`; the manifest lists each bundle with one asset.
-    void Start(TestCdn cdn, params string[] names)
+    void Start((string name, string assets)[] bundles, params string[] names)
     {
-        this.cdn = cdn;
+        this.bundles = bundles;
+        cdn = new CdnServer(bundles);
         SystemInfos.SetIsAssetBundle(true);
         WebGLLoadUtility.iWebglLoad = new TestWebGLLoad();
         WebGLSharedBuffers.OnGameStop(); WebGLSharedBuffers.Initialize();
@@ -64,16 +65,16 @@ public class ActorSceneTests : IDisposable
         TexturePools.Instance.OnGameStop(); TexturePools.Instance.Initialize();
         MeshPools.Instance.OnGameStop(); MeshPools.Instance.Initialize();
         SceneMeshPools.Instance.OnGameStop(); SceneMeshPools.Instance.Initialize();
-        WebGLUpdateUrl.Init(cdn.url, cdn.url, null);
+        WebGLUpdateUrl.Init(cdn.Url + "/cdn", cdn.Url + "/cdn", null);
         WebGLLoadUtility.Clear(); WebGLLoadUtility.Initialize("127.0.0.1");
         var setting = ScriptableObject.CreateInstance<WebGLStringPoolSetting>();
-        foreach (var f in cdn.files) setting.strings.AddRange(new[] { BundleName(f.Key), "md5" + BundleName(f.Key).Length });
+        foreach (var (name, assets) in bundles) setting.strings.AddRange(new[] { name, CdnServer.Md5(Encoding.UTF8.GetBytes(assets)) });
         setting.strings.AddRange(names);
         StringPool.ReadDataInSo(setting);
         strings = setting.strings;
-        foreach (var f in cdn.files)
-            WebGLAssetBundleManifest.abMd5Dic[BundleName(f.Key)] = new WebGLAssetBundleManifest.AssetBundleItem
-                { md5StrId = strings.IndexOf("md5" + BundleName(f.Key).Length), size = f.Value.Length, assetCount = 1 };
+        foreach (var (name, assets) in bundles)
+            WebGLAssetBundleManifest.abMd5Dic[name] = new WebGLAssetBundleManifest.AssetBundleItem
+                { md5StrId = strings.IndexOf(name) + 1, size = Encoding.UTF8.GetByteCount(assets), assetCount = 1 };
     }
 
     // Frames with the loader's and GameRoot's module updates, until done or 10 s pass.
@@ -104,7 +105,7 @@ public class ActorSceneTests : IDisposable
     [Fact]
     public void ActorRender_ShowsOnceMaterialAttachAndMeshAttachHaveTheirAssets()
     {
-        Start(new TestCdn(("actors/hero_tex", "hero_d.png:Texture2D\n"), ("actors/hero_mesh", "hero.asset:Mesh\n")), "hero_d.png", "hero.asset", "_MainTex");
+        Start(new[] { ("actors/hero_tex", "hero_d.png:Texture2D\n"), ("actors/hero_mesh", "hero.asset:Mesh\n") }, "hero_d.png", "hero.asset", "_MainTex");
         var db = Bytes(w =>
         {
             w.Write(2);
@@ -157,7 +158,7 @@ public class ActorSceneTests : IDisposable
     [Fact]
     public void SceneOptimize_StreamsAMeshFromItsBundleIntoTheMeshFilter()
     {
-        Start(new TestCdn(("town/scenemeshs/1_42", "1_42.asset:Mesh\n")));
+        Start(new[] { ("town/scenemeshs/1_42", "1_42.asset:Mesh\n") });
         new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
         var main = new GameObject("Main");
         main.SetActive(false);

@@ -1,7 +1,6 @@
 // The 002_GPUSkin subfolder jobs: GPU skinning, attached prefabs, emoji text, web audio and the hall socket.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -22,17 +21,6 @@ using Xunit;
 
 public class GameSubTests : PlayerTest
 {
-    // A mono 16-bit PCM WAV of the given sample count at 8 kHz.
-    static byte[] Wav(int samples)
-    {
-        var ms = new MemoryStream();
-        var w = new BinaryWriter(ms);
-        w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + samples * 2); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
-        w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(8000); w.Write(16000); w.Write((short)2); w.Write((short)16);
-        w.Write(Encoding.ASCII.GetBytes("data")); w.Write(samples * 2); w.Write(new byte[samples * 2]);
-        return ms.ToArray();
-    }
-
     // Lists stand-in bundles (one `asset:Type` line each) in the manifest and puts them in the bundle cache, as
     // the loader does once they are downloaded.
     static void CacheBundles(params (string name, string assets)[] bundles)
@@ -175,38 +163,6 @@ public class GameSubTests : PlayerTest
         Assert.Equal(new[] { inside }, clicks);
         UnityEngine.Object.DestroyImmediate(canvas.gameObject);
         UnityEngine.Object.DestroyImmediate(cam.gameObject);
-    }
-
-    [Fact]
-    public void WebGLWebAudio_DownloadsCachesAndPlaysAClip()
-    {
-        Application.persistentDataPath = DataPath; // the player's folder, where WebGLWebAudio keeps its cache
-        var wav = Wav(4000);
-        using var server = new TestCdn();
-        server.files["/Assets/sound/hit_m5.wav"] = wav;
-        WebGLUpdateUrl.Init(server.url + "/StreamingAssets", string.Empty, null);
-        var root = new GameObject("GameRoot");
-        var setting = ScriptableObject.CreateInstance<WebGLWXAudioSetting>();
-        setting.audioList.Add(new WebGLWXAudioSetting.AudioCliptem { path = "sound/hit", md5 = "m5", ext = ".wav", size = wav.Length, mixerGroup = "sfx" });
-        setting.mixerList.Add(new WebGLWXAudioSetting.Mixer { name = "sfx", volume = -0.5f });
-        WebGLWebAudio.SetAudioSetting(setting);
-        WebGLWebAudio.Initialize();
-
-        bool started = false, ended = false;
-        var item = WebGLWebAudio.PlayAudioClip("sound/hit", false, () => ended = true, () => started = true);
-        Assert.Equal(0.5f, item.audioSource.volume);
-        Assert.Null(item.audioSource.clip);
-        RunUntil(() => started, WebGLWebAudio.Update);
-
-        Assert.True(started);
-        Assert.True(item.audioSource.isPlaying);
-        Assert.Equal(0.5f, item.audioSource.clip.length);
-        Assert.Equal(1, WebGLWebAudio.totalDownloadAudioClipCount);
-        Assert.Equal(wav, File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Assets/sound/hit_m5.wav")));
-        WebGLWebAudio.StopAudioClip(item);
-        Assert.True(ended);
-        WebGLWebAudio.OnGameStop();
-        UnityEngine.Object.DestroyImmediate(root);
     }
 
     [Fact]

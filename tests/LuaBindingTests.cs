@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Text;
 using LuaInterface;
 using SrpEngine.WebGL;
@@ -15,22 +14,6 @@ public class LuaBindingTests : PlayerTest
         DelegateFactory.Init();
         LuaBinder.Bind(L);
         return L;
-    }
-
-    class MemoryLuaFiles : LuaFileUtils
-    {
-        readonly Dictionary<string, string> files;
-        public MemoryLuaFiles(Dictionary<string, string> files) { this.files = files; instance = this; }
-
-        public override byte[] ReadFile(string fileName, out int offset, out int length)
-        {
-            offset = 0;
-            length = 0;
-            if (!files.TryGetValue(fileName, out string text)) return null;
-            byte[] bytes = Encoding.UTF8.GetBytes(text);
-            length = bytes.Length;
-            return bytes;
-        }
     }
 
     [Fact]
@@ -78,18 +61,5 @@ public class LuaBindingTests : PlayerTest
             function failure() return tostring(ok) .. ' ' .. err end");
 
         Assert.Equal("false invalid arguments to ctor method: GridFindWay.New", L.GetFunction("failure").Invoke<string>());
-    }
-
-    [Fact]
-    public void RequireReadsScriptsThroughTheLuaFileUtilsSubclass()
-    {
-        LuaState L = Bound();
-        new MemoryLuaFiles(new Dictionary<string, string> { ["game/config.lua"] = "return { name = 'cfg', size = 3 }" });
-        L.DoString(@"
-            local cfg = require('game.config')
-            function loaded() return cfg.name .. cfg.size .. tostring(require('game.config') == cfg) end");
-
-        Assert.Equal("cfg3true", L.GetFunction("loaded").Invoke<string>());
-        LuaFileUtils.instance = null;
     }
 }

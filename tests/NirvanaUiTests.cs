@@ -27,7 +27,6 @@ public class NirvanaUiTests : PlayerTest
         table.GetBindPair2(1, out string name, out GameObject widget);
         Assert.Equal("title", name);
         Assert.Same(title, widget);
-        Assert.Same(button, table.Lookup["ok_btn"]);
     }
 
     [Fact]

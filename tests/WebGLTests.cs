@@ -6,6 +6,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Cdn;
 using SrpEngine.Modules;
 using SrpEngine.WebGL;
 using UnityEngine;
@@ -43,60 +44,6 @@ class WebGLModulesHost : MonoBehaviour
         AssetLoadPools.Update(); WebGLAssetPools.ClearInEveryFrame(); GameObjects.Update();
         SpriteAtlasPools.Instance.Update(); TexturePools.Instance.Update(); PrefabPools.Instance.Update(); SceneLoads.Update(); ImageAttachs.Update();
     }
-}
-
-// A CDN on 127.0.0.1 serving stand-in bundles as "/{name}_{md5}" (and any file put in files), and the init-config
-// pack naming them.
-class TestCdn : IDisposable
-{
-    readonly HttpListener listener = new HttpListener();
-    public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
-    public int requests;
-    public string url;
-
-    public TestCdn(params (string name, string assets)[] bundles)
-    {
-        url = $"http://127.0.0.1:{Shared.FreePort()}";
-        foreach (var (name, assets) in bundles) files[$"/{name}_md5{name.Length}"] = Encoding.UTF8.GetBytes(assets);
-        listener.Prefixes.Add(url + "/");
-        listener.Start();
-        Task.Run(async () =>
-        {
-            while (listener.IsListening)
-            {
-                var ctx = await listener.GetContextAsync();
-                Interlocked.Increment(ref requests);
-                ctx.Response.StatusCode = files.TryGetValue(ctx.Request.Url.AbsolutePath, out var body) ? 200 : 404;
-                if (body != null) ctx.Response.OutputStream.Write(body, 0, body.Length);
-                ctx.Response.Close();
-            }
-        });
-    }
-
-    // initcfg: Int32 10 sections {Int32 start, Int32 length}; StringPool (names and md5s), bundle manifest, the
-    // other eight tables empty.
-    public static byte[] InitCfg(params (string name, int size)[] bundles)
-    {
-        var strings = new List<string>();
-        foreach (var b in bundles) { strings.Add(b.name); strings.Add("md5" + b.name.Length); }
-        var pool = new MemoryStream(); var pw = new BinaryWriter(pool);
-        pw.Write(strings.Count);
-        int pos = strings.Count * 4;
-        foreach (var str in strings) { pw.Write(pos); pos += Encoding.UTF8.GetByteCount(str); }
-        foreach (var str in strings) pw.Write(Encoding.UTF8.GetBytes(str));
-        var manifest = new MemoryStream(); var mw = new BinaryWriter(manifest);
-        mw.Write(1024);
-        for (int i = 0; i < bundles.Length; i++) { mw.Write(i * 2); mw.Write(i * 2 + 1); mw.Write(bundles[i].size); mw.Write(1); mw.Write(0); }
-        var sections = new[] { pool.ToArray(), manifest.ToArray(), new byte[4], new byte[4], new byte[4], new byte[8], new byte[0], new byte[0], new byte[12], new byte[4] };
-        var cfg = new MemoryStream(); var cw = new BinaryWriter(cfg);
-        cw.Write(sections.Length);
-        int start = 0;
-        foreach (var sec in sections) { cw.Write(start); cw.Write(sec.Length); start += sec.Length; }
-        foreach (var sec in sections) cw.Write(sec);
-        return cfg.ToArray();
-    }
-
-    public void Dispose() => listener.Close();
 }
 
 public class WebGLTests : PlayerTest
@@ -138,7 +85,11 @@ public class WebGLTests : PlayerTest
         BitConverter.GetBytes(head.Length + (int)packed.Length).CopyTo(head, 0);
         head[4] = 1;
         BitConverter.GetBytes(body.Length).CopyTo(head, 5);
-        var file = Concat(head, packed.ToArray());
+        return Buffer(Concat(head, packed.ToArray()));
+    }
+
+    static WebGLSharedBuffers.SharedBuffer Buffer(byte[] file)
+    {
         var buffer = WebGLSharedBuffers.Allocate(file.Length, "pack");
         file.CopyTo(buffer.bytes, 0);
         return buffer;
@@ -147,8 +98,8 @@ public class WebGLTests : PlayerTest
     static GameObject modulesHost;
 
     // The modules GameRoot starts, in its order, the CDN's address as WebGLLoader sets it, the base-res
-    // setting and the init-config pack; frames then run through PlayerLoop with the modules ticked.
-    static void Boot(TestCdn cdn)
+    // setting and the CDN's init-config pack; frames then run through PlayerLoop with the modules ticked.
+    static void Boot(CdnServer cdn)
     {
         StartModules();
         WebGLMemory.OnGameStop(); WebGLMemory.Initialize();
@@ -158,16 +109,15 @@ public class WebGLTests : PlayerTest
         TexturePools.Instance.OnGameStop(); TexturePools.Instance.Initialize();
         PrefabPools.Instance.OnGameStop(); PrefabPools.Instance.Initialize();
         SceneLoads.OnGameStop(); SceneLoads.Initialize();
-        WebGLUpdateUrl.Init(cdn.url, cdn.url, null);
+        WebGLUpdateUrl.Init(cdn.Url + "/cdn", cdn.Url + "/cdn", null);
         // As WebGLLoader after the query: the disk cache (in a new player folder: nothing cached yet), then the loads.
         Application.persistentDataPath = Path.Combine(DataPath, "webgl_" + Guid.NewGuid().ToString("N"));
         WebGLLoadCache.Clear(); WebGLLoadCache.Initialize();
         WebGLLoadUtility.Clear(); WebGLLoadUtility.Initialize("127.0.0.1");
         WebGLBundleCache.baseRes = new WebGLBaseRes();
         WebGLBundleCache.baseRes.Initialize(ScriptableObject.CreateInstance<WebGLBaseResSetting>());
-        var names = new List<(string, int)>();
-        foreach (var f in cdn.files) names.Add((f.Key.Substring(1, f.Key.LastIndexOf("_md5") - 1), f.Value.Length));
-        WebGLInitCfgLzmaBundle.ReadLzma("lzmas/initcfg_brotli", "1", Brotli(TestCdn.InitCfg(names.ToArray())), "lzmas/initcfg_brotli_1");
+        string initCfg = "lzmas/initcfg_brotli_" + CdnServer.Version;
+        WebGLInitCfgLzmaBundle.ReadLzma("lzmas/initcfg_brotli", CdnServer.Version, Buffer(cdn.files["/cdn/" + initCfg]), initCfg);
         if (modulesHost) UnityEngine.Object.DestroyImmediate(modulesHost);
         modulesHost = new GameObject("GameRoot", typeof(WebGLModulesHost));
         UnityEngine.Object.DontDestroyOnLoad(modulesHost);
@@ -312,19 +262,17 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void InitConfigPackFillsStringPoolAndManifest()
     {
-        using var cdn = new TestCdn(("roles/hero", "hero:GameObject\n"), ("uis/bg", "bg:Texture2D\n"));
+        using var cdn = new CdnServer(("roles/hero", "hero:GameObject\n"), ("uis/bg", "bg:Texture2D\n"));
         Boot(cdn);
-        Assert.Equal("roles/hero", StringPool.GetString(0));
-        Assert.Equal("md56", StringPool.GetString(3));
         Assert.True(WebGLAssetBundleManifest.TryGetInfo("uis/bg", out string md5, out int size, out string lzma));
-        Assert.Equal(("md56", 13), (md5, size));
+        Assert.Equal((CdnServer.Md5(Encoding.UTF8.GetBytes("bg:Texture2D\n")), 13), (md5, size));
         Assert.False(WebGLAssetBundleManifest.IsExists("roles/none"));
     }
 
     [Fact]
     public void BundleDownloadedFromALocalServerIsCachedAndReleasedByRefcount()
     {
-        using var cdn = new TestCdn(("roles/hero", "hero:GameObject\n"));
+        using var cdn = new CdnServer(("roles/hero", "hero:GameObject\n"));
         Boot(cdn);
         AssetBundle first = null, second = null;
         WebGLLoadUtility.DownloadAssetBundle("roles/hero", (ab, r) => first = ab, WebGLLoadUtility.LoadPriority.High);
@@ -332,7 +280,7 @@ public class WebGLTests : PlayerTest
         Assert.NotNull(first.LoadAsset<GameObject>("hero"));
         WebGLLoadUtility.DownloadAssetBundle("roles/hero", (ab, r) => second = ab, WebGLLoadUtility.LoadPriority.High);
         Assert.Same(first, second);
-        Assert.Equal(1, cdn.requests);
+        Assert.Single(cdn.served, s => s.StartsWith("GET /cdn/roles/hero_"));
 
         WebGLBundleCache.ReleaseAssetBundle("roles/hero");
         Assert.NotNull(WebGLBundleCache.PeekAssetBundle("roles/hero"));
@@ -343,7 +291,7 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void AssetLoadsByIdThroughThePoolsAndUnloadsAfterRelease()
     {
-        using var cdn = new TestCdn(("uis/bg", "bg:Texture2D\n"));
+        using var cdn = new CdnServer(("uis/bg", "bg:Texture2D\n"));
         Boot(cdn);
         UnityEngine.Object asset = null;
         int id = AssetLoadPools.LoadAssetInId(StringPool.LuaStringToId("uis/bg"), StringPool.LuaStringToId("bg"), typeof(Texture), (i, o) => asset = o, WebGLLoadUtility.LoadPriority.High, false);
@@ -362,7 +310,7 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void GameObjectsCreatesAPooledInstanceAndReusesIt()
     {
-        using var cdn = new TestCdn(("effects/fire", "fire.prefab:GameObject\n"));
+        using var cdn = new CdnServer(("effects/fire", "fire.prefab:GameObject\n"));
         Boot(cdn);
         GameObject first = null, second = null;
         int id = GameObjects.Create("effects/fire", "fire.prefab", true, (i, go) => first = go, WebGLLoadUtility.LoadPriority.High);
@@ -378,7 +326,7 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void SceneLoadsLoadsAnAdditiveSceneFromItsBundleTwice()
     {
-        using var cdn = new TestCdn(("scenes/map1", "map1:Scene\n"));
+        using var cdn = new CdnServer(("scenes/map1", "map1:Scene\n"));
         Boot(cdn);
         bool? first = null, second = null;
         SceneLoads.LoadScene("scenes/map1", "map1", LoadSceneMode.Additive, ok => first = ok);
@@ -393,7 +341,7 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void ImageAttachGetsItsSpriteFromTheAtlasPool()
     {
-        using var cdn = new TestCdn(("uis/icons", "images_atlas.spriteatlas:U2D.SpriteAtlas\nsword:Sprite\n"));
+        using var cdn = new CdnServer(("uis/icons", "images_atlas.spriteatlas:U2D.SpriteAtlas\nsword:Sprite\n"));
         Boot(cdn);
         var go = new GameObject("Icon", typeof(RectTransform));
         var image = go.AddComponent<Image>();

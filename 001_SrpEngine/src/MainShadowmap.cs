@@ -178,12 +178,13 @@ namespace SrpEngine
                     // 记录是否使用屏幕空间阴影.
                     this.isUseScreenShadow = pipelineContext.shadowSetting.useScreenShadow;
 
-                    // 获得阴影图 (a new size or cascade layout needs a new atlas)
+                    // A new size or cascade layout needs a new atlas.
                     if (null != this.shadowmap && (this.shadowmap.width != this.shadowmapWidth || this.shadowmap.height != this.shadowmapHeight))
                     {
                         RenderTexture.ReleaseTemporary(this.shadowmap);
                         this.shadowmap = null;
                     }
+                    // 获得阴影图
                     if (null == this.shadowmap)
                     {
                         // 使用当前计算最合适的尺寸。

@@ -88,7 +88,11 @@ namespace SrpEngine
         MainCamera = 1 << (int)CameraTag.MainCamera,
         UICamera = 1 << (int)CameraTag.UICamera,
         UISceneCamera = 1 << (int)CameraTag.UISceneCamera,
-        Main = MainCamera, ONLY_MAIN_CAMERA_TAG = MainCamera, GAME_CAMERA = MainCamera, UI = UICamera, CT_UI = UICamera,
+        Main = MainCamera,
+        ONLY_MAIN_CAMERA_TAG = MainCamera,
+        GAME_CAMERA = MainCamera,
+        UI = UICamera,
+        CT_UI = UICamera,
     }
 
     /// <summary>
@@ -222,7 +226,12 @@ namespace SrpEngine
         Percent30 = 30,
         Percent20 = 20,
         Percent10 = 10,
-        Size50 = Percent50, half = Percent50, One = Full, Default = Full, ScreenSize = Full, Large = Full,
+        Size50 = Percent50,
+        half = Percent50,
+        One = Full,
+        Default = Full,
+        ScreenSize = Full,
+        Large = Full,
     }
 
     /// <summary>

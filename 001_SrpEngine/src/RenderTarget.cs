@@ -365,7 +365,8 @@ namespace SrpEngine
         public void SetRenderTarget(PipelineContext pipelineContext, RenderTargetIdentifier colorRT, RenderBufferAction colorAction)
         {
             colorAction.OptimizeAction(pipelineContext);
-            activeState.colorRT = colorRT; activeState.colorAction = colorAction;
+            activeState.colorRT = colorRT;
+            activeState.colorAction = colorAction;
 
             var cmd = CommandBufferPool.Get(RenderBufferAction.GetCmdName(colorAction));
             CoreUtils.SetRenderTarget(cmd, colorRT, colorAction.GetLoadAction(), colorAction.GetStoreAction(), colorAction.GetClearFlag(), colorAction.GetClearColor());
@@ -378,7 +379,8 @@ namespace SrpEngine
         {
             colorAction.OptimizeAction(pipelineContext);
             depthAction.OptimizeAction(pipelineContext);
-            activeState.colorRT = colorRT; activeState.colorAction = colorAction;
+            activeState.colorRT = colorRT;
+            activeState.colorAction = colorAction;
             var cmd = CommandBufferPool.Get(RenderBufferAction.GetCmdName(colorAction, depthAction));
              
             cmd.SetRenderTarget(colorRT, colorAction.GetLoadAction(), colorAction.GetStoreAction(), depthAction.GetLoadAction(), depthAction.GetStoreAction());

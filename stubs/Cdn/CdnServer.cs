@@ -20,7 +20,8 @@ namespace Cdn
         // The asset version; the query answers "{Version}_1".
         public const string Version = "1";
         readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+        // What it serves, by path.
+        public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
         // Every path asked for, in order, with the status answered.
         public readonly List<string> served = new List<string>();
         public int Port { get; }
@@ -41,11 +42,12 @@ namespace Cdn
             ["config_usernamefilter"] = "UserNameFilter = {}\n",
         };
 
-        public CdnServer()
+        // bundles: more AssetBundles (in the stand-in's text) for the init config to list.
+        public CdnServer(params (string name, string assets)[] bundles)
         {
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Build();
+            Build(bundles);
             Task.Run(Accept);
         }
 
@@ -54,7 +56,7 @@ namespace Cdn
         //==================================================
         // Content
 
-        void Build()
+        void Build((string name, string assets)[] more)
         {
             string query = "{\"ret\":\"ok\",\"param_list\":{\"update_url\":\"" + Url + "/cdn/\",\"client_ip\":\"127.0.0.1\",\"report_url\":\"" + Url + "/report\"},"
                 + "\"version_info\":{\"assets_info\":{\"version\":\"" + Version + "_1\"},\"package_info\":{\"version\":\"1\"}}}";
@@ -71,6 +73,7 @@ namespace Cdn
                 ["misc/material"] = "uguiemoji.mat:Material\n",
                 ["shaders"] = "shaderprogrammap.txt:TextAsset\nallvariants.shadervariants:ShaderVariantCollection\nshaderwarmup.asset:SrpEngine.WebGL.ShaderWarmupSetting\n",
             };
+            foreach (var (name, assets) in more) bundles[name] = assets;
             var luaPacks = new Dictionary<string, Dictionary<string, string>>
             {
                 ["lzmas/lua_login_brotli"] = LoginLua,
@@ -97,8 +100,11 @@ namespace Cdn
             foreach (var b in bundles)
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(b.Value);
+                string md5 = Md5(bytes);
                 abPayload.Add((b.Key, bytes));
-                manifest.I32(id(b.Key)).I32(id(Md5(bytes))).I32(bytes.Length).I32(b.Value.Count(c => c == '\n')).I32(0);
+                // Each bundle is also served alone, as the loader downloads one outside the init res pack.
+                files[$"/cdn/{b.Key}_{md5}"] = bytes;
+                manifest.I32(id(b.Key)).I32(id(md5)).I32(bytes.Length).I32(b.Value.Count(c => c == '\n')).I32(0);
             }
             // Init res pack: Int32 table length; {Int16 name length, name, Int32 offset after the table, Int32 size}; data.
             files[$"/cdn/lzmas/initres_brotli_{Version}"] = Wrap(Table(abPayload, true));
@@ -171,7 +177,7 @@ namespace Cdn
             return new Pack().I32(9 + (int)body.Length).Byte(1).I32(raw.Length).Bytes(body.ToArray()).ToArray();
         }
 
-        static string Md5(byte[] bytes) => Convert.ToHexString(System.Security.Cryptography.MD5.HashData(bytes)).ToLowerInvariant();
+        public static string Md5(byte[] bytes) => Convert.ToHexString(System.Security.Cryptography.MD5.HashData(bytes)).ToLowerInvariant();
 
         sealed class Pack : MemoryStream
         {

@@ -125,7 +125,8 @@ namespace SrpEngine.WebGL
 
                 if (this.loadState == LoadState.Loading)
                 {
-                    SpriteAtlasPools.Instance.TryCancleLoadAsset(this.bundleName, this.assetName); // served: leaves the atlas's reqLoadCount
+                    // The sprite is served, so this load leaves the atlas's reqLoadCount.
+                    SpriteAtlasPools.Instance.TryCancleLoadAsset(this.bundleName, this.assetName);
                 }
                 this.loadState = LoadState.LoadedAndDonotRelease;
                 this.image = base.GetComponent<Image>();
@@ -175,7 +176,8 @@ namespace SrpEngine.WebGL
                 {
                     return false;
                 }
-                SpriteAtlasPools.Instance.TryCancleLoadAsset(this.bundleName, this.assetName); // served: leaves the atlas's reqLoadCount
+                // The sprite is served, so this load leaves the atlas's reqLoadCount.
+                SpriteAtlasPools.Instance.TryCancleLoadAsset(this.bundleName, this.assetName);
                 this.loadState = LoadState.LoadedAndNeedRelease;
                 this.image.SetIsForceRenderingOff(false);
                 this.image.sprite = sprite;

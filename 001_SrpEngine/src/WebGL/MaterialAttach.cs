@@ -254,7 +254,8 @@ namespace SrpEngine.WebGL
             SRPEffect = 1,
             Actor = 2,
             Scene = 8,
-            LOD = 16, LoadingBlackHoleMap = 32,
+            LOD = 16,
+            LoadingBlackHoleMap = 32,
         }
 
         public void EnableAllMaterials(MaterialAttach.EnableTriggerFlag enableTriggerFlag, bool isUseLod)

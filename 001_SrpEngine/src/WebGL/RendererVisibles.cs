@@ -21,7 +21,10 @@ namespace SrpEngine.WebGL
             PowerTesting = 6,//性能测试脚本关闭渲染
             Split = 7,//分身技能控制关闭
             GPUSkinAnim = 8,//GPUSkin动画控制关闭渲染
-            Error = 9, SceneCulling = 10, NotAround = 11, AnimationClipIsNotReady = 12,
+            Error = 9,
+            SceneCulling = 10,
+            NotAround = 11,
+            AnimationClipIsNotReady = 12,
         }
 
         private static Dictionary<Renderer, int> renderDic = new Dictionary<Renderer, int>();

@@ -106,7 +106,10 @@ namespace SrpEngine.WebGL {
                 SpriteAtlasPools.Instance.IncReqLoadCount(abName);
             }
             if(null != sprite) {
-                if (useAtlas) SpriteAtlasPools.Instance.TryCancleLoadAsset(abName, assetName); // served: leaves the atlas's reqLoadCount
+                // The sprite is served, so this load leaves the atlas's reqLoadCount.
+                if (useAtlas) {
+                    SpriteAtlasPools.Instance.TryCancleLoadAsset(abName, assetName);
+                }
                 loadState = LoadState.Loaded;
             }
 

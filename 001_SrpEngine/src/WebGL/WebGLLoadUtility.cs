@@ -37,18 +37,54 @@ namespace SrpEngine.WebGL
             WxSync,                 // 因为WxSync实际上先用WxCache同步加载， 不做逻辑处理
             MaxPriorityCount,       // 优先级总数
             // Other names callers use for the same levels; Count/Max are the array length.
-            Count = MaxPriorityCount, Max = MaxPriorityCount, Highest = WxSync, P_0 = StealLow, Scene3 = SceneLow, Scene4 = Low,
-            _10 = UISprite, Critical_6_Change_7 = Normal, Default = Normal, Middle = Normal, UrgentLow = Normal, SceneSky = SceneLow,
-            SceneObject_17 = SceneLow, StaticObjectAnimationClip = Low, Hight = High, HighPriority = High, Preload = High,
-            UrgentMeduim = High, Asset_30 = High, UrgentMax = Sync, NativeUi = RenderSync,
+            Count = MaxPriorityCount,
+            Max = MaxPriorityCount,
+            Highest = WxSync,
+            P_0 = StealLow,
+            Scene3 = SceneLow,
+            Scene4 = Low,
+            _10 = UISprite,
+            Critical_6_Change_7 = Normal,
+            Default = Normal,
+            Middle = Normal,
+            UrgentLow = Normal,
+            SceneSky = SceneLow,
+            SceneObject_17 = SceneLow,
+            StaticObjectAnimationClip = Low,
+            Hight = High,
+            HighPriority = High,
+            Preload = High,
+            UrgentMeduim = High,
+            Asset_30 = High,
+            UrgentMax = Sync,
+            NativeUi = RenderSync,
             // WebGLAssetPools' names, in their order (Role20PreLoad and up load at once).
-            ViewLowDownload = SceneLow, ViewMiddleDownload = Low, ViewHighDownload = SceneActorLow, ViewLowLoad = SceneActorNormal,
-            ViewMiddleLoad = Normal, ViewHighLoad = ActorAnimationClip, ViewChangeLoad = SceneActorHigh, Item20Download = UISprite,
-            Role20Download = UIRawImage, Item20PreLoad = High, Item30IdleLoad = High, Role20PreLoad = RenderSync, ViewHighSyncLoad = Sync, NormalShow = WxSync,
+            ViewLowDownload = SceneLow,
+            ViewMiddleDownload = Low,
+            ViewHighDownload = SceneActorLow,
+            ViewLowLoad = SceneActorNormal,
+            ViewMiddleLoad = Normal,
+            ViewHighLoad = ActorAnimationClip,
+            ViewChangeLoad = SceneActorHigh,
+            Item20Download = UISprite,
+            Role20Download = UIRawImage,
+            Item20PreLoad = High,
+            Item30IdleLoad = High,
+            Role20PreLoad = RenderSync,
+            ViewHighSyncLoad = Sync,
+            NormalShow = WxSync,
             // GameObjects' names.
-            RequestBase = StealLow, CommonAsset = Low, UIAtlasSprite = UISprite, Other = SceneLow, RenderShader = SceneActorNormal,
-            RenderTexture = SceneActorNormal, RenderMesh = SceneActorNormal, PVEMonster = SceneActorLow, PVPOther = SceneActorNormal,
-            PVPMaster = SceneActorHigh, AnimatorSync = UIRenderSync,
+            RequestBase = StealLow,
+            CommonAsset = Low,
+            UIAtlasSprite = UISprite,
+            Other = SceneLow,
+            RenderShader = SceneActorNormal,
+            RenderTexture = SceneActorNormal,
+            RenderMesh = SceneActorNormal,
+            PVEMonster = SceneActorLow,
+            PVPOther = SceneActorNormal,
+            PVPMaster = SceneActorHigh,
+            AnimatorSync = UIRenderSync,
         }
         public enum LimitCountGroup
         {
@@ -85,7 +121,10 @@ namespace SrpEngine.WebGL
             AssetCheckProfile       =       1 << 16,
             GPUSkinAttachPoint      =       1 << 17,
             GPUSkinAnimClip         =       1 << 18,
-            Animation = GPUSkinAttachPoint, GameSceneObject = SkeletonPool, WebGLSceneObj_Mesh = SceneMeshLoader, WebGLSceneObj_Skybox = SceneMeshHighLoader,
+            Animation = GPUSkinAttachPoint,
+            GameSceneObject = SkeletonPool,
+            WebGLSceneObj_Mesh = SceneMeshLoader,
+            WebGLSceneObj_Skybox = SceneMeshHighLoader,
         }
         public enum LoadResult
         {
@@ -95,7 +134,8 @@ namespace SrpEngine.WebGL
             BadError,
             ExceptionFile,
             Cancel,
-            Success = Succ, Succeed = Succ,
+            Success = Succ,
+            Succeed = Succ,
         }
 
         public class LoadItem

@@ -579,16 +579,29 @@ namespace SrpEngine.WebGL
             UIRawImage,
             UIIconSpriteAtlas,
             GpuSkinTexture,
-            ASSET, RENDER_TEX, IO, STORGE, NET, UL, OTHER,
+            ASSET,
+            RENDER_TEX,
+            IO,
+            STORGE,
+            NET,
+            UL,
+            OTHER,
             MaxCount,
-            UI = UIIconSpriteAtlas, Scene = SceneTexture, Animtion = GpuSkinTexture, Material = ActorTexture, Texture = Defualt,
+            UI = UIIconSpriteAtlas,
+            Scene = SceneTexture,
+            Animtion = GpuSkinTexture,
+            Material = ActorTexture,
+            Texture = Defualt,
         }
 
         public enum MemoryCapacity {
             Big,
             Normal,
             Low,
-            High = Big, Hight = Big, Medium = Normal, Medium_Android_Wx_Im = Normal,
+            High = Big,
+            Hight = Big,
+            Medium = Normal,
+            Medium_Android_Wx_Im = Normal,
         }
 
         public static MemoryState memoryState;

@@ -17,7 +17,10 @@ namespace SrpEngine.WebGL
         Error = 0,
         Error_One,  //用来测试机上显示原始版本号
         Error_More,
-        Error_All, BugHunter, UnityErrorCodeI, UnCatch,
+        Error_All,
+        BugHunter,
+        UnityErrorCodeI,
+        UnCatch,
     }
 
     public enum WebGLPlatType
@@ -34,7 +37,16 @@ namespace SrpEngine.WebGL
         VIVO = 9,
         XIAOMI = 10,
         MGC = 11,
-        WebGL_Web = Web, WebGL_WX = Weixin, WebGL_AndroidApp = Android, WebGL_IOSApp = IOS, WebGL_WindowsApp = Windows,
-        WebGL_HW_QUICK = HwQuick, WebGL_ByteGame = ByteGame, WebGL_OPPO = OPPO, WebGL_VIVO = VIVO, WebGL_XIAOMI = XIAOMI, WebGL_MGC = MGC,
+        WebGL_Web = Web,
+        WebGL_WX = Weixin,
+        WebGL_AndroidApp = Android,
+        WebGL_IOSApp = IOS,
+        WebGL_WindowsApp = Windows,
+        WebGL_HW_QUICK = HwQuick,
+        WebGL_ByteGame = ByteGame,
+        WebGL_OPPO = OPPO,
+        WebGL_VIVO = VIVO,
+        WebGL_XIAOMI = XIAOMI,
+        WebGL_MGC = MGC,
     }
 }

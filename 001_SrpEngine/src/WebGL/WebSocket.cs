@@ -3,6 +3,13 @@
  * connection order, and the close codes use the standard websocket numbers, with Unknown set
  * outside that range at 65534.
  */
+using System;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Net.WebSockets;
+using SrpEngine.Modules;
+
 namespace SrpEngine.WebGL
 {
     /// <summary>
@@ -52,16 +59,6 @@ namespace SrpEngine.WebGL
         /// </summary>
         TlsHandshakeFailure = 1015,
     }
-}
-
-namespace SrpEngine.WebGL
-{
-    using System;
-    using System.IO;
-    using System.Threading;
-    using System.Threading.Tasks;
-    using System.Net.WebSockets;
-    using SrpEngine.Modules;
 
     /// <summary>
     /// IWebSocket over System.Net.WebSockets.ClientWebSocket. Received data goes into the

@@ -443,7 +443,7 @@ namespace GPUSkin
         public void SetBlendMainAttachPoint(AttachPointTrs[] attachPointTrsArray)
         {
 
-            if (animState.isNone || pointLayerController == null || attachPointTrsArray == null)
+            if (animState.isNone || pointLayerController == null)
             {
                 return;
             }
@@ -500,7 +500,7 @@ namespace GPUSkin
         public void SetBlendAttachPoint(AttachPointTrs[] attachPointTrsArray, float blendProgress)
         {
 
-            if (animState.isNone || pointLayerController == null || attachPointTrsArray == null)
+            if (animState.isNone || pointLayerController == null)
             {
                 return;
             }
@@ -557,7 +557,7 @@ namespace GPUSkin
         /// </summary>
         public void UpdateAttachPoint(AttachPointTrs[] attachPointTrsArray)
         {
-            if (animState.isNone || pointLayerController == null || attachPointTrsArray == null)
+            if (animState.isNone || pointLayerController == null)
             {
                 return;
             }

@@ -4,7 +4,8 @@
  * distance and angle (x: pitch, y: yaw, degrees), which ease toward Distance and the asked angle at
  * ZoomSmoothing per second (0: at once). Swipe turns the asked angle when AllowRotation and the axis
  * are allowed, Pinch zooms within [MinDistance, MaxDistance] and tells the distance-change callback,
- * AutoRotation keeps the yaw at the Target's facing plus OriginAngle.y.
+ * AutoRotation keeps the yaw at the Target's facing plus OriginAngle.y. CameraFollow2 shares the
+ * internal static steps.
  */
 using System;
 using DG.Tweening;
@@ -12,62 +13,137 @@ using UnityEngine;
 
 public class CameraFollow : MonoBehaviour
 {
-    const float MinDistance = 1f, MaxPitch = 89f;
+    private const float MinDistance = 1f;
+    private const float MaxPitch = 89f;
 
     public Transform Target;
     public Vector3 TargetOffset;
-    public bool AllowRotation = true, AllowXRotation = true, AllowYRotation = true, AutoRotation;
+    public bool AllowRotation = true;
+    public bool AllowXRotation = true;
+    public bool AllowYRotation = true;
+    public bool AutoRotation;
     public Vector2 OriginAngle = new Vector2(45f, 0f);
-    public float MaxDistance = 30f, ZoomSmoothing = 5f, Distance = 10f;
+    public float MaxDistance = 30f;
+    public float ZoomSmoothing = 5f;
+    public float Distance = 10f;
 
-    Vector2 angle, currentAngle;
-    float currentDistance;
-    Action distanceChanged;
-    GameObject focalPoint;
-    bool ownFocalPoint;
-    Camera cam;
+    private Vector2 angle;
+    private Vector2 currentAngle;
+    private float currentDistance;
+    private Action distanceChanged;
+    private GameObject focalPoint;
+    private bool ownFocalPoint;
 
-    Camera Cam => cam != null ? cam : cam = GetComponent<Camera>();
-    public float FieldOfView { get => Cam.fieldOfView; set => Cam.fieldOfView = value; }
+    public float FieldOfView
+    {
+        get { return GetComponent<Camera>().fieldOfView; }
+        set { GetComponent<Camera>().fieldOfView = value; }
+    }
 
-    public static CameraFollow Bind(GameObject go) => go.GetOrAddComponent<CameraFollow>();
+    public static CameraFollow Bind(GameObject go)
+    {
+        return go.GetOrAddComponent<CameraFollow>();
+    }
 
     // Culling and LOD measure from (x, y, z) instead of the camera while isOverride holds.
-    public static void SetCameraCullingPosition(float x, float y, float z, bool isOverride) =>
+    public static void SetCameraCullingPosition(float x, float y, float z, bool isOverride)
+    {
         SrpEngine.Cameras.SetCameraCullingPosition(new Vector3(x, y, z), isOverride);
+    }
 
-    void Awake()
+    // A tween of the camera's field of view.
+    internal static Tweener DOFieldOfView(Camera camera, float endValue, float duration)
+    {
+        return DOTween.To(() => camera.fieldOfView, v => camera.fieldOfView = v, endValue, duration);
+    }
+
+    // The angle after a swipe of (x, y) on the allowed axes, the pitch within MaxPitch.
+    internal static Vector2 Swiped(Vector2 angle, float x, float y, bool allowXRotation, bool allowYRotation)
+    {
+        if (allowYRotation) angle.y += x;
+        if (allowXRotation) angle.x = Mathf.Clamp(angle.x + y, -MaxPitch, MaxPitch);
+        return angle;
+    }
+
+    internal static float Pinched(float distance, float delta, float maxDistance)
+    {
+        return Mathf.Clamp(distance - delta, MinDistance, maxDistance);
+    }
+
+    // originAngle with the yaw taken from behind the target.
+    internal static Vector2 Behind(Transform target, Vector2 originAngle)
+    {
+        return new Vector2(originAngle.x, (target != null ? target.eulerAngles.y : 0f) + originAngle.y);
+    }
+
+    // How far this frame eases toward the asked values.
+    internal static float Step(float zoomSmoothing)
+    {
+        return zoomSmoothing > 0f ? Mathf.Clamp01(zoomSmoothing * Time.deltaTime) : 1f;
+    }
+
+    // Turns the camera to angle and puts it distance back from focus.
+    internal static void Place(Transform camera, Vector3 focus, Vector2 angle, float distance)
+    {
+        var rotation = Quaternion.Euler(angle.x, angle.y, 0f);
+        camera.rotation = rotation;
+        camera.position = focus - rotation * Vector3.forward * distance;
+    }
+
+    private void Awake()
     {
         angle = currentAngle = OriginAngle;
         currentDistance = Distance;
     }
 
-    void OnDestroy() => ClearFocalPoint();
+    private void OnDestroy()
+    {
+        ClearFocalPoint();
+    }
 
-    public void SetDistanceChangeCallback(Action callback) => distanceChanged = callback;
-    public void SetZoomSmoothing(float value) => ZoomSmoothing = value;
-    public float GetZoomSmoothing() => ZoomSmoothing;
+    public void SetDistanceChangeCallback(Action callback)
+    {
+        distanceChanged = callback;
+    }
 
-    public Tweener DOFieldOfView(float endValue, float duration) => DOTween.To(() => FieldOfView, v => FieldOfView = v, endValue, duration);
+    public void SetZoomSmoothing(float value)
+    {
+        ZoomSmoothing = value;
+    }
+
+    public float GetZoomSmoothing()
+    {
+        return ZoomSmoothing;
+    }
+
+    public Tweener DOFieldOfView(float endValue, float duration)
+    {
+        return DOFieldOfView(GetComponent<Camera>(), endValue, duration);
+    }
 
     public void Swipe(float x, float y)
     {
         if (!AllowRotation) return;
-        if (AllowYRotation) angle.y += x;
-        if (AllowXRotation) angle.x = Mathf.Clamp(angle.x + y, -MaxPitch, MaxPitch);
+        angle = Swiped(angle, x, y, AllowXRotation, AllowYRotation);
     }
 
     public void Pinch(float delta)
     {
         float old = Distance;
-        Distance = Mathf.Clamp(Distance - delta, MinDistance, MaxDistance);
+        Distance = Pinched(Distance, delta, MaxDistance);
         if (Distance != old) distanceChanged?.Invoke();
     }
 
-    public void ChangeAngle(Vector2 value) => angle = new Vector2(Mathf.Clamp(value.x, -MaxPitch, MaxPitch), value.y);
+    public void ChangeAngle(Vector2 value)
+    {
+        angle = new Vector2(Mathf.Clamp(value.x, -MaxPitch, MaxPitch), value.y);
+    }
 
     // Turns the asked angle back to OriginAngle, the yaw taken from behind the Target.
-    public void SyncRotation() => angle = new Vector2(OriginAngle.x, (Target != null ? Target.eulerAngles.y : 0f) + OriginAngle.y);
+    public void SyncRotation()
+    {
+        angle = Behind(Target, OriginAngle);
+    }
 
     public void SyncImmediate()
     {
@@ -100,24 +176,29 @@ public class CameraFollow : MonoBehaviour
         ownFocalPoint = false;
     }
 
-    Vector3 Focus() => focalPoint != null ? focalPoint.transform.position : Target != null ? Target.position + TargetOffset : transform.position;
+    private Vector3 Focus()
+    {
+        if (focalPoint != null) return focalPoint.transform.position;
+        return Target != null ? Target.position + TargetOffset : transform.position;
+    }
 
-    void LateUpdate()
+    private void LateUpdate()
     {
         if (AutoRotation && Target != null) angle.y = Target.eulerAngles.y + OriginAngle.y;
-        float t = ZoomSmoothing > 0f ? Mathf.Clamp01(ZoomSmoothing * Time.deltaTime) : 1f;
+        float t = Step(ZoomSmoothing);
         currentDistance = Mathf.Lerp(currentDistance, Distance, t);
         currentAngle = new Vector2(Mathf.Lerp(currentAngle.x, angle.x, t), currentAngle.y + DeltaAngle(currentAngle.y, angle.y) * t);
         Apply();
     }
 
-    static float DeltaAngle(float from, float to) => ((to - from) % 360f + 540f) % 360f - 180f;
+    private static float DeltaAngle(float from, float to)
+    {
+        return ((to - from) % 360f + 540f) % 360f - 180f;
+    }
 
-    void Apply()
+    private void Apply()
     {
         if (Target == null && focalPoint == null) return;
-        var rotation = Quaternion.Euler(currentAngle.x, currentAngle.y, 0f);
-        transform.rotation = rotation;
-        transform.position = Focus() - rotation * Vector3.forward * currentDistance;
+        Place(transform, Focus(), currentAngle, currentDistance);
     }
 }

@@ -11,16 +11,18 @@ using UnityEngine;
 
 public class GridFindWay
 {
-    const char Open = (char)1, Closed = (char)2;
-    static readonly int[] DirX = { 0, 1, 1, 1, 0, -1, -1, -1 };
-    static readonly int[] DirY = { 1, 1, 0, -1, -1, -1, 0, 1 };
+    private const char Open = (char)1;
+    private const char Closed = (char)2;
+    private static readonly int[] DirX = { 0, 1, 1, 1, 0, -1, -1, -1 };
+    private static readonly int[] DirY = { 1, 1, 0, -1, -1, -1, 0, 1 };
 
-    GridCell[] cells;
-    char[] loaded = new char[0];
-    readonly int maxSearch;
-    readonly List<GridPoint> path = new List<GridPoint>();
-    readonly List<int> dirty = new List<int>();
-    bool lastIgnoreClientBlock, lastIgnoreObstacleWay;
+    private GridCell[] cells;
+    private char[] loaded = new char[0];
+    private readonly int maxSearch;
+    private readonly List<GridPoint> path = new List<GridPoint>();
+    private readonly List<int> dirty = new List<int>();
+    private bool lastIgnoreClientBlock;
+    private bool lastIgnoreObstacleWay;
 
     public int Width { get; private set; }
     public int Height { get; private set; }
@@ -50,9 +52,20 @@ public class GridFindWay
         }
     }
 
-    bool InMap(int x, int y) => x >= 0 && y >= 0 && x < Width && y < Height;
-    GridCellType TypeAt(int x, int y) => (GridCellType)(cells[x + y * Width].Block - '0');
-    bool Is(int x, int y, GridCellType type) => InMap(x, y) && TypeAt(x, y) == type;
+    private bool InMap(int x, int y)
+    {
+        return x >= 0 && y >= 0 && x < Width && y < Height;
+    }
+
+    private GridCellType TypeAt(int x, int y)
+    {
+        return (GridCellType)(cells[x + y * Width].Block - '0');
+    }
+
+    private bool Is(int x, int y, GridCellType type)
+    {
+        return InMap(x, y) && TypeAt(x, y) == type;
+    }
 
     public bool IsBlock(int x, int y, bool ignoreClientBlock = false, bool ignoreObstacleWay = false)
     {
@@ -67,29 +80,50 @@ public class GridFindWay
         }
     }
 
-    public bool IsWaterWay(int x, int y) => Is(x, y, GridCellType.Water) || Is(x, y, GridCellType.WaterRipple);
-    public bool IsWaterRipple(int x, int y) => Is(x, y, GridCellType.WaterRipple);
-    public bool IsInSafeArea(int x, int y) => Is(x, y, GridCellType.Safe);
-    public bool IsHighArea(int x, int y) => Is(x, y, GridCellType.HighArea);
+    public bool IsWaterWay(int x, int y)
+    {
+        return Is(x, y, GridCellType.Water) || Is(x, y, GridCellType.WaterRipple);
+    }
+
+    public bool IsWaterRipple(int x, int y)
+    {
+        return Is(x, y, GridCellType.WaterRipple);
+    }
+
+    public bool IsInSafeArea(int x, int y)
+    {
+        return Is(x, y, GridCellType.Safe);
+    }
+
+    public bool IsHighArea(int x, int y)
+    {
+        return Is(x, y, GridCellType.HighArea);
+    }
 
     // Marks a cell as a client-side block (or as the given GridCellType); RevertBlock gives it back its loaded type.
-    public void SetBlock(int x, int y) => SetBlock(x, y, (int)GridCellType.ClientBlock);
+    public void SetBlock(int x, int y)
+    {
+        SetBlock(x, y, (int)GridCellType.ClientBlock);
+    }
+
     public void SetBlock(int x, int y, int type)
     {
         if (InMap(x, y)) cells[x + y * Width].Block = (char)('0' + type);
     }
+
     public void RevertBlock(int x, int y)
     {
         if (InMap(x, y)) cells[x + y * Width].Block = loaded[x + y * Width];
     }
 
-    static int Estimate(int x1, int y1, int x2, int y2)
+    private static int Estimate(int x1, int y1, int x2, int y2)
     {
-        int dx = Mathf.Abs(x2 - x1), dy = Mathf.Abs(y2 - y1);
+        int dx = Mathf.Abs(x2 - x1);
+        int dy = Mathf.Abs(y2 - y1);
         return 10 * (dx + dy) - 6 * Mathf.Min(dx, dy);
     }
 
-    void Touch(int index, int parent, int g, int h, int dir)
+    private void Touch(int index, int parent, int g, int h, int dir)
     {
         ref var c = ref cells[index];
         if (c.isDirty == 0) dirty.Add(index);
@@ -106,7 +140,9 @@ public class GridFindWay
         lastIgnoreClientBlock = ignoreClientBlock;
         lastIgnoreObstacleWay = ignoreObstacleWay;
         if (!InMap(sx, sy) || IsBlock(ex, ey, ignoreClientBlock, ignoreObstacleWay)) return false;
-        int start = sx + sy * Width, end = ex + ey * Width, expanded = 0;
+        int start = sx + sy * Width;
+        int end = ex + ey * Width;
+        int expanded = 0;
         bool found = false;
         var open = new PriorityQueue<int, int>();
         Touch(start, -1, 0, Estimate(sx, sy, ex, ey), -1);
@@ -116,15 +152,21 @@ public class GridFindWay
             ref var c = ref cells[cur];
             if (c.isDirty == Closed) continue;
             c.isDirty = Closed;
-            if (cur == end) { found = true; break; }
+            if (cur == end)
+            {
+                found = true;
+                break;
+            }
             if (maxSearch > 0 && ++expanded > maxSearch) break;
             for (int d = 0; d < 8; d++)
             {
-                int nx = c.X + DirX[d], ny = c.Y + DirY[d];
+                int nx = c.X + DirX[d];
+                int ny = c.Y + DirY[d];
                 bool diagonal = DirX[d] != 0 && DirY[d] != 0;
                 if (IsBlock(nx, ny, ignoreClientBlock, ignoreObstacleWay)) continue;
                 if (diagonal && (IsBlock(nx, c.Y, ignoreClientBlock, ignoreObstacleWay) || IsBlock(c.X, ny, ignoreClientBlock, ignoreObstacleWay))) continue;
-                int n = nx + ny * Width, g = c.G + (diagonal ? 14 : 10);
+                int n = nx + ny * Width;
+                int g = c.G + (diagonal ? 14 : 10);
                 if (cells[n].isDirty == Closed || (cells[n].isDirty == Open && cells[n].G <= g)) continue;
                 Touch(n, cur, g, Estimate(nx, ny, ex, ey), d);
                 open.Enqueue(n, g + cells[n].H);
@@ -135,12 +177,19 @@ public class GridFindWay
             for (int i = end; i != -1; i = cells[i].Parent) path.Add(new GridPoint(cells[i].X, cells[i].Y));
             path.Reverse();
         }
-        foreach (int i in dirty) { cells[i].isDirty = (char)0; cells[i].Parent = -1; }
+        foreach (int i in dirty)
+        {
+            cells[i].isDirty = (char)0;
+            cells[i].Parent = -1;
+        }
         dirty.Clear();
         return found;
     }
 
-    public int GetPathLenth() => path.Count;
+    public int GetPathLenth()
+    {
+        return path.Count;
+    }
 
     // (-1, -1) for an index off the path.
     public void GetPathPoint(int index, out int x, out int y)
@@ -164,7 +213,8 @@ public class GridFindWay
         path.Add(points[0]);
         for (int i = 1; i < points.Count - 1; i++)
         {
-            GridPoint a = path[path.Count - 1], b = points[i + 1];
+            GridPoint a = path[path.Count - 1];
+            GridPoint b = points[i + 1];
             if (maxLine <= 0 || Mathf.Max(Mathf.Abs(b.X - a.X), Mathf.Abs(b.Y - a.Y)) > maxLine
                 || !IsWayLine(a.X, a.Y, b.X, b.Y, lastIgnoreClientBlock, lastIgnoreObstacleWay))
                 path.Add(points[i]);
@@ -173,17 +223,29 @@ public class GridFindWay
     }
 
     // The cells of the straight line from (x1, y1) to (x2, y2), both ends included (Bresenham).
-    static List<GridPoint> Line(int x1, int y1, int x2, int y2)
+    private static List<GridPoint> Line(int x1, int y1, int x2, int y2)
     {
         var list = new List<GridPoint>();
-        int dx = Mathf.Abs(x2 - x1), dy = -Mathf.Abs(y2 - y1), sx = x1 < x2 ? 1 : -1, sy = y1 < y2 ? 1 : -1, err = dx + dy;
+        int dx = Mathf.Abs(x2 - x1);
+        int dy = -Mathf.Abs(y2 - y1);
+        int sx = x1 < x2 ? 1 : -1;
+        int sy = y1 < y2 ? 1 : -1;
+        int err = dx + dy;
         while (true)
         {
             list.Add(new GridPoint(x1, y1));
             if (x1 == x2 && y1 == y2) return list;
             int e2 = 2 * err;
-            if (e2 >= dy) { err += dy; x1 += sx; }
-            if (e2 <= dx) { err += dx; y1 += sy; }
+            if (e2 >= dy)
+            {
+                err += dy;
+                x1 += sx;
+            }
+            if (e2 <= dx)
+            {
+                err += dx;
+                y1 += sy;
+            }
         }
     }
 
@@ -197,11 +259,13 @@ public class GridFindWay
     // Going from the start towards the end: the last free cell before the first block (the start if it is blocked).
     public void GetLineEndXY(int x1, int y1, int x2, int y2, out int x, out int y, bool ignoreClientBlock = false, bool ignoreObstacleWay = false)
     {
-        x = x1; y = y1;
+        x = x1;
+        y = y1;
         foreach (var p in Line(x1, y1, x2, y2))
         {
             if (IsBlock(p.X, p.Y, ignoreClientBlock, ignoreObstacleWay)) return;
-            x = p.X; y = p.Y;
+            x = p.X;
+            y = p.Y;
         }
     }
 
@@ -209,10 +273,16 @@ public class GridFindWay
     // the end (the start if there is none).
     public void GetLineEndXY2(int x1, int y1, int x2, int y2, out int x, out int y, bool ignoreClientBlock = false, bool ignoreObstacleWay = false)
     {
-        x = x1; y = y1;
+        x = x1;
+        y = y1;
         var line = Line(x2, y2, x1, y1);
         foreach (var p in line)
-            if (!IsBlock(p.X, p.Y, ignoreClientBlock, ignoreObstacleWay)) { x = p.X; y = p.Y; return; }
+        {
+            if (IsBlock(p.X, p.Y, ignoreClientBlock, ignoreObstacleWay)) continue;
+            x = p.X;
+            y = p.Y;
+            return;
+        }
     }
 
     // Finds the way from the start to the target and cuts it at the first point within range cells of
@@ -220,18 +290,31 @@ public class GridFindWay
     // -1 and the start when there is no way).
     public void GetTargetXY(int sx, int sy, int ex, int ey, int range, out int x, out int y, out int steps)
     {
-        x = sx; y = sy; steps = 0;
-        if (Mathf.Max(Mathf.Abs(ex - sx), Mathf.Abs(ey - sy)) <= range) { path.Clear(); path.Add(new GridPoint(sx, sy)); return; }
-        if (!FindWay(sx, sy, ex, ey)) { steps = -1; return; }
+        x = sx;
+        y = sy;
+        steps = 0;
+        if (Mathf.Max(Mathf.Abs(ex - sx), Mathf.Abs(ey - sy)) <= range)
+        {
+            path.Clear();
+            path.Add(new GridPoint(sx, sy));
+            return;
+        }
+        if (!FindWay(sx, sy, ex, ey))
+        {
+            steps = -1;
+            return;
+        }
         while (steps < path.Count - 1 && Mathf.Max(Mathf.Abs(ex - path[steps].X), Mathf.Abs(ey - path[steps].Y)) > range) steps++;
         path.RemoveRange(steps + 1, path.Count - steps - 1);
-        x = path[steps].X; y = path[steps].Y;
+        x = path[steps].X;
+        y = path[steps].Y;
     }
 
     // The free cell nearest (x, y) within radius cells (x, y itself when free; x, y when none is found).
     public void FindNearestValidPoint(int x, int y, int radius, out int nx, out int ny)
     {
-        nx = x; ny = y;
+        nx = x;
+        ny = y;
         for (int r = 0; r <= radius; r++)
         {
             int best = int.MaxValue;
@@ -240,7 +323,8 @@ public class GridFindWay
                 {
                     if (Mathf.Max(Mathf.Abs(dx), Mathf.Abs(dy)) != r || dx * dx + dy * dy >= best || IsBlock(x + dx, y + dy)) continue;
                     best = dx * dx + dy * dy;
-                    nx = x + dx; ny = y + dy;
+                    nx = x + dx;
+                    ny = y + dy;
                 }
             if (best != int.MaxValue) return;
         }

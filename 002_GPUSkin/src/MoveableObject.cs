@@ -17,11 +17,15 @@ using UnityEngine;
 
 public class MoveableObject : MonoBehaviour
 {
-    public const int Stopped = 0, Arrived = 1;
-    const float Gravity = 9.8f, JumpSpeed = 8f, RayHeight = 500f;
+    public const int Stopped = 0;
+    public const int Arrived = 1;
+    private const float Gravity = 9.8f;
+    private const float JumpSpeed = 8f;
+    private const float RayHeight = 500f;
 
-    static GridFindWay gridFindWay;
-    static float cellWidth = 1f, cellHeight = 1f;
+    private static GridFindWay gridFindWay;
+    private static float cellWidth = 1f;
+    private static float cellHeight = 1f;
 
     public bool isWalkFree;
     public bool enableQingGong;
@@ -32,15 +36,33 @@ public class MoveableObject : MonoBehaviour
     public float WaterHeight;
     public bool IsOnGround { get; private set; } = true;
 
-    Action<int> moveCallback, rotateCallback;
-    Action<bool> enterWaterCallback;
-    object landCallback;
-    Action pending;
-    Vector3 offset, moveTarget, velocity, jumpTarget, qingGongTarget;
-    float moveSpeed, rotateTargetY, rotateSpeed, jumpLandY, gravityMultiplier = 1f, drag;
-    bool moving, rotating, hasJumpTarget, qingGong, inWater, keepGroundH = true;
+    private Action<int> moveCallback;
+    private Action<int> rotateCallback;
+    private Action<bool> enterWaterCallback;
+    private object landCallback;
+    private Action pending;
+    private Vector3 offset;
+    private Vector3 moveTarget;
+    private Vector3 velocity;
+    private Vector3 jumpTarget;
+    private Vector3 qingGongTarget;
+    private float moveSpeed;
+    private float rotateTargetY;
+    private float rotateSpeed;
+    private float jumpLandY;
+    private float gravityMultiplier = 1f;
+    private float drag;
+    private bool moving;
+    private bool rotating;
+    private bool hasJumpTarget;
+    private bool qingGong;
+    private bool inWater;
+    private bool keepGroundH = true;
 
-    public static void SetGridFindWay(GridFindWay findWay) => gridFindWay = findWay;
+    public static void SetGridFindWay(GridFindWay findWay)
+    {
+        gridFindWay = findWay;
+    }
 
     // The scene spans mapWidth x mapHeight world units on x/z from the origin, split into logicWidth x logicHeight cells.
     public static void SetLogicMap(int mapWidth, int mapHeight, int logicWidth, int logicHeight)
@@ -49,10 +71,25 @@ public class MoveableObject : MonoBehaviour
         cellHeight = logicHeight > 0 ? (float)mapHeight / logicHeight : 1f;
     }
 
-    static int CellX(Vector3 p) => Mathf.FloorToInt(p.x / cellWidth);
-    static int CellY(Vector3 p) => Mathf.FloorToInt(p.z / cellHeight);
-    bool Blocked(Vector3 p) => !isWalkFree && gridFindWay != null && gridFindWay.IsBlock(CellX(p), CellY(p));
-    Vector3 Position => transform.position - offset;
+    private static int CellX(Vector3 p)
+    {
+        return Mathf.FloorToInt(p.x / cellWidth);
+    }
+
+    private static int CellY(Vector3 p)
+    {
+        return Mathf.FloorToInt(p.z / cellHeight);
+    }
+
+    private bool Blocked(Vector3 p)
+    {
+        return !isWalkFree && gridFindWay != null && gridFindWay.IsBlock(CellX(p), CellY(p));
+    }
+
+    private Vector3 Position
+    {
+        get { return transform.position - offset; }
+    }
 
     public void Reset()
     {
@@ -67,27 +104,57 @@ public class MoveableObject : MonoBehaviour
         landCallback = null;
     }
 
-    public void SetRotateCallback(Action<int> callback) => rotateCallback = callback;
-    public void SetMoveCallback(Action<int> callback) => moveCallback = callback;
-    public void SetEnterWaterCallBack(Action<bool> callback) => enterWaterCallback = callback;
+    public void SetRotateCallback(Action<int> callback)
+    {
+        rotateCallback = callback;
+    }
+
+    public void SetMoveCallback(Action<int> callback)
+    {
+        moveCallback = callback;
+    }
+
+    public void SetEnterWaterCallBack(Action<bool> callback)
+    {
+        enterWaterCallback = callback;
+    }
 
     public void SetOffset(Vector3 value)
     {
         transform.position = Position + value;
         offset = value;
     }
-    public float GetOffsetY() => offset.y;
-    public Vector3 GetOffset() => offset;
 
-    public void SetPosition(Vector3 value) => transform.position = value + offset;
-    public void SetPosition(float x, float y, float z) => SetPosition(new Vector3(x, y, z));
+    public float GetOffsetY()
+    {
+        return offset.y;
+    }
+
+    public Vector3 GetOffset()
+    {
+        return offset;
+    }
+
+    public void SetPosition(Vector3 value)
+    {
+        transform.position = value + offset;
+    }
+
+    public void SetPosition(float x, float y, float z)
+    {
+        SetPosition(new Vector3(x, y, z));
+    }
 
     public void SetRotation(Quaternion value)
     {
         rotating = false;
         transform.rotation = value;
     }
-    public void SetRotation(float x, float y, float z) => SetRotation(Quaternion.Euler(x, y, z));
+
+    public void SetRotation(float x, float y, float z)
+    {
+        SetRotation(Quaternion.Euler(x, y, z));
+    }
 
     public void RotateTo(Vector3 target, float speed)
     {
@@ -97,8 +164,16 @@ public class MoveableObject : MonoBehaviour
         rotateSpeed = speed;
         rotating = true;
     }
-    public void RotateTo(float x, float y, float z, float speed) => RotateTo(new Vector3(x, y, z), speed);
-    public void StopRotate() => rotating = false;
+
+    public void RotateTo(float x, float y, float z, float speed)
+    {
+        RotateTo(new Vector3(x, y, z), speed);
+    }
+
+    public void StopRotate()
+    {
+        rotating = false;
+    }
 
     public void MoveTo(Vector3 target, float speed)
     {
@@ -106,24 +181,43 @@ public class MoveableObject : MonoBehaviour
         moveSpeed = speed;
         moving = true;
     }
-    public void MoveTo(float x, float y, float z, float speed) => MoveTo(new Vector3(x, y, z), speed);
-    public void StopMove() => moving = false;
+
+    public void MoveTo(float x, float y, float z, float speed)
+    {
+        MoveTo(new Vector3(x, y, z), speed);
+    }
+
+    public void StopMove()
+    {
+        moving = false;
+    }
 
     // The height of the ground (the layers in layerMask) under a point, or the point's own height when none is there.
-    public float Height(int layerMask) => Height(layerMask, Position);
-    public float Height(int layerMask, Vector3 position) => TryGround(layerMask, position, out float h) ? h : position.y;
+    public float Height(int layerMask)
+    {
+        return Height(layerMask, Position);
+    }
 
-    static bool TryGround(int layerMask, Vector3 p, out float height)
+    public float Height(int layerMask, Vector3 position)
+    {
+        return TryGround(layerMask, position, out float h) ? h : position.y;
+    }
+
+    private static bool TryGround(int layerMask, Vector3 p, out float height)
     {
         bool hit = Physics.Raycast(new Ray(new Vector3(p.x, p.y + RayHeight, p.z), Vector3.down), out RaycastHit info, RayHeight * 2f, layerMask);
         height = hit ? info.point.y : p.y;
         return hit;
     }
 
-    bool TryGround(Vector3 p, out float height)
+    private bool TryGround(Vector3 p, out float height)
     {
         bool hit = TryGround(1 << GameLayers.Walkable | (checkBuilding ? 1 << GameLayers.Default : 0), p, out height);
-        if (inWater && (!hit || height < WaterHeight)) { height = WaterHeight; hit = true; }
+        if (inWater && (!hit || height < WaterHeight))
+        {
+            height = WaterHeight;
+            hit = true;
+        }
         return hit;
     }
 
@@ -144,11 +238,19 @@ public class MoveableObject : MonoBehaviour
         StartJump((target.y - p.y) / t + g * t / 2f, flat / t, onLand, target.y);
         hasJumpTarget = true;
         jumpTarget = target;
-        if (faceTarget) { RotateTo(target, 0f); StepRotate(0f); }
+        if (faceTarget)
+        {
+            RotateTo(target, 0f);
+            StepRotate(0f);
+        }
     }
 
     // Starts a new jump from where the actor is, in the air too, heading for target at horizonSpeed.
-    public void JumpFormAir(float upSpeed, Vector3 target, object onLand) => JumpFormAir(upSpeed, target, onLand, JumpHorizonSpeed);
+    public void JumpFormAir(float upSpeed, Vector3 target, object onLand)
+    {
+        JumpFormAir(upSpeed, target, onLand, JumpHorizonSpeed);
+    }
+
     public void JumpFormAir(float upSpeed, Vector3 target, object onLand, float horizonSpeed)
     {
         var p = Position;
@@ -157,7 +259,7 @@ public class MoveableObject : MonoBehaviour
         jumpTarget = target;
     }
 
-    void StartJump(float upSpeed, Vector3 horizontal, object onLand, float landY)
+    private void StartJump(float upSpeed, Vector3 horizontal, object onLand, float landY)
     {
         moving = false;
         hasJumpTarget = false;
@@ -199,11 +301,22 @@ public class MoveableObject : MonoBehaviour
         Flush();
     }
 
-    public void SetGravityMultiplier(float value) => gravityMultiplier = value;
-    public void SetDrag(float value) => drag = value;
-    public void SetIsKeepGroundH(bool value) => keepGroundH = value;
+    public void SetGravityMultiplier(float value)
+    {
+        gravityMultiplier = value;
+    }
 
-    void Land()
+    public void SetDrag(float value)
+    {
+        drag = value;
+    }
+
+    public void SetIsKeepGroundH(bool value)
+    {
+        keepGroundH = value;
+    }
+
+    private void Land()
     {
         IsOnGround = true;
         velocity = Vector3.zero;
@@ -214,14 +327,14 @@ public class MoveableObject : MonoBehaviour
         else if (cb is Action a) pending += a;
     }
 
-    void Flush()
+    private void Flush()
     {
         var p = pending;
         pending = null;
         p?.Invoke();
     }
 
-    void Update()
+    private void Update()
     {
         float dt = Time.deltaTime;
         var p = Position;
@@ -240,7 +353,7 @@ public class MoveableObject : MonoBehaviour
         Flush();
     }
 
-    void StepRotate(float dt)
+    private void StepRotate(float dt)
     {
         float y = transform.eulerAngles.y;
         float delta = ((rotateTargetY - y) % 360f + 540f) % 360f - 180f;
@@ -253,10 +366,11 @@ public class MoveableObject : MonoBehaviour
         pending += () => cb?.Invoke(Arrived);
     }
 
-    Vector3 StepMove(Vector3 p, float dt)
+    private Vector3 StepMove(Vector3 p, float dt)
     {
         var d = new Vector3(moveTarget.x - p.x, IsFly ? moveTarget.y - p.y : 0f, moveTarget.z - p.z);
-        float dist = d.magnitude, step = moveSpeed * dt;
+        float dist = d.magnitude;
+        float step = moveSpeed * dt;
         bool arrived = step >= dist;
         var next = arrived ? new Vector3(moveTarget.x, IsFly ? moveTarget.y : p.y, moveTarget.z) : p + d / dist * step;
         bool blocked = Blocked(next);
@@ -267,7 +381,7 @@ public class MoveableObject : MonoBehaviour
         return blocked ? p : next;
     }
 
-    Vector3 StepJump(Vector3 p, float dt)
+    private Vector3 StepJump(Vector3 p, float dt)
     {
         if (qingGong)
         {

@@ -37,6 +37,10 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
         WebGLLoadUtility.SetWebGlLoadInterface(this);
 
         WebGLChannelAgent.Initialize();
+        if (WebGLChannelAgent.IsWindows())
+        {
+            PCPlatform.Instance.InitPCChannel();
+        }
         WebGLPlayerPrefs.Initialize();
         WebGLDevice.Initialize();
         WebGLTouch.Initialize();
@@ -58,6 +62,7 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
         LuaState.Start();
         LuaBinder.Bind(LuaState);
         DelegateFactory.Init();
+        LuaMonitor.Start();
         luaBundleLoader = new LuaBundleLoader();
         luaBundleLoader.SetLuaState(LuaState);
 
@@ -114,6 +119,10 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
     {
         loader?.Update();
         luaBundleLoader?.Update();
+        if (WebGLChannelAgent.IsWindows())
+        {
+            PCPlatform.Instance.Update();
+        }
         if (!isModulesStarted)
         {
             return;
@@ -152,7 +161,6 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
         TextWarmup.Update();
         WebGLWebAudio.Update();
         EmbedWebView.Update();
-        profileWindow?.Update();
         SceneOptimizeMgr.OnPipelineMonitorRenderBegin();
     }
 
@@ -177,6 +185,7 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
         WebGLProfiles.SetPixelRatioAction(WebGLChannelAgent.GetDevicePixelRatio, WebGLChannelAgent.SetDevicePixelRatio);
         WebGLProfiles.SetLuaCollectgarbageAction(Collectgarbage);
         WebGLLogs.Initialize();
+        Application.logMessageReceived += OnUnityLogMessage;
         WebGLMemory.Initialize();
         WebGLSharedBuffers.Initialize();
         WebGLDiskCache.setDiskCacheMode = WebGLChannelAgent.SetDiskCacheMode;
@@ -216,7 +225,6 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
             loader.StopLoad();
             loader = null;
         }
-        profileWindow?.OnGameStop();
         profileWindow = null;
         if (!isModulesStarted)
         {
@@ -259,10 +267,23 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
         RendererVisibles.OnGameStop();
         Renderers.OnGameStop();
         WebGLGameEngineEvent.OnGameStop();
+        Application.logMessageReceived -= OnUnityLogMessage;
         WebGLLogs.OnGameStop();
         WebGLProfiles.OnGameStop();
+        LuaMonitor.Stop();
         LuaState = null;
         luaBundleLoader = null;
+    }
+
+    /// <summary>
+    /// Unity's errors and exceptions go to the log gate, which stops logging after errors in many consecutive frames.
+    /// </summary>
+    private static void OnUnityLogMessage(string condition, string stackTrace, LogType type)
+    {
+        if (type == LogType.Error || type == LogType.Exception)
+        {
+            WebGLLogs.OnUnityErrorMessageReceived();
+        }
     }
 
     /// <summary>
@@ -429,6 +450,11 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
         }
         Instance.luaBundleLoader?.OnEnterGameScene();
         WebGLProfiles.OnEnterGameScene();
+        // The game's packs once its scene is entered; the loader runs them in the order of its step list, StealXinshou last.
+        foreach (var step in new[] { WebGLLoader.PreLoadStepType.GameLuaLzma, WebGLLoader.PreLoadStepType.GamebaseLzma, WebGLLoader.PreLoadStepType.GameAttachLzma, WebGLLoader.PreLoadStepType.MainUIAliasSpriteAtlas, WebGLLoader.PreLoadStepType.XinshouSceneLzma, WebGLLoader.PreLoadStepType.Xinshou0Lzma, WebGLLoader.PreLoadStepType.Xinshou1Lzma, WebGLLoader.PreLoadStepType.StealXinshou })
+        {
+            Instance.loader?.AddPreloadStep(step);
+        }
     }
 
     public static void OnStartRequireExtendedList()
@@ -484,7 +510,7 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
 
     public void WarmShader(ShaderVariantCollection sv, Material material)
     {
-        ShaderWarmup.StartWarmup();
+        UnityEngine.Experimental.Rendering.ShaderWarmup.WarmupShaderFromCollection(sv, material.shader, new UnityEngine.Experimental.Rendering.ShaderWarmupSetup());
     }
 
     public void SetBuglyUserID(string name)
@@ -494,18 +520,30 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
 
     public void GameRealExit()
     {
+        if (WebGLChannelAgent.IsWindows())
+        {
+            PCPlatform.Instance.GameExit();
+        }
         StopGame();
         Application.Quit();
     }
 
+    /// <summary>
+    /// Login is done: the login CGs and the default font (whose text warm-up runs until the game scene) load next.
+    /// </summary>
     public void OnLogin()
     {
         PCPlatform.OnLogin();
+        loader.AddPreloadStep(WebGLLoader.PreLoadStepType.LoginCgAB);
+        loader.AddPreloadStep(WebGLLoader.PreLoadStepType.FontDefaultTTF);
     }
 
+    /// <summary>
+    /// The amount and the role go to their slots; the recharge type identifies the order, the user id is the pay key.
+    /// </summary>
     public void Req360Pay(int roleRMB, int rechargeType, string userId, string roleId, string tipsMsg, string payLink)
     {
-        PCPlatform.Req360Pay(roleRMB, rechargeType, userId, roleId, tipsMsg, payLink);
+        PCPlatform.Req360Pay(roleRMB, int.Parse(roleId), rechargeType.ToString(), userId, tipsMsg, payLink);
     }
 
     //==================================================
@@ -518,7 +556,7 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
 
     public int GetMainRoleLevel()
     {
-        return 0;
+        return WebGLGameEngineEvent.roleLevel;
     }
 
     public bool IsExistABInWxCache(string abName, string md5)

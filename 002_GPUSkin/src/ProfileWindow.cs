@@ -114,9 +114,6 @@ public class ProfileWindow
 
         Transform commonBtn2 = navigationObj.Find("CommonBtn2");
 
-        // The background stays hidden until the toggle is switched on.
-        backGround.gameObject.SetActive(false);
-
         Toggle profileToggle = root.transform.Find("Toggle").GetComponent<Toggle>();
         profileToggle.AddValueChangedListener((bool active) =>
         {
@@ -215,6 +212,9 @@ public class ProfileWindow
         //默认隐藏按钮
         commonBtn1.gameObject.SetActive(false);
         commonBtn2.gameObject.SetActive(false);
+
+        // The background stays hidden until the toggle is switched on; hidden last, as the lookups above skip inactive objects.
+        backGround.gameObject.SetActive(false);
     }
 
     #endregion Open

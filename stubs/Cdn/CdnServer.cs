@@ -1,8 +1,9 @@
 // Stand-in for the game's query and CDN server: a small HTTP server on 127.0.0.1 (a free port) that answers the
 // loader's query and serves version.txt and the packs it asks for. The packs are built here in the project's own
 // formats (little-endian, UTF-8): a 9-byte header (Int32 total size, byte 1 = Brotli, Int32 decompressed size)
-// before a Brotli body; the init config's ten tables; the init res pack of AssetBundles in the AssetBundle
-// stand-in's `assetName:TypeName` text; the Lua packs holding short scripts; one sound (a WAV) under /cdn/Assets.
+// before a Brotli body; the init config's ten tables; the init res pack and the preload packs of AssetBundles in the
+// AssetBundle stand-in's `assetName:TypeName` text; single bundles (the default font, a steal-download bundle); the
+// Lua packs holding short scripts, also under lzmas/profile/ for profile mode; one sound (a WAV) under /cdn/Assets.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,6 +29,8 @@ namespace Cdn
         public string QueryUrl => Url + "/init-query.php";
         // The sound, as the audio setting names it: {update url}/Assets/{AudioPath}_{AudioMd5}.wav, AudioSize bytes.
         public const string AudioPath = "audio/ui_click";
+        // The bundle the steal-download table lists for level 1.
+        public const string StealBundle = "steal/xinshou_icon";
         public string AudioMd5 { get; private set; }
         public int AudioSize { get; private set; }
 
@@ -80,6 +83,12 @@ namespace Cdn
                 ["lzmas/lua_game_brotli"] = new Dictionary<string, string> { ["game_main"] = "GameMain = {}\n" },
             };
 
+            // The preload packs the loader asks for by name, one bundle each.
+            var packs = new[] { "login_baseres", "login_attachres", "game_baseres", "game_attachres", "xinshouscene", "xinshou0", "xinshou1" }
+                .ToDictionary(n => $"lzmas/{n}_brotli", n => ("preload/" + n, n + ".prefab:GameObject\n"));
+            // Single bundles, downloaded as {name}_{md5}: the default font and the bundle the steal download fetches at level 1.
+            var singles = new Dictionary<string, string> { ["font_ttfs"] = "fzhtjw.ttf:Font\n", [StealBundle] = "xinshou_icon.png:Texture2D\n" };
+
             // 0.1 s of mono 16-bit 8 kHz silence: RIFF, WAVE, "fmt " (PCM), "data".
             var wav = new Pack().Bytes(Encoding.ASCII.GetBytes("RIFF")).I32(36 + 1600).Bytes(Encoding.ASCII.GetBytes("WAVEfmt "))
                 .I32(16).I16(1).I16(1).I32(8000).I32(16000).I16(2).I16(16).Bytes(Encoding.ASCII.GetBytes("data")).I32(1600).Bytes(new byte[1600]).ToArray();
@@ -94,11 +103,21 @@ namespace Cdn
             var manifest = new Pack();
             manifest.I32(bundles.Values.Max(b => b.Length));
             var abPayload = new List<(string, byte[])>();
-            foreach (var b in bundles)
+            foreach (var b in bundles.Concat(singles))
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(b.Value);
-                abPayload.Add((b.Key, bytes));
+                if (singles.ContainsKey(b.Key)) files[$"/cdn/{b.Key}_{Md5(bytes)}"] = bytes; else abPayload.Add((b.Key, bytes));
                 manifest.I32(id(b.Key)).I32(id(Md5(bytes))).I32(bytes.Length).I32(b.Value.Count(c => c == '\n')).I32(0);
+            }
+            // Lzma index: Int32 capacity; {Int16 name length, name, Int16 md5 length, md5, Int32 size, Int32 bundle count,
+            // Int16 bundle name length, bundle name}; each pack is served as {name}_{md5}.
+            var lzmaIndex = new Pack().I32(packs.Count);
+            foreach (var p in packs)
+            {
+                byte[] packed = Wrap(Table(new List<(string, byte[])> { (p.Value.Item1, Encoding.UTF8.GetBytes(p.Value.Item2)) }, true));
+                string md5 = Md5(packed);
+                files[$"/cdn/{p.Key}_{md5}"] = packed;
+                lzmaIndex.Str16(p.Key).Str16(md5).I32(packed.Length).I32(1).Str16(p.Value.Item1);
             }
             // Init res pack: Int32 table length; {Int16 name length, name, Int32 offset after the table, Int32 size}; data.
             files[$"/cdn/lzmas/initres_brotli_{Version}"] = Wrap(Table(abPayload, true));
@@ -112,7 +131,7 @@ namespace Cdn
                 byte[] packed = Wrap(raw);
                 // The login pack goes by the asset version, the others by their md5.
                 string md5 = p.Key == "lzmas/lua_login_brotli" ? Version : Md5(packed);
-                files[$"/cdn/{p.Key}_{md5}"] = packed;
+                files[$"/cdn/{p.Key}_{md5}"] = files[$"/cdn/{p.Key.Replace("lzmas/", "lzmas/profile/")}_{md5}"] = packed;
                 luaManifest.I32(id(p.Key)).I32(id(md5)).I32(packed.Length).I32(p.Value.Count).I32(raw.Length);
             }
 
@@ -133,9 +152,10 @@ namespace Cdn
             var tables = new[]
             {
                 stringPool.ToArray(), manifest.ToArray(), luaManifest.ToArray(),
-                new Pack().I32(0).ToArray(),            // 3. lzma index (the init res pack is not listed)
+                lzmaIndex.ToArray(),                    // 3. lzma index (the init res pack is not listed)
                 new Pack().I32(0).ToArray(),            // 4. asset database
-                new Pack().I32(0).I32(0).ToArray(),     // 5. steal download: full and light counts
+                // 5. steal download: full and light counts, then (Int32 name id, Int32 level) for each list
+                new Pack().I32(1).I32(1).I32(id(StealBundle)).I32(1).I32(id(StealBundle)).I32(1).ToArray(),
                 new byte[0], new byte[0],               // 6. Lua name map, 7. alias atlases
                 new Pack().I32(0).I32(0).I32(0).ToArray(), // 8. steal load: two asset counts, UI LOD lzma count
                 materials.ToArray(),
@@ -177,6 +197,7 @@ namespace Cdn
         {
             public Pack I32(int v) { Write(BitConverter.GetBytes(v)); return this; }
             public Pack I16(int v) { Write(BitConverter.GetBytes((short)v)); return this; }
+            public Pack Str16(string v) { byte[] b = Encoding.UTF8.GetBytes(v); return I16(b.Length).Bytes(b); }
             public Pack Byte(byte v) { WriteByte(v); return this; }
             public Pack Bytes(byte[] v) { Write(v); return this; }
         }

@@ -186,7 +186,7 @@ namespace SrpEngine.WebGL
             if (audioSettingDic.TryGetValue(path, out audioItem))
             {
                 WebGLWXAudioSetting.Mixer mixerItem;
-                if (audioMixerDic.TryGetValue(audioItem.mixerGroup, out mixerItem))
+                if (!string.IsNullOrEmpty(audioItem.mixerGroup) && audioMixerDic.TryGetValue(audioItem.mixerGroup, out mixerItem))
                 {
                     minVolume = Mathf.Max(0, volume + mixerItem.volume);
                 }

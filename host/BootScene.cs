@@ -1,7 +1,7 @@
 // The engine's part of the start, shared by the host and the tests: what the scene and the player give the game
 // before GameRoot wakes (the WebGLPlatSetting asset in Resources, AssetBundle mode, a persistent-data folder, the
-// "GameRoot" object with UILayer, UICamera and EventSystem), then GameRoot itself; and the frames run until the
-// loader has finished.
+// "GameRoot" object with UILayer, UICamera, EventSystem and, in profile mode, the ProfileWindow panel), then GameRoot
+// itself; and the frames run until the loader has finished.
 using System;
 using System.IO;
 using System.Linq;
@@ -10,16 +10,18 @@ using SrpEngine;
 using SrpEngine.WebGL;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 public static class BootScene
 {
-    public static GameRoot Boot(string queryUrl)
+    public static GameRoot Boot(string queryUrl, bool useProfile = false)
     {
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "Program", "boot_" + Guid.NewGuid().ToString("N"));
         var setting = ScriptableObject.CreateInstance<WebGLPlatSetting>();
         setting.name = "WebGLPlatSetting";
         setting.queryUrl = queryUrl;
         setting.platType = WebGLPlatType.Web;
+        setting.useProfile = useProfile;
         Resources.Register("WebGLPlatSetting", setting);
         SystemInfos.SetIsAssetBundle(true);
 
@@ -27,11 +29,25 @@ public static class BootScene
         Child(root, "UILayer", typeof(RectTransform), typeof(Canvas));
         Child(root, "UICamera", typeof(Camera));
         Child(root, "EventSystem", typeof(EventSystem), typeof(StandaloneInputModule));
+        if (useProfile)
+        {
+            // The profile panel: a toggle, and a background with the console text and the button templates.
+            var window = Child(root, "ProfileWindow", typeof(RectTransform));
+            Child(window, "Toggle", typeof(Toggle));
+            var background = Child(window, "BackGround", typeof(RectTransform));
+            Child(background, "ConsoleTxt", typeof(Text));
+            var panel = Child(background, "Panel", typeof(RectTransform));
+            foreach (var button in new[] { "CommonBtn1", "CommonBtn2", "GenerateReportsBtn" }) Child(Child(panel, button, typeof(Button)), "Text", typeof(Text));
+        }
         return root.AddComponent<GameRoot>();
     }
 
-    static void Child(GameObject root, string name, params Type[] components) =>
-        new GameObject(name, components).transform.SetParent(root.transform, false);
+    static GameObject Child(GameObject parent, string name, params Type[] components)
+    {
+        var go = new GameObject(name, components);
+        go.transform.SetParent(parent.transform, false);
+        return go;
+    }
 
     /// <summary>
     /// Runs frames, a few ms of real time each so the HTTP replies can arrive, until GameRoot logs the end of

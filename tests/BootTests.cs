@@ -55,7 +55,7 @@ public class BootTests : PlayerTest
         BootScene.Boot(cdn.QueryUrl);
         BootScene.RunUntilLoaded(600);
         var setting = ScriptableObject.CreateInstance<WebGLWXAudioSetting>();
-        setting.audioList.Add(new WebGLWXAudioSetting.AudioCliptem { path = CdnServer.AudioPath, md5 = cdn.AudioMd5, ext = ".wav", size = cdn.AudioSize, mixerGroup = "" });
+        setting.audioList.Add(new WebGLWXAudioSetting.AudioCliptem { path = CdnServer.AudioPath, md5 = cdn.AudioMd5, ext = ".wav", size = cdn.AudioSize, mixerGroup = null });
         WebGLWebAudio.SetAudioSetting(setting);
         int downloaded = WebGLWebAudio.totalDownloadAudioClipCount;
 
@@ -64,5 +64,43 @@ public class BootTests : PlayerTest
         for (int i = 0; i < 300 && item.audioSource.clip == null; i++) { PlayerLoop.RunFrame(); Thread.Sleep(5); }
         Assert.Equal(0.1f, item.audioSource.clip.length, 3);
         Assert.Equal(downloaded + 1, WebGLWebAudio.totalDownloadAudioClipCount);
+    }
+
+    [Fact]
+    public void After_login_and_entering_the_game_scene_GameRoot_preloads_the_font_and_game_packs_then_the_steal_download()
+    {
+        using var cdn = new CdnServer();
+        BootScene.Boot(cdn.QueryUrl);
+        BootScene.RunUntilLoaded(600);
+        GameRoot.Instance.LuaState.DoString("GameRoot.Instance:OnLogin()\nGameRoot.OnEnterGameScene()");
+        for (int i = 0; i < 300 && WebGLStealDownload.stealDownloadSize == 0; i++) { PlayerLoop.RunFrame(); Thread.Sleep(5); }
+        lock (cdn.served) Assert.Contains(cdn.served, s => s.StartsWith("GET /cdn/font_ttfs_"));
+        Assert.NotNull(WebGLBundleCache.PeekAssetBundle("preload/xinshou1"));
+        lock (cdn.served) Assert.StartsWith($"GET /cdn/{CdnServer.StealBundle}_", cdn.served.Last());
+    }
+
+    [Fact]
+    public void GameRoot_hands_unity_errors_to_the_log_gate_which_stops_logging_after_100_consecutive_frames()
+    {
+        using var cdn = new CdnServer();
+        BootScene.Boot(cdn.QueryUrl);
+        for (int i = 0; i < 100; i++) { Debug.LogError("error"); PlayerLoop.RunFrame(); }
+        Assert.True(Debug.unityLogger.logEnabled);
+        Debug.LogError("error");
+        Assert.False(Debug.unityLogger.logEnabled);
+    }
+
+    [Fact]
+    public void In_profile_mode_the_profile_window_opens_with_its_buttons_and_the_profile_lua_packs_load()
+    {
+        using var cdn = new CdnServer();
+        var root = BootScene.Boot(cdn.QueryUrl, useProfile: true);
+        Assert.Equal("[GameRoot] load complete: True", BootScene.RunUntilLoaded(600));
+        lock (cdn.served) Assert.Contains($"GET /cdn/lzmas/profile/lua_login_brotli_{CdnServer.Version} 200", cdn.served);
+        var panel = root.transform.Find("ProfileWindow/BackGround/Panel");
+        Assert.False(panel.parent.gameObject.activeSelf);
+        Assert.Equal("生成分析报告", panel.Find("GenerateReportsBtn").GetComponentInChildren<Text>(true).text);
+        // StartGame started the auto-open FPS profile, whose button follows the templates, ErrorLog and LuaProfile's.
+        Assert.Equal("结束FpsProfile", panel.GetChild(8).GetComponentInChildren<Text>(true).text);
     }
 }

@@ -3,8 +3,8 @@
  * type into the navigation panel, stores each one in a dictionary by name, and sends clicks
  * through a small start/stop state machine. Initialize must supply the window before Open does
  * anything. StartGame, OnGameStop and Update do nothing unless Open has set isOpen. StartGame
- * binds the Lua profile callbacks to the running Lua state and then starts every item marked for
- * auto-open. Stopping a normal item waits for an upload callback. Stopping a sub-view item resets
+ * binds the Lua profile callbacks to the running Lua state, starts every item marked for
+ * auto-open and then hides the background. Stopping a normal item waits for an upload callback. Stopping a sub-view item resets
  * it at once.
  */
 using System.Collections.Generic;
@@ -212,9 +212,6 @@ public class ProfileWindow
         //默认隐藏按钮
         commonBtn1.gameObject.SetActive(false);
         commonBtn2.gameObject.SetActive(false);
-
-        // The background stays hidden until the toggle is switched on; hidden last, as the lookups above skip inactive objects.
-        backGround.gameObject.SetActive(false);
     }
 
     #endregion Open
@@ -258,6 +255,10 @@ public class ProfileWindow
                 }
             }
         }
+
+        // The background stays hidden until the toggle is switched on; hidden last, as the lookups of Open and the
+        // views of the auto-open items skip inactive objects.
+        root.transform.Find("BackGround").gameObject.SetActive(false);
     }
 
     public void OnGameStop()

@@ -3,7 +3,8 @@
 // formats (little-endian, UTF-8): a 9-byte header (Int32 total size, byte 1 = Brotli, Int32 decompressed size)
 // before a Brotli body; the init config's ten tables; the init res pack and the preload packs of AssetBundles in the
 // AssetBundle stand-in's `assetName:TypeName` text; single bundles (the default font, a steal-download bundle); the
-// Lua packs holding short scripts, also under lzmas/profile/ for profile mode; one sound (a WAV) under /cdn/Assets.
+// Lua packs holding short scripts, also under lzmas/profile/ for profile mode (its login pack with a small Lua
+// profiler); one sound (a WAV) under /cdn/Assets.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,6 +44,13 @@ namespace Cdn
             ["language"] = "Language = { login = \"登录\" }\n",
             ["config_usernamefilter"] = "UserNameFilter = {}\n",
         };
+
+        // The profile build's Lua profiler: a run of the given type and its report.
+        const string LuaProfile = "LuaProfile = { type = -1, runs = 0 }\n"
+            + "function StartLuaProfile(profileType) LuaProfile.type = profileType; LuaProfile.runs = LuaProfile.runs + 1 end\n"
+            + "function GetLuaProfileInfo() return string.format(\"type=%d,runs=%d\", LuaProfile.type, LuaProfile.runs) end\n"
+            + "function StopLuaProfile() local report = GetLuaProfileInfo(); LuaProfile.type = -1; return report end\n"
+            + "function CheckProfileIsNeedComplete() return false end\n";
 
         public CdnServer()
         {
@@ -132,6 +140,13 @@ namespace Cdn
                 // The login pack goes by the asset version, the others by their md5.
                 string md5 = p.Key == "lzmas/lua_login_brotli" ? Version : Md5(packed);
                 files[$"/cdn/{p.Key}_{md5}"] = files[$"/cdn/{p.Key.Replace("lzmas/", "lzmas/profile/")}_{md5}"] = packed;
+                // Profile mode's login pack: the same scripts, whose first one requires the Lua profiler ProfileWindow calls.
+                if (p.Key == "lzmas/lua_login_brotli")
+                {
+                    var profile = p.Value.ToDictionary(s => s.Key, s => s.Key == "login_strpool" ? "require(\"luaprofile\")\n" + s.Value : s.Value);
+                    profile["luaprofile"] = LuaProfile;
+                    files[$"/cdn/lzmas/profile/lua_login_brotli_{md5}"] = Wrap(Table(profile.Select(s => (s.Key, Encoding.UTF8.GetBytes(s.Value))).ToList(), false));
+                }
                 luaManifest.I32(id(p.Key)).I32(id(md5)).I32(packed.Length).I32(p.Value.Count).I32(raw.Length);
             }
 

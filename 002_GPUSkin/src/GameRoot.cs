@@ -451,7 +451,18 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
         Instance.luaBundleLoader?.OnEnterGameScene();
         WebGLProfiles.OnEnterGameScene();
         // The game's packs once its scene is entered; the loader runs them in the order of its step list, StealXinshou last.
-        foreach (var step in new[] { WebGLLoader.PreLoadStepType.GameLuaLzma, WebGLLoader.PreLoadStepType.GamebaseLzma, WebGLLoader.PreLoadStepType.GameAttachLzma, WebGLLoader.PreLoadStepType.MainUIAliasSpriteAtlas, WebGLLoader.PreLoadStepType.XinshouSceneLzma, WebGLLoader.PreLoadStepType.Xinshou0Lzma, WebGLLoader.PreLoadStepType.Xinshou1Lzma, WebGLLoader.PreLoadStepType.StealXinshou })
+        var steps = new[]
+        {
+            WebGLLoader.PreLoadStepType.GameLuaLzma,
+            WebGLLoader.PreLoadStepType.GamebaseLzma,
+            WebGLLoader.PreLoadStepType.GameAttachLzma,
+            WebGLLoader.PreLoadStepType.MainUIAliasSpriteAtlas,
+            WebGLLoader.PreLoadStepType.XinshouSceneLzma,
+            WebGLLoader.PreLoadStepType.Xinshou0Lzma,
+            WebGLLoader.PreLoadStepType.Xinshou1Lzma,
+            WebGLLoader.PreLoadStepType.StealXinshou,
+        };
+        foreach (var step in steps)
         {
             Instance.loader?.AddPreloadStep(step);
         }

@@ -395,6 +395,7 @@ public class WebGLTests : PlayerTest
     {
         using var cdn = new TestCdn(("uis/icons", "images_atlas.spriteatlas:U2D.SpriteAtlas\nsword:Sprite\n"));
         Boot(cdn);
+        SrpEngine.SystemInfos.SetIsAssetBundle(true);
         var go = new GameObject("Icon", typeof(RectTransform));
         var image = go.AddComponent<Image>();
         var attach = go.AddComponent<ImageAttach>();
@@ -403,6 +404,24 @@ public class WebGLTests : PlayerTest
         RunUntil(() => loaded);
         Assert.StartsWith("sword", image.sprite.name);
         Assert.True(SpriteAtlasPools.Instance.IsExistsAtlas("uis/icons"));
+        // The atlas's texture counts in graphic memory once.
+        Assert.Equal(SpriteAtlasPools.Instance.GetSpriteAtlasMemSize(), WebGLMemory.graphicMem);
+        Assert.True(WebGLMemory.graphicMem > 0);
         UnityEngine.Object.DestroyImmediate(go);
+    }
+
+    [Fact]
+    public void UnlistedAssetAskedAfterItsBundleUnloadedCallsBackWithNothing()
+    {
+        using var cdn = new TestCdn(("uis/bg", "bg:Texture2D\n"));
+        Boot(cdn);
+        UnityEngine.Object asset = null;
+        AssetLoadPools.LoadAsset("uis/bg", "bg", typeof(Texture), (i, o) => asset = o, WebGLLoadUtility.LoadPriority.High);
+        RunUntil(() => asset != null);
+        bool called = false;
+        AssetLoadPools.LoadAsset("uis/bg", "no_such", typeof(Texture), (i, o) => { called = true; asset = o; }, WebGLLoadUtility.LoadPriority.High);
+        RunUntil(() => called);
+        Assert.True(called);
+        Assert.Null(asset);
     }
 }

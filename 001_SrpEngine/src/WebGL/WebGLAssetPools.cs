@@ -1785,6 +1785,7 @@ namespace SrpEngine.WebGL
                 else if (item.loadState == LoadState.LoadSucc &&
                          item.depAbItems.Count <= 0 &&
                          item.asyncLoadingAssetCount <= 0 &&
+                         item.lastLoadAssetEndTime > 0 &&
                          item.abAssetCount > 0 && item.loadedAssetCount >= item.abAssetCount)
                 {
                     if (WebGLBundleCache.TryAssetBundleUnloadFalse(item.bundleName))

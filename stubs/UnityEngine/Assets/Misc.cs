@@ -1,6 +1,7 @@
 // Stand-in for Unity's Sprite, SpriteAtlas, AnimationClip, Avatar, ShaderVariantCollection, the experimental
 // ShaderWarmup, Timeline's AnimationTrack, PlayableDirector and Input: only the members this project calls.
-// A SpriteAtlas loaded from a bundle packs that bundle's `name:Sprite` entries; GetSprite returns a clone.
+// A SpriteAtlas loaded from a bundle packs that bundle's `name:Sprite` entries into one page texture (a fixed
+// 256x256: the entries carry no pixels); GetSprite returns a clone on that texture.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Playables;
@@ -38,10 +39,12 @@ namespace UnityEngine.U2D
     public partial class SpriteAtlas : Object
     {
         internal AssetBundle m_Bundle;
+        Texture2D m_Texture;
         public Sprite GetSprite(string name)
         {
             var s = m_Bundle?.Load(name, typeof(Sprite), true) as Sprite;
             if (s == null) return null;
+            s.texture = m_Texture ??= new Texture2D(256, 256) { name = this.name };
             var clone = Instantiate(s);
             clone.name = s.name + "(Clone)";
             return clone;

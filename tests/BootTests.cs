@@ -65,4 +65,16 @@ public class BootTests : PlayerTest
         Assert.Equal(0.1f, item.audioSource.clip.length, 3);
         Assert.Equal(downloaded + 1, WebGLWebAudio.totalDownloadAudioClipCount);
     }
+
+    [Fact]
+    public void Statistics_on_GameRoot_draws_the_lua_memory_label_once_loaded()
+    {
+        using var cdn = new CdnServer();
+        BootScene.Boot(cdn.QueryUrl).gameObject.AddComponent<Nirvana.Statistics>();
+        Assert.Equal("[GameRoot] load complete: True", BootScene.RunUntilLoaded(600));
+        PlayerLoop.RunFrame();
+        var drawn = UnityEngine.Rendering.FrameLog.current.entries;
+        Assert.Matches(@"^GUI\.Label\(\(x:0\.00, y:.*\), lua: [0-9.]+MB\)$", drawn.Single(e => e.Contains("lua: ")));
+        Assert.Contains(drawn, e => e.StartsWith("GUI.Button(") && e.EndsWith(", Lua GC)"));
+    }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop: the host calls PlayerLoop.RunFrame() once a frame. It runs the
-// [RuntimeInitializeOnLoadMethod] statics once, then Start, Update, coroutines, Invoke, LateUpdate, rendering,
+// [RuntimeInitializeOnLoadMethod] statics once, then Start, Update, coroutines, Invoke, LateUpdate, rendering, OnGUI,
 // end-of-frame coroutines and the frame's Destroy calls, and advances Time.
 using System;
 using System.Collections;
@@ -41,6 +41,8 @@ namespace UnityEngine
             foreach (var mb in behaviours)
                 if (mb.m_started && mb && mb.isActiveAndEnabled) Lifecycle.Call(mb, "LateUpdate");
             RenderFrame();
+            foreach (var mb in behaviours)
+                if (mb.m_started && mb && mb.isActiveAndEnabled) Lifecycle.Call(mb, "OnGUI");
             StepCoroutines(true);
             ProcessDestroys();
         }

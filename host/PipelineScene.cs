@@ -2,6 +2,7 @@
 // would be in a Unity player. Build() makes them; the player loop then renders them through the pipeline.
 using System;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using SrpEngine;
 using SrpEngine.Components.Control;
 using UnityEngine;
@@ -112,8 +113,10 @@ public static class PipelineScene
         foreach (var f in o.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
             var t = f.FieldType;
-            if (f.GetValue(o) != null || !t.IsClass || t.IsAbstract || !t.IsSerializable || typeof(UnityEngine.Object).IsAssignableFrom(t) || t.GetConstructor(Type.EmptyTypes) == null) continue;
-            var value = Activator.CreateInstance(t);
+            bool isParameter = typeof(VolumeParameter).IsAssignableFrom(t);
+            if (f.GetValue(o) != null || !t.IsClass || t.IsAbstract || !t.IsSerializable || typeof(UnityEngine.Object).IsAssignableFrom(t) || (t.GetConstructor(Type.EmptyTypes) == null && !isParameter)) continue;
+            // A VolumeParameter has no parameterless constructor; the serializer makes it anyway, holding the default value.
+            var value = t.GetConstructor(Type.EmptyTypes) == null ? RuntimeHelpers.GetUninitializedObject(t) : Activator.CreateInstance(t);
             f.SetValue(o, value);
             Fill(value);
         }

@@ -380,9 +380,8 @@ public class MaterialMgr : SrpEngine.Singleton<MaterialMgr>
         }
 
         /// <summary>
-        /// Finds the material's first index in sharedMats and removes that slot from both
-        /// sharedMats and cloneMats. It then releases the removed clone; a material not in the
-        /// snapshot is ignored.
+        /// Finds the material's first index in sharedMats and removes that slot and its clone. It
+        /// then releases the removed clone; a material not in the snapshot is ignored.
         /// </summary>
         public void TryRemoveSharedMaterial(Material sharedMat)
         {
@@ -401,9 +400,16 @@ public class MaterialMgr : SrpEngine.Singleton<MaterialMgr>
             newMats.RemoveAt(index);
             sharedMats = newMats.ToArray();
 
+            // cloneMats skips null and already cloned slots, so its index counts only the others.
+            var cloneIndex = 0;
+            for (int i = 0; i < index; ++i)
+            {
+                if (null != newMats[i] && !SrpEngine.WebGL.MaterialDatas.IsCloneMaterial(newMats[i]))
+                    ++cloneIndex;
+            }
             var newClonedMats = new List<Material>(cloneMats);
-            var clonedMat = cloneMats[index];
-            newClonedMats.RemoveAt(index);
+            var clonedMat = cloneMats[cloneIndex];
+            newClonedMats.RemoveAt(cloneIndex);
             cloneMats = newClonedMats.ToArray();
 
             SrpEngine.WebGL.MaterialDatas.ReleaseClonedMaterial(clonedMat);

@@ -19,9 +19,18 @@ namespace SrpEngine
         BeforeRenderingPostProcessing,
         AfterRenderingPostProcessing,
         // Names other callers use for the same points.
-        BeforeRendering = BeforeEarlyDrawPass, BeforeOpaque = BeforeEarlyDrawPass, OpaqueBeforeRender = BeforeEarlyDrawPass, ShadowCasterAfterRender = BeforeEarlyDrawPass,
-        AfterOpaque = AfterRenderingOpaques, OpaqueAfterRender = AfterRenderingOpaques, AfterRenderingSkybox = BeforeRenderingTransparents,
-        BeforeBlur = BeforeRenderingPostProcessing, AfterBlur = AfterRenderingPostProcessing, AfterCamera = AfterRenderingPostProcessing,
-        AfterRendering = AfterRenderingPostProcessing, LastPass = AfterRenderingPostProcessing,
+        BeforeRendering = BeforeEarlyDrawPass,
+        ShadowCasterAfterRender = BeforeEarlyDrawPass,
+        AfterOpaque = AfterRenderingOpaques,
+        AfterRenderingSkybox = BeforeRenderingTransparents,
+        BeforeBlur = BeforeRenderingPostProcessing,
+        AfterBlur = AfterRenderingPostProcessing,
+        AfterRendering = AfterRenderingPostProcessing,
+        LastPass = AfterRenderingPostProcessing,
+        // After the camera's own drawing, before post-processing reads it.
+        AfterCamera = AfterRenderingTransparents,
+        // A projected shadow's receivers: after the opaques and sky in a scene, last in the UI.
+        OpaqueBeforeRender = AfterRenderingSkybox,
+        OpaqueAfterRender = LastPass,
     };
 }

@@ -11,6 +11,7 @@ namespace SrpEngine
         /// </summary>
         public enum PostProcessingFlag
         {
+            Off = 0,
             Bloom = 0b0001,
             DepthOfField = 0b0010,
             ColorLut = 0b0100,

@@ -16,14 +16,6 @@ namespace SrpEngine
         MultiScaleVolumetricObscurance,
     }
 
-    /// <summary>
-    /// A post-processing flag set read as one value: no flag set is Off.
-    /// </summary>
-    public enum PostProcessingType
-    {
-        Off = 0,
-    }
-
     public enum DistortionMode
     {
         Off,

@@ -9,6 +9,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Rendering;
+using PostProcessingType = SrpEngine.PipelinePostProcessingSetting.PostProcessingFlag;
 
 namespace SrpEngine
 {
@@ -110,14 +111,14 @@ namespace SrpEngine
             // before any Volume is checked.
             if (pipelineContext.isMainCamera)
             {
-                if (PostProcessingType.Off == (PostProcessingType)pipelineContext.postProcessing.scenePostProcessing)
+                if (PostProcessingType.Off == pipelineContext.postProcessing.scenePostProcessing)
                 {
                     return AttributeFlag.None;
                 }
             }
             if (pipelineContext.isUIcamera)
             {
-                if (PostProcessingType.Off == (PostProcessingType)pipelineContext.postProcessing.uiPostProcessing)
+                if (PostProcessingType.Off == pipelineContext.postProcessing.uiPostProcessing)
                 {
                     return AttributeFlag.None;
                 }

@@ -53,7 +53,9 @@ namespace SrpEngine
     /// </summary>
     public enum AttributeFlag
     {
-        None = 0, Empty = None, Null = None,
+        None = 0,
+        Empty = None,
+        Null = None,
         Intermediate            = 1 << 0,  //需要RT
         DepthMap                = 1 << 1,//需要深度图
         SingleInPassEvent       = 1 << 2,//需要激活
@@ -61,10 +63,26 @@ namespace SrpEngine
         ExpensivePreDepthMap    = 1 << 4,//更昂贵的带半透部分的深度图
         HDR                     = 1 << 5,//需要在HDR下才能用
         OverrideIntermediate    = 1 << 6,//覆盖默认场景视图分辨率的RT
-        ScreenShadow = 1 << 7, GetIntermediateFormat = 1 << 8, RequireRenderTargetHandle = 1 << 9,
-        PostOpaqueExecute = 1 << 11, UIMask = 1 << 12, Expensive = 1 << 13, LimitedRes = 1 << 14, UpdataBackgroundTexture = 1 << 15, UpdataFog = 1 << 16,
-        AfterOpaqueOnly = 1 << 17, AfterTransparentOnly = 1 << 18, Extra = 1 << 19, IsOverrideDestRt = 1 << 20, NeedPackColorRT = 1 << 21, RequirePerFrame = 1 << 22,
-        NeedColor = Intermediate, OverridePostRenderAttachments = Intermediate, NeedDepth = DepthMap, IsOverrideIntermediate = OverrideIntermediate,
+        ScreenShadow = 1 << 7,
+        GetIntermediateFormat = 1 << 8,
+        RequireRenderTargetHandle = 1 << 9,
+        PostOpaqueExecute = 1 << 11,
+        UIMask = 1 << 12,
+        Expensive = 1 << 13,
+        LimitedRes = 1 << 14,
+        UpdataFog = 1 << 16,
+        Extra = 1 << 19,
+        IsOverrideDestRt = 1 << 20,
+        NeedPackColorRT = 1 << 21,
+        RequirePerFrame = 1 << 22,
+        // Names for the intermediate colour target that a feature reads or writes.
+        NeedColor = Intermediate,
+        OverridePostRenderAttachments = Intermediate,
+        UpdataBackgroundTexture = Intermediate,
+        AfterOpaqueOnly = Intermediate,
+        AfterTransparentOnly = Intermediate,
+        NeedDepth = DepthMap,
+        IsOverrideIntermediate = OverrideIntermediate,
     }
 
 }

@@ -136,7 +136,7 @@ public class ShadowProjector : MonoBehaviour, IShadowProjector
             projection.SetIsInUI(isUIProjector);
         }
 
-        // The UI variant draws model shadows after opaques, the game variant before them.
+        // Both variants draw the casters first; the receivers go last in the UI, after the opaques and sky in a scene.
         if (isUIProjector)
         {
             //UI投影处理地面阴影

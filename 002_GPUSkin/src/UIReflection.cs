@@ -85,7 +85,6 @@ public class UIReflection : MonoBehaviour, IFeature, IExecute, IFeatureTrigger
     private void Start()
     {
         _start = true;
-        CheckValid();
         OnEnable();
     }
 

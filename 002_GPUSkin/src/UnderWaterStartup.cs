@@ -1,6 +1,6 @@
 /*
  * Registers an UnderWater feature, built once in Awake from the material, for the main camera
- * before opaque while enabled, and can spawn bubble copies below this object. Spawning runs only
+ * after transparents while enabled, and can spawn bubble copies below this object. Spawning runs only
  * while spawnBubbles is set: t2 adds up elapsed time, and one bubble is made in a frame when t2
  * passes bubbleSpawnTimer, which then moves forward by a random gap. The template's behaviour
  * fields and scale are changed just before each Instantiate so the copy takes them, and the scale
@@ -44,7 +44,7 @@ public class UnderWaterStartup : MonoBehaviour
 
     void OnEnable()
     {
-        Features.Instance.AddFeature(underWater, Cameras.mainCamera, PassEvent.BeforeOpaque, true);
+        Features.Instance.AddFeature(underWater, Cameras.mainCamera, PassEvent.AfterRenderingTransparents, true);
     }
 
     void OnDisable()

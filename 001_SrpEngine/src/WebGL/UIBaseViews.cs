@@ -65,6 +65,11 @@ namespace SrpEngine.WebGL
                 isFullScreenBackgroundDirty = false;
                 UpdateFullScreen();
             }
+            if (isMaskRenderingDirty)
+            {
+                isMaskRenderingDirty = false;
+                UpdateMaskRendering();
+            }
         }
 
         private static void ReadResolutionInfo()

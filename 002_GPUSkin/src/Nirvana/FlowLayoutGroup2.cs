@@ -197,7 +197,6 @@ namespace Nirvana
             // one gap when it holds more than one child.
             if(!layoutInput) {
                 float offsetX = CalculateRowVerticalOffset(groupHeight, offsetY, currentRowHeight);
-                currentRowWidth -= spacing.x;
                 LayoutRow(rowList, 
                     currentRowWidth,
                     currentRowHeight, 
@@ -208,7 +207,6 @@ namespace Nirvana
                     realRowIndex);
             }
             rowList.Clear();
-            // Clamped at zero because the gap subtraction can leave an empty final row negative.
             LastRowWidth = Mathf.Max(currentRowWidth, 0);
             offsetY += currentRowHeight;
             offsetY += IsLowerAlign ? padding.top : padding.bottom;

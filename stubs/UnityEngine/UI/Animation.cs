@@ -2,7 +2,7 @@
 // AnimatorOverrideController, StateMachineBehaviour, legacy Animation/AnimationState, AnimationCurve, Keyframe,
 // Gradient, AnimatorControllerPlayable): only the members this project calls. No poses are sampled: the Animator
 // keeps parameters and the current state per layer, and entering/leaving a state calls the controller's
-// StateMachineBehaviours. A controller's states are its clips (state name = clip name).
+// StateMachineBehaviours. A controller's states are its base controller's clips (state name = clip name).
 using System;
 using System.Collections.Generic;
 using UnityEngine.Animations;
@@ -122,11 +122,20 @@ namespace UnityEngine
         public void SetLayerWeight(int layerIndex, float weight) => m_LayerWeights[layerIndex] = weight;
 
         const string BaseLayer = "Base Layer.";
-        AnimationClip FindClip(int hash)
+        // States are named after the base controller's clips; an override controller only swaps the clip each one plays.
+        static AnimationClip[] StateClips(RuntimeAnimatorController c) => c is AnimatorOverrideController o && o.runtimeAnimatorController != null ? StateClips(o.runtimeAnimatorController) : c.animationClips;
+        AnimationClip FindClip(int hash) => FindClip(hash, out _);
+        AnimationClip FindClip(int hash, out string stateName)
         {
+            stateName = null;
             if (runtimeAnimatorController == null) return null;
-            foreach (var c in runtimeAnimatorController.animationClips)
-                if (c != null && (StringToHash(c.name) == hash || StringToHash(BaseLayer + c.name) == hash)) return c;
+            var states = StateClips(runtimeAnimatorController);
+            for (int i = 0; i < states.Length; i++)
+                if (states[i] != null && (StringToHash(states[i].name) == hash || StringToHash(BaseLayer + states[i].name) == hash))
+                {
+                    stateName = states[i].name;
+                    return runtimeAnimatorController.animationClips[i];
+                }
             return null;
         }
         public bool HasState(int layerIndex, int stateID) => layerIndex < layerCount && FindClip(stateID) != null;
@@ -158,13 +167,13 @@ namespace UnityEngine
 
         void EnterState(int hash, int layer)
         {
-            var clip = FindClip(hash);
+            var clip = FindClip(hash, out var stateName);
             if (clip == null) { Debug.LogWarning($"Animator.GotoState: State could not be found"); return; }
             var playable = new AnimatorControllerPlayable(this);
             var behaviours = runtimeAnimatorController.behaviours.ToArray();
             if (m_States.TryGetValue(layer, out var old))
                 foreach (var b in behaviours) { b.OnStateExit(this, old, layer); b.OnStateExit(this, old, layer, playable); }
-            var info = new AnimatorStateInfo { m_Name = StringToHash(clip.name), m_Path = StringToHash(BaseLayer + clip.name) };
+            var info = new AnimatorStateInfo { m_Name = StringToHash(stateName), m_Path = StringToHash(BaseLayer + stateName) };
             m_States[layer] = info;
             foreach (var b in behaviours) { b.OnStateEnter(this, info, layer); b.OnStateEnter(this, info, layer, playable); }
         }

@@ -146,4 +146,27 @@ public class NirvanaUiTests : PlayerTest
         Assert.False(uiGrey.GetIsGrey());
         Assert.Same(own, image.material);
     }
+
+    [Fact]
+    public void FlowLayoutGroup2_CentresTheLastRowByItsOwnWidth()
+    {
+        var go = new GameObject("Flow", typeof(RectTransform));
+        ((RectTransform)go.transform).sizeDelta = new Vector2(100, 100);
+        var flow = go.AddComponent<FlowLayoutGroup2>();
+        flow.childAlignment = TextAnchor.UpperCenter;
+        typeof(FlowLayoutGroup2).GetField("spacing", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(flow, new Vector2(10, 0));
+        var xs = new List<RectTransform>();
+        foreach (var width in new[] { 40f, 40f, 20f })
+        {
+            var child = new GameObject("Child", typeof(RectTransform)).GetComponent<RectTransform>();
+            child.SetParent(go.transform, false);
+            child.pivot = Vector2.up;
+            child.gameObject.AddComponent<LayoutElement>().preferredWidth = width;
+            xs.Add(child);
+        }
+        LayoutRebuilder.ForceRebuildLayoutImmediate((RectTransform)go.transform);
+        // Rows of 40 + 10 + 40 and of 20, each centred in 100.
+        Assert.Equal(new[] { 5f, 55f, 40f }, xs.ConvertAll(x => x.anchoredPosition.x));
+        Assert.Equal(20f, flow.LastRowWidth);
+    }
 }

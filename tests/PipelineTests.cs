@@ -102,7 +102,7 @@ public class PipelineTests : PlayerTest
         var feature = new RecordingFeature();
         Features.Instance.AddFeature(feature, CameraTagFlag.MainCamera, PassEvent.AfterRenderingOpaques, false, null, true);
         PlayerLoop.RunFrame();
-        Assert.Equal(new[] { "AfterRenderingOpaques@Main Camera" }, feature.calls);
+        Assert.Equal(new[] { PassEvent.AfterRenderingOpaques + "@Main Camera" }, feature.calls); // an alias may print in its place
 
         var gated = new RecordingFeature(); // no profile component names its type: the quality check keeps it off
         Features.Instance.AddFeature(gated, CameraTagFlag.MainCamera, PassEvent.AfterRenderingOpaques);
@@ -219,5 +219,110 @@ public class PipelineTests : PlayerTest
         Assert.NotEqual(0, animator.GetCurrentAnimatorStateInfo(0).fullPathHash);
         AnimatorUtility.SetLayerWeight(animator, "Run", 0.5f); // missing: no layer is touched
         AnimatorUtility.SetLayerWeight(animator, "Idle", 0.5f);
+    }
+
+    // A profile component naming the feature's type switches it on, as one added in the editor does.
+    static void EnableFeature(Type type)
+    {
+        var component = ScriptableObject.CreateInstance<SrpEngine.Components.Control.SrpFeaturesComponent>();
+        component.typeFeatureFullName = type.FullName;
+        PipelineScene.asset.srpFeaturesSetting.components.Add(component);
+    }
+
+    [Fact]
+    public void ShadowProjectorDrawsItsCastersThenProjectsOntoTheReceivers()
+    {
+        EnableFeature(typeof(YYShadowProject));
+        var lit = new Material(Shader.Find("SrpEngine/PBRLit"));
+        PipelineScene.NewRenderer("Caster", Vector3.zero, Vector3.one, lit).renderingLayerMask = 4;
+        PipelineScene.NewRenderer("Receiver", Vector3.zero, Vector3.one, lit).renderingLayerMask = 256;
+        var go = new GameObject("Shadow");
+        go.SetActive(false);
+        go.AddComponent<Projector>().orthographic = true;
+        var receive = new Material(Shader.Find("YY/ShadowReceive")) { name = "ShadowReceive" };
+        typeof(ShadowProjector).GetField("shadowReceive", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(go.AddComponent<ShadowProjector>(), receive);
+        go.SetActive(true);
+        PlayerLoop.RunFrames(2);
+        var log = LastFrame();
+        int caster = IndexOf(log, e => e.StartsWith("DrawRenderers(ShadowProjection") && e.EndsWith(": Caster"));
+        int sky = IndexOf(log, e => e == "DrawSkybox(Main Camera)");
+        int receiver = IndexOf(log, e => e.EndsWith("override ShadowReceive): Receiver"));
+        Assert.True(caster >= 0 && caster < sky && sky < receiver, string.Join("\n", log));
+    }
+
+    [Fact]
+    public void UnderWaterFeatureBlitReachesTheScreen()
+    {
+        var water = new GameObject("Water");
+        water.SetActive(false);
+        water.transform.position = new Vector3(0, 10, 0); // above the main camera
+        var feature = water.AddComponent<SrpEngine.Terrain.SrpUnderWaterFeature>();
+        feature.material = new Material(Shader.Find("YY/UnderWater")) { name = "UnderWater" };
+        feature.triggerCollider = water.AddComponent<BoxCollider>();
+        feature.triggerCollider.GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+        water.SetActive(true);
+        PlayerLoop.RunFrames(2);
+        var log = LastFrame();
+        int blit = IndexOf(log, e => e == "  Blit(RT IntermediateColor1, RT IntermediateColor2, UnderWater, 0)");
+        int screen = IndexOf(log, e => e.StartsWith("  Blit(RT IntermediateColor2, CameraTarget"));
+        Assert.True(blit >= 0 && blit < screen, string.Join("\n", log));
+    }
+
+    [Fact]
+    public void MaterialMgrRemovesASharedMaterialAfterANullSlot()
+    {
+        var lit = Shader.Find("SrpEngine/PBRLit");
+        Material body = new Material(lit) { name = "Body" }, hair = new Material(lit) { name = "Hair" };
+        var renderer = PipelineScene.NewRenderer("Actor", Vector3.zero, Vector3.one, body);
+        renderer.sharedMaterials = new[] { body, null, hair };
+        var clones = MaterialMgr.Instance.GetClonedMaterials(renderer);
+        MaterialMgr.Instance.TryRemoveSharedMaterial(renderer, hair);
+        Assert.Equal(new[] { clones[0] }, renderer.sharedMaterials);
+    }
+
+    [Fact]
+    public void UnderWaterAndVolumetricLightReachTheScreen()
+    {
+        EnableFeature(typeof(UnderWater));
+        var settings = ScriptableObject.CreateInstance<YYFeaturesSettings>();
+        settings.volumeLight = new VolumeLightSetting { enable = true };
+        settings.OnEnable();
+        PipelineScene.asset.featuresSetting = settings;
+        var go = new GameObject("Weather");
+        go.SetActive(false);
+        var underWater = go.AddComponent<UnderWaterStartup>();
+        underWater.material = new Material(Shader.Find("YY/UnderWater")) { name = "UnderWater" };
+        underWater.bubble = new GameObject("Bubble", typeof(YYSmallBubbleBehaviour));
+        var volume = go.AddComponent<YYVolumLightObject>();
+        volume.fogProfile = ScriptableObject.CreateInstance<YYFogProfile>();
+        volume.materialFog = new Material(Shader.Find("YY/VolumFog")) { name = "Fog" };
+        volume.materialBlur = new Material(Shader.Find("YY/VolumBlur")) { name = "Blur" };
+        go.AddComponent<VolumeLightStartup>().volumLightObject = volume;
+        go.SetActive(true);
+        PlayerLoop.RunFrames(2);
+        var log = LastFrame();
+        int transparent = IndexOf(log, e => e.StartsWith("DrawRenderers(Forward") && e.EndsWith("Window"));
+        int underWaterBlit = IndexOf(log, e => e == "  Blit(RT IntermediateColor1, RT IntermediateColor2, UnderWater, 0)");
+        int lightBlit = IndexOf(log, e => e == "  Blit(_MainTex3, RT IntermediateColor2, Blur, 1)");
+        int screen = IndexOf(log, e => e.StartsWith("  Blit(RT IntermediateColor2, CameraTarget"));
+        Assert.True(transparent < underWaterBlit && underWaterBlit < lightBlit && lightBlit < screen, string.Join("\n", log));
+    }
+
+    [Fact]
+    public void FourUIMirrorsTakeFourSlotsFromZero()
+    {
+        PipelineScene.asset.featuresSetting.uiReflection.enable = true;
+        PipelineScene.asset.featuresSetting.OnEnable();
+        for (int i = 0; i < 4; i++)
+        {
+            var mirror = PipelineScene.NewRenderer("Mirror", Vector3.zero, Vector3.one, new Material(Shader.Find("YY/UIMirror")));
+            mirror.sharedMaterial.SetTexture("_UIRefelctionTexture", null);
+            mirror.gameObject.AddComponent<UIReflection>();
+        }
+        PlayerLoop.RunFrames(3);
+        var log = LastFrame();
+        for (int i = 0; i < 4; i++)
+            Assert.Contains(log, e => e.Contains($"SetRenderTarget(RT _UIRefelctionTexture_{i},"));
+        Assert.DoesNotContain(log, e => e.Contains("_UIRefelctionTexture_4"));
     }
 }

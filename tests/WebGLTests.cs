@@ -405,4 +405,31 @@ public class WebGLTests : PlayerTest
         Assert.True(SpriteAtlasPools.Instance.IsExistsAtlas("uis/icons"));
         UnityEngine.Object.DestroyImmediate(go);
     }
+
+    [Fact]
+    public void UIBaseViewsMaskOffTheViewsBelowAFullScreenView()
+    {
+        UIBaseViews.Initialize(ScriptableObject.CreateInstance<UIBaseViewSetting>());
+        UIBaseViews.SetSnapShotBackground(new GameObject("Snapshot", typeof(RectTransform)).AddComponent<RawImage>());
+        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        RawImage Open(int order, int bgType)
+        {
+            var go = new GameObject("View", typeof(RectTransform));
+            go.AddComponent<Canvas>().sortingOrder = order;
+            new GameObject("Root", typeof(RectTransform)).transform.SetParent(go.transform, false);
+            var mask = new GameObject("Mask", typeof(RectTransform)).AddComponent<RawImage>();
+            var view = go.AddComponent<UIBaseView>();
+            typeof(UIBaseView).GetField("maskBg", flags).SetValue(view, mask);
+            view.OnOpen();
+            view.SetBgType(bgType);
+            return mask;
+        }
+        RawImage below = Open(1, 0), fullScreen = Open(5, 1), above = Open(9, 0); // bg type 1: a full-screen background
+        UIBaseViews.Update();
+        var renderingOff = typeof(Graphic).GetField("m_ForceRenderingOff", flags);
+        Assert.True((bool)renderingOff.GetValue(below));
+        Assert.True((bool)renderingOff.GetValue(fullScreen));
+        Assert.False((bool)renderingOff.GetValue(above));
+        UIBaseViews.OnGameStop();
+    }
 }

@@ -37,10 +37,6 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
         WebGLLoadUtility.SetWebGlLoadInterface(this);
 
         WebGLChannelAgent.Initialize();
-        if (WebGLChannelAgent.IsWindows())
-        {
-            PCPlatform.Instance.InitPCChannel();
-        }
         WebGLPlayerPrefs.Initialize();
         WebGLDevice.Initialize();
         WebGLTouch.Initialize();
@@ -113,6 +109,17 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
             statistics.LuaState = LuaState;
         }
         ReportMgr.Initialize();
+    }
+
+    /// <summary>
+    /// The PC channel starts once the engine runs its coroutines (the 360 SDK's init is one).
+    /// </summary>
+    void Start()
+    {
+        if (WebGLChannelAgent.IsWindows())
+        {
+            PCPlatform.Instance.InitPCChannel();
+        }
     }
 
     void Update()

@@ -69,7 +69,11 @@ namespace SrpEngine
         ShadowReceive = 1 << 8,
         UIBloom = 1 << 9,
         NoBloom = 1 << 10,
-        AlwaysRendering = uint.MaxValue, Everything = AlwaysRendering, ReflectionRenderer = Reflection, Layer1 = Reflection, UI = Default,
+        AlwaysRendering = uint.MaxValue,
+        Everything = AlwaysRendering,
+        ReflectionRenderer = Reflection,
+        Layer1 = Reflection,
+        UI = Default,
     }
 }
 

@@ -38,7 +38,10 @@ namespace SrpEngine
         {
             if (SystemInfo.usesReversedZBuffer)
             {
-                proj.m20 = -proj.m20; proj.m21 = -proj.m21; proj.m22 = -proj.m22; proj.m23 = -proj.m23;
+                proj.m20 = -proj.m20;
+                proj.m21 = -proj.m21;
+                proj.m22 = -proj.m22;
+                proj.m23 = -proj.m23;
             }
             var textureScaleAndBias = Matrix4x4.identity;
             textureScaleAndBias.m00 = textureScaleAndBias.m11 = textureScaleAndBias.m22 = 0.5f;

@@ -14,7 +14,8 @@ namespace SrpEngine.WebGL
             Actor,
             Effect,
             Scene,
-            Owner, SceneObstacle,
+            Owner,
+            SceneObstacle,
         }
 
         private static Dictionary<Renderer, RendererTag> renderDic = new Dictionary<Renderer, RendererTag>();

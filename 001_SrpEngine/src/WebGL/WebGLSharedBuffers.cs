@@ -42,7 +42,8 @@ namespace SrpEngine.WebGL
             Immediate,
             Delay,
             DonotDestory,
-            Immediately = Immediate, CLUA = Immediate,
+            Immediately = Immediate,
+            CLUA = Immediate,
         }
 
         public class SharedBuffer

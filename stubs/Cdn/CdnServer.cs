@@ -17,7 +17,7 @@ using System.Threading.Tasks;
 
 namespace Cdn
 {
-    public sealed partial class CdnServer : IDisposable
+    public sealed class CdnServer : IDisposable
     {
         // The asset version; the query answers "{Version}_1".
         public const string Version = "1";
@@ -26,8 +26,8 @@ namespace Cdn
         public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
         // Every path asked for, in order, with the status answered.
         public readonly List<string> served = new List<string>();
-        public int Port { get; }
-        public string Url => "http://127.0.0.1:" + Port;
+        readonly int port;
+        public string Url => "http://127.0.0.1:" + port;
         public string QueryUrl => Url + "/init-query.php";
         // The sound, as the audio setting names it: {update url}/Assets/{AudioPath}_{AudioMd5}.wav, AudioSize bytes.
         public const string AudioPath = "audio/ui_click";
@@ -37,7 +37,7 @@ namespace Cdn
         public int AudioSize { get; private set; }
 
         // Scripts of the login Lua pack; login_strpool is required as soon as the pack arrives.
-        public static readonly Dictionary<string, string> LoginLua = new Dictionary<string, string>
+        static readonly Dictionary<string, string> LoginLua = new Dictionary<string, string>
         {
             // The login page's strings go to the engine's string pool (C# reads them back by id), the asset version too.
             ["login_strpool"] = "LoginStrPool = {}\nfor _, s in ipairs({ \"登录\", \"进入游戏\", GameRoot.GetAssetVersion() }) do LoginStrPool[s] = StringPool.LuaStringToId(s) end\n",
@@ -57,7 +57,7 @@ namespace Cdn
         public CdnServer(params (string name, string assets)[] bundles)
         {
             listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            port = ((IPEndPoint)listener.LocalEndpoint).Port;
             Build(bundles);
             Task.Run(Accept);
         }

@@ -11,7 +11,7 @@ namespace Spine
     {
         public Animation(string name, float duration) { Name = name; Duration = duration; }
         public string Name { get; }
-        public float Duration { get; set; }
+        public float Duration { get; }
         public override string ToString() => Name;
     }
 
@@ -33,16 +33,11 @@ namespace Spine
 
     public partial class TrackEntry
     {
-        public Animation Animation { get; internal set; }
-        public int TrackIndex { get; internal set; }
-        public bool Loop { get; set; }
-        public float Delay { get; set; }
-        public float TrackTime { get; set; }
-        public float TimeScale { get; set; } = 1f;
-        public float MixDuration { get; set; }
-        public TrackEntry Next { get; internal set; }
-        internal bool completed;
-        public override string ToString() => Animation?.Name ?? "<none>";
+        internal Animation animation;
+        internal bool loop, completed;
+        internal float delay, trackTime;
+        internal TrackEntry next;
+        public override string ToString() => animation?.Name ?? "<none>";
     }
 
     public partial class AnimationState
@@ -58,7 +53,6 @@ namespace Spine
 
         public AnimationState(AnimationStateData data) { Data = data; }
         public AnimationStateData Data { get; set; }
-        public float TimeScale { get; set; } = 1f;
 
         Animation Find(string name) => Data?.SkeletonData?.FindAnimation(name) ?? throw new ArgumentException("Animation not found: " + name, nameof(name));
 
@@ -67,9 +61,9 @@ namespace Spine
         {
             if (animation == null) throw new ArgumentNullException(nameof(animation));
             ClearTrack(trackIndex);
-            var e = new TrackEntry { Animation = animation, TrackIndex = trackIndex, Loop = loop };
+            var e = new TrackEntry { animation = animation, loop = loop };
             m_tracks[trackIndex] = e;
-            Begin(e);
+            Start?.Invoke(e);
             return e;
         }
 
@@ -78,19 +72,14 @@ namespace Spine
         {
             if (animation == null) throw new ArgumentNullException(nameof(animation));
             if (!m_tracks.TryGetValue(trackIndex, out var last)) return SetAnimation(trackIndex, animation, loop);
-            while (last.Next != null) last = last.Next;
-            if (delay <= 0f) delay = Math.Max(0f, last.Animation.Duration - last.TrackTime + delay);
-            var e = new TrackEntry { Animation = animation, TrackIndex = trackIndex, Loop = loop, Delay = delay };
-            last.Next = e;
+            while (last.next != null) last = last.next;
+            if (delay <= 0f) delay = Math.Max(0f, last.animation.Duration - last.trackTime + delay);
+            var e = new TrackEntry { animation = animation, loop = loop, delay = delay };
+            last.next = e;
             return e;
         }
 
-        public TrackEntry SetEmptyAnimation(int trackIndex, float mixDuration)
-        {
-            var e = SetAnimation(trackIndex, s_empty, false);
-            e.MixDuration = mixDuration;
-            return e;
-        }
+        public TrackEntry SetEmptyAnimation(int trackIndex, float mixDuration) => SetAnimation(trackIndex, s_empty, false);
 
         public void ClearTracks()
         {
@@ -103,34 +92,31 @@ namespace Spine
             m_tracks.Remove(trackIndex);
             End?.Invoke(e);
             Dispose?.Invoke(e);
-            for (var n = e.Next; n != null; n = n.Next) Dispose?.Invoke(n);
+            for (var n = e.next; n != null; n = n.next) Dispose?.Invoke(n);
         }
-
-        void Begin(TrackEntry e) => Start?.Invoke(e);
 
         public void Update(float delta)
         {
-            delta *= TimeScale;
             foreach (var i in m_tracks.Keys.ToArray())
             {
                 var e = m_tracks[i];
-                float d = delta * e.TimeScale, before = e.TrackTime, duration = e.Animation.Duration;
-                e.TrackTime += d;
-                if (e.Loop ? duration > 0f && (int)(e.TrackTime / duration) > (int)(before / duration) : !e.completed && e.TrackTime >= duration)
+                float before = e.trackTime, duration = e.animation.Duration;
+                e.trackTime += delta;
+                if (e.loop ? duration > 0f && (int)(e.trackTime / duration) > (int)(before / duration) : !e.completed && e.trackTime >= duration)
                 {
-                    e.completed = !e.Loop;
+                    e.completed = !e.loop;
                     Complete?.Invoke(e);
                 }
-                var next = e.Next;
+                var next = e.next;
                 if (next == null) continue;
-                next.Delay -= d;
-                if (next.Delay > 0f) continue;
+                next.delay -= delta;
+                if (next.delay > 0f) continue;
                 m_tracks[i] = next;
-                next.TrackTime = -next.Delay * next.TimeScale;
-                next.Delay = 0f;
+                next.trackTime = -next.delay;
+                next.delay = 0f;
                 End?.Invoke(e);
                 Dispose?.Invoke(e);
-                Begin(next);
+                Start?.Invoke(next);
             }
         }
 

@@ -9,10 +9,10 @@ namespace ICODES.STUDIO.WWebView
         public delegate void NavigationCompletedDelegate(WWebView webView, string url);
         public event NavigationCompletedDelegate OnNavigationCompleted;
 
-        public string url { get; private set; }
+        string m_url;
         bool m_pending;
 
-        public void Navigate(string url) { this.url = url; m_pending = true; }
+        public void Navigate(string url) { m_url = url; m_pending = true; }
         public void SetWindowLayout(int left, int top, int right, int bottom, int width, int height) { }
         public void EvaluateJavaScript(string javaScript) { }
         public void Destroy() => Object.Destroy(this);
@@ -21,7 +21,7 @@ namespace ICODES.STUDIO.WWebView
         {
             if (!m_pending) return;
             m_pending = false;
-            OnNavigationCompleted?.Invoke(this, url);
+            OnNavigationCompleted?.Invoke(this, m_url);
         }
     }
 

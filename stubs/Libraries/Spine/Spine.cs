@@ -142,7 +142,7 @@ namespace Spine.Unity
     public partial class AtlasAsset : ScriptableObject
     {
         public TextAsset atlasFile;
-        public Material[] materials;
+        public Material[] materials = new Material[0];
     }
 
     public partial class SkeletonDataAsset : ScriptableObject

@@ -14,9 +14,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class ActorSceneTests : IDisposable
+public class ActorSceneTests : PlayerTest
 {
-    readonly HashSet<GameObject> before = new HashSet<GameObject>(UnityEngine.Object.FindObjectsOfType<GameObject>(true));
     readonly Dictionary<FieldInfo, object> statics = new Dictionary<FieldInfo, object>();
     readonly IWebGLLoad webglLoad = WebGLLoadUtility.iWebglLoad;
     readonly WebGLBaseRes baseRes = WebGLBundleCache.baseRes;
@@ -31,22 +30,21 @@ public class ActorSceneTests : IDisposable
                 if (!f.IsLiteral && !f.IsInitOnly) statics[f] = f.GetValue(null);
     }
 
-    // The engine's own singletons (SRPEngine runs the download coroutines) stay, as in GameTests.
-    public void Dispose()
+    public override void Dispose()
     {
-        foreach (var go in UnityEngine.Object.FindObjectsOfType<GameObject>(true))
-            if (go && !before.Contains(go) && go.name != "SRPEngine" && go.name != "Scheduler") UnityEngine.Object.DestroyImmediate(go);
-        if (cdn == null) return;
-        cdn.Dispose();
-        WebGLLoadUtility.Clear();
-        WebGLLoadUtility.iWebglLoad = webglLoad;
-        WebGLBundleCache.baseRes = baseRes;
-        MaterialDatas.OnGameStop();
-        MaterialPools.Instance.OnGameStop(); TexturePools.Instance.OnGameStop(); MeshPools.Instance.OnGameStop(); SceneMeshPools.Instance.OnGameStop();
-        AssetLoadPools.OnGameStop(); WebGLLzmaBundles.OnGameStop(); WebGLBundleCache.OnGameStop(); WebGLMemory.OnGameStop(); WebGLSharedBuffers.OnGameStop();
-        foreach (var (name, _) in bundles) WebGLAssetBundleManifest.abMd5Dic.Remove(name);
-        foreach (var s in statics) s.Key.SetValue(null, s.Value);
-        SystemInfos.SetIsAssetBundle(false);
+        DestroyNewObjects();
+        if (cdn != null)
+        {
+            cdn.Dispose();
+            MaterialDatas.OnGameStop();
+            MaterialPools.Instance.OnGameStop(); TexturePools.Instance.OnGameStop(); MeshPools.Instance.OnGameStop(); SceneMeshPools.Instance.OnGameStop();
+            Shared.StopLoads();
+            WebGLLoadUtility.iWebglLoad = webglLoad;
+            WebGLBundleCache.baseRes = baseRes;
+            foreach (var (name, _) in bundles) WebGLAssetBundleManifest.abMd5Dic.Remove(name);
+            foreach (var s in statics) s.Key.SetValue(null, s.Value);
+        }
+        base.Dispose();
     }
 
     // The modules GameRoot starts, in asset-bundle mode, downloading from the CDN; the string pool holds the
@@ -56,17 +54,11 @@ public class ActorSceneTests : IDisposable
         this.bundles = bundles;
         cdn = new CdnServer(bundles);
         SystemInfos.SetIsAssetBundle(true);
-        WebGLLoadUtility.iWebglLoad = new TestWebGLLoad();
-        WebGLSharedBuffers.OnGameStop(); WebGLSharedBuffers.Initialize();
-        Shared.StartBundleCache();
-        WebGLLzmaBundles.Initialize();
-        AssetLoadPools.OnGameStop(); AssetLoadPools.Initialize();
+        Shared.StartLoads(cdn);
         MaterialPools.Instance.OnGameStop(); MaterialPools.Instance.Initialize();
         TexturePools.Instance.OnGameStop(); TexturePools.Instance.Initialize();
         MeshPools.Instance.OnGameStop(); MeshPools.Instance.Initialize();
         SceneMeshPools.Instance.OnGameStop(); SceneMeshPools.Instance.Initialize();
-        WebGLUpdateUrl.Init(cdn.Url + "/cdn", cdn.Url + "/cdn", null);
-        WebGLLoadUtility.Clear(); WebGLLoadUtility.Initialize("127.0.0.1");
         var setting = ScriptableObject.CreateInstance<WebGLStringPoolSetting>();
         foreach (var (name, assets) in bundles) setting.strings.AddRange(new[] { name, CdnServer.Md5(Encoding.UTF8.GetBytes(assets)) });
         setting.strings.AddRange(names);

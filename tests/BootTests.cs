@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading;
 using Cdn;
 using SrpEngine.WebGL;
 using UnityEngine;
@@ -61,7 +60,7 @@ public class BootTests : PlayerTest
 
         var item = WebGLWebAudio.PlayAudioClip(CdnServer.AudioPath, false, null);
         Assert.Null(item.audioSource.clip);
-        for (int i = 0; i < 300 && item.audioSource.clip == null; i++) { PlayerLoop.RunFrame(); Thread.Sleep(5); }
+        Shared.RunUntil(() => item.audioSource.clip != null);
         Assert.Equal(0.1f, item.audioSource.clip.length, 3);
         Assert.Equal(downloaded + 1, WebGLWebAudio.totalDownloadAudioClipCount);
     }
@@ -73,7 +72,7 @@ public class BootTests : PlayerTest
         BootScene.Boot(cdn.QueryUrl);
         BootScene.RunUntilLoaded(600);
         GameRoot.Instance.LuaState.DoString("GameRoot.Instance:OnLogin()\nGameRoot.OnEnterGameScene()");
-        for (int i = 0; i < 300 && WebGLStealDownload.stealDownloadSize == 0; i++) { PlayerLoop.RunFrame(); Thread.Sleep(5); }
+        Shared.RunUntil(() => WebGLStealDownload.stealDownloadSize != 0);
         lock (cdn.served) Assert.Contains(cdn.served, s => s.StartsWith("GET /cdn/font_ttfs_"));
         Assert.NotNull(WebGLBundleCache.PeekAssetBundle("preload/xinshou1"));
         lock (cdn.served) Assert.StartsWith($"GET /cdn/{CdnServer.StealBundle}_", cdn.served.Last());

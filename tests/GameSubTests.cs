@@ -1,8 +1,6 @@
 // The 002_GPUSkin subfolder jobs: GPU skinning, attached prefabs, emoji text, web audio and the hall socket.
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -168,9 +166,7 @@ public class GameSubTests : PlayerTest
     [Fact]
     public void SocketMsg_TakesHallCommandsAndSaysGoodbye()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        var listener = Shared.Listen(out int port);
         string received = null;
         var sent = new TaskCompletionSource<bool>();
         var server = Task.Run(async () =>
@@ -202,8 +198,7 @@ public class GameSubTests : PlayerTest
         Assert.Equal("u1", msg.openID);
         typeof(SocketMsg).GetMethod("InitSocket", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(msg, null);
         msg.Connect();
-        var end = DateTime.Now.AddSeconds(10);
-        while (!sent.Task.IsCompleted && DateTime.Now < end) { PlayerLoop.RunFrame(); Thread.Sleep(5); }
+        Shared.RunUntil(() => sent.Task.IsCompleted);
         for (int i = 0; i < 20; i++) { PlayerLoop.RunFrame(); Thread.Sleep(5); }
         msg.GameExit();
         server.Wait(10000);

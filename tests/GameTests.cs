@@ -19,13 +19,9 @@ using static Shared;
 
 public class GameTests : PlayerTest
 {
-    readonly HashSet<GameObject> before = new HashSet<GameObject>(UnityEngine.Object.FindObjectsOfType<GameObject>(true));
-
     public override void Dispose()
     {
-        foreach (var go in UnityEngine.Object.FindObjectsOfType<GameObject>(true))
-            if (!before.Contains(go) && go.name != "SRPEngine" && go.name != "Scheduler") UnityEngine.Object.DestroyImmediate(go);
-        if (GraphicsSettings.renderPipelineAsset != null) { GraphicsSettings.renderPipelineAsset = null; PlayerLoop.RunFrame(); }
+        DestroyNewObjects();
         base.Dispose();
     }
 

@@ -114,23 +114,14 @@ public class GameplayTests : PlayerTest
         owner.SetClickListener(() => clicks++);
         manager.ListenClickGround(hit => groundClicks++);
 
-        Click();
+        Shared.Click();
         Assert.Equal(1, clicks);
 
         owner.SetClickable(false);
-        Click();
+        Shared.Click();
         Assert.Equal(1, clicks);
         Assert.Equal(0, groundClicks);
         foreach (var go in new[] { camera, manager.gameObject, owner.gameObject, body }) Object.DestroyImmediate(go);
-    }
-
-    static void Click()
-    {
-        Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-        Input.SetMouseButton(0, true);
-        PlayerLoop.RunFrame();
-        Input.SetMouseButton(0, false);
-        PlayerLoop.RunFrame();
     }
 
     [Fact]

@@ -111,11 +111,7 @@ public class LuaBindingTests : PlayerTest
             function result() return got end
             function hitObjects() return collider, transform end");
 
-        Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-        Input.SetMouseButton(0, true);
-        PlayerLoop.RunFrame();
-        Input.SetMouseButton(0, false);
-        PlayerLoop.RunFrame();
+        Shared.Click();
 
         Assert.Equal("-0.5 -1 9.5", L.GetFunction("result").Invoke<string>());
         Assert.Same(ground, L.GetFunction("hitObjects").Invoke<Collider>());

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using SrpEngine.Modules;
@@ -38,9 +36,7 @@ public class NetClientTests : PlayerTest
     public void SendsAndReceivesFramedMessagesOverTcp()
     {
         PlayerLoop.RunFrame();
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        var listener = Shared.Listen(out int port);
         var server = Task.Run(() =>
         {
             using var peer = listener.AcceptTcpClient();
@@ -61,12 +57,10 @@ public class NetClientTests : PlayerTest
         byte[] received = null;
         client.ReceiveEvent += (buf, len) => received = buf.Take(len).ToArray();
         client.Connect("127.0.0.1", port, false, ok => { connected = ok; client.StartReceive(); });
-        for (int i = 0; i < 500 && received == null; i++)
+        Shared.RunUntil(() => received != null, () =>
         {
-            PlayerLoop.RunFrame();
-            Thread.Sleep(10);
             if (connected == true && !sent) { client.SendMsg(new byte[] { 5, 0, 1, 2, 3 }); sent = true; }
-        }
+        });
         listener.Stop();
 
         Assert.True(connected);

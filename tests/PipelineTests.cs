@@ -13,8 +13,6 @@ using Xunit;
 
 public class PipelineTests : PlayerTest
 {
-    readonly HashSet<GameObject> before = new HashSet<GameObject>(UnityEngine.Object.FindObjectsOfType<GameObject>(true));
-
     public PipelineTests()
     {
         PipelineScene.Build();
@@ -23,11 +21,7 @@ public class PipelineTests : PlayerTest
 
     public override void Dispose()
     {
-        foreach (var go in UnityEngine.Object.FindObjectsOfType<GameObject>(true))
-            if (!before.Contains(go) && go.name != "SRPEngine") UnityEngine.Object.Destroy(go);
-        GraphicsSettings.renderPipelineAsset = null;
-        QualitySettings.renderPipeline = null; // SRPEngine.DisposeEngine restores its first asset here
-        PlayerLoop.RunFrame();
+        DestroyNewObjects();
         base.Dispose();
     }
 

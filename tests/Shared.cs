@@ -1,11 +1,32 @@
-// What several test files share: frames run until a condition holds, a free port on 127.0.0.1 and the bundle
-// cache started anew.
+// What several test files share: frames run until a condition holds, a click, a free port on 127.0.0.1, the bundle
+// cache and the loads started anew, and the host side of IWebGLLoad.
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Cdn;
 using SrpEngine.WebGL;
 using UnityEngine;
+
+// The host side of IWebGLLoad: uploads are kept by name, nothing is in the host cache.
+class TestWebGLLoad : IWebGLLoad
+{
+    public Dictionary<string, string> uploads = new Dictionary<string, string>();
+    public int GetMainRoleLevel() => 1;
+    public bool IsExistABInWxCache(string abName, string md5) => false;
+    public bool IsExistLzmaDecompressInWxCache(string path, out int fileSize) { fileSize = 0; return false; }
+    public AssetBundle TryLoadABInWxCache(string abName, string md5, string extension, bool isLua, int size) => null;
+    public int TryLoadBytesInWxCache(string path, WebGLSharedBuffers.SharedBuffer buffer) => 0;
+    public int TryLoadLzmaDecompressInWxCache(string path, WebGLSharedBuffers.SharedBuffer buffer) => 0;
+    public void WriteDecompressLzmaBytesInWxCache(string abName, string md5, WebGLSharedBuffers.SharedBuffer buffer) { }
+    public void WriteTextInWxCache(string textName, string content) { }
+    public void SaveFile(string fileName, string content) { }
+    public void UploadFile(string fileName, string content, string mimeType, Action<bool, string> callback) { uploads[fileName] = content; callback?.Invoke(true, string.Empty); }
+    public void DownLoadFile(string fileName, Action<bool, string> callback) => callback(false, "Not Found");
+    public string GetReportTitle() => "test";
+    public string GetDeviceInfo() => "test";
+}
 
 static class Shared
 {
@@ -16,12 +37,18 @@ static class Shared
         while (!done() && DateTime.Now < end) { tick?.Invoke(); PlayerLoop.RunFrame(); Thread.Sleep(2); }
     }
 
+    // A TCP listener started on a free port of 127.0.0.1.
+    public static TcpListener Listen(out int port)
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        return listener;
+    }
+
     public static int FreePort()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        Listen(out int port).Stop();
         return port;
     }
 
@@ -34,5 +61,47 @@ static class Shared
         WebGLBundleCache.Initialize();
         WebGLBundleCache.baseRes = new WebGLBaseRes();
         WebGLBundleCache.baseRes.Initialize(ScriptableObject.CreateInstance<WebGLBaseResSetting>());
+    }
+
+    // What GameRoot starts for the loads, with a TestWebGLLoad as the host: shared buffers, the bundle cache, the lzma
+    // packs and the asset load pools; with a CDN, the downloads from it as WebGLLoader sets them up after the query.
+    public static TestWebGLLoad StartLoads(CdnServer cdn = null)
+    {
+        var host = new TestWebGLLoad();
+        WebGLLoadUtility.iWebglLoad = host;
+        WebGLSharedBuffers.OnGameStop();
+        WebGLSharedBuffers.Initialize();
+        StartBundleCache();
+        WebGLLzmaBundles.Initialize();
+        AssetLoadPools.OnGameStop();
+        AssetLoadPools.Initialize();
+        if (cdn != null)
+        {
+            WebGLUpdateUrl.Init(cdn.Url + "/cdn", cdn.Url + "/cdn", null);
+            WebGLLoadUtility.Clear();
+            WebGLLoadUtility.Initialize("127.0.0.1");
+        }
+        return host;
+    }
+
+    // Stops what StartLoads started, in GameRoot.StopGame's order.
+    public static void StopLoads()
+    {
+        AssetLoadPools.OnGameStop();
+        WebGLLzmaBundles.OnGameStop();
+        WebGLBundleCache.OnGameStop();
+        WebGLSharedBuffers.OnGameStop();
+        WebGLMemory.OnGameStop();
+        WebGLLoadUtility.Clear();
+    }
+
+    // A left click at the middle of the screen: pressed in one frame, released in the next.
+    public static void Click()
+    {
+        Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+        Input.SetMouseButton(0, true);
+        PlayerLoop.RunFrame();
+        Input.SetMouseButton(0, false);
+        PlayerLoop.RunFrame();
     }
 }

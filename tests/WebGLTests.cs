@@ -1,7 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -14,25 +13,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Shared;
-
-// The host side of IWebGLLoad: uploads are kept by name, nothing is in the host cache.
-class TestWebGLLoad : IWebGLLoad
-{
-    public Dictionary<string, string> uploads = new Dictionary<string, string>();
-    public int GetMainRoleLevel() => 1;
-    public bool IsExistABInWxCache(string abName, string md5) => false;
-    public bool IsExistLzmaDecompressInWxCache(string path, out int fileSize) { fileSize = 0; return false; }
-    public AssetBundle TryLoadABInWxCache(string abName, string md5, string extension, bool isLua, int size) => null;
-    public int TryLoadBytesInWxCache(string path, WebGLSharedBuffers.SharedBuffer buffer) => 0;
-    public int TryLoadLzmaDecompressInWxCache(string path, WebGLSharedBuffers.SharedBuffer buffer) => 0;
-    public void WriteDecompressLzmaBytesInWxCache(string abName, string md5, WebGLSharedBuffers.SharedBuffer buffer) { }
-    public void WriteTextInWxCache(string textName, string content) { }
-    public void SaveFile(string fileName, string content) { }
-    public void UploadFile(string fileName, string content, string mimeType, Action<bool, string> callback) { uploads[fileName] = content; callback?.Invoke(true, string.Empty); }
-    public void DownLoadFile(string fileName, Action<bool, string> callback) => callback(false, "Not Found");
-    public string GetReportTitle() => "test";
-    public string GetDeviceInfo() => "test";
-}
 
 // Ticks the modules each frame as GameRoot.Update does (WebGLLoader ticks the downloads).
 class WebGLModulesHost : MonoBehaviour
@@ -48,46 +28,6 @@ class WebGLModulesHost : MonoBehaviour
 
 public class WebGLTests : PlayerTest
 {
-    static TestWebGLLoad StartModules()
-    {
-        var host = new TestWebGLLoad();
-        WebGLLoadUtility.iWebglLoad = host;
-        WebGLSharedBuffers.OnGameStop();
-        WebGLSharedBuffers.Initialize();
-        WebGLBundleCache.OnGameStop();
-        WebGLBundleCache.Initialize();
-        WebGLLzmaBundles.Initialize();
-        return host;
-    }
-
-    // A pack: header (total size, 1 = Brotli, body size), then the Brotli body: Int32 table
-    // length, per bundle {Int16 name length, name, Int32 offset after the table, Int32 size}, data.
-    static WebGLSharedBuffers.SharedBuffer MakePack(params (string name, string text)[] bundles)
-    {
-        var table = new MemoryStream();
-        var data = new MemoryStream();
-        var w = new BinaryWriter(table);
-        foreach (var (name, text) in bundles)
-        {
-            var bytes = Encoding.UTF8.GetBytes(text);
-            w.Write((short)name.Length); w.Write(Encoding.UTF8.GetBytes(name));
-            w.Write((int)data.Length); w.Write(bytes.Length);
-            data.Write(bytes, 0, bytes.Length);
-        }
-        return Brotli(Concat(BitConverter.GetBytes((int)table.Length), table.ToArray(), data.ToArray()));
-    }
-
-    static WebGLSharedBuffers.SharedBuffer Brotli(byte[] body)
-    {
-        var packed = new MemoryStream();
-        using (var br = new BrotliStream(packed, CompressionLevel.Fastest, true)) br.Write(body, 0, body.Length);
-        var head = new byte[MemoryStreamUtility.LzmaHeadByteSize];
-        BitConverter.GetBytes(head.Length + (int)packed.Length).CopyTo(head, 0);
-        head[4] = 1;
-        BitConverter.GetBytes(body.Length).CopyTo(head, 5);
-        return Buffer(Concat(head, packed.ToArray()));
-    }
-
     static WebGLSharedBuffers.SharedBuffer Buffer(byte[] file)
     {
         var buffer = WebGLSharedBuffers.Allocate(file.Length, "pack");
@@ -97,28 +37,21 @@ public class WebGLTests : PlayerTest
 
     static GameObject modulesHost;
 
-    // The modules GameRoot starts, in its order, the CDN's address as WebGLLoader sets it, the base-res
-    // setting and the CDN's init-config pack; frames then run through PlayerLoop with the modules ticked.
+    // The loads and the pools GameRoot starts, the disk cache and the CDN's init-config pack as WebGLLoader reads
+    // them; frames then run through PlayerLoop with the modules ticked.
     static void Boot(CdnServer cdn)
     {
-        StartModules();
-        WebGLMemory.OnGameStop(); WebGLMemory.Initialize();
-        AssetLoadPools.OnGameStop(); AssetLoadPools.Initialize();
+        StartLoads(cdn);
         GameObjects.OnGameStop(); GameObjects.Initialize();
         SpriteAtlasPools.Instance.OnGameStop(); SpriteAtlasPools.Instance.Initialize();
         TexturePools.Instance.OnGameStop(); TexturePools.Instance.Initialize();
         PrefabPools.Instance.OnGameStop(); PrefabPools.Instance.Initialize();
         SceneLoads.OnGameStop(); SceneLoads.Initialize();
-        WebGLUpdateUrl.Init(cdn.Url + "/cdn", cdn.Url + "/cdn", null);
-        // As WebGLLoader after the query: the disk cache (in a new player folder: nothing cached yet), then the loads.
+        // As WebGLLoader after the query: the disk cache, in a new player folder (nothing cached yet).
         Application.persistentDataPath = Path.Combine(DataPath, "webgl_" + Guid.NewGuid().ToString("N"));
         WebGLLoadCache.Clear(); WebGLLoadCache.Initialize();
-        WebGLLoadUtility.Clear(); WebGLLoadUtility.Initialize("127.0.0.1");
-        WebGLBundleCache.baseRes = new WebGLBaseRes();
-        WebGLBundleCache.baseRes.Initialize(ScriptableObject.CreateInstance<WebGLBaseResSetting>());
         string initCfg = "lzmas/initcfg_brotli_" + CdnServer.Version;
         WebGLInitCfgLzmaBundle.ReadLzma("lzmas/initcfg_brotli", CdnServer.Version, Buffer(cdn.files["/cdn/" + initCfg]), initCfg);
-        if (modulesHost) UnityEngine.Object.DestroyImmediate(modulesHost);
         modulesHost = new GameObject("GameRoot", typeof(WebGLModulesHost));
         UnityEngine.Object.DontDestroyOnLoad(modulesHost);
     }
@@ -128,23 +61,19 @@ public class WebGLTests : PlayerTest
     {
         if (modulesHost) UnityEngine.Object.DestroyImmediate(modulesHost);
         ImageAttachs.OnGameStop(); SceneLoads.OnGameStop(); PrefabPools.Instance.OnGameStop(); TexturePools.Instance.OnGameStop();
-        SpriteAtlasPools.Instance.OnGameStop(); GameObjects.OnGameStop(); AssetLoadPools.OnGameStop();
-        WebGLBundleCache.OnGameStop(); WebGLSharedBuffers.OnGameStop(); WebGLMemory.OnGameStop(); WebGLLoadUtility.Clear(); WebGLLoadCache.Clear();
+        SpriteAtlasPools.Instance.OnGameStop(); GameObjects.OnGameStop();
+        StopLoads();
+        WebGLLoadCache.Clear();
         base.Dispose();
-    }
-
-    static byte[] Concat(params byte[][] parts)
-    {
-        var ms = new MemoryStream();
-        foreach (var p in parts) ms.Write(p, 0, p.Length);
-        return ms.ToArray();
     }
 
     [Fact]
     public void BrotliPackUnpacksAndItsBundlesLoadAndReleaseByRefcount()
     {
-        StartModules();
-        var pack = MakePack(("roles/hero", "hero:GameObject\n"), ("uis/icons", "icon:Texture2D\n"));
+        StartLoads();
+        // The CDN's init res pack holds its bundles in the pack format: a Brotli body with a table, then the bundles.
+        using var cdn = new CdnServer(("roles/hero", "hero:GameObject\n"), ("uis/icons", "icon:Texture2D\n"));
+        var pack = Buffer(cdn.files[$"/cdn/lzmas/initres_brotli_{CdnServer.Version}"]);
         Assert.True(MemoryStreamUtility.CheckVaildLzmaBytes(pack));
 
         WebGLLzmaBundles.ReadLzmaAndLoadAB("lzmas/test_brotli", "md5", pack, "lzmas/test_brotli_md5");
@@ -165,7 +94,7 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void SharedBuffersAreReusedAndFreed()
     {
-        StartModules();
+        StartLoads();
         var a = WebGLSharedBuffers.Allocate(1000, "a");
         WebGLSharedBuffers.Release(a, WebGLSharedBuffers.DestroyType.Delay);
         var b = WebGLSharedBuffers.Allocate(1000, "b");
@@ -201,7 +130,7 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void FpsProfileRecordsAndUploadsThroughTheHost()
     {
-        var host = StartModules();
+        var host = StartLoads();
         var fps = WebGLProfiles.GetProfile(WebGLProfileType.FPS) as WebGLFpsProfile;
         fps.Start();
         var end = DateTime.Now.AddSeconds(2.2);
@@ -224,7 +153,7 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void WebSocketNetClientExchangesAFramedMessage()
     {
-        int port = Shared.FreePort();
+        int port = FreePort();
         var listener = new HttpListener();
         listener.Prefixes.Add($"http://127.0.0.1:{port}/");
         listener.Start();
@@ -243,15 +172,12 @@ public class WebGLTests : PlayerTest
         client.ReceiveEvent += (msg, len) => received = msg.AsSpan(0, len).ToArray();
         client.Connect("127.0.0.1", port, false, ok => connected = ok);
         var payload = new byte[] { 7, 0, 1, 2, 3 };
-        var frame = Concat(BitConverter.GetBytes(payload.Length), payload);
-        var end = DateTime.Now.AddSeconds(10);
-        while (received == null && DateTime.Now < end)
+        var frame = BitConverter.GetBytes(payload.Length).Concat(payload).ToArray();
+        RunUntil(() => received != null, () =>
         {
-            PlayerLoop.RunFrame();
             SRPScheduler.Instance.Update();
             if (connected == true && frame != null) { client.SendMsg(frame); frame = null; }
-            Thread.Sleep(10);
-        }
+        });
         client.Clear();
         listener.Stop();
 

@@ -188,9 +188,9 @@ public class ActorSceneTests : PlayerTest
         prefab.fontSize = 20;   // 10 units a Latin character
         var go = new GameObject("Rich", typeof(RectTransform));
         var flow = go.AddComponent<FlowLayoutGroup2>();
-        typeof(FlowLayoutGroup2).GetField("workingRowWidth", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(flow, 100f);
+        Shared.SetField(flow, "workingRowWidth", 100f);
         var group = go.AddComponent<RichTextGroup2>();
-        typeof(RichTextGroup2).GetField("textPrefab", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(group, prefab);
+        Shared.SetField(group, "textPrefab", prefab);
 
         group.AddText("<b>abcdefghijkl\nxy</b>");
 

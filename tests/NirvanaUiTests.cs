@@ -153,7 +153,7 @@ public class NirvanaUiTests : PlayerTest
         ((RectTransform)go.transform).sizeDelta = new Vector2(100, 100);
         var flow = go.AddComponent<FlowLayoutGroup2>();
         flow.childAlignment = TextAnchor.UpperCenter;
-        typeof(FlowLayoutGroup2).GetField("spacing", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(flow, new Vector2(10, 0));
+        Shared.SetField(flow, "spacing", new Vector2(10, 0));
         var xs = new List<RectTransform>();
         foreach (var width in new[] { 40f, 40f, 20f })
         {

@@ -234,7 +234,7 @@ public class PipelineTests : PlayerTest
         go.SetActive(false);
         go.AddComponent<Projector>().orthographic = true;
         var receive = new Material(Shader.Find("YY/ShadowReceive")) { name = "ShadowReceive" };
-        typeof(ShadowProjector).GetField("shadowReceive", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(go.AddComponent<ShadowProjector>(), receive);
+        Shared.SetField(go.AddComponent<ShadowProjector>(), "shadowReceive", receive);
         go.SetActive(true);
         PlayerLoop.RunFrames(2);
         var log = LastFrame();

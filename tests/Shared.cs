@@ -1,9 +1,10 @@
-// What several test files share: frames run until a condition holds, a click, a free port on 127.0.0.1, the bundle
-// cache and the loads started anew, and the host side of IWebGLLoad.
+// What several test files share: frames run until a condition holds, a click, a listener on 127.0.0.1, a private
+// serialized field set, the bundle cache and the loads started anew and stopped, and the host side of IWebGLLoad.
 using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Cdn;
 using SrpEngine.WebGL;
@@ -93,6 +94,12 @@ static class Shared
         WebGLSharedBuffers.OnGameStop();
         WebGLMemory.OnGameStop();
         WebGLLoadUtility.Clear();
+    }
+
+    // Sets a private serialized field of a component or asset, as Unity's serializer fills it from the scene.
+    public static void SetField(object target, string name, object value)
+    {
+        target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
     }
 
     // A left click at the middle of the screen: pressed in one frame, released in the next.

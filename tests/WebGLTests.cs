@@ -304,7 +304,6 @@ public class WebGLTests : PlayerTest
     {
         UIBaseViews.Initialize(ScriptableObject.CreateInstance<UIBaseViewSetting>());
         UIBaseViews.SetSnapShotBackground(new GameObject("Snapshot", typeof(RectTransform)).AddComponent<RawImage>());
-        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
         RawImage Open(int order, int bgType)
         {
             var go = new GameObject("View", typeof(RectTransform));
@@ -312,14 +311,14 @@ public class WebGLTests : PlayerTest
             new GameObject("Root", typeof(RectTransform)).transform.SetParent(go.transform, false);
             var mask = new GameObject("Mask", typeof(RectTransform)).AddComponent<RawImage>();
             var view = go.AddComponent<UIBaseView>();
-            typeof(UIBaseView).GetField("maskBg", flags).SetValue(view, mask);
+            SetField(view, "maskBg", mask);
             view.OnOpen();
             view.SetBgType(bgType);
             return mask;
         }
         RawImage below = Open(1, 0), fullScreen = Open(5, 1), above = Open(9, 0); // bg type 1: a full-screen background
         UIBaseViews.Update();
-        var renderingOff = typeof(Graphic).GetField("m_ForceRenderingOff", flags);
+        var renderingOff = typeof(Graphic).GetField("m_ForceRenderingOff", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         Assert.True((bool)renderingOff.GetValue(below));
         Assert.True((bool)renderingOff.GetValue(fullScreen));
         Assert.False((bool)renderingOff.GetValue(above));

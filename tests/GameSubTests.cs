@@ -2,9 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Security.Cryptography;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using EmojiTextSpace;
@@ -166,20 +164,11 @@ public class GameSubTests : PlayerTest
     [Fact]
     public void SocketMsg_TakesHallCommandsAndSaysGoodbye()
     {
-        var listener = Shared.Listen(out int port);
         string received = null;
         var sent = new TaskCompletionSource<bool>();
-        var server = Task.Run(async () =>
+        // SocketMsg connects to ws://localhost:{port}/websocket/{id}.
+        var server = Shared.ServeWebSocket("localhost", out int port, async ws =>
         {
-            using var tcp = await listener.AcceptTcpClientAsync();
-            var stream = tcp.GetStream();
-            var head = new StringBuilder();
-            while (!head.ToString().EndsWith("\r\n\r\n")) head.Append((char)stream.ReadByte());
-            var key = Regex.Match(head.ToString(), @"Sec-WebSocket-Key: *(\S+)").Groups[1].Value;
-            var accept = Convert.ToBase64String(SHA1.HashData(Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
-            var reply = Encoding.ASCII.GetBytes($"HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: {accept}\r\n\r\n");
-            stream.Write(reply, 0, reply.Length);
-            var ws = System.Net.WebSockets.WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
             await ws.SendAsync(Encoding.UTF8.GetBytes("{\"cmd\":\"boss_key\",\"show\":1}"), System.Net.WebSockets.WebSocketMessageType.Text, true, CancellationToken.None);
             sent.SetResult(true);
             var buf = new byte[256];
@@ -203,7 +192,6 @@ public class GameSubTests : PlayerTest
         msg.GameExit();
         server.Wait(10000);
         Application.logMessageReceived -= onLog;
-        listener.Stop();
 
         Assert.Equal("{\"cmd\":\"game_exit\"}", received);
         Assert.Empty(exceptions);

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using Cdn;
 using SrpEngine.WebGL;
 using UnityEngine;
@@ -51,6 +52,20 @@ static class Shared
     {
         Listen(out int port).Stop();
         return port;
+    }
+
+    // A WebSocket server on a free port for one client of http://{host}:{port}/: talk runs with the client's socket,
+    // then the server stops.
+    public static Task ServeWebSocket(string host, out int port, Func<System.Net.WebSockets.WebSocket, Task> talk)
+    {
+        var listener = new HttpListener();
+        port = FreePort();
+        listener.Prefixes.Add($"http://{host}:{port}/");
+        listener.Start();
+        return Task.Run(async () =>
+        {
+            using (listener) await talk((await (await listener.GetContextAsync()).AcceptWebSocketAsync(null)).WebSocket);
+        });
     }
 
     // The memory monitor and an empty bundle cache with the base-res setting, as GameRoot starts them.

@@ -1,10 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using Cdn;
 using SrpEngine.Modules;
 using SrpEngine.WebGL;
@@ -153,17 +151,13 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void WebSocketNetClientExchangesAFramedMessage()
     {
-        int port = FreePort();
-        var listener = new HttpListener();
-        listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-        listener.Start();
-        var server = Task.Run(async () =>
+        // The server echoes one message, then stays until the client leaves.
+        ServeWebSocket("127.0.0.1", out int port, async ws =>
         {
-            var ctx = await listener.GetContextAsync();
-            var ws = (await ctx.AcceptWebSocketAsync(null)).WebSocket;
             var buf = new byte[1024];
             var r = await ws.ReceiveAsync(new ArraySegment<byte>(buf), CancellationToken.None);
             await ws.SendAsync(new ArraySegment<byte>(buf, 0, r.Count), System.Net.WebSockets.WebSocketMessageType.Binary, true, CancellationToken.None);
+            await ws.ReceiveAsync(new ArraySegment<byte>(buf), CancellationToken.None);
         });
 
         var client = new WebSocketNetClient();
@@ -179,7 +173,6 @@ public class WebGLTests : PlayerTest
             if (connected == true && frame != null) { client.SendMsg(frame); frame = null; }
         });
         client.Clear();
-        listener.Stop();
 
         Assert.True(connected);
         Assert.Equal(payload, received);

@@ -138,7 +138,6 @@ namespace UnityEngine
         // The host or a test puts an asset at a Resources path (no extension, e.g. "prefabs/x").
         public static void Register(string path, Object asset) => s_assets[path] = asset;
 
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static Object Load(string path, Type systemTypeInstance) =>
             s_assets.TryGetValue(path, out var o) && o && systemTypeInstance.IsInstanceOfType(o) ? o : null;
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;

@@ -22,7 +22,6 @@ namespace UnityEngine
     public partial class Font : Object
     {
         public string[] fontNames { get; set; } = new string[0];
-        public Material material { get; set; }
         internal static int Advance(char c, int size) => c >= 0x2E80 ? size : (size + 1) / 2;
         public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
         public bool GetCharacterInfo(char ch, out CharacterInfo info, int size, FontStyle style)

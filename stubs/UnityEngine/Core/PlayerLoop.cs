@@ -94,10 +94,6 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat) =>
             s_invokes.Add(new InvokeEntry { target = target, method = method, time = Time.time + time, repeat = repeat });
-        internal static void CancelInvoke(MonoBehaviour target, string method) =>
-            s_invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour target, string method) =>
-            s_invokes.Any(i => i.target == (object)target && i.method == method);
 
         static void StepInvokes()
         {
@@ -190,42 +186,18 @@ namespace UnityEngine
         public bool MoveNext() => keepWaiting;
         public virtual void Reset() { }
     }
-    public sealed partial class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => !m_Predicate();
-    }
-    public sealed partial class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => m_Predicate();
-    }
 
     // An operation that finishes later (loading, web requests); coroutines wait on isDone.
     public partial class AsyncOperation : YieldInstruction
     {
         bool m_done;
-        Action<AsyncOperation> m_completed;
         public virtual bool isDone => m_done;
         public virtual float progress { get; protected internal set; }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed
-        {
-            add { if (isDone) value(this); else m_completed += value; }
-            remove => m_completed -= value;
-        }
-        // Marks the operation done and runs the completed callbacks.
+        // Marks the operation done.
         protected internal void Complete()
         {
-            if (m_done) return;
             m_done = true;
             progress = 1f;
-            var c = m_completed;
-            m_completed = null;
-            c?.Invoke(this);
         }
     }
 }

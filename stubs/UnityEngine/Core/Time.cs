@@ -16,12 +16,10 @@ namespace UnityEngine
         public static float unscaledTime => s_unscaledTime;
         public static float deltaTime => s_delta;
         public static float unscaledDeltaTime => s_unscaledDelta;
-        public static float smoothDeltaTime => s_delta;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeSinceLevelLoad => s_time;
         public static int frameCount => PlayerLoop.frameCount;
         public static float realtimeSinceStartup => (float)s_clock.Elapsed.TotalSeconds;
-        public static double realtimeSinceStartupAsDouble => s_clock.Elapsed.TotalSeconds;
 
         internal static void Advance(float unscaled)
         {
@@ -64,13 +62,10 @@ namespace UnityEngine
         }
 
         public static void Log(object message) => Write(LogType.Log, message);
-        public static void Log(object message, Object context) => Write(LogType.Log, message);
         public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogWarning(object message) => Write(LogType.Warning, message);
-        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
         public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
         public static void LogError(object message) => Write(LogType.Error, message);
-        public static void LogError(object message, Object context) => Write(LogType.Error, message);
         public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace);
         public static void LogException(Exception exception, Object context) => LogException(exception);
@@ -89,7 +84,6 @@ namespace UnityEngine
         public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
         public static event LogCallback logMessageReceived;
-        public static event LowMemoryCallback lowMemory;
         public static bool isPlaying => true;
         public static bool isEditor => false;
         public static bool isMobilePlatform => false;
@@ -108,6 +102,5 @@ namespace UnityEngine
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
         // The host calls this to deliver the platform's low-memory warning.
-        public static void RaiseLowMemory() => lowMemory?.Invoke();
     }
 }

@@ -9,13 +9,9 @@ namespace Unity.Mathematics
         public float x, y;
         public float2(float x, float y) { this.x = x; this.y = y; }
         public static implicit operator float2(float v) => new float2(v, v);
-        public static implicit operator float2(Vector2 v) => new float2(v.x, v.y);
-        public static implicit operator Vector2(float2 v) => new Vector2(v.x, v.y);
-        public static float2 operator +(float2 a, float2 b) => new float2(a.x + b.x, a.y + b.y);
         public static float2 operator -(float2 a, float2 b) => new float2(a.x - b.x, a.y - b.y);
         public static float2 operator *(float2 a, float2 b) => new float2(a.x * b.x, a.y * b.y);
         public static float2 operator /(float2 a, float2 b) => new float2(a.x / b.x, a.y / b.y);
-        public static float2 operator -(float2 a) => new float2(-a.x, -a.y);
         public bool Equals(float2 o) => x == o.x && y == o.y;
         public override bool Equals(object o) => o is float2 v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y);
@@ -39,7 +35,6 @@ namespace Unity.Mathematics
         public static float3 operator -(float3 a, float3 b) => new float3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static float3 operator *(float3 a, float3 b) => new float3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static float3 operator /(float3 a, float3 b) => new float3(a.x / b.x, a.y / b.y, a.z / b.z);
-        public static float3 operator -(float3 a) => new float3(-a.x, -a.y, -a.z);
         public bool Equals(float3 o) => x == o.x && y == o.y && z == o.z;
         public override bool Equals(object o) => o is float3 v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y, z);
@@ -58,12 +53,8 @@ namespace Unity.Mathematics
         public float3 xyz => new float3(x, y, z);
         public static implicit operator float4(float v) => new float4(v, v, v, v);
         public static implicit operator float4(Vector4 v) => new float4(v.x, v.y, v.z, v.w);
-        public static implicit operator Vector4(float4 v) => new Vector4(v.x, v.y, v.z, v.w);
         public static float4 operator +(float4 a, float4 b) => new float4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
-        public static float4 operator -(float4 a, float4 b) => new float4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
         public static float4 operator *(float4 a, float4 b) => new float4(a.x * b.x, a.y * b.y, a.z * b.z, a.w * b.w);
-        public static float4 operator /(float4 a, float4 b) => new float4(a.x / b.x, a.y / b.y, a.z / b.z, a.w / b.w);
-        public static float4 operator -(float4 a) => new float4(-a.x, -a.y, -a.z, -a.w);
         public bool Equals(float4 o) => x == o.x && y == o.y && z == o.z && w == o.w;
         public override bool Equals(object o) => o is float4 v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y, z, w);
@@ -73,9 +64,6 @@ namespace Unity.Mathematics
     public partial struct float4x4
     {
         public float4 c0, c1, c2, c3;
-        public float4x4(float4 c0, float4 c1, float4 c2, float4 c3) { this.c0 = c0; this.c1 = c1; this.c2 = c2; this.c3 = c3; }
-        public static implicit operator float4x4(Matrix4x4 m) => new float4x4(m.GetColumn(0), m.GetColumn(1), m.GetColumn(2), m.GetColumn(3));
-        public static implicit operator Matrix4x4(float4x4 m) => new Matrix4x4(m.c0, m.c1, m.c2, m.c3);
     }
 
     public partial struct double3
@@ -91,9 +79,6 @@ namespace Unity.Mathematics
         public int x, y;
         public int2(int x, int y) { this.x = x; this.y = y; }
         public static implicit operator int2(int v) => new int2(v, v);
-        public static int2 operator +(int2 a, int2 b) => new int2(a.x + b.x, a.y + b.y);
-        public static int2 operator -(int2 a, int2 b) => new int2(a.x - b.x, a.y - b.y);
-        public static int2 operator *(int2 a, int2 b) => new int2(a.x * b.x, a.y * b.y);
         public static int2 operator /(int2 a, int2 b) => new int2(a.x / b.x, a.y / b.y);
         public bool Equals(int2 o) => x == o.x && y == o.y;
         public override bool Equals(object o) => o is int2 v && Equals(v);
@@ -125,11 +110,8 @@ namespace Unity.Mathematics
     public static partial class math
     {
         public static int2 int2(int x, int y) => new int2(x, y);
-        public static float abs(float v) => MathF.Abs(v);
-        public static int abs(int v) => Math.Abs(v);
         public static float2 abs(float2 v) => new float2(MathF.Abs(v.x), MathF.Abs(v.y));
         public static float3 abs(float3 v) => new float3(MathF.Abs(v.x), MathF.Abs(v.y), MathF.Abs(v.z));
-        public static float min(float a, float b) => MathF.Min(a, b);
         public static int min(int a, int b) => Math.Min(a, b);
         public static float2 min(float2 a, float2 b) => new float2(MathF.Min(a.x, b.x), MathF.Min(a.y, b.y));
         public static float3 min(float3 a, float3 b) => new float3(MathF.Min(a.x, b.x), MathF.Min(a.y, b.y), MathF.Min(a.z, b.z));

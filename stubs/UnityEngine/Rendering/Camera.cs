@@ -148,10 +148,7 @@ namespace UnityEngine
         public float range { get; set; } = 10f;
         public LightShadows shadows { get; set; }
         public float shadowStrength { get; set; } = 1f;
-        public float shadowBias { get; set; } = 0.05f;
-        public float shadowNormalBias { get; set; } = 0.4f;
         public float shadowNearPlane { get; set; } = 0.2f;
-        public int cullingMask { get; set; } = -1;
         public int renderingLayerMask { get; set; } = 1;
         public LightBakingOutput bakingOutput { get; set; }
     }
@@ -165,7 +162,6 @@ namespace UnityEngine
         public Texture texture => customBakedTexture;
         public Texture customBakedTexture { get; set; }
         public Vector4 textureHDRDecodeValues => new Vector4(1, 1, 0, 0);
-        public float intensity { get; set; } = 1f;
     }
 
     public partial class Projector : Behaviour

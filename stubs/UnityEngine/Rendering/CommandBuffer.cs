@@ -19,11 +19,9 @@ namespace UnityEngine.Rendering
         readonly Texture m_Texture;
         public RenderTargetIdentifier(BuiltinRenderTextureType type) { m_Type = type; m_NameID = -1; m_MipLevel = 0; m_Texture = null; }
         public RenderTargetIdentifier(int nameID) { m_Type = BuiltinRenderTextureType.PropertyName; m_NameID = nameID; m_MipLevel = 0; m_Texture = null; }
-        public RenderTargetIdentifier(string name) : this(Shader.PropertyToID(name)) { }
         public RenderTargetIdentifier(Texture tex) { m_Type = tex == null ? BuiltinRenderTextureType.None : BuiltinRenderTextureType.RenderTexture; m_NameID = -1; m_MipLevel = 0; m_Texture = tex; }
         public static implicit operator RenderTargetIdentifier(BuiltinRenderTextureType type) => new RenderTargetIdentifier(type);
         public static implicit operator RenderTargetIdentifier(int nameID) => new RenderTargetIdentifier(nameID);
-        public static implicit operator RenderTargetIdentifier(string name) => new RenderTargetIdentifier(name);
         public static implicit operator RenderTargetIdentifier(Texture tex) => new RenderTargetIdentifier(tex);
         public bool Equals(RenderTargetIdentifier o) => m_Type == o.m_Type && m_NameID == o.m_NameID && m_MipLevel == o.m_MipLevel && ReferenceEquals(m_Texture, o.m_Texture);
         public override bool Equals(object o) => o is RenderTargetIdentifier r && Equals(r);
@@ -62,12 +60,9 @@ namespace UnityEngine.Rendering
         public void Release() => Clear();
         public void Dispose() => Release();
         public void SetExecutionFlags(CommandBufferExecutionFlags flags) => Rec(nameof(SetExecutionFlags), flags);
-        public void BeginSample(string name) => Rec(nameof(BeginSample), name);
-        public void EndSample(string name) => Rec(nameof(EndSample), name);
 
         public void SetGlobalFloat(int nameID, float value) => Global(nameof(SetGlobalFloat), nameID, value);
         public void SetGlobalFloat(string name, float value) => SetGlobalFloat(Shader.PropertyToID(name), value);
-        public void SetGlobalInt(int nameID, int value) => Global(nameof(SetGlobalInt), nameID, (float)value);
         public void SetGlobalVector(int nameID, Vector4 value) => Global(nameof(SetGlobalVector), nameID, value);
         public void SetGlobalVector(string name, Vector4 value) => SetGlobalVector(Shader.PropertyToID(name), value);
         public void SetGlobalColor(int nameID, Color value) => Global(nameof(SetGlobalColor), nameID, (Vector4)value);

@@ -157,7 +157,6 @@ namespace UnityEngine.Rendering
 
     public partial struct ShaderTagId : IEquatable<ShaderTagId>
     {
-        public static readonly ShaderTagId none = default;
         public ShaderTagId(string name) { this.name = name; }
         public string name { get; }
         public bool Equals(ShaderTagId other) => name == other.name;

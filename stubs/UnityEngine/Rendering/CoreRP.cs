@@ -75,7 +75,6 @@ namespace UnityEngine.Rendering
         public void Override(T x) { overrideState = true; value = x; }
         internal override void Interp(VolumeParameter to, float t) => Interp(m_Value, ((VolumeParameter<T>)to).m_Value, t);
         internal override void SetValue(VolumeParameter from) => m_Value = ((VolumeParameter<T>)from).m_Value;
-        public static implicit operator T(VolumeParameter<T> prop) => prop.m_Value;
         public override string ToString() => $"{m_Value} ({overrideState})";
     }
 

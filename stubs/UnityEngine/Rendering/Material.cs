@@ -48,20 +48,15 @@ namespace UnityEngine
 
         public static void EnableKeyword(string keyword) => s_globals.keywords.Add(keyword);
         public static void DisableKeyword(string keyword) => s_globals.keywords.Remove(keyword);
-        public static bool IsKeywordEnabled(string keyword) => s_globals.keywords.Contains(keyword);
         public static void SetGlobalFloat(int nameID, float value) => s_globals.values[nameID] = value;
         public static void SetGlobalFloat(string name, float value) => SetGlobalFloat(PropertyToID(name), value);
         public static void SetGlobalInt(int nameID, int value) => s_globals.values[nameID] = (float)value;
-        public static void SetGlobalInt(string name, int value) => SetGlobalInt(PropertyToID(name), value);
         public static void SetGlobalVector(int nameID, Vector4 value) => s_globals.values[nameID] = value;
-        public static void SetGlobalVector(string name, Vector4 value) => SetGlobalVector(PropertyToID(name), value);
-        public static void SetGlobalColor(int nameID, Color value) => s_globals.values[nameID] = (Vector4)value;
         public static void SetGlobalMatrix(int nameID, Matrix4x4 value) => s_globals.values[nameID] = value;
         public static void SetGlobalTexture(int nameID, Texture value) => s_globals.values[nameID] = value;
         public static void SetGlobalTexture(string name, Texture value) => SetGlobalTexture(PropertyToID(name), value);
         public static void SetGlobalVectorArray(int nameID, Vector4[] values) => s_globals.values[nameID] = values;
         public static void SetGlobalVectorArray(string name, Vector4[] values) => SetGlobalVectorArray(PropertyToID(name), values);
-        public static void SetGlobalVectorArray(int nameID, List<Vector4> values) => s_globals.values[nameID] = values.ToArray();
     }
 
     public partial class Material : Object
@@ -92,7 +87,6 @@ namespace UnityEngine
         public void SetInt(int nameID, int value) => SetFloat(nameID, value);
         public void SetInt(string name, int value) => SetFloat(name, value);
         public int GetInt(int nameID) => (int)GetFloat(nameID);
-        public int GetInt(string name) => (int)GetFloat(name);
         public void SetVector(int nameID, Vector4 value) => m_Sheet.values[nameID] = value;
         public void SetVector(string name, Vector4 value) => SetVector(Shader.PropertyToID(name), value);
         public Vector4 GetVector(int nameID) => m_Sheet.Get<Vector4>(nameID);
@@ -101,9 +95,7 @@ namespace UnityEngine
         public void SetColor(string name, Color value) => SetColor(Shader.PropertyToID(name), value);
         public Color GetColor(int nameID) => m_Sheet.Get<Color>(nameID);
         public Color GetColor(string name) => GetColor(Shader.PropertyToID(name));
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public void SetMatrix(int nameID, Matrix4x4 value) => m_Sheet.values[nameID] = value;
-        public void SetMatrix(string name, Matrix4x4 value) => SetMatrix(Shader.PropertyToID(name), value);
         public void SetTexture(int nameID, Texture value) => m_Sheet.values[nameID] = value;
         public void SetTexture(string name, Texture value) => SetTexture(Shader.PropertyToID(name), value);
         public Texture GetTexture(int nameID) => m_Sheet.Get<Texture>(nameID);
@@ -112,13 +104,11 @@ namespace UnityEngine
         public void SetTextureScale(int nameID, Vector2 value) { var v = GetST(nameID); SetVector(Shader.PropertyToID(Shader.IDToName(nameID) + "_ST"), new Vector4(value.x, value.y, v.z, v.w)); }
         public void SetTextureScale(string name, Vector2 value) => SetTextureScale(Shader.PropertyToID(name), value);
         public void SetTextureOffset(int nameID, Vector2 value) { var v = GetST(nameID); SetVector(Shader.PropertyToID(Shader.IDToName(nameID) + "_ST"), new Vector4(v.x, v.y, value.x, value.y)); }
-        public void SetTextureOffset(string name, Vector2 value) => SetTextureOffset(Shader.PropertyToID(name), value);
         public Vector2 GetTextureScale(int nameID) { var v = GetST(nameID); return new Vector2(v.x, v.y); }
         public Vector2 GetTextureOffset(int nameID) { var v = GetST(nameID); return new Vector2(v.z, v.w); }
         public int[] GetTexturePropertyNameIDs() => m_Sheet.values.Where(kv => kv.Value is Texture).Select(kv => kv.Key).ToArray();
         Vector4 GetST(int nameID) => m_Sheet.values.TryGetValue(Shader.PropertyToID(Shader.IDToName(nameID) + "_ST"), out var v) ? (Vector4)v : new Vector4(1, 1, 0, 0);
         public void SetVectorArray(int nameID, Vector4[] values) => m_Sheet.values[nameID] = values;
-        public void SetVectorArray(string name, Vector4[] values) => SetVectorArray(Shader.PropertyToID(name), values);
     }
 
     public sealed partial class MaterialPropertyBlock
@@ -126,15 +116,11 @@ namespace UnityEngine
         internal readonly PropertySheet m_Sheet = new PropertySheet();
         public void Clear() => m_Sheet.values.Clear();
         public void SetFloat(int nameID, float value) => m_Sheet.values[nameID] = value;
-        public void SetFloat(string name, float value) => SetFloat(Shader.PropertyToID(name), value);
-        public float GetFloat(int nameID) => m_Sheet.Get<float>(nameID);
         public void SetInt(int nameID, int value) => SetFloat(nameID, value);
         public void SetVector(int nameID, Vector4 value) => m_Sheet.values[nameID] = value;
         public void SetVector(string name, Vector4 value) => SetVector(Shader.PropertyToID(name), value);
         public Vector4 GetVector(int nameID) => m_Sheet.Get<Vector4>(nameID);
         public void SetColor(int nameID, Color value) => m_Sheet.values[nameID] = value;
-        public void SetColor(string name, Color value) => SetColor(Shader.PropertyToID(name), value);
-        public void SetMatrix(int nameID, Matrix4x4 value) => m_Sheet.values[nameID] = value;
         public void SetTexture(int nameID, Texture value) => m_Sheet.values[nameID] = value;
         public void SetTexture(string name, Texture value) => SetTexture(Shader.PropertyToID(name), value);
         public Texture GetTexture(int nameID) => m_Sheet.Get<Texture>(nameID);
@@ -145,17 +131,10 @@ namespace UnityEngine
 
     public sealed partial class ComputeShader : Object
     {
-        internal readonly PropertySheet m_Sheet = new PropertySheet();
         readonly List<string> m_Kernels = new List<string>();
         // Kernels are not compiled here: each name asked for gets the next index.
         public int FindKernel(string name) { int i = m_Kernels.IndexOf(name); if (i < 0) { m_Kernels.Add(name); i = m_Kernels.Count - 1; } return i; }
         internal string KernelName(int k) => k >= 0 && k < m_Kernels.Count ? m_Kernels[k] : "#" + k;
-        public void SetInt(int nameID, int val) => m_Sheet.values[nameID] = val;
-        public void SetFloat(int nameID, float val) => m_Sheet.values[nameID] = val;
-        public void SetVector(int nameID, Vector4 val) => m_Sheet.values[nameID] = val;
-        public void SetMatrix(int nameID, Matrix4x4 val) => m_Sheet.values[nameID] = val;
-        public void SetTexture(int kernelIndex, int nameID, Texture texture) => m_Sheet.values[nameID] = texture;
-        public void Dispatch(int kernelIndex, int threadGroupsX, int threadGroupsY, int threadGroupsZ) => FrameLog.Add($"Dispatch({name}, {KernelName(kernelIndex)}, {threadGroupsX}, {threadGroupsY}, {threadGroupsZ})");
     }
 
     [Flags] public enum ComputeBufferType { Default = 0, Raw = 1, Append = 2, Counter = 4, Constant = 8, Structured = 16, IndirectArguments = 256 }
@@ -168,16 +147,10 @@ namespace UnityEngine
         public int count { get; }
         public int stride { get; }
         internal int counterValue;
-        public bool IsValid() => count > 0;
         public void Release() => m_Data = null;
         public void Dispose() => Release();
         public void SetData(Array data) => m_Data = (Array)data.Clone();
         public void SetData<T>(List<T> data) where T : struct => m_Data = data.ToArray();
-        public void SetData(Array data, int managedBufferStartIndex, int computeBufferStartIndex, int count)
-        {
-            m_Data ??= Array.CreateInstance(data.GetType().GetElementType(), this.count);
-            Array.Copy(data, managedBufferStartIndex, m_Data, computeBufferStartIndex, count);
-        }
         public void GetData(Array data) { if (m_Data != null) Array.Copy(m_Data, data, Math.Min(m_Data.Length, data.Length)); }
         public void SetCounterValue(uint counterValue) => this.counterValue = (int)counterValue;
         public static void CopyCount(ComputeBuffer src, ComputeBuffer dst, int dstOffsetBytes)

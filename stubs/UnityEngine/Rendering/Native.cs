@@ -18,8 +18,6 @@ namespace Unity.Collections
         public T this[int index] { get => m_Array[index]; set => m_Array[index] = value; }
         public void Dispose() => m_Array = null;
         public T[] ToArray() => m_Array == null ? new T[0] : (T[])m_Array.Clone();
-        public void CopyTo(T[] array) => Array.Copy(m_Array, array, Length);
-        public void CopyFrom(T[] array) => Array.Copy(array, m_Array, Length);
         public ReadOnly AsReadOnly() => new ReadOnly(m_Array);
         public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)(m_Array ?? new T[0])).GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -29,8 +27,6 @@ namespace Unity.Collections
             readonly T[] m_Array;
             internal ReadOnly(T[] array) { m_Array = array; }
             public int Length => m_Array?.Length ?? 0;
-            public T this[int index] => m_Array[index];
-            public T[] ToArray() => m_Array == null ? new T[0] : (T[])m_Array.Clone();
             public void CopyTo(T[] array) => Array.Copy(m_Array, array, Length);
         }
     }

@@ -28,7 +28,6 @@ namespace UnityEngine.Rendering
         }
         public static void Add(string entry) => current.entries.Add(entry);
         public static IEnumerable<string> All => frames.SelectMany(f => f.entries);
-        public static int Count(string prefix) => All.Count(e => e.StartsWith(prefix));
         public static void Clear() => frames.Clear();
         public static string Summary()
         {

@@ -78,12 +78,10 @@ namespace UnityEngine
             }
             set { sharedMaterials = value; m_Instanced = true; }
         }
-        public void GetSharedMaterials(List<Material> m) { m.Clear(); m.AddRange(m_Materials); }
 
         public void SetPropertyBlock(MaterialPropertyBlock properties) { m_Block = null; if (properties != null) (m_Block = new MaterialPropertyBlock()).m_Sheet.CopyFrom(properties.m_Sheet); }
         // A clone makes its own material copies on first use, like Unity.
         protected internal override void OnCloned(Object source) => m_Instanced = false;
-        public void SetPropertyBlock(MaterialPropertyBlock properties, int materialIndex) => SetPropertyBlock(properties);
     }
 
     public partial class MeshRenderer : Renderer
@@ -123,8 +121,6 @@ namespace UnityEngine
 
     public partial class TrailRenderer : Renderer
     {
-        public float time { get; set; } = 5f;
-        public void Clear() { }
     }
 
     public sealed partial class MeshFilter : Component
@@ -158,7 +154,6 @@ namespace UnityEngine
         public int[] triangles { get => m_Indices.SelectMany(a => a).ToArray(); set { m_Indices.Clear(); m_Indices.Add((int[])value.Clone()); } }
         public Vector2[] uv { get => (m_UVs[0] ?? new List<Vector4>()).Select(v => new Vector2(v.x, v.y)).ToArray(); set => m_UVs[0] = value.Select(v => new Vector4(v.x, v.y, 0, 0)).ToList(); }
         public Vector4[] tangents { get => (Vector4[])m_Tangents.Clone(); set => m_Tangents = (Vector4[])value.Clone(); }
-        public Color[] colors { get => m_Colors.ToArray(); set => m_Colors = value.ToList(); }
 
         public void Clear() { m_Vertices.Clear(); m_Colors.Clear(); m_Indices.Clear(); Array.Clear(m_UVs, 0, 8); m_Tangents = new Vector4[0]; bounds = default; }
         public void SetVertices(List<Vector3> inVertices) { m_Vertices = new List<Vector3>(inVertices); RecalculateBounds(); }
@@ -166,9 +161,7 @@ namespace UnityEngine
         public void SetColors(List<Color> inColors) => m_Colors = new List<Color>(inColors);
         public void SetColors(Color[] inColors) => m_Colors = inColors.ToList();
         public void SetUVs(int channel, List<Vector2> uvs) => m_UVs[channel] = uvs.Select(v => new Vector4(v.x, v.y, 0, 0)).ToList();
-        public void SetUVs(int channel, List<Vector4> uvs) => m_UVs[channel] = new List<Vector4>(uvs);
         public void SetTriangles(List<int> triangles, int submesh) => SetIndices(triangles.ToArray(), MeshTopology.Triangles, submesh);
-        public void SetTriangles(int[] triangles, int submesh) => SetIndices(triangles, MeshTopology.Triangles, submesh);
         public void SetIndices(int[] indices, MeshTopology topology, int submesh)
         {
             if (subMeshCount <= submesh) subMeshCount = submesh + 1;
@@ -209,17 +202,9 @@ namespace UnityEngine
         Mesh m_ShapeMesh;
         public MainModule main => new MainModule { m_Owner = this };
         public ShapeModule shape => new ShapeModule { m_Owner = this };
-        public bool isPlaying => m_Playing && !m_Paused;
-        public bool isPaused => m_Paused;
-        public int particleCount => 0;
-        public void Play() => Play(true);
         public void Play(bool withChildren) { foreach (var p in Systems(withChildren)) { p.m_Playing = true; p.m_Paused = false; } }
-        public void Pause() => Pause(true);
         public void Pause(bool withChildren) { foreach (var p in Systems(withChildren)) if (p.m_Playing) p.m_Paused = true; }
-        public void Stop() => Stop(true);
         public void Stop(bool withChildren) { foreach (var p in Systems(withChildren)) { p.m_Playing = false; p.m_Paused = false; } }
-        public void Clear() => Clear(true);
-        public void Clear(bool withChildren) { }
         IEnumerable<ParticleSystem> Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
     }
 }

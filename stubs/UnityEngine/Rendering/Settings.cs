@@ -33,7 +33,6 @@ namespace UnityEngine
 
     public static partial class RenderSettings
     {
-        public static bool fog { get; set; }
         public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
         public static Color fogColor { get; set; } = Color.gray;
         public static float fogStartDistance { get; set; } = 0f;
@@ -83,7 +82,6 @@ namespace UnityEngine
             FrameLog.Add($"Graphics.ExecuteCommandBuffer({buffer.name}) [{buffer.entries.Count}]");
             foreach (var e in buffer.entries) FrameLog.Add("  " + e);
         }
-        public static void Blit(Texture source, RenderTexture dest) => FrameLog.Add($"Graphics.Blit({source?.name}, {(dest ? dest.name : "screen")})");
         public static void Blit(Texture source, RenderTexture dest, Material mat) => FrameLog.Add($"Graphics.Blit({source?.name}, {(dest ? dest.name : "screen")}, {mat?.name})");
         public static void CopyTexture(Texture src, int srcElement, int srcMip, Texture dst, int dstElement, int dstMip) =>
             FrameLog.Add($"Graphics.CopyTexture({src?.name}[{srcElement}] mip{srcMip}, {dst?.name}[{dstElement}] mip{dstMip})");

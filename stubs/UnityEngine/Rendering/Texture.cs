@@ -62,7 +62,6 @@ namespace UnityEngine
         }
         public void SetPixelData<T>(T[] data, int mipLevel, int sourceDataStartIndex = 0) => FrameLog.Add($"SetPixelData({name}, {data.Length})");
         public void Apply() { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
         internal bool Reinitialize(int width, int height) { this.width = width; this.height = height; m_Pixels = new Color[width * height]; return true; }
         // Reads from the active render target: there are no pixels, so the area reads as black.
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
@@ -100,13 +99,11 @@ namespace UnityEngine
         }
         public int depth { get; }
         public TextureFormat format { get; }
-        public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { }
     }
 
     public partial struct RenderTextureDescriptor
     {
         public RenderTextureDescriptor(int width, int height) : this(width, height, RenderTextureFormat.Default, 0) { }
-        public RenderTextureDescriptor(int width, int height, RenderTextureFormat colorFormat) : this(width, height, colorFormat, 0) { }
         public RenderTextureDescriptor(int width, int height, RenderTextureFormat colorFormat, int depthBufferBits) : this()
         {
             this.width = width; this.height = height; this.colorFormat = colorFormat; this.depthBufferBits = depthBufferBits;
@@ -136,27 +133,14 @@ namespace UnityEngine
         RenderTextureDescriptor m_Desc;
         bool m_Created;
         public RenderTexture(RenderTextureDescriptor desc) { m_Desc = desc; }
-        public RenderTexture(RenderTexture textureToCopy) : this(textureToCopy.m_Desc) { }
-        public RenderTexture(int width, int height, int depth) : this(new RenderTextureDescriptor(width, height, RenderTextureFormat.Default, depth)) { }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(new RenderTextureDescriptor(width, height, format, depth)) { }
-        public RenderTexture(int width, int height, int depth, GraphicsFormat format) : this(width, height, depth, FormatMap.To(format, RenderTextureFormat.Default)) { }
 
-        public RenderTextureDescriptor descriptor { get => m_Desc; set => m_Desc = value; }
         public override int width { get => m_Desc.width; set => m_Desc.width = value; }
         public override int height { get => m_Desc.height; set => m_Desc.height = value; }
         public override TextureDimension dimension { get => m_Desc.dimension; set => m_Desc.dimension = value; }
-        public int depth { get => m_Desc.depthBufferBits; set => m_Desc.depthBufferBits = value; }
         public RenderTextureFormat format { get => m_Desc.colorFormat; set => m_Desc.colorFormat = value; }
-        public GraphicsFormat graphicsFormat { get => m_Desc.graphicsFormat; set => m_Desc.graphicsFormat = value; }
-        public int volumeDepth { get => m_Desc.volumeDepth; set => m_Desc.volumeDepth = value; }
-        public bool useMipMap { get => m_Desc.useMipMap; set => m_Desc.useMipMap = value; }
-        public bool autoGenerateMips { get => m_Desc.autoGenerateMips; set => m_Desc.autoGenerateMips = value; }
-        public bool enableRandomWrite { get => m_Desc.enableRandomWrite; set => m_Desc.enableRandomWrite = value; }
         public new int mipmapCount => m_Desc.useMipMap ? (m_Desc.mipCount > 0 ? m_Desc.mipCount : MipCount(width, height)) : 1;
-        public static RenderTexture active { get; set; }
 
         public bool Create() { m_Created = true; return true; }
-        public void Release() => m_Created = false;
 
         public static RenderTexture GetTemporary(RenderTextureDescriptor desc)
         {

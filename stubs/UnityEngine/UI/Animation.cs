@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         internal int m_Name, m_Path;
         public int fullPathHash => m_Path;
-        public int nameHash => m_Path;
     }
 
     public partial struct AnimatorClipInfo

@@ -39,10 +39,8 @@ namespace UnityEngine.UI
         public virtual bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform => transform as RectTransform;
         public Canvas canvas => GetComponentInParent<Canvas>();
-        public int depth => transform.GetSiblingIndex();
         public virtual Material defaultMaterial => defaultGraphicMaterial;
         public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); } }
-        public virtual Texture mainTexture => null;
 
         // Fork member: stops drawing without disabling, like Renderer.forceRenderingOff.
         public void SetIsForceRenderingOff(bool value) => m_ForceRenderingOff = value;
@@ -82,8 +80,6 @@ namespace UnityEngine.UI
 
         Sprite m_Sprite;
         public Sprite sprite { get => m_Sprite; set { if (m_Sprite == value) return; m_Sprite = value; SetAllDirty(); } }
-        public Type type { get; set; }
-        public override Texture mainTexture => m_Sprite != null ? m_Sprite.texture : null;
 
         public override void SetNativeSize()
         {
@@ -109,7 +105,6 @@ namespace UnityEngine.UI
     {
         Texture m_Texture;
         public Texture texture { get => m_Texture; set { if (m_Texture == value) return; m_Texture = value; SetVerticesDirty(); SetMaterialDirty(); } }
-        public override Texture mainTexture => m_Texture;
 
         public override void SetNativeSize()
         {
@@ -146,7 +141,6 @@ namespace UnityEngine.UI
 
         public TextGenerator cachedTextGenerator => m_TextCache ??= new TextGenerator();
         public TextGenerator cachedTextGeneratorForLayout => m_TextCacheForLayout ??= new TextGenerator();
-        public override Texture mainTexture => font != null && font.material != null ? font.material.mainTexture : null;
 
         public virtual string text
         {

@@ -9,8 +9,6 @@ namespace UnityEngine.UI
     public partial class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
-        public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
 
         // False when disabled, not interactable, or under a CanvasGroup that is not interactable.
         public virtual bool IsInteractable()
@@ -78,7 +76,6 @@ namespace UnityEngine.UI
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
         public MovementType movementType { get; set; } = MovementType.Elastic;
-        public bool inertia { get; set; } = true;
         public Vector2 velocity { get; set; }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
         RectTransform viewRect => viewport != null ? viewport : (RectTransform)transform;
@@ -154,10 +151,8 @@ namespace UnityEngine.UI
         string m_Text = string.Empty;
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public OnValidateInput onValidateInput { get; set; }
         public int characterLimit { get; set; }
         public Text textComponent { get; set; }
-        public Graphic placeholder { get; set; }
         public bool isFocused { get; private set; }
 
         public string text { get => m_Text; set => SetText(value); }
@@ -171,8 +166,6 @@ namespace UnityEngine.UI
             onValueChanged.Invoke(value);
         }
 
-        public void ActivateInputField() { if (IsActive()) isFocused = true; }
-        public void DeactivateInputField() { if (!isFocused) return; isFocused = false; onEndEdit.Invoke(m_Text); }
 
         public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { }
@@ -203,12 +196,6 @@ namespace UnityEngine.UI
             m_Dropdown = CreateDropdownList(template.gameObject);
             m_Dropdown.name = "Dropdown List";
             m_Dropdown.SetActive(true);
-        }
-        public void Hide()
-        {
-            if (m_Dropdown == null) return;
-            DestroyDropdownList(m_Dropdown);
-            m_Dropdown = null;
         }
         protected virtual GameObject CreateDropdownList(GameObject template) => Instantiate(template, template.transform.parent, false);
         protected virtual void DestroyDropdownList(GameObject dropdownList) => Destroy(dropdownList);

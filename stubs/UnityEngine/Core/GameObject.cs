@@ -31,7 +31,6 @@ namespace UnityEngine
         public Transform transform => m_transform;
         public GameObject gameObject => this;
         public int layer { get; set; }
-        public bool isStatic { get; set; }
         public string tag { get; set; } = "Untagged";
         public bool CompareTag(string tag) => this.tag == tag;
         public bool activeSelf => m_activeSelf;
@@ -190,7 +189,7 @@ namespace UnityEngine
 
         internal static GameObject CloneHierarchy(GameObject src, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name) { layer = src.layer, tag = src.tag, isStatic = src.isStatic, hideFlags = src.hideFlags };
+            var go = new GameObject(src.name) { layer = src.layer, tag = src.tag, hideFlags = src.hideFlags };
             go.m_activeSelf = src.m_activeSelf;
             map[src] = go;
             var st = src.m_transform;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Touch, TouchPhase, TouchType, KeyCode, PlayerPrefs, Screen and Profiler: only the members
+// Stand-in for Unity's Input, Touch, TouchPhase, TouchType, KeyCode, PlayerPrefs, Screen and Profiler: only the members
 // this project calls. PlayerPrefs keeps values in memory for the run; Screen is the size the host sets.
 using System;
 using System.Collections.Generic;
@@ -50,10 +50,25 @@ namespace UnityEngine
         public static void Save() { }
     }
 
+    // No touch device. The host or a test delivers mouse presses with SetMouseButton and moves the pointer with
+    // mousePosition; a press or release set between frames is "Down"/"Up" in the next frame.
+    public static partial class Input
+    {
+        public static bool touchSupported => false;
+        public static int touchCount => 0;
+        public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
+        static readonly int[] s_downFrame = { -1, -1, -1 }, s_upFrame = { -1, -1, -1 };
+        public static Vector3 mousePosition { get; set; }
+        public static bool GetMouseButtonDown(int button) => s_downFrame[button] == Time.frameCount;
+        public static bool GetMouseButtonUp(int button) => s_upFrame[button] == Time.frameCount;
+        public static void SetMouseButton(int button, bool down) => (down ? s_downFrame : s_upFrame)[button] = Time.frameCount + 1;
+    }
+
     public static partial class Screen
     {
         public static int width { get; private set; } = 1334;
         public static int height { get; private set; } = 750;
+        public static Rect safeArea => new Rect(0, 0, width, height);
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Sprite, SpriteAtlas, AnimationClip, Avatar, ShaderVariantCollection, the experimental
-// ShaderWarmup, Timeline's AnimationTrack, PlayableDirector and Input: only the members this project calls.
+// ShaderWarmup, Timeline's assets and tracks, and PlayableDirector: only the members this project calls.
 // A SpriteAtlas loaded from a bundle packs that bundle's `name:Sprite` entries into one page texture (a fixed
 // 256x256: the entries carry no pixels); GetSprite returns a clone on that texture.
 using System;
@@ -26,12 +26,6 @@ namespace UnityEngine
 
     public sealed partial class ShaderVariantCollection : Object { }
 
-    public static partial class Input
-    {
-        public static bool touchSupported => false;
-        public static int touchCount => 0;
-        public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
-    }
 }
 
 namespace UnityEngine.U2D
@@ -78,6 +72,9 @@ namespace UnityEngine.Playables
     {
         public bool playOnAwake { get; set; } = true;
         public PlayState state { get; private set; } = PlayState.Paused;
+        public double time { get; set; }
+        public PlayableAsset playableAsset { get; set; }
+        public void SetGenericBinding(Object key, Object value) { }
         public void Play() => state = PlayState.Playing;
         public void Stop() => state = PlayState.Paused;
     }
@@ -90,10 +87,17 @@ namespace UnityEngine.Timeline
         public Object asset { get; set; }
     }
 
+    public partial class TimelineAsset : PlayableAsset
+    {
+        internal readonly List<TrackAsset> m_Tracks = new List<TrackAsset>();
+        public IEnumerable<TrackAsset> GetOutputTracks() => m_Tracks;
+    }
+
     public partial class TrackAsset : PlayableAsset
     {
         internal readonly List<TimelineClip> m_Clips = new List<TimelineClip>();
         public IEnumerable<TimelineClip> GetClips() => m_Clips;
+        public bool muted { get; set; }
     }
 
     public partial class AnimationTrack : TrackAsset { }

@@ -27,6 +27,8 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() };
         public static UnityWebRequest Post(string uri, WWWForm formData) =>
             new UnityWebRequest(uri, "POST") { downloadHandler = new DownloadHandlerBuffer(), m_content = formData.ToContent() };
+        public static UnityWebRequest Post(string uri, string postData, string contentType) =>
+            new UnityWebRequest(uri, "POST") { downloadHandler = new DownloadHandlerBuffer(), m_content = new StringContent(postData, Encoding.UTF8, contentType) };
 
         public string url { get; set; }
         public int timeout { get; set; }

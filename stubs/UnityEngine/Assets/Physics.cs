@@ -8,6 +8,7 @@ namespace UnityEngine
 
     public partial struct RaycastHit
     {
+        public Collider collider { get; internal set; }
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
         public float distance { get; set; }

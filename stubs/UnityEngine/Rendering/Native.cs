@@ -1,8 +1,9 @@
-// Stand-in for Unity.Collections.NativeArray<T> (managed array underneath) and AsyncGPUReadback: only the members this
+// Stand-in for Unity.Collections.NativeArray<T> (managed array underneath, pinned for a read-only pointer) and AsyncGPUReadback: only the members this
 // project calls. A readback completes at once with the buffer's data.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using Unity.Collections;
 
 namespace Unity.Collections
@@ -28,7 +29,17 @@ namespace Unity.Collections
             internal ReadOnly(T[] array) { m_Array = array; }
             public int Length => m_Array?.Length ?? 0;
             public void CopyTo(T[] array) => Array.Copy(m_Array, array, Length);
+            // Native memory does not move: the managed array underneath is pinned for its lifetime.
+            internal IntPtr Pin() => m_Array == null ? IntPtr.Zero : GCHandle.Alloc(m_Array, GCHandleType.Pinned).AddrOfPinnedObject();
         }
+    }
+}
+
+namespace Unity.Collections.LowLevel.Unsafe
+{
+    public static partial class NativeArrayUnsafeUtility
+    {
+        public static unsafe void* GetUnsafeReadOnlyPtr<T>(this NativeArray<T>.ReadOnly nativeArray) where T : struct => (void*)nativeArray.Pin();
     }
 }
 

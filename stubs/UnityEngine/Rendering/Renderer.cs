@@ -80,6 +80,11 @@ namespace UnityEngine
         }
 
         public void SetPropertyBlock(MaterialPropertyBlock properties) { m_Block = null; if (properties != null) (m_Block = new MaterialPropertyBlock()).m_Sheet.CopyFrom(properties.m_Sheet); }
+        public void GetPropertyBlock(MaterialPropertyBlock dest)
+        {
+            dest.Clear();
+            if (m_Block != null) dest.m_Sheet.CopyFrom(m_Block.m_Sheet);
+        }
         // A clone makes its own material copies on first use, like Unity.
         protected internal override void OnCloned(Object source) => m_Instanced = false;
     }
@@ -119,9 +124,7 @@ namespace UnityEngine
         protected internal override void OnCloned(Object source) { base.OnCloned(source); m_Positions = (Vector3[])m_Positions.Clone(); }
     }
 
-    public partial class TrailRenderer : Renderer
-    {
-    }
+    public partial class TrailRenderer : Renderer { }
 
     public sealed partial class MeshFilter : Component
     {
@@ -183,28 +186,30 @@ namespace UnityEngine
 
     public sealed partial class ParticleSystem : Component
     {
-        bool m_Playing, m_Paused;
         public partial struct MainModule
         {
             internal ParticleSystem m_Owner;
             public ParticleSystemCullingMode cullingMode { get => m_Owner.m_CullingMode; set => m_Owner.m_CullingMode = value; }
             public float simulationSpeed { get => m_Owner.m_Speed; set => m_Owner.m_Speed = value; }
             public int maxParticles { get => m_Owner.m_MaxParticles; set => m_Owner.m_MaxParticles = value; }
+            public bool loop { get => m_Owner.m_Loop; set => m_Owner.m_Loop = value; }
         }
         public partial struct ShapeModule
         {
             internal ParticleSystem m_Owner;
             public Mesh mesh { get => m_Owner.m_ShapeMesh; set => m_Owner.m_ShapeMesh = value; }
+            public bool enabled { get => m_Owner.m_ShapeEnabled; set => m_Owner.m_ShapeEnabled = value; }
         }
         ParticleSystemCullingMode m_CullingMode;
         float m_Speed = 1f;
         int m_MaxParticles = 1000;
+        bool m_Loop = true, m_ShapeEnabled = true;
         Mesh m_ShapeMesh;
         public MainModule main => new MainModule { m_Owner = this };
         public ShapeModule shape => new ShapeModule { m_Owner = this };
-        public void Play(bool withChildren) { foreach (var p in Systems(withChildren)) { p.m_Playing = true; p.m_Paused = false; } }
-        public void Pause(bool withChildren) { foreach (var p in Systems(withChildren)) if (p.m_Playing) p.m_Paused = true; }
-        public void Stop(bool withChildren) { foreach (var p in Systems(withChildren)) { p.m_Playing = false; p.m_Paused = false; } }
-        IEnumerable<ParticleSystem> Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
+        // No particles are simulated and nothing asks whether a system plays.
+        public void Play(bool withChildren) { }
+        public void Pause(bool withChildren) { }
+        public void Stop(bool withChildren) { }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.EventSystems: EventSystem, event data, the handler interfaces, ExecuteEvents,
+// Stand-in for Unity's UnityEngine.EventSystems: EventSystem, event data, the handler interfaces, ExecuteEvents, EventTrigger,
 // the input modules and raycast results; only the members this project calls.
 using System;
 using System.Collections.Generic;
@@ -132,4 +132,29 @@ namespace UnityEngine.EventSystems
     }
 
     public partial class StandaloneInputModule : BaseInputModule { }
+
+    // EventTrigger: the handler methods Nirvana.EventTriggerListener overrides and its Lua wrap calls; the base handlers do nothing.
+    public partial interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
+    public partial interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
+
+    public partial class AxisEventData : BaseEventData
+    {
+        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
+    }
+
+    public partial class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler,
+        IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IMoveHandler, ICancelHandler
+    {
+        public virtual void OnPointerEnter(PointerEventData eventData) { }
+        public virtual void OnPointerExit(PointerEventData eventData) { }
+        public virtual void OnPointerDown(PointerEventData eventData) { }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerClick(PointerEventData eventData) { }
+        public virtual void OnBeginDrag(PointerEventData eventData) { }
+        public virtual void OnDrag(PointerEventData eventData) { }
+        public virtual void OnEndDrag(PointerEventData eventData) { }
+        public virtual void OnDrop(PointerEventData eventData) { }
+        public virtual void OnMove(AxisEventData eventData) { }
+        public virtual void OnCancel(BaseEventData eventData) { }
+    }
 }

@@ -77,10 +77,9 @@ namespace UnityEngine
     public static partial class GeometryUtility
     {
         // Planes face inwards, ordered left, right, bottom, top, near, far (Gribb-Hartmann on projection * view).
-        public static void CalculateFrustumPlanes(Camera camera, Plane[] planes) =>
-            CalculateFrustumPlanes(camera.projectionMatrix * camera.worldToCameraMatrix, planes);
-        public static void CalculateFrustumPlanes(Matrix4x4 m, Plane[] planes)
+        public static void CalculateFrustumPlanes(Camera camera, Plane[] planes)
         {
+            var m = camera.projectionMatrix * camera.worldToCameraMatrix;
             Vector4 r0 = m.GetRow(0), r1 = m.GetRow(1), r2 = m.GetRow(2), r3 = m.GetRow(3);
             Vector4[] p = { r3 + r0, r3 - r0, r3 + r1, r3 - r1, r3 + r2, r3 - r2 };
             for (int i = 0; i < 6; i++)

@@ -74,9 +74,6 @@ namespace UnityEngine
         public bool TryGetCullingParameters(out ScriptableCullingParameters cullingParameters)
         {
             cullingParameters = new ScriptableCullingParameters { camera = this, cullingMask = (uint)cullingMask, cullingMatrix = cullingMatrix, isOrthographic = orthographic, cullingPlaneCount = 6 };
-            var planes = new Plane[6];
-            GeometryUtility.CalculateFrustumPlanes(cullingMatrix, planes);
-            for (int i = 0; i < 6; i++) cullingParameters.SetCullingPlane(i, planes[i]);
             return rect.width > 0 && rect.height > 0;
         }
 

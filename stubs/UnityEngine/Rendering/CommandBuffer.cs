@@ -15,22 +15,21 @@ namespace UnityEngine.Rendering
     public partial struct RenderTargetIdentifier : IEquatable<RenderTargetIdentifier>
     {
         readonly BuiltinRenderTextureType m_Type;
-        readonly int m_NameID, m_MipLevel;
+        readonly int m_NameID;
         readonly Texture m_Texture;
-        public RenderTargetIdentifier(BuiltinRenderTextureType type) { m_Type = type; m_NameID = -1; m_MipLevel = 0; m_Texture = null; }
-        public RenderTargetIdentifier(int nameID) { m_Type = BuiltinRenderTextureType.PropertyName; m_NameID = nameID; m_MipLevel = 0; m_Texture = null; }
-        public RenderTargetIdentifier(Texture tex) { m_Type = tex == null ? BuiltinRenderTextureType.None : BuiltinRenderTextureType.RenderTexture; m_NameID = -1; m_MipLevel = 0; m_Texture = tex; }
+        public RenderTargetIdentifier(BuiltinRenderTextureType type) { m_Type = type; m_NameID = -1; m_Texture = null; }
+        public RenderTargetIdentifier(int nameID) { m_Type = BuiltinRenderTextureType.PropertyName; m_NameID = nameID; m_Texture = null; }
+        public RenderTargetIdentifier(Texture tex) { m_Type = tex == null ? BuiltinRenderTextureType.None : BuiltinRenderTextureType.RenderTexture; m_NameID = -1; m_Texture = tex; }
         public static implicit operator RenderTargetIdentifier(BuiltinRenderTextureType type) => new RenderTargetIdentifier(type);
         public static implicit operator RenderTargetIdentifier(int nameID) => new RenderTargetIdentifier(nameID);
         public static implicit operator RenderTargetIdentifier(Texture tex) => new RenderTargetIdentifier(tex);
-        public bool Equals(RenderTargetIdentifier o) => m_Type == o.m_Type && m_NameID == o.m_NameID && m_MipLevel == o.m_MipLevel && ReferenceEquals(m_Texture, o.m_Texture);
+        public bool Equals(RenderTargetIdentifier o) => m_Type == o.m_Type && m_NameID == o.m_NameID && ReferenceEquals(m_Texture, o.m_Texture);
         public override bool Equals(object o) => o is RenderTargetIdentifier r && Equals(r);
-        public override int GetHashCode() => HashCode.Combine(m_Type, m_NameID, m_MipLevel, m_Texture);
+        public override int GetHashCode() => HashCode.Combine(m_Type, m_NameID, m_Texture);
         public static bool operator ==(RenderTargetIdentifier a, RenderTargetIdentifier b) => a.Equals(b);
         public static bool operator !=(RenderTargetIdentifier a, RenderTargetIdentifier b) => !a.Equals(b);
         public override string ToString() =>
-            (m_Type == BuiltinRenderTextureType.PropertyName ? Shader.IDToName(m_NameID) : m_Type == BuiltinRenderTextureType.RenderTexture ? "RT " + m_Texture?.name : m_Type.ToString())
-            + (m_MipLevel != 0 ? " mip" + m_MipLevel : "");
+            m_Type == BuiltinRenderTextureType.PropertyName ? Shader.IDToName(m_NameID) : m_Type == BuiltinRenderTextureType.RenderTexture ? "RT " + m_Texture?.name : m_Type.ToString();
     }
 
     public partial class CommandBuffer : IDisposable

@@ -63,14 +63,14 @@ namespace UnityEngine.Rendering
     public partial struct ScriptableCullingParameters
     {
         internal Camera camera;
-        Plane[] m_Planes;
         public uint cullingMask { get; set; }
         public CullingOptions cullingOptions { get; set; }
         public int cullingPlaneCount { get; set; }
         public bool isOrthographic { get; set; }
         public float shadowDistance { get; set; }
         public Matrix4x4 cullingMatrix { get; set; }
-        public void SetCullingPlane(int index, Plane plane) { (m_Planes ??= new Plane[10])[index] = plane; }
+        // Cull keeps every renderer visible, so the planes are not kept.
+        public void SetCullingPlane(int index, Plane plane) { }
     }
 
     public partial struct CullingResults

@@ -192,12 +192,6 @@ namespace UnityEngine
     {
         bool m_done;
         public virtual bool isDone => m_done;
-        public virtual float progress { get; protected internal set; }
-        // Marks the operation done.
-        protected internal void Complete()
-        {
-            m_done = true;
-            progress = 1f;
-        }
+        protected internal void Complete() => m_done = true;
     }
 }

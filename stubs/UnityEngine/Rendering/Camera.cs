@@ -73,7 +73,7 @@ namespace UnityEngine
 
         public bool TryGetCullingParameters(out ScriptableCullingParameters cullingParameters)
         {
-            cullingParameters = new ScriptableCullingParameters { camera = this, cullingMask = (uint)cullingMask, cullingMatrix = cullingMatrix, isOrthographic = orthographic, cullingPlaneCount = 6 };
+            cullingParameters = new ScriptableCullingParameters { camera = this, cullingMask = (uint)cullingMask, isOrthographic = orthographic, cullingPlaneCount = 6 };
             return rect.width > 0 && rect.height > 0;
         }
 

@@ -68,7 +68,6 @@ namespace UnityEngine.Rendering
         public int cullingPlaneCount { get; set; }
         public bool isOrthographic { get; set; }
         public float shadowDistance { get; set; }
-        public Matrix4x4 cullingMatrix { get; set; }
         // Cull keeps every renderer visible, so the planes are not kept.
         public void SetCullingPlane(int index, Plane plane) { }
     }

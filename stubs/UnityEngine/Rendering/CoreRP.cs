@@ -14,8 +14,7 @@ namespace UnityEngine.Rendering
 
     public partial class ProfilingSampler
     {
-        public ProfilingSampler(string name) { this.name = name; }
-        public string name { get; }
+        public ProfilingSampler(string name) { }
     }
 
     public static partial class CoreUtils

@@ -30,7 +30,6 @@ namespace UnityEngine
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
         public float mipMapBias { get; set; }
-        public virtual TextureDimension dimension { get; set; } = TextureDimension.Tex2D;
         public int mipmapCount { get; protected set; } = 1;
         internal static int MipCount(int w, int h) { int n = 1; while (w > 1 || h > 1) { w >>= 1; h >>= 1; n++; } return n; }
         public override string ToString() => name;
@@ -93,12 +92,9 @@ namespace UnityEngine
     {
         public Texture2DArray(int width, int height, int depth, TextureFormat textureFormat, int mipCount, bool linear)
         {
-            this.width = width; this.height = height; this.depth = depth; format = textureFormat;
-            dimension = TextureDimension.Tex2DArray;
+            this.width = width; this.height = height;
             mipmapCount = Math.Max(1, mipCount);
         }
-        public int depth { get; }
-        public TextureFormat format { get; }
     }
 
     public partial struct RenderTextureDescriptor
@@ -131,16 +127,14 @@ namespace UnityEngine
     {
         static readonly List<RenderTexture> s_Pool = new List<RenderTexture>();
         RenderTextureDescriptor m_Desc;
-        bool m_Created;
         public RenderTexture(RenderTextureDescriptor desc) { m_Desc = desc; }
 
         public override int width { get => m_Desc.width; set => m_Desc.width = value; }
         public override int height { get => m_Desc.height; set => m_Desc.height = value; }
-        public override TextureDimension dimension { get => m_Desc.dimension; set => m_Desc.dimension = value; }
         public RenderTextureFormat format { get => m_Desc.colorFormat; set => m_Desc.colorFormat = value; }
         public new int mipmapCount => m_Desc.useMipMap ? (m_Desc.mipCount > 0 ? m_Desc.mipCount : MipCount(width, height)) : 1;
 
-        public bool Create() { m_Created = true; return true; }
+        public bool Create() => true;
 
         public static RenderTexture GetTemporary(RenderTextureDescriptor desc)
         {

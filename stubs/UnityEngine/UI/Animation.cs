@@ -183,10 +183,9 @@ namespace UnityEngine
         internal AnimationState(AnimationClip clip, string name) { this.clip = clip; this.name = name; }
         public AnimationClip clip { get; }
         public string name { get; }
-        public bool enabled { get; set; }
     }
 
-    // Legacy Animation: clips by name; Play/CrossFade make the named state the one playing.
+    // Legacy Animation: clips by name; nothing is animated, so Play/CrossFade only find the named state.
     public sealed partial class Animation : Behaviour
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
@@ -205,13 +204,7 @@ namespace UnityEngine
             if (!m_States.Exists(s => s.clip == clip)) AddClip(clip, clip.name);
             return Play(m_States.Find(s => s.clip == clip).name);
         }
-        public bool Play(string animation)
-        {
-            var st = Find(animation);
-            if (st == null) return false;
-            foreach (var s in m_States) s.enabled = s == st;
-            return true;
-        }
+        public bool Play(string animation) => Find(animation) != null;
         public void CrossFade(string animation) => Play(animation);
     }
 

@@ -21,10 +21,9 @@ namespace UnityEngine.EventSystems
         static readonly List<EventSystem> s_systems = new List<EventSystem>();
         public static EventSystem current => s_systems.Count > 0 ? s_systems[0] : null;
 
-        internal static readonly HashSet<int> s_unusedStopOptimize = new HashSet<int>();
-        internal static bool s_useRaycastStopOptimize;
-        public static void UnUseRycastStopOptimizeInEasyTouchSwipe(int touchId) => s_unusedStopOptimize.Add(touchId);
-        public static void SetIsUseRaycastStopOptimize(bool value) => s_useRaycastStopOptimize = value;
+        // Fork members for the fork's raycast-stop optimization, which the stand-in's raycasting does not have.
+        public static void UnUseRycastStopOptimizeInEasyTouchSwipe(int touchId) { }
+        public static void SetIsUseRaycastStopOptimize(bool value) { }
 
         protected override void OnEnable() { base.OnEnable(); s_systems.Add(this); }
         protected override void OnDisable() { s_systems.Remove(this); base.OnDisable(); }
@@ -41,8 +40,7 @@ namespace UnityEngine.EventSystems
 
     public partial class BaseEventData
     {
-        protected readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public partial class PointerEventData : BaseEventData

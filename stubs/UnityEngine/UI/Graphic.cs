@@ -33,7 +33,7 @@ namespace UnityEngine.UI
         protected Material m_Material;
         Color m_Color = Color.white;
         UnityAction m_OnDirtyLayout;
-        internal bool m_VertsDirty, m_MaterialDirty, m_ForceRenderingOff;
+        internal bool m_VertsDirty, m_ForceRenderingOff;
 
         public virtual Color color { get => m_Color; set { if (m_Color == value) return; m_Color = value; SetVerticesDirty(); } }
         public virtual bool raycastTarget { get; set; } = true;
@@ -48,7 +48,7 @@ namespace UnityEngine.UI
         public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
         public virtual void SetLayoutDirty() { if (IsActive()) m_OnDirtyLayout?.Invoke(); }
         public virtual void SetVerticesDirty() { if (IsActive()) m_VertsDirty = true; }
-        public virtual void SetMaterialDirty() { if (IsActive()) m_MaterialDirty = true; }
+        public virtual void SetMaterialDirty() { }
         public void RegisterDirtyLayoutCallback(UnityAction action) => m_OnDirtyLayout += action;
         public void UnregisterDirtyLayoutCallback(UnityAction action) => m_OnDirtyLayout -= action;
 
@@ -119,12 +119,11 @@ namespace UnityEngine.UI
     public partial class FontData
     {
         public static Font defaultFont;
-        public static FontData defaultFontData => new FontData { font = defaultFont, fontSize = 14, lineSpacing = 1f, richText = true, minSize = 10, maxSize = 40, alignment = TextAnchor.UpperLeft };
+        public static FontData defaultFontData => new FontData { font = defaultFont, fontSize = 14, lineSpacing = 1f, richText = true, alignment = TextAnchor.UpperLeft };
         public Font font;
         public int fontSize = 14;
         public FontStyle fontStyle;
         public bool bestFit;
-        public int minSize = 10, maxSize = 40;
         public TextAnchor alignment;
         public bool richText = true;
         public HorizontalWrapMode horizontalOverflow;

@@ -79,7 +79,6 @@ namespace UnityEngine
         readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
         readonly Dictionary<int, int> m_Ints = new Dictionary<int, int>();
         readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
-        readonly Dictionary<int, float> m_LayerWeights = new Dictionary<int, float>();
         readonly Dictionary<int, AnimatorStateInfo> m_States = new Dictionary<int, AnimatorStateInfo>();
 
         public float speed { get; set; } = 1f;
@@ -118,7 +117,8 @@ namespace UnityEngine
         public void SetTrigger(int id) => m_Bools[id] = true;
         public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
         public void ResetTrigger(int id) => m_Bools[id] = false;
-        public void SetLayerWeight(int layerIndex, float weight) => m_LayerWeights[layerIndex] = weight;
+        // No poses are sampled, so a layer's weight changes nothing.
+        public void SetLayerWeight(int layerIndex, float weight) { }
 
         const string BaseLayer = "Base Layer.";
         // States are named after the base controller's clips; an override controller only swaps the clip each one plays.

@@ -1,6 +1,7 @@
 // Stand-in for Unity's uGUI graphics (Graphic, MaskableGraphic, Image, RawImage, Text, FontData, FontUpdateTracker,
-// VertexHelper, UIVertex, mesh effects): only the members this project calls. No pixels: graphics keep what
-// they are given; SetLayoutDirty runs the registered layout callbacks.
+// VertexHelper, UIVertex, mesh effects, the canvas update step) and the members the project's modified uGUI adds:
+// only the members this project calls. No pixels: graphics keep what they are given; SetLayoutDirty runs the
+// registered layout callbacks.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -17,10 +18,19 @@ namespace UnityEngine
         public Color32 color;
         public Vector4 uv0, uv1, uv2, uv3;
     }
+
+    // Fork type: a vertex with only position, colour and uv0.
+    public partial struct SimpleUIVertex
+    {
+        public Vector3 position;
+        public Color32 color;
+        public Vector2 uv0;
+    }
 }
 
 namespace UnityEngine.UI
 {
+    public enum CanvasUpdate { Prelayout = 0, Layout = 1, PostLayout = 2, PreRender = 3, LatePreRender = 4 }
     public partial interface IMeshModifier { void ModifyMesh(VertexHelper verts); }
     public partial interface IMaterialModifier { Material GetModifiedMaterial(Material baseMaterial); }
 
@@ -56,6 +66,16 @@ namespace UnityEngine.UI
 
         // No pixels: a plain graphic adds no geometry; subclasses and mesh effects fill vh.
         protected virtual void OnPopulateMesh(VertexHelper vh) => vh.Clear();
+        // The canvas update step: PreRender builds a dirty graphic's mesh (OnPopulateMesh, then the mesh modifiers on
+        // its GameObject); the mesh itself is not kept.
+        public virtual void Rebuild(CanvasUpdate update)
+        {
+            if (update != CanvasUpdate.PreRender || !m_VertsDirty) return;
+            m_VertsDirty = false;
+            var vh = new VertexHelper();
+            OnPopulateMesh(vh);
+            foreach (var m in GetComponents<IMeshModifier>()) m.ModifyMesh(vh);
+        }
         public Vector2 PixelAdjustPoint(Vector2 point) => point;
         public virtual void SetNativeSize() { }
 
@@ -94,10 +114,8 @@ namespace UnityEngine.UI
         public virtual void CalculateLayoutInputVertical() { }
         public virtual float minWidth => 0f;
         public virtual float preferredWidth => m_Sprite != null ? m_Sprite.rect.width : 0f;
-        public virtual float flexibleWidth => -1f;
         public virtual float minHeight => 0f;
         public virtual float preferredHeight => m_Sprite != null ? m_Sprite.rect.height : 0f;
-        public virtual float flexibleHeight => -1f;
         public virtual int layoutPriority => 0;
     }
 
@@ -202,10 +220,8 @@ namespace UnityEngine.UI
         public virtual void CalculateLayoutInputVertical() { }
         public virtual float minWidth => 0f;
         public virtual float preferredWidth => cachedTextGeneratorForLayout.GetPreferredWidth(m_Text, GetGenerationSettings(Vector2.zero)) / pixelsPerUnit;
-        public virtual float flexibleWidth => -1f;
         public virtual float minHeight => 0f;
         public virtual float preferredHeight => cachedTextGeneratorForLayout.GetPreferredHeight(m_Text, GetGenerationSettings(new Vector2(rectTransform.rect.size.x, 0f))) / pixelsPerUnit;
-        public virtual float flexibleHeight => -1f;
         public virtual int layoutPriority => 0;
     }
 
@@ -268,6 +284,12 @@ namespace UnityEngine.UI
         void AddQuad(int s) => m_Indices.AddRange(new[] { s, s + 1, s + 2, s + 2, s + 3, s });
         // Fork members: a quad taking only position, colour and uv0 (and uv1).
         public void AddUIVertexQuadPosColorUV0(UIVertex[] verts)
+        {
+            int start = currentVertCount;
+            for (int i = 0; i < 4; i++) AddVert(verts[i].position, verts[i].color, verts[i].uv0);
+            AddQuad(start);
+        }
+        public void AddSimpleUIVertexQuadPosColorUV01(SimpleUIVertex[] verts)
         {
             int start = currentVertCount;
             for (int i = 0; i < 4; i++) AddVert(verts[i].position, verts[i].color, verts[i].uv0);

@@ -29,10 +29,8 @@ namespace UnityEngine.UI
         void CalculateLayoutInputVertical();
         float minWidth { get; }
         float preferredWidth { get; }
-        float flexibleWidth { get; }
         float minHeight { get; }
         float preferredHeight { get; }
-        float flexibleHeight { get; }
         int layoutPriority { get; }
     }
     public partial interface ILayoutController { void SetLayoutHorizontal(); void SetLayoutVertical(); }
@@ -99,7 +97,7 @@ namespace UnityEngine.UI
     public abstract partial class LayoutGroup : UIBehaviour, ILayoutElement, ILayoutGroup
     {
         readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
-        Vector2 m_TotalMin, m_TotalPreferred, m_TotalFlexible;
+        Vector2 m_TotalMin, m_TotalPreferred;
 
         public RectOffset padding { get; set; } = new RectOffset();
         public TextAnchor childAlignment { get; set; }
@@ -123,17 +121,14 @@ namespace UnityEngine.UI
 
         public virtual float minWidth => m_TotalMin.x;
         public virtual float preferredWidth => m_TotalPreferred.x;
-        public virtual float flexibleWidth => m_TotalFlexible.x;
         public virtual float minHeight => m_TotalMin.y;
         public virtual float preferredHeight => m_TotalPreferred.y;
-        public virtual float flexibleHeight => m_TotalFlexible.y;
         public virtual int layoutPriority => 0;
 
         protected void SetLayoutInputForAxis(float totalMin, float totalPreferred, float totalFlexible, int axis)
         {
             m_TotalMin[axis] = totalMin;
             m_TotalPreferred[axis] = totalPreferred;
-            m_TotalFlexible[axis] = totalFlexible;
         }
 
         // Anchors the child to the group's top-left and places it pos from that edge along axis.
@@ -230,8 +225,6 @@ namespace UnityEngine.UI
         public virtual float minHeight { get; set; } = -1f;
         public virtual float preferredWidth { get; set; } = -1f;
         public virtual float preferredHeight { get; set; } = -1f;
-        public virtual float flexibleWidth { get; set; } = -1f;
-        public virtual float flexibleHeight { get; set; } = -1f;
         public virtual int layoutPriority { get; set; } = 1;
     }
 

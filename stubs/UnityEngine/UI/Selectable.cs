@@ -153,7 +153,8 @@ namespace UnityEngine.UI
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public int characterLimit { get; set; }
         public Text textComponent { get; set; }
-        public bool isFocused { get; private set; }
+        // No keyboard here: nothing gives an input field the focus.
+        public bool isFocused => false;
 
         public string text { get => m_Text; set => SetText(value); }
         void SetText(string value)
@@ -166,7 +167,6 @@ namespace UnityEngine.UI
             onValueChanged.Invoke(value);
         }
 
-
         public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { }
         public virtual void OnEndDrag(PointerEventData eventData) { }
@@ -175,10 +175,8 @@ namespace UnityEngine.UI
         public virtual void CalculateLayoutInputVertical() { }
         public virtual float minWidth => 0f;
         public virtual float preferredWidth => textComponent == null ? 0f : textComponent.cachedTextGeneratorForLayout.GetPreferredWidth(m_Text, textComponent.GetGenerationSettings(Vector2.zero)) / textComponent.pixelsPerUnit;
-        public virtual float flexibleWidth => -1f;
         public virtual float minHeight => 0f;
         public virtual float preferredHeight => textComponent == null ? 0f : textComponent.cachedTextGeneratorForLayout.GetPreferredHeight(m_Text, textComponent.GetGenerationSettings(new Vector2(textComponent.rectTransform.rect.size.x, 0f))) / textComponent.pixelsPerUnit;
-        public virtual float flexibleHeight => -1f;
         public virtual int layoutPriority => 1;
     }
 

@@ -135,18 +135,13 @@ namespace UnityEngine.Networking
     {
         public DownloadHandlerTexture(bool readable) { }
         public Texture2D texture { get; private set; }
-        // Reads the image size from a PNG or JPEG header; other data gives no texture.
+        // Takes the image size from a PNG or JPEG header (ImageConversion.LoadImage); other data gives no texture.
         internal override string Receive(byte[] b)
         {
             base.Receive(b);
-            int w = 0, h = 0;
-            if (b.Length >= 24 && b[0] == 0x89 && b[1] == (byte)'P' && b[2] == (byte)'N' && b[3] == (byte)'G')
-            { w = b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19]; h = b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23]; }
-            else if (b.Length > 4 && b[0] == 0xFF && b[1] == 0xD8)
-                for (int i = 2; i + 8 < b.Length && b[i] == 0xFF; i += 2 + (b[i + 2] << 8 | b[i + 3]))
-                    if (b[i + 1] >= 0xC0 && b[i + 1] <= 0xC2) { h = b[i + 5] << 8 | b[i + 6]; w = b[i + 7] << 8 | b[i + 8]; break; }
-            if (w <= 0 || h <= 0) return "Failed to decode texture";
-            texture = new Texture2D(w, h);
+            var t = new Texture2D(2, 2);
+            if (!t.LoadImage(b) || t.width <= 0 || t.height <= 0) return "Failed to decode texture";
+            texture = t;
             return null;
         }
     }

@@ -61,7 +61,12 @@ namespace UnityEngine
         }
         public void SetPixelData<T>(T[] data, int mipLevel, int sourceDataStartIndex = 0) => FrameLog.Add($"SetPixelData({name}, {data.Length})");
         public void Apply() { }
-        internal bool Reinitialize(int width, int height) { this.width = width; this.height = height; m_Pixels = new Color[width * height]; return true; }
+        internal bool Reinitialize(int width, int height)
+        {
+            this.width = width; this.height = height; m_Pixels = new Color[width * height];
+            if (mipmapCount > 1) mipmapCount = MipCount(width, height);
+            return true;
+        }
         // Reads from the active render target: there are no pixels, so the area reads as black.
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
         {

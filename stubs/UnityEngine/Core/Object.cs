@@ -13,7 +13,7 @@ namespace UnityEngine
     public partial class Object
     {
         static int s_nextId;
-        readonly int m_id = ++s_nextId;
+        int m_id = ++s_nextId;
         string m_name = "";
         internal bool m_destroyed, m_destroyPending;
         public HideFlags hideFlags { get; set; }
@@ -84,7 +84,7 @@ namespace UnityEngine
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
             if (srcGo == null)
             {
-                var copy = (Object)original.MemberwiseClone();
+                var copy = original.ShallowCopy();
                 copy.ResetIdentity(original.name + "(Clone)");
                 copy.OnCloned(original);
                 return copy;
@@ -100,7 +100,7 @@ namespace UnityEngine
         internal Object ShallowCopy() => (Object)MemberwiseClone();
         internal void ResetIdentity(string newName)
         {
-            typeof(Object).GetField("m_id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, ++s_nextId);
+            m_id = ++s_nextId;
             m_destroyed = m_destroyPending = false;
             m_name = newName;
         }

@@ -147,7 +147,6 @@ namespace UnityEngine
             RenderTexture rt;
             if (i >= 0) { rt = s_Pool[i]; s_Pool.RemoveAt(i); }
             else rt = new RenderTexture(desc) { name = "TempBuffer " + desc };
-            rt.Create();
             return rt;
         }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0, RenderTextureFormat format = RenderTextureFormat.Default) =>

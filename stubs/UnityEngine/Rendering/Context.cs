@@ -63,14 +63,13 @@ namespace UnityEngine.Rendering
     public partial struct ScriptableCullingParameters
     {
         internal Camera camera;
-        Plane[] m_Planes;
         public uint cullingMask { get; set; }
         public CullingOptions cullingOptions { get; set; }
         public int cullingPlaneCount { get; set; }
         public bool isOrthographic { get; set; }
         public float shadowDistance { get; set; }
-        public Matrix4x4 cullingMatrix { get; set; }
-        public void SetCullingPlane(int index, Plane plane) { (m_Planes ??= new Plane[10])[index] = plane; }
+        // Cull keeps every renderer visible, so the planes are not kept.
+        public void SetCullingPlane(int index, Plane plane) { }
     }
 
     public partial struct CullingResults
@@ -157,7 +156,6 @@ namespace UnityEngine.Rendering
 
     public partial struct ShaderTagId : IEquatable<ShaderTagId>
     {
-        public static readonly ShaderTagId none = default;
         public ShaderTagId(string name) { this.name = name; }
         public string name { get; }
         public bool Equals(ShaderTagId other) => name == other.name;

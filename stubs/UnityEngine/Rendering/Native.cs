@@ -1,8 +1,9 @@
-// Stand-in for Unity.Collections.NativeArray<T> (managed array underneath) and AsyncGPUReadback: only the members this
+// Stand-in for Unity.Collections.NativeArray<T> (managed array underneath, pinned for a read-only pointer) and AsyncGPUReadback: only the members this
 // project calls. A readback completes at once with the buffer's data.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using Unity.Collections;
 
 namespace Unity.Collections
@@ -18,8 +19,6 @@ namespace Unity.Collections
         public T this[int index] { get => m_Array[index]; set => m_Array[index] = value; }
         public void Dispose() => m_Array = null;
         public T[] ToArray() => m_Array == null ? new T[0] : (T[])m_Array.Clone();
-        public void CopyTo(T[] array) => Array.Copy(m_Array, array, Length);
-        public void CopyFrom(T[] array) => Array.Copy(array, m_Array, Length);
         public ReadOnly AsReadOnly() => new ReadOnly(m_Array);
         public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)(m_Array ?? new T[0])).GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -29,10 +28,18 @@ namespace Unity.Collections
             readonly T[] m_Array;
             internal ReadOnly(T[] array) { m_Array = array; }
             public int Length => m_Array?.Length ?? 0;
-            public T this[int index] => m_Array[index];
-            public T[] ToArray() => m_Array == null ? new T[0] : (T[])m_Array.Clone();
             public void CopyTo(T[] array) => Array.Copy(m_Array, array, Length);
+            // Native memory does not move: the managed array underneath is pinned for its lifetime.
+            internal IntPtr Pin() => m_Array == null ? IntPtr.Zero : GCHandle.Alloc(m_Array, GCHandleType.Pinned).AddrOfPinnedObject();
         }
+    }
+}
+
+namespace Unity.Collections.LowLevel.Unsafe
+{
+    public static partial class NativeArrayUnsafeUtility
+    {
+        public static unsafe void* GetUnsafeReadOnlyPtr<T>(this NativeArray<T>.ReadOnly nativeArray) where T : struct => (void*)nativeArray.Pin();
     }
 }
 

@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         internal int m_Name, m_Path;
         public int fullPathHash => m_Path;
-        public int nameHash => m_Path;
     }
 
     public partial struct AnimatorClipInfo
@@ -80,7 +79,6 @@ namespace UnityEngine
         readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
         readonly Dictionary<int, int> m_Ints = new Dictionary<int, int>();
         readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
-        readonly Dictionary<int, float> m_LayerWeights = new Dictionary<int, float>();
         readonly Dictionary<int, AnimatorStateInfo> m_States = new Dictionary<int, AnimatorStateInfo>();
 
         public float speed { get; set; } = 1f;
@@ -119,7 +117,8 @@ namespace UnityEngine
         public void SetTrigger(int id) => m_Bools[id] = true;
         public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
         public void ResetTrigger(int id) => m_Bools[id] = false;
-        public void SetLayerWeight(int layerIndex, float weight) => m_LayerWeights[layerIndex] = weight;
+        // No poses are sampled, so a layer's weight changes nothing.
+        public void SetLayerWeight(int layerIndex, float weight) { }
 
         const string BaseLayer = "Base Layer.";
         // States are named after the base controller's clips; an override controller only swaps the clip each one plays.
@@ -184,10 +183,9 @@ namespace UnityEngine
         internal AnimationState(AnimationClip clip, string name) { this.clip = clip; this.name = name; }
         public AnimationClip clip { get; }
         public string name { get; }
-        public bool enabled { get; set; }
     }
 
-    // Legacy Animation: clips by name; Play/CrossFade make the named state the one playing.
+    // Legacy Animation: clips by name; nothing is animated, so Play/CrossFade only find the named state.
     public sealed partial class Animation : Behaviour
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
@@ -206,13 +204,7 @@ namespace UnityEngine
             if (!m_States.Exists(s => s.clip == clip)) AddClip(clip, clip.name);
             return Play(m_States.Find(s => s.clip == clip).name);
         }
-        public bool Play(string animation)
-        {
-            var st = Find(animation);
-            if (st == null) return false;
-            foreach (var s in m_States) s.enabled = s == st;
-            return true;
-        }
+        public bool Play(string animation) => Find(animation) != null;
         public void CrossFade(string animation) => Play(animation);
     }
 

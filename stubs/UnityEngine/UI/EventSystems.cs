@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.EventSystems: EventSystem, event data, the handler interfaces, ExecuteEvents,
+// Stand-in for Unity's UnityEngine.EventSystems: EventSystem, event data, the handler interfaces, ExecuteEvents, EventTrigger,
 // the input modules and raycast results; only the members this project calls.
 using System;
 using System.Collections.Generic;
@@ -21,10 +21,9 @@ namespace UnityEngine.EventSystems
         static readonly List<EventSystem> s_systems = new List<EventSystem>();
         public static EventSystem current => s_systems.Count > 0 ? s_systems[0] : null;
 
-        internal static readonly HashSet<int> s_unusedStopOptimize = new HashSet<int>();
-        internal static bool s_useRaycastStopOptimize;
-        public static void UnUseRycastStopOptimizeInEasyTouchSwipe(int touchId) => s_unusedStopOptimize.Add(touchId);
-        public static void SetIsUseRaycastStopOptimize(bool value) => s_useRaycastStopOptimize = value;
+        // Fork members for the fork's raycast-stop optimization, which the stand-in's raycasting does not have.
+        public static void UnUseRycastStopOptimizeInEasyTouchSwipe(int touchId) { }
+        public static void SetIsUseRaycastStopOptimize(bool value) { }
 
         protected override void OnEnable() { base.OnEnable(); s_systems.Add(this); }
         protected override void OnDisable() { s_systems.Remove(this); base.OnDisable(); }
@@ -41,8 +40,7 @@ namespace UnityEngine.EventSystems
 
     public partial class BaseEventData
     {
-        protected readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public partial class PointerEventData : BaseEventData
@@ -132,4 +130,29 @@ namespace UnityEngine.EventSystems
     }
 
     public partial class StandaloneInputModule : BaseInputModule { }
+
+    // EventTrigger: the handler methods Nirvana.EventTriggerListener overrides and its Lua wrap calls; the base handlers do nothing.
+    public partial interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
+    public partial interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
+
+    public partial class AxisEventData : BaseEventData
+    {
+        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
+    }
+
+    public partial class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler,
+        IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IMoveHandler, ICancelHandler
+    {
+        public virtual void OnPointerEnter(PointerEventData eventData) { }
+        public virtual void OnPointerExit(PointerEventData eventData) { }
+        public virtual void OnPointerDown(PointerEventData eventData) { }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerClick(PointerEventData eventData) { }
+        public virtual void OnBeginDrag(PointerEventData eventData) { }
+        public virtual void OnDrag(PointerEventData eventData) { }
+        public virtual void OnEndDrag(PointerEventData eventData) { }
+        public virtual void OnDrop(PointerEventData eventData) { }
+        public virtual void OnMove(AxisEventData eventData) { }
+        public virtual void OnCancel(BaseEventData eventData) { }
+    }
 }

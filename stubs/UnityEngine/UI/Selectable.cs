@@ -9,8 +9,6 @@ namespace UnityEngine.UI
     public partial class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
-        public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
 
         // False when disabled, not interactable, or under a CanvasGroup that is not interactable.
         public virtual bool IsInteractable()
@@ -78,7 +76,6 @@ namespace UnityEngine.UI
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
         public MovementType movementType { get; set; } = MovementType.Elastic;
-        public bool inertia { get; set; } = true;
         public Vector2 velocity { get; set; }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
         RectTransform viewRect => viewport != null ? viewport : (RectTransform)transform;
@@ -154,11 +151,10 @@ namespace UnityEngine.UI
         string m_Text = string.Empty;
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public OnValidateInput onValidateInput { get; set; }
         public int characterLimit { get; set; }
         public Text textComponent { get; set; }
-        public Graphic placeholder { get; set; }
-        public bool isFocused { get; private set; }
+        // No keyboard here: nothing gives an input field the focus.
+        public bool isFocused => false;
 
         public string text { get => m_Text; set => SetText(value); }
         void SetText(string value)
@@ -171,9 +167,6 @@ namespace UnityEngine.UI
             onValueChanged.Invoke(value);
         }
 
-        public void ActivateInputField() { if (IsActive()) isFocused = true; }
-        public void DeactivateInputField() { if (!isFocused) return; isFocused = false; onEndEdit.Invoke(m_Text); }
-
         public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { }
         public virtual void OnEndDrag(PointerEventData eventData) { }
@@ -182,10 +175,8 @@ namespace UnityEngine.UI
         public virtual void CalculateLayoutInputVertical() { }
         public virtual float minWidth => 0f;
         public virtual float preferredWidth => textComponent == null ? 0f : textComponent.cachedTextGeneratorForLayout.GetPreferredWidth(m_Text, textComponent.GetGenerationSettings(Vector2.zero)) / textComponent.pixelsPerUnit;
-        public virtual float flexibleWidth => -1f;
         public virtual float minHeight => 0f;
         public virtual float preferredHeight => textComponent == null ? 0f : textComponent.cachedTextGeneratorForLayout.GetPreferredHeight(m_Text, textComponent.GetGenerationSettings(new Vector2(textComponent.rectTransform.rect.size.x, 0f))) / textComponent.pixelsPerUnit;
-        public virtual float flexibleHeight => -1f;
         public virtual int layoutPriority => 1;
     }
 
@@ -203,12 +194,6 @@ namespace UnityEngine.UI
             m_Dropdown = CreateDropdownList(template.gameObject);
             m_Dropdown.name = "Dropdown List";
             m_Dropdown.SetActive(true);
-        }
-        public void Hide()
-        {
-            if (m_Dropdown == null) return;
-            DestroyDropdownList(m_Dropdown);
-            m_Dropdown = null;
         }
         protected virtual GameObject CreateDropdownList(GameObject template) => Instantiate(template, template.transform.parent, false);
         protected virtual void DestroyDropdownList(GameObject dropdownList) => Destroy(dropdownList);

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using Json.Analysis;
 using LuaInterface;
 using SrpEngine;
@@ -13,8 +11,8 @@ using UnityEngine.UI;
 /// The boot object of the game, on the scene object "GameRoot". It starts the platform glue from the
 /// WebGLPlatSetting asset and the WebGL modules in the order their dependencies need, runs WebGLLoader with
 /// its loading view, owns the LuaState the loaded Lua runs in, ticks every module each frame and stops
-/// them again. It is also the IWebGLLoad host of the modules: cached files go to the WeChat-style cache
-/// folder under persistentDataPath, uploads and downloads to the report URL of the settings.
+/// them again. It is also the IWebGLLoad host of the modules: the platform cache and saved files are WebGLDevice's,
+/// uploads and downloads go to the report URL of the settings.
 /// </summary>
 public class GameRoot : MonoBehaviour, IWebGLLoad
 {
@@ -565,12 +563,7 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
     }
 
     //==================================================
-    // IWebGLLoad: the platform cache is a folder under persistentDataPath.
-
-    private static string CachePath(string name)
-    {
-        return Path.Combine(Application.persistentDataPath, "wxcache", name.Replace('/', '_'));
-    }
+    // IWebGLLoad: the platform cache and saved files are WebGLDevice's.
 
     public int GetMainRoleLevel()
     {
@@ -579,64 +572,42 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
 
     public bool IsExistABInWxCache(string abName, string md5)
     {
-        return File.Exists(CachePath(abName + "_" + md5));
+        return WebGLDevice.IsExistABInWxCache(abName, md5);
     }
 
     public bool IsExistLzmaDecompressInWxCache(string path, out int fileSize)
     {
-        var file = new FileInfo(CachePath(path));
-        fileSize = file.Exists ? (int)file.Length : 0;
-        return file.Exists;
+        return WebGLDevice.IsExistLzmaDecompressInWxCache(path, out fileSize);
     }
 
     public AssetBundle TryLoadABInWxCache(string abName, string md5, string extension, bool isLua, int size)
     {
-        string file = CachePath(abName + "_" + md5);
-        return File.Exists(file) ? AssetBundle.LoadFromFile(file) : null;
+        return WebGLDevice.TryLoadABInWxCache(abName, md5, extension, isLua, size);
     }
 
     public int TryLoadBytesInWxCache(string path, WebGLSharedBuffers.SharedBuffer buffer)
     {
-        return ReadCache(CachePath(path), buffer);
+        return WebGLDevice.TryLoadBytesInWxCache(path, buffer);
     }
 
     public int TryLoadLzmaDecompressInWxCache(string path, WebGLSharedBuffers.SharedBuffer buffer)
     {
-        return ReadCache(CachePath(path), buffer);
-    }
-
-    private static int ReadCache(string file, WebGLSharedBuffers.SharedBuffer buffer)
-    {
-        if (!File.Exists(file))
-        {
-            return 0;
-        }
-        byte[] bytes = File.ReadAllBytes(file);
-        int length = Math.Min(bytes.Length, buffer.bytes.Length);
-        Buffer.BlockCopy(bytes, 0, buffer.bytes, 0, length);
-        return length;
+        return WebGLDevice.TryLoadLzmaDecompressInWxCache(path, buffer);
     }
 
     public void WriteDecompressLzmaBytesInWxCache(string abName, string md5, WebGLSharedBuffers.SharedBuffer buffer)
     {
-        string file = CachePath(abName + "_" + md5);
-        FilesUtility.InsureDirectory(file);
-        using (var stream = File.Create(file))
-        {
-            stream.Write(buffer.bytes, 0, buffer.Length);
-        }
+        WebGLDevice.WriteDecompressLzmaBytesInWxCache(abName, md5, buffer);
     }
 
     public void WriteTextInWxCache(string textName, string content)
     {
-        SaveFile(CachePath(textName), content);
+        WebGLDevice.WriteTextInWxCache(textName, content);
     }
 
     public void SaveFile(string fileName, string content)
     {
-        string file = Path.IsPathRooted(fileName) ? fileName : Path.Combine(Application.persistentDataPath, fileName);
-        FilesUtility.InsureDirectory(file);
-        File.WriteAllText(file, content);
+        WebGLDevice.SaveFile(fileName, content);
     }
 
     /// <summary>

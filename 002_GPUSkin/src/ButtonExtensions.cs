@@ -1,3 +1,6 @@
+/*
+ * Registers button click callbacks; SetClickListener replaces the runtime listeners with the one given.
+ */
 using UnityEngine.Events;
 using UnityEngine.UI;
 
@@ -8,7 +11,6 @@ public static class ButtonExtensions
         button.onClick.AddListener(call);
     }
 
-    // Replaces the runtime listeners with the one given.
     public static void SetClickListener(this Button button, UnityAction call)
     {
         button.onClick.RemoveAllListeners();

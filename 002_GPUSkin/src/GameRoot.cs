@@ -454,7 +454,6 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
             return;
         }
         Instance.luaBundleLoader?.OnEnterGameScene();
-        WebGLProfiles.OnEnterGameScene();
         // The game's packs once its scene is entered; the loader runs them in the order of its step list, StealXinshou last.
         var steps = new[]
         {

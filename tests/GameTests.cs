@@ -1,5 +1,5 @@
 // The 002_GPUSkin top-level jobs: scene culling, the sky dome and snapshot features, the endless list,
-// the channel's query URLs, the PC channel's start and the step report.
+// the dropdown's open state, the channel's query URLs, the PC channel's start and the step report.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -88,6 +88,31 @@ public class GameTests : PlayerTest
         Assert.Equal("9000", fields[10]);
         Assert.Equal(ReportMgr.GetDeviceID(), fields[13]);
         typeof(ReportMgr).GetField("queryTab", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    [Fact]
+    public void DropdownEx_ShowsItsObjectsWhileTheListIsOpenAndHidesThemWhenItCloses()
+    {
+        var go = new GameObject("Dropdown", typeof(RectTransform));
+        var template = new GameObject("Template", typeof(RectTransform));
+        template.transform.SetParent(go.transform, false);
+        template.SetActive(false);
+        var arrowUp = new GameObject("ArrowUp");
+        arrowUp.SetActive(false);
+        var dropdown = go.AddComponent<DropdownEx>();
+        dropdown.template = template.GetComponent<RectTransform>();
+        dropdown.activeGameObject = new[] { arrowUp };
+        var states = new List<bool>();
+        dropdown.AddListChangeListener(states.Add);
+
+        dropdown.OnPointerClick(null);
+        Assert.True(arrowUp.activeSelf);
+        dropdown.Hide();
+        PlayerLoop.RunFrame();
+        Assert.False(arrowUp.activeSelf);
+        Assert.Null(go.transform.Find("Dropdown List"));
+        dropdown.Show();
+        Assert.Equal(new[] { true, false, true }, states);
     }
 
     [Fact]

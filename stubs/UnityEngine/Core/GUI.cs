@@ -1,6 +1,6 @@
 // Stand-in for Unity's immediate-mode GUI: only the members this project
-// calls. Nothing is drawn: each call records its position and text in the frame log; with no pointer, no
-// button is ever pressed.
+// calls. Nothing is drawn: each call records its position and text in the frame log; a button is pressed in the frame
+// the left mouse button goes up over it.
 using UnityEngine.Rendering;
 
 namespace UnityEngine
@@ -11,7 +11,9 @@ namespace UnityEngine
         public static bool Button(Rect position, string text)
         {
             FrameLog.Add($"GUI.Button({position}, {text})");
-            return false;
+            // GUI rects count y from the top of the screen, the mouse position from the bottom.
+            var mouse = Input.mousePosition;
+            return Input.GetMouseButtonUp(0) && position.Contains(new Vector2(mouse.x, Screen.height - mouse.y));
         }
     }
 }

@@ -211,7 +211,8 @@ namespace UnityEngine
             return go;
         }
 
-        // Points the copied components' references into the source hierarchy at their clones.
+        // Points the copied components' references into the source hierarchy at their clones; each UnityEvent is the
+        // clone's own, without the listeners added to the original at run time.
         internal static void RemapFields(Object clone, Dictionary<Object, Object> map)
         {
             if (!(clone is Component) || clone is Transform) return;
@@ -220,6 +221,7 @@ namespace UnityEngine
                 {
                     var v = f.GetValue(clone);
                     if (v is Object o) { if (map.TryGetValue(o, out var n)) f.SetValue(clone, n); }
+                    else if (v is UnityEngine.Events.UnityEventBase) f.SetValue(clone, Activator.CreateInstance(v.GetType()));
                     else if (v is Array a && !f.FieldType.GetElementType().IsValueType)
                     {
                         var na = (Array)a.Clone();

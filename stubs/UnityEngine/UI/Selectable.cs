@@ -195,6 +195,13 @@ namespace UnityEngine.UI
             m_Dropdown.name = "Dropdown List";
             m_Dropdown.SetActive(true);
         }
+        // What a click on the list's blocker or on an option calls: the open list goes through DestroyDropdownList.
+        public void Hide()
+        {
+            if (m_Dropdown == null) return;
+            DestroyDropdownList(m_Dropdown);
+            m_Dropdown = null;
+        }
         protected virtual GameObject CreateDropdownList(GameObject template) => Instantiate(template, template.transform.parent, false);
         protected virtual void DestroyDropdownList(GameObject dropdownList) => Destroy(dropdownList);
         public virtual void OnPointerClick(PointerEventData eventData) => Show();

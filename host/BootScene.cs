@@ -1,6 +1,6 @@
 // The engine's part of the start, shared by the host and the tests: what the scene and the player give the game
 // before GameRoot wakes (the WebGLPlatSetting asset in Resources, AssetBundle mode, a persistent-data folder, the
-// "GameRoot" object with UILayer, UICamera, EventSystem and, in profile mode, the ProfileWindow panel), then GameRoot
+// "GameRoot" object with UILayer, BaseView, UICamera, EventSystem and, in profile mode, the ProfileWindow panel), then GameRoot
 // itself; and the frames run until the loader has finished.
 using System;
 using System.IO;
@@ -27,6 +27,9 @@ public static class BootScene
 
         var root = new GameObject("GameRoot");
         Child(root, "UILayer", typeof(RectTransform), typeof(Canvas));
+        // The base-view canvas with its scaler and the views' snapshot background.
+        var baseView = Child(root, "BaseView", typeof(RectTransform), typeof(Canvas), typeof(CanvasScaler));
+        Child(baseView, "SnapShotBackground", typeof(RectTransform), typeof(RawImage));
         Child(root, "UICamera", typeof(Camera));
         Child(root, "EventSystem", typeof(EventSystem), typeof(StandaloneInputModule));
         if (useProfile)

@@ -94,6 +94,7 @@ public class BootTests : PlayerTest
     {
         using var cdn = new CdnServer();
         var root = BootScene.Boot(cdn.QueryUrl, useProfile: true);
+        WebGLChannelAgent.platSetting.reportUrl = cdn.Url + "/report";
         Assert.Equal("[GameRoot] load complete: True", BootScene.RunUntilLoaded(600));
         lock (cdn.served) Assert.Contains($"GET /cdn/lzmas/profile/lua_login_brotli_{CdnServer.Version} 200", cdn.served);
         var panel = root.transform.Find("ProfileWindow/BackGround/Panel");
@@ -101,6 +102,17 @@ public class BootTests : PlayerTest
         Assert.Equal("生成分析报告", panel.Find("GenerateReportsBtn").GetComponentInChildren<Text>(true).text);
         // StartGame started the auto-open FPS profile, whose button follows the templates, ErrorLog and LuaProfile's.
         Assert.Equal("结束FpsProfile", panel.GetChild(8).GetComponentInChildren<Text>(true).text);
+
+        // Each cloned button runs its own profile: the CPU one starts, then stops and uploads to the report URL.
+        var cpu = panel.GetChild(9);
+        var console = root.transform.Find("ProfileWindow/BackGround/ConsoleTxt").GetComponent<Text>();
+        cpu.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("结束CpuProfile", cpu.GetComponentInChildren<Text>(true).text);
+        cpu.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("正在上传，请稍候...", console.text);
+        Shared.RunUntil(() => console.text != "正在上传，请稍候...");
+        Assert.Equal("CpuProfile上传成功", console.text);
+        lock (cdn.served) Assert.Contains("POST /report 200", cdn.served);
     }
 
     [Fact]
@@ -113,5 +125,40 @@ public class BootTests : PlayerTest
         var drawn = UnityEngine.Rendering.FrameLog.current.entries;
         Assert.Matches(@"^GUI\.Label\(\(x:0\.00, y:.*\), lua: [0-9.]+MB\)$", drawn.Single(e => e.Contains("lua: ")));
         Assert.Contains(drawn, e => e.StartsWith("GUI.Button(") && e.EndsWith(", Lua GC)"));
+
+        // A left click released over the button (the mouse counts y from the bottom) runs a full collection.
+        int collections = System.GC.CollectionCount(2);
+        Input.mousePosition = new Vector3(Screen.width * 0.12f, 5f, 0f);
+        Input.SetMouseButton(0, false);
+        PlayerLoop.RunFrame();
+        Assert.True(System.GC.CollectionCount(2) > collections);
+    }
+
+    [Fact]
+    public void Views_opened_from_lua_mask_off_those_below_a_full_screen_background_through_GameRoot()
+    {
+        using var cdn = new CdnServer();
+        BootScene.Boot(cdn.QueryUrl);
+        Assert.Equal("[GameRoot] load complete: True", BootScene.RunUntilLoaded(600));
+        GameRoot.Instance.LuaState.DoString("function open(view, bgType) view:OnOpen() view:SetBgType(bgType) end");
+        RawImage Open(int order, int bgType)
+        {
+            var go = new GameObject("View", typeof(RectTransform));
+            go.AddComponent<Canvas>().sortingOrder = order;
+            new GameObject("Root", typeof(RectTransform)).transform.SetParent(go.transform, false);
+            var mask = new GameObject("Mask", typeof(RectTransform)).AddComponent<RawImage>();
+            var view = go.AddComponent<UIBaseView>();
+            Shared.SetField(view, "maskBg", mask);
+            GameRoot.Instance.LuaState.GetFunction("open").Call(view, bgType);
+            return mask;
+        }
+        int from = Debug.messages.Count;
+        RawImage below = Open(1, 0), fullScreen = Open(5, 1), above = Open(9, 0); // bg type 1: a full-screen background
+        PlayerLoop.RunFrame();
+        Assert.DoesNotContain(Debug.messages.Skip(from), m => m.type == LogType.Exception);
+        var renderingOff = typeof(Graphic).GetField("m_ForceRenderingOff", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        Assert.True((bool)renderingOff.GetValue(below));
+        Assert.True((bool)renderingOff.GetValue(fullScreen));
+        Assert.False((bool)renderingOff.GetValue(above));
     }
 }

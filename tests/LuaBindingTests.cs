@@ -86,10 +86,10 @@ public class LuaBindingTests : PlayerTest
                 return U.GetFloat(animator, 'speed') .. ' ' .. tostring(U.GetBool(animator, 'run')) .. ' ' ..
                     tostring(WebGLDevice.IsMobileWeb()) .. ' ' .. w .. 'x' .. h .. ' ' .. battery
             end
-            function area() return safeArea end");
+            function area() return safeArea.x .. ' ' .. safeArea.y .. ' ' .. safeArea.width .. ' ' .. safeArea.height end");
 
         Assert.Equal($"2.5 true true {Screen.width}x{Screen.height} 0", L.GetFunction("run").Invoke<string>(animator));
-        Assert.Equal(new Rect(80, 0, Screen.width - 160, Screen.height), L.GetFunction("area").Invoke<Rect>());
+        Assert.Equal($"80 0 {Screen.width - 160} {Screen.height}", L.GetFunction("area").Invoke<string>());
         Assert.Equal(2.5f, animator.GetFloat("speed"));
         WebGLChannelAgent.platSetting = platSetting;
         WebGLDevice.platform = platform;

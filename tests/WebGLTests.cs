@@ -291,30 +291,4 @@ public class WebGLTests : PlayerTest
         Assert.True(called);
         Assert.Null(asset);
     }
-
-    [Fact]
-    public void UIBaseViewsMaskOffTheViewsBelowAFullScreenView()
-    {
-        UIBaseViews.Initialize(ScriptableObject.CreateInstance<UIBaseViewSetting>());
-        UIBaseViews.SetSnapShotBackground(new GameObject("Snapshot", typeof(RectTransform)).AddComponent<RawImage>());
-        RawImage Open(int order, int bgType)
-        {
-            var go = new GameObject("View", typeof(RectTransform));
-            go.AddComponent<Canvas>().sortingOrder = order;
-            new GameObject("Root", typeof(RectTransform)).transform.SetParent(go.transform, false);
-            var mask = new GameObject("Mask", typeof(RectTransform)).AddComponent<RawImage>();
-            var view = go.AddComponent<UIBaseView>();
-            SetField(view, "maskBg", mask);
-            view.OnOpen();
-            view.SetBgType(bgType);
-            return mask;
-        }
-        RawImage below = Open(1, 0), fullScreen = Open(5, 1), above = Open(9, 0); // bg type 1: a full-screen background
-        UIBaseViews.Update();
-        var renderingOff = typeof(Graphic).GetField("m_ForceRenderingOff", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        Assert.True((bool)renderingOff.GetValue(below));
-        Assert.True((bool)renderingOff.GetValue(fullScreen));
-        Assert.False((bool)renderingOff.GetValue(above));
-        UIBaseViews.OnGameStop();
-    }
 }

@@ -215,6 +215,8 @@ public class GameRoot : MonoBehaviour, IWebGLLoad
         WebGLJSGC.Initialize(WebGLJSUtility.WebJS_StartAutoTriggerGC, WebGLJSUtility.WebJS_GC);
         WebGLPreLoad.Initialize();
         MainCamerCullUIs.Initialize();
+        UIBaseViews.SetSnapShotMainCamera(Cameras.mainCamera);
+        UIBaseViews.SetSnapShotBackground(transform.Find("BaseView/SnapShotBackground").GetComponent<RawImage>());
         EmojiTexts.Initialize();
         WebGLWebAudio.Initialize();
         isModulesStarted = true;

@@ -65,7 +65,7 @@ namespace SrpEngine.WebGL
                 isFullScreenBackgroundDirty = false;
                 UpdateFullScreen();
             }
-            if (isMaskRenderingDirty)
+            if (isUseMaskOptimize && isMaskRenderingDirty)
             {
                 isMaskRenderingDirty = false;
                 UpdateMaskRendering();

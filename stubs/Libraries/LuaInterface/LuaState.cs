@@ -341,6 +341,7 @@ namespace LuaInterface
 				case UnityEngine.Vector4 v: return Fields("x", v.x, "y", v.y, "z", v.z, "w", v.w);
 				case UnityEngine.Quaternion q: return Fields("x", q.x, "y", q.y, "z", q.z, "w", q.w);
 				case UnityEngine.Color c: return Fields("r", c.r, "g", c.g, "b", c.b, "a", c.a);
+				case UnityEngine.Rect r: return Fields("x", r.x, "y", r.y, "width", r.width, "height", r.height);
 				case UnityEngine.RaycastHit h: return Hit(h);
 				case UnityEngine.Object uo when uo == null: return DynValue.Nil;
 			}
@@ -428,6 +429,7 @@ namespace LuaInterface
 					if (u == typeof(UnityEngine.Vector4)) return new UnityEngine.Vector4(F(tb, "x"), F(tb, "y"), F(tb, "z"), F(tb, "w"));
 					if (u == typeof(UnityEngine.Quaternion)) return new UnityEngine.Quaternion(F(tb, "x"), F(tb, "y"), F(tb, "z"), F(tb, "w"));
 					if (u == typeof(UnityEngine.Color)) return new UnityEngine.Color(F(tb, "r"), F(tb, "g"), F(tb, "b"), F(tb, "a"));
+					if (u == typeof(UnityEngine.Rect)) return new UnityEngine.Rect(F(tb, "x"), F(tb, "y"), F(tb, "width"), F(tb, "height"));
 					if (u.IsArray)
 					{
 						Array arr = Array.CreateInstance(u.GetElementType(), tb.Length);

@@ -158,8 +158,8 @@ namespace SrpEngine.Culling
         }
         
         /// <summary>
-        /// Transforms only two opposite corners. Under rotation the result can be smaller than the
-        /// true world-space AABB, so it is exact only for scale and translation.
+        /// Sums the absolute linear part of the matrix times the extents, so the result encloses
+        /// the box under rotation, scale and translation.
         /// </summary>
         public static void CalcBoundsWS(float3 centerOS, float3 extentsOS, float4x4 localToWorldMatrix, out float3 posWS, out float3 extentsWS)
         {
@@ -168,7 +168,7 @@ namespace SrpEngine.Culling
             float3 maxOS = centerOS + extentsOS;
             float3 minWS = math.mul(localToWorldMatrix, new float4(minOS, 1.0f)).xyz;
             float3 maxWS = math.mul(localToWorldMatrix, new float4(maxOS, 1.0f)).xyz;
-            extentsWS = math.abs(maxWS - minWS) / 2;
+            extentsWS = math.abs(localToWorldMatrix.c0.xyz) * extentsOS.x + math.abs(localToWorldMatrix.c1.xyz) * extentsOS.y + math.abs(localToWorldMatrix.c2.xyz) * extentsOS.z;
         }
     }
 }

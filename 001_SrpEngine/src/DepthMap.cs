@@ -38,12 +38,13 @@ namespace SrpEngine
 		}
 
 		/// <summary>
-		/// Must make the same choice as CopyDepthMap. With compute support and GenDepthMap set,
+		/// Must make the same choice as CopyDepthMap. In DelayBlit mode with compute support and GenDepthMap set,
 		/// depth is in gpuDepthMap; otherwise it is the temporary target named _CameraDepthTexture.
 		/// </summary>
 		public static RenderTargetIdentifier GetDepthmapIdentifier(PipelineContext pipelineContext)
 		{
-			if(SystemInfos.IsSupportComputeShader() &&
+			if(DrawMode.DelayBlit == impl.drawMode &&
+			   SystemInfos.IsSupportComputeShader() &&
 			   (pipelineContext.gpuDrivenFlag & GPUDrivenFlag.GenDepthMap) != 0)
 			{
 				return impl.gpuDepthMap;
@@ -238,9 +239,9 @@ namespace SrpEngine
 			const int threadWidth = 32;
 			const int threadHeight = 16;
 			Unity.Mathematics.int2 kernelSize = new Unity.Mathematics.int2(threadWidth, threadHeight);
-			// Group counts use integer division by the 32x16 group size; for example, 1920x1080
-			// gives 60 by 67 groups.
-			Unity.Mathematics.int2 threadCount = Unity.Mathematics.math.int2(gpuDepthMap.width, gpuDepthMap.height) / kernelSize;
+			// Group counts round up the division by the 32x16 group size; for example, 1920x1080
+			// gives 60 by 68 groups.
+			Unity.Mathematics.int2 threadCount = (Unity.Mathematics.math.int2(gpuDepthMap.width, gpuDepthMap.height) + kernelSize - 1) / kernelSize;
 
 			ComputeShader copyDepthCS = pipelineContext.resources.builtinShaders.copyDepthCS;
 			CommandBuffer cb = CommandBufferPool.Get("CopyDetphMap(GPUDriven)");

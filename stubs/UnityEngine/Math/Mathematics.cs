@@ -79,6 +79,8 @@ namespace Unity.Mathematics
         public int x, y;
         public int2(int x, int y) { this.x = x; this.y = y; }
         public static implicit operator int2(int v) => new int2(v, v);
+        public static int2 operator +(int2 a, int2 b) => new int2(a.x + b.x, a.y + b.y);
+        public static int2 operator -(int2 a, int2 b) => new int2(a.x - b.x, a.y - b.y);
         public static int2 operator /(int2 a, int2 b) => new int2(a.x / b.x, a.y / b.y);
         public bool Equals(int2 o) => x == o.x && y == o.y;
         public override bool Equals(object o) => o is int2 v && Equals(v);

@@ -62,6 +62,8 @@ public class EnclocingCircle
         Circle min_circle = new Circle();
         min_circle.radius = float.MaxValue;
         int point_count = points.Count;
+        if (point_count == 1)
+            return new Circle(points[0], 0);
         for (int i = 0; i < point_count; i++)
         {
             for (int j = i + 1; j < point_count; j++)

@@ -247,6 +247,7 @@ namespace SrpEngine.Feature
                         // sources of dirtiness.
                         setting.isDirty = false;
                         isDirty = false;
+                        hadSkyReflectonTexture = false;
                         Dispose();
                         Initialize(pipelineContext);
                     }
@@ -260,6 +261,10 @@ namespace SrpEngine.Feature
         {
             var setting = pipelineContext.srpFeaturesSettings.GetCom<SRPSceneReflectionSetting>() as SRPSceneReflectionSetting;
             if (null == setting)
+            {
+                return;
+            }
+            if (false == setting.active)
             {
                 return;
             }

@@ -179,9 +179,10 @@ namespace SrpEngine
                 Debug.LogErrorFormat("[Features] AddFeature，feauter is null");
                 return;
             }
+            bool isWaitDel = waitDelLinkList.Contains(feature);
             foreach (FeatureItem item in linkList)
             {
-                if (item.feature == feature && item.passEvent == passEvent)
+                if (item.feature == feature && item.passEvent == passEvent && !isWaitDel)
                 {
                     Debug.LogErrorFormat("[Features] AddFeature，不允许重复添加Feature到同个pass中");
                     return;
@@ -211,7 +212,7 @@ namespace SrpEngine
             featureItem.featureTrigger = featureTrigger;
             featureItem.profillingName = featureItem.featureType.Name;
             featureItem.ignoreQualityCheck = ignoreQualityCheck;
-            if (isFeaturesExecuing)
+            if (isFeaturesExecuing || isWaitDel)
             {
                 waitAddLinkList.Add(featureItem);
             }
@@ -251,22 +252,14 @@ namespace SrpEngine
         }
 
         /// <summary>
-        /// Pending adds go in before pending removals, so a feature both added and removed within
-        /// one frame ends up absent.
+        /// Pending removals go in before pending adds, so a feature removed and then re-added within
+        /// one frame stays registered.
         /// </summary>
         private void TryHandleWaitLinkList()
         {
             if (isFeaturesExecuing)
             {
                 return;
-            }
-            if (waitAddLinkList.Count > 0)
-            {
-                foreach (FeatureItem item in waitAddLinkList)
-                {
-                    linkList.Add(item);
-                }
-                waitAddLinkList.Clear();
             }
             if (waitDelLinkList.Count > 0)
             {
@@ -275,6 +268,14 @@ namespace SrpEngine
                     RemoveFeature(waitDelLinkList[i]);
                 }
                 waitDelLinkList.Clear();
+            }
+            if (waitAddLinkList.Count > 0)
+            {
+                foreach (FeatureItem item in waitAddLinkList)
+                {
+                    linkList.Add(item);
+                }
+                waitAddLinkList.Clear();
             }
         }
 

@@ -31,7 +31,7 @@ namespace Json.Analysis {
         #region 继承
 
         public override string ToString() {
-            return Value.ToString();
+            return Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public bool Equals(JsonNumber other) {

@@ -156,7 +156,7 @@ namespace Json.Analysis {
             foreach (var item in _propertyMap) {
                 // Child values are compared through each element type's own Equals, so nested
                 // objects are compared recursively.
-                if (!other.TryGetValue(item.Key, out var otherValue) || !otherValue.Equals(item.Value)) {
+                if (!other.TryGetValue(item.Key, out var otherValue) || !Equals(otherValue, item.Value)) {
                     return false;
                 }
             }
@@ -204,7 +204,7 @@ namespace Json.Analysis {
             throw new Exception();
         }
         public bool Remove(KeyValuePair<string, JsonElement> item) {
-            return _propertyMap.Remove(item.Key);
+            return ((ICollection<KeyValuePair<string, JsonElement>>)_propertyMap).Remove(item);
         }
 
         public ICollection<string> Keys { get { return _propertyMap.Keys; } }
@@ -228,7 +228,7 @@ namespace Json.Analysis {
         public override int GetHashCode() {
             // XOR of the key and value hashes gives the same result in any enumeration order, so
             // objects that are equal under Equals hash alike.
-            return _propertyMap.Aggregate(0, (current, jsonElement) => current ^ jsonElement.Key.GetHashCode() ^ jsonElement.Value.GetHashCode());
+            return _propertyMap.Aggregate(0, (current, jsonElement) => current ^ jsonElement.Key.GetHashCode() ^ (jsonElement.Value?.GetHashCode() ?? 0));
         }
 
         /// <summary>
@@ -236,19 +236,42 @@ namespace Json.Analysis {
         /// </summary>
         /// <returns></returns>
         public override string ToString() {
-            // Keys are wrapped in quotes as given, and entries appear in dictionary enumeration
+            // Keys are escaped and wrapped in quotes, and entries appear in dictionary enumeration
             // order. Nested objects serialise through their own ToString.
-            return "{" + String.Join(",", _propertyMap.Select(x => "\"" + x.Key + "\":" + ConvertJsonStr(x.Value))) + "}";
+            return "{" + String.Join(",", _propertyMap.Select(x => "\"" + EscapeJsonStr(x.Key) + "\":" + ConvertJsonStr(x.Value))) + "}";
         }
 
         private  string ConvertJsonStr(JsonElement element) {
             // Only JsonString needs quotes added, because its ToString returns the bare text;
             // numbers, null and nested objects already print in JSON form.
             if (element is JsonString) {
-                return "\"" + element.ToString() + "\"";
+                return "\"" + EscapeJsonStr(element.ToString()) + "\"";
             } else {
                 return element.ToString();
             }
+        }
+
+        internal static string EscapeJsonStr(string text) {
+            var builder = new System.Text.StringBuilder(text.Length);
+            foreach (char c in text) {
+                switch (c) {
+                    case '"': builder.Append("\\\""); break;
+                    case '\\': builder.Append("\\\\"); break;
+                    case '\n': builder.Append("\\n"); break;
+                    case '\r': builder.Append("\\r"); break;
+                    case '\t': builder.Append("\\t"); break;
+                    case '\b': builder.Append("\\b"); break;
+                    case '\f': builder.Append("\\f"); break;
+                    default:
+                        if (c < ' ') {
+                            builder.Append("\\u").Append(((int)c).ToString("x4"));
+                        } else {
+                            builder.Append(c);
+                        }
+                        break;
+                }
+            }
+            return builder.ToString();
         }
 
         #endregion

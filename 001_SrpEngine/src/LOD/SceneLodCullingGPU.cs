@@ -149,9 +149,9 @@ namespace SrpEngine.LOD
                 {
                     // lods[0] belongs to LOD 0, so slot j holds the threshold for mesh LOD j+1.
                     var lodInfo = meshInfo.lods[j + 1]; //lod0's data ignored
-                    // Only the first 3 slots exist in a float3, so with MaxLodLevel at 4 a fourth
-                    // LOD would write out of range.
-                    if (j < LODCore.MaxLodLevel)
+                    // Only the first 3 slots exist in a float3, so LODs beyond the third are
+                    // skipped.
+                    if (j < LODCore.MaxLodLevel && j < 3)
                     {
                         dataCS.lodScreenSize[j] =
                             (int)(lodInfo.screenSize * gpuCullingSetting.screenSizeMulFactor * width);
@@ -316,6 +316,8 @@ namespace SrpEngine.LOD
             }
 
             var data = asyncGpuReadbackRequest.GetData<VisibleObjectDataCS>();
+            if (data.Length != visibleObjectDataList.Count)
+                return;
             // The readback length equals the buffer count, which matches visibleObjectDataList
             // while no rebuild happens in between.
             for (int i = 0; i < data.Length; i++)

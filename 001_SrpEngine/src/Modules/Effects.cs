@@ -237,7 +237,8 @@ namespace SrpEngine.Modules
 
             string key = sRPEffect.name;
 
-            if (!offsetOrderDic.TryGetValue(key, out int offset))
+            bool isNewKey = !offsetOrderDic.TryGetValue(key, out int offset);
+            if (isNewKey)
             {
                 offset = curOrderOffset;
                 offsetOrderDic.Add(key, offset);
@@ -245,7 +246,11 @@ namespace SrpEngine.Modules
 
             // UpdateRendererOrder's return value advances the running offset for the next new
             // name.
-            curOrderOffset += sRPEffect.UpdateRendererOrder(offset);
+            int orderRange = sRPEffect.UpdateRendererOrder(offset);
+            if (isNewKey)
+            {
+                curOrderOffset += orderRange;
+            }
             // Wraps to -30000 once 30000 is reached, keeping offsets inside a signed 16-bit style
             // range.
             if(curOrderOffset >= 30000)

@@ -130,7 +130,18 @@ namespace SrpEngine.Modules
             // address is tried.
             Dns.BeginGetHostAddresses(host, (result) =>
             {
-                IPAddress[] ips = Dns.EndGetHostAddresses(result);
+                IPAddress[] ips;
+                try
+                {
+                    ips = Dns.EndGetHostAddresses(result);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError($"[NetClient]Connect failed: {e.Message}");
+                    SRPScheduler.Instance.PostTask(() => ExecuteConnectEvent(false));
+                    return;
+                }
+
                 if (ips.Length == 0)
                 {
                     Debug.LogError("[NetClient]Connect failed: can not resolve DNS.");
@@ -218,7 +229,7 @@ namespace SrpEngine.Modules
 
         /// <summary>
         /// The 12-byte value is three little-endian uints: on/off, idle time, then probe interval.
-        /// The time and interval units are set by the platform's keep-alive option.
+        /// The time and interval units are set by the platform's keep-alive IO control.
         /// </summary>
         public void SetKeepAlive(uint onOff, uint keepAliveTime, uint keepAliveInterval)
         {
@@ -226,7 +237,7 @@ namespace SrpEngine.Modules
             BitConverter.GetBytes(onOff).CopyTo(inOptionValues, 0);
             BitConverter.GetBytes(keepAliveTime).CopyTo(inOptionValues, 4);
             BitConverter.GetBytes(keepAliveInterval).CopyTo(inOptionValues, 8);
-            socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, inOptionValues);
+            socket.IOControl(IOControlCode.KeepAliveValues, inOptionValues, null);
         }
 
         // 消息队列中包含消息体 合并外部是否添加了消息数量
@@ -730,6 +741,7 @@ namespace SrpEngine.Modules
                 {
                     c = count;
                 }
+                msgCountDic.Clear(); // 每帧重新统计消息号数量
                 var stopFlag = false;
                 for (int i = 0; i < c; i++)
                 {
@@ -777,8 +789,8 @@ namespace SrpEngine.Modules
 
         /// <summary>
         /// Counts messages per limited id and returns true when one reaches its limit. The counter
-        /// for that id is not stored or reset at that point, so once the limit is reached the id
-        /// hits it again every time it arrives.
+        /// for that id is not stored or reset at that point; Update clears all counters at the
+        /// start of each frame.
         /// </summary>
         private bool TryCompleteReadMsg()
         {
@@ -787,9 +799,8 @@ namespace SrpEngine.Modules
                 return false;
             }
             Array.Copy(messageBuffer, 0, msgIdBuffer, 0, 2); // 从消息中剥离消息号高低位到缓冲区中
-            // Reads a signed Int16, so ids above 32767 come out negative and will not match limits
-            // registered as positive ints.
-            var msgId = BitConverter.ToInt16(msgIdBuffer);   // 小端存储 再从高低位中获取消息号
+            // Reads an unsigned UInt16, so ids from 0 to 65535 match limits registered as ints.
+            var msgId = BitConverter.ToUInt16(msgIdBuffer);   // 小端存储 再从高低位中获取消息号
             if (msgMaxCountDic.ContainsKey(msgId))
             {
                 if (msgCountDic.TryGetValue(msgId, out int count))

@@ -455,7 +455,7 @@ namespace SrpEngine.Particle
         {   //重置播放时间
             delayPassTime = 0;
             passTime = 0;
-            playState = ParticlePlayState.Playing;
+            playState = startDelay > 0 ? ParticlePlayState.Waiting : ParticlePlayState.Playing;
         }
         //暂停粒子
         public virtual void PauseParticle()

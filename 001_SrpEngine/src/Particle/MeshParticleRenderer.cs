@@ -93,12 +93,12 @@ namespace SrpEngine.Particle {
             passTime = modTime;
             // Resets any slowed or sped-up simulation back to real time on every play.
             simulationSpeed = 1;
-            // In world mode the current world pose becomes the base that the animation offsets add
-            // to, and it is captured again on each play.
+            // In world mode the current world position and rotation, with the local scale, become
+            // the base that the animation offsets add to, and it is captured again on each play.
             if (!isLocal) {
                 startLocalPos = transform.position;
                 startLocalEuler = transform.eulerAngles;
-                startLocalScale = transform.lossyScale;
+                startLocalScale = transform.localScale;
             }
 
             // With a delay the renderer stays hidden until UpdateTime counts delayPassTime up to
@@ -120,6 +120,7 @@ namespace SrpEngine.Particle {
         /// twice stores Pause as lastState and Resume then stays paused.
         /// </summary>
         public void PauseParticle () {
+            if (playState == ParticlePlayState.Pause) return;
             lastState = playState;
             playState = ParticlePlayState.Pause;
         }
@@ -261,8 +262,13 @@ namespace SrpEngine.Particle {
             _localEuler += startLocalEuler;
             _localScale = new Vector3(_localScale.x * startLocalScale.x, _localScale.y * startLocalScale.y, _localScale.z * startLocalScale.z);
 
-            transform.localPosition = _pos;
-            transform.localEulerAngles = _localEuler;
+            if (isLocal) {
+                transform.localPosition = _pos;
+                transform.localEulerAngles = _localEuler;
+            } else {
+                transform.position = _pos;
+                transform.eulerAngles = _localEuler;
+            }
             // With follow scale the transform scale is left alone and the lossy scale is folded
             // into the billboard scale below.
             if (!enableFollowScale) {

@@ -95,6 +95,7 @@ namespace SrpEngine.Particle {
             SetMaterial();
         }
         public void PauseParticle () {
+            if (playState == ParticlePlayState.Pause) return;
             lastState = playState;
             playState = ParticlePlayState.Pause;
         }

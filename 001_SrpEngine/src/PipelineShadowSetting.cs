@@ -67,8 +67,8 @@ namespace SrpEngine{
             {
                 // Uses csSplit2 before it is clamped, so a bad csSplit2 can still pull csSplit1
                 // down on this frame.
-                csSplit1 = Mathf.Clamp(csSplit1, 0.01f, csSplit2 - 0.1f);
-                csSplit2 = Mathf.Clamp(csSplit2, csSplit1 + 0.1f, csSplit3 - 0.1f);
+                csSplit1 = Mathf.Clamp(csSplit1, 0.01f, Mathf.Max(csSplit2 - 0.1f, 0.01f));
+                csSplit2 = Mathf.Clamp(csSplit2, csSplit1 + 0.1f, Mathf.Max(csSplit3 - 0.1f, csSplit1 + 0.1f));
                 csSplit3 = Mathf.Clamp(csSplit3, csSplit2 + 0.1f, 50.0f);
             }
         }

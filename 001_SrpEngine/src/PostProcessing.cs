@@ -161,7 +161,8 @@ namespace SrpEngine
                     // Clearing first means an effect that is not opened this frame is not picked
                     // up from the previous camera.
                     uberData.Clear();
-                    VolumeManager.instance.Update(pipelineContext.camera.transform, 1 << pipelineContext.camera.gameObject.layer);
+                    Camera volumeCamera = pipelineContext.isEditModeCamera ? Cameras.mainCamera : pipelineContext.camera;
+                    VolumeManager.instance.Update(volumeCamera.transform, 1 << volumeCamera.gameObject.layer);
                     // Entries that are not IPost run unconditionally. IPost entries run only when
                     // IsOpening returns true, which for bloom also fetches the component it
                     // renders with.

@@ -63,13 +63,18 @@ namespace SrpEngine
         }
 
         /// <summary>
-        /// Only the map is emptied here; the count and size totals are reset by the next
-        /// Initialize.
+        /// The map is emptied and its sizes leave the global graphics memory figure here; the
+        /// count and size totals are reset by the next Initialize.
         /// </summary>
         public static void Dispose()
         {
             if (!isInitialize) return;
             isInitialize = false;
+            foreach (var item in tempRtDic)
+            {
+                WebGL.WebGLMemory.graphicMem -= item.Value.size;
+                tempRendertextureItemPool.Release(item.Value);
+            }
             tempRtDic.Clear();
 
         }

@@ -136,7 +136,7 @@ namespace SrpEngine
             // front of the camera along its forward axis.
             if (sourceCoordinate.x < camera.pixelRect.xMin || sourceCoordinate.y < camera.pixelRect.yMin
                 || sourceCoordinate.x > camera.pixelRect.xMax || sourceCoordinate.y > camera.pixelRect.yMax
-                || Vector3.Dot(lightTransform.position - camera.transform.position, camera.transform.forward) < 0.25f)
+                || sourceCoordinate.z < 0.25f)
             {
                 return false;
             }
@@ -223,10 +223,10 @@ namespace SrpEngine
                 }
                 // UVs follow the same corner order as the vertices: top-left, bottom-left,
                 // top-right, bottom-right relative to rect.
-                uvList.Add(rect.position);
-                uvList.Add(rect.position + new Vector2(rect.width, 0));
                 uvList.Add(rect.position + new Vector2(0, rect.height));
+                uvList.Add(rect.position);
                 uvList.Add(rect.position + rect.size);
+                uvList.Add(rect.position + new Vector2(rect.width, 0));
                 // Two triangles per quad over its four vertices, indexed from i * 4.
                 triangleList.Add(i * 4);
                 triangleList.Add(i * 4 + 3);

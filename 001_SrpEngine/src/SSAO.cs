@@ -63,7 +63,7 @@ namespace SrpEngine
             commandBuffer.Blit(rtHandle1.Identifier(), rtHandle2.Identifier(), material, 1);
             commandBuffer.Blit(rtHandle2.Identifier(), rtHandle1.Identifier(), material, 2);
             renderTextureDescriptor = RenderTextures.GetColorRtDescriptor(pipelineContext, rtSize);
-            commandBuffer.GetTemporaryRT(rtHandle1.id, renderTextureDescriptor);
+            commandBuffer.GetTemporaryRT(rtHandle2.id, renderTextureDescriptor);
             commandBuffer.Blit(rtHandle1.Identifier(), rtHandle2.Identifier(), material, 3);
             commandBuffer.SetGlobalTexture("_ScreenSpaceOcclusionTexture", rtHandle2.Identifier());
             commandBuffer.SetGlobalVector("_ScreenSpaceOcclusionColor", color);

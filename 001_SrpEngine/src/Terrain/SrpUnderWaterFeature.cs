@@ -79,7 +79,10 @@ namespace SrpEngine.Terrain
         void OnEnable()
         {
             Features.Instance.AddFeature(this, CameraTagFlag.MainCamera, PassEvent.BeforeRenderingPostProcessing, true, this, false);
-            material.SetFloat(waterID, transform.position.y);
+            if (material != null)
+            {
+                material.SetFloat(waterID, transform.position.y);
+            }
         }
         void OnDisable()
         {

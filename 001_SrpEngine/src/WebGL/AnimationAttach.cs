@@ -85,7 +85,10 @@ namespace SrpEngine.WebGL
             for (int aci = 0; aci < this.animations.Length; ++aci)
             {
                 var animationItem = this.animations[aci];
-                animationItem.defaultName = StringPool.GetString(this.animations[aci].defaultNameId);
+                if (null == animationItem.defaultName)
+                {
+                    animationItem.defaultName = StringPool.GetString(this.animations[aci].defaultNameId);
+                }
                 var animation = animationItem.animation;
                 if (null == animation)
                 {

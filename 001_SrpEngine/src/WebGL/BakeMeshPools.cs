@@ -117,6 +117,10 @@ namespace SrpEngine.WebGL
                 activeDic.Add(bakeId, item);
                 item.bakeId = bakeId;
                 bakeMesh = item.mesh;
+                renderer.BakeMesh(bakeMesh);
+                bakeMesh.uv = new Vector2[0];
+                bakeMesh.tangents = new Vector4[0];
+                bakeMesh.UploadMeshData(false);
                 return bakeId;
             }
 
@@ -189,11 +193,11 @@ namespace SrpEngine.WebGL
                 return false;
             }
 
-            // Entries that are not Disable are dropped from the queue while searching.
+            // Entries that are not Disable, or belong to another vertex count, are dropped from the queue while searching.
             while(queue.Count > 0)
             {
                 BakeMeshItem item = queue.Dequeue();
-                if(item.state == State.Disable)
+                if(item.state == State.Disable && item.vertCount == vertexCount)
                 {
                     item.state = State.Active;
                     item.releaseTime = 0;

@@ -70,10 +70,7 @@ namespace SrpEngine.WebGL
                 }
             }
 
-            foreach (var k in replaceDic)
-            {
-                s = s.Replace("%" + k.Key, k.Value.ToString());
-            }
+            s = Regex.Replace(s, pattern, mm => replaceDic[mm.Groups[1].Value].ToString());
             replaceDic.Clear();
 
             return s;

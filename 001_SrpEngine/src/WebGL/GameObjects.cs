@@ -662,7 +662,9 @@ namespace SrpEngine.WebGL
 
             // Loads in progress cannot be stopped here. The item is only flagged, and UpdateLoad
             // releases it on its next pass. The cleanup passed here is discarded.
-            if (goItem.state == State.WaitLoad || goItem.state == State.Loading)
+            if (goItem.state == State.WaitLoad || goItem.state == State.Loading ||
+                goItem.state == State.LoadSuccAndPreLoadingAttachAsset ||
+                goItem.state == State.LoadSuccAndPreLoadedAttachAsset)
             {
                 goItem.state = State.LoadCancel;
                 return;
@@ -673,6 +675,12 @@ namespace SrpEngine.WebGL
             if (goItem.state == State.LoadSuccAndCreating)
             {
                 goItem.state = State.LoadSuccButCancelCreate;
+                return;
+            }
+
+            if (goItem.state == State.LoadCancel || goItem.state == State.LoadSuccButCancelCreate ||
+                goItem.state == State.LoadSuccAndCreatedButInPool)
+            {
                 return;
             }
 
@@ -757,6 +765,11 @@ namespace SrpEngine.WebGL
                 {
                     waitLoadList.Remove(next);
                     --waitLoadCount;
+
+                    if (goItem.prefab != null)
+                    {
+                        PrefabPools.Instance.ReleasePrefab(goItem.bundleName, goItem.assetName);
+                    }
 
                     OnReleaseGoItem(goItem);
 
@@ -1048,6 +1061,8 @@ namespace SrpEngine.WebGL
 
                     goItem.lifeLevel = remainGoItem.lifeLevel;
                     goItem.lifeExp = remainGoItem.lifeExp;
+                    goItem.lastAddExpTime = remainGoItem.lastAddExpTime;
+                    goItem.destroyPolicy = remainGoItem.destroyPolicy;
                     goItem.go = remainGoItem.go;
 
                     UpdateAttachLoadPriority(goItem);

@@ -319,6 +319,11 @@ namespace SrpEngine.WebGL
                 this.bundleName = aliasAbName;
                 this.assetName = aliasAssetName;
             }
+            else
+            {
+                this.aliasOrignalAbName = string.Empty;
+                this.aliasOrignalAssetName = string.Empty;
+            }
         }
 
         public void ReloadAliasAtlas()

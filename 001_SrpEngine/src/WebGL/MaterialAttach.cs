@@ -99,8 +99,8 @@ namespace SrpEngine.WebGL
             {
                 // Re-enabling triggers OnDisable then OnEnable, which release the old assets and
                 // initialize fresh items for the new shared materials.
-                this.TryDestroy();
                 this.enabled = false;
+                this.TryDestroy();
                 this.enabled = true;
             }
         }
@@ -308,10 +308,19 @@ namespace SrpEngine.WebGL
                 return;
             }
 
-            // A pending enable is dropped so it is not replayed on OnEnable.
-            if (null != waitEnableDic)
+            // This trigger's pending enable is dropped so it is not replayed on OnEnable.
+            int pendingFlag;
+            if ((null != waitEnableDic) && waitEnableDic.TryGetValue(material, out pendingFlag))
             {
-                waitEnableDic.Remove(material);
+                pendingFlag &= ~(int)enableTriggerFlag;
+                if (pendingFlag == 0)
+                {
+                    waitEnableDic.Remove(material);
+                }
+                else
+                {
+                    waitEnableDic[material] = pendingFlag;
+                }
             }
 
             foreach (var attachItem in attachGroupDic)

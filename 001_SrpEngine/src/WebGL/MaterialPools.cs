@@ -229,6 +229,9 @@ namespace SrpEngine.WebGL
                 waitLoadLists[(int)loadPriority].AddLast(propertyItem);
             }
 
+            // 没有贴图槽位时直接视为全部加载完成
+            TryAppyMatAsset(materialItem);
+
             // NativeUi and higher priorities start loading immediately instead of waiting for the
             // next Update.
             if (loadPriority >= WebGLLoadUtility.LoadPriority.NativeUi)

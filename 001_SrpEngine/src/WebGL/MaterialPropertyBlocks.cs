@@ -147,10 +147,12 @@ namespace SrpEngine.WebGL
             waitGroupEffectSet.Remove(effect);
 
             // effect id
-            if (!effectPrefabDic.TryGetValue(effect, out GameObject prefab) || null == prefab)
+            if (!effectPrefabDic.TryGetValue(effect, out GameObject prefab))
                 return;
 
             effectPrefabDic.Remove(effect);
+            if (null == prefab)
+                return;
             if (!groupIdDic.TryGetValue(prefab, out GroupItem groupItem))
             {
                 return;
@@ -529,7 +531,8 @@ namespace SrpEngine.WebGL
                     texturesDic.Add(nameID, value);
                 }
 
-                propertyBlock.SetTexture(nameID, sharedValue);
+                if (null != sharedValue)
+                    propertyBlock.SetTexture(nameID, sharedValue);
             }
         }
     }

@@ -273,7 +273,7 @@ namespace SrpEngine.WebGL
 
         private void TryGetMesh(bool isRetryDownloadAgain)
         {
-            if (!SystemInfos.GetIsAssetBundle())
+            if (!SystemInfos.GetIsAssetBundle() || null == loadedMeshAssets)
             {
                 return;
             }
@@ -309,7 +309,7 @@ namespace SrpEngine.WebGL
                 {
                     guid = meshItem.guidStrIdLod2;
                 }
-                else if (meshItem.guidStrIdLod1 > 0 && (dynamicUseLodLevel > 0 || lodEnableMethod == LodEnableMethod.AutoEnableLevel1))
+                else if (meshItem.guidStrIdLod1 > 0 && (dynamicUseLodLevel > 0 || lodEnableMethod == LodEnableMethod.AutoEnableLevel1 || lodEnableMethod == LodEnableMethod.AutoEnableLevel2))
                 {
                     guid = meshItem.guidStrIdLod1;
                 }

@@ -102,10 +102,14 @@ namespace SrpEngine.WebGL
                 meshItem = sceneMeshPool.Get();
                 meshNameDic.Add(assetName, meshItem);
             }
+            else
+            {
+                WebGLMemory.graphicMem -= meshItem.memSize;
+                WebGLMemory.DecMemoryTagSize(WebGLMemory.MemoryTag.SceneMesh, meshItem.memSize, assetName);
+            }
             meshItem.abName = abName;
             meshItem.assetName = assetName;
-            // Calling this again for an existing entry adds its size to the memory totals a second
-            // time.
+            // Calling this again for an existing entry replaces its size in the memory totals.
             meshItem.memSize = WebGLMemory.CalcAssetMemSize(mesh);
             WebGLMemory.graphicMem += meshItem.memSize;
             WebGLMemory.IncMemoryTagSize(WebGLMemory.MemoryTag.SceneMesh, meshItem.memSize,assetName);

@@ -199,6 +199,12 @@ namespace SrpEngine.WebGL
                 if (meshItem.loadState == LoadState.Loaded)
                 {
                     MeshPools.Instance.ReleaseMesh(meshItem.abName, meshItem.assetName);
+                    if (null != meshItem.particleSystem)
+                    {
+                        var shape = meshItem.particleSystem.shape;
+                        shape.mesh = null;
+                        shape.enabled = false;
+                    }
                 }
                 else if (meshItem.loadState == LoadState.Loading)
                 {

@@ -74,9 +74,9 @@ namespace SrpEngine.WebGL {
                 }
                 if (null != cameraTransform)
                 {
-                    // Pointing along the camera's negated forward keeps a sprite facing the
+                    // Pointing along the camera's forward keeps a sprite facing the
                     // camera.
-                    transform.forward = -cameraTransform.forward;
+                    transform.forward = cameraTransform.forward;
                 }
             }
         }

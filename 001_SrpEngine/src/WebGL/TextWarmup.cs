@@ -53,9 +53,10 @@ namespace SrpEngine.WebGL
         private static void CalcWaitWarmupList(AssetBundle ab)
         {
             var textWarmupSetting = ab.LoadAsset<TextWarmupSetting>("textwarmup.asset");
-            // This replaces the list rather than clearing it. totalCharCount is never reset, so a
-            // second Initialize adds to the old count.
+            // This replaces the list rather than clearing it. totalCharCount is reset with it, so a
+            // second Initialize counts only the new items.
             waitList = new List<WarmupItem>();
+            totalCharCount = 0;
             foreach (var item in textWarmupSetting.textList)
             {
                 var warmupItem = new WarmupItem();

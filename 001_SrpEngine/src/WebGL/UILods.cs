@@ -33,6 +33,7 @@ namespace SrpEngine.WebGL
         private static Dictionary<string, Texture> textureDic = new Dictionary<string, Texture>();
         private static Dictionary<string, SpriteAtlasItem> spriteAtlasDic = new Dictionary<string, SpriteAtlasItem>();
         private static HashSet<string> loadedPackage = new HashSet<string>();
+        private static Dictionary<string, List<Action>> loadingPackageWaiters = new Dictionary<string, List<Action>>();
         private static Queue<LoadABAssetsItem> waitLoadAbAssetsQueue = new Queue<LoadABAssetsItem>();
 
         private static HashSet<string> collectWarmedNameSet = new HashSet<string>();
@@ -162,6 +163,7 @@ namespace SrpEngine.WebGL
             prefabABDic.Clear();
             prefabLodABDic.Clear();
             loadedPackage.Clear();
+            loadingPackageWaiters.Clear();
             waitLoadAbAssetsQueue.Clear();
             collectWarmedNameSet.Clear();
             // Entries can be destroyed objects, hence the null checks before unloading.
@@ -337,6 +339,16 @@ namespace SrpEngine.WebGL
             }
             prefabLodItem.loadState = LoadState.Loading;
 
+            int loadCompleteCount = 0;
+            int waitCount = 0;
+            int pendingCount = 0;
+            Action onPackageDone = () =>
+            {
+                if (++loadCompleteCount >= waitCount)
+                {
+                    prefabLodItem.loadState = LoadState.Loaded;
+                }
+            };
             var waitLoadList = ListPool<string>.Get();
             for (int i = 0; i < prefabItem.packageStrIdList.Count; i++)
             {
@@ -348,21 +360,30 @@ namespace SrpEngine.WebGL
                 {
                     loadedPackage.Add(lzmaName);
                     waitLoadList.Add(lzmaName);
+                    loadingPackageWaiters.Add(lzmaName, new List<Action>());
+                }
+                else if (loadingPackageWaiters.TryGetValue(lzmaName, out List<Action> pendingWaiters))
+                {
+                    pendingWaiters.Add(onPackageDone);
+                    pendingCount++;
                 }
             }
+            waitCount = waitLoadList.Count + pendingCount;
 
-            // All packages were requested earlier, maybe by another prefab, so this prefab counts
-            // as Loaded even if those downloads are still running.
+            // All packages were requested earlier, maybe by another prefab; this prefab becomes
+            // Loaded once those still running have finished.
             if (waitLoadList.Count <= 0)
             {
                 ListPool<string>.Release(waitLoadList);
-                prefabLodItem.loadState = LoadState.Loaded;
+                if (pendingCount <= 0)
+                {
+                    prefabLodItem.loadState = LoadState.Loaded;
+                }
                 return;
             }
 
             var webUrl = WebGLUpdateUrl.GetUpdateUrl();
             
-            int loadCompleteCount = 0;
             for (int i = 0; i < waitLoadList.Count; i++)
             {
                 var lzmaName = waitLoadList[i];
@@ -401,14 +422,19 @@ namespace SrpEngine.WebGL
 
                         // Failed requests count too, so the state reaches Loaded even if some
                         // packages never arrived.
-                        if (++loadCompleteCount >= waitLoadList.Count)
+                        if (loadingPackageWaiters.TryGetValue(lzmaName, out List<Action> doneWaiters))
                         {
-                            prefabLodItem.loadState = LoadState.Loaded;
-                            ListPool<string>.Release(waitLoadList);
+                            loadingPackageWaiters.Remove(lzmaName);
+                            foreach (var waiter in doneWaiters)
+                            {
+                                waiter();
+                            }
                         }
+                        onPackageDone();
 
                     }, 1, 15, false);
                 }
+                ListPool<string>.Release(waitLoadList);
             }
 
         /// <summary>

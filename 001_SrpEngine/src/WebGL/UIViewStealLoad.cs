@@ -162,8 +162,8 @@ namespace SrpEngine.WebGL
                 WriteStealLoadListInLocal();
             }
 
-            // nextReleaseTime is set to 0 after the release, so this runs only once per
-            // StartSteal.
+            // nextReleaseTime is set to 0 after the release and set again when a later load
+            // finishes.
             if (nextReleaseTime > 0 && realtimeSinceStartup > nextReleaseTime)
             {
                 nextReleaseTime = 0;
@@ -413,6 +413,8 @@ namespace SrpEngine.WebGL
                     prefabItem.assetId = id;
                     prefabItem.loadState = LoadState.Loaded;
                     waitReleaseList.Add(prefabItem);
+                    if (nextReleaseTime <= 0 && maxCacheTime > 0)
+                        nextReleaseTime = SRPTime.GetFrameTime() + maxCacheTime;
                     stealLoadState = LoadState.Loaded;
 
                     stealLoadedCount++;

@@ -221,8 +221,13 @@ namespace SrpEngine.WebGL
                     // cost nothing.
                     if(this.isUseCulling != useCulling || this.lodLevelBias != lodLevelBias)
                     {
+                        bool isCullingTurnedOff = this.isUseCulling && !useCulling;
                         this.isUseCulling = useCulling;
                         this.lodLevelBias = lodLevelBias;
+                        if (isCullingTurnedOff)
+                        {
+                            TryUseLodLevel(0);
+                        }
                         CalcCulling();
                     }
                 }

@@ -212,9 +212,9 @@ namespace SrpEngine.WebGL
             /// </summary>
             public void CalcDepABItems()
             {
-                // This drops the old entries without returning them to depABObjectPool. The same
+                // Old entries are released and returned to depABObjectPool first. The same
                 // item is rebuilt here on re-download after UnloadFalse or failure.
-                depAbItems.Clear();
+                TryUnloadAllDepABs();
                 var depArray = WebGLAssetBundleManifest.GetABDepList(this.bundleName);
                 var depLength = depArray.Count;
                 for(var i = 0; i < depLength; i++)
@@ -596,6 +596,20 @@ namespace SrpEngine.WebGL
         public void Destroy()
         {
             isInitialized = false;
+            foreach (var abItem in abDic.Values)
+            {
+                if (abItem.loadState == LoadState.LoadSucc)
+                {
+                    WebGLBundleCache.ReleaseAssetBundle(abItem.bundleName);
+                }
+                foreach (var depAbItem in abItem.depAbItems)
+                {
+                    if (depAbItem.loadState == LoadState.LoadSucc)
+                    {
+                        WebGLBundleCache.ReleaseAssetBundle(depAbItem.bundleName);
+                    }
+                }
+            }
             abDic.Clear();
             editorLoadFailSet.Clear();
             waitDownloadList = null;
@@ -843,7 +857,7 @@ namespace SrpEngine.WebGL
             if (newLoadPriority > assetItem.loadPriority)
             {
                 //req as sync
-                if (newLoadPriority >= WebGLLoadUtility.LoadPriority.Role20PreLoad)
+                if (newLoadPriority >= WebGLLoadUtility.LoadPriority.Role20PreLoad && null == assetItem.assetBundleRequest)
                 {
                     assetItem.isAsyncLoad = false;
                 }
@@ -1369,6 +1383,10 @@ namespace SrpEngine.WebGL
                     waitDownloadList[(int) curItem.loadPriority].AddLast(downloadFailList[i]);
                     totalPoolWaitDownloadCount++; //供过渡版统计使用
                     totalWaitDownloadCount++;
+                    if (!waitUnloadABList.Contains(curItem))
+                    {
+                        waitUnloadABList.AddLast(curItem);
+                    }
                     downloadFailList.RemoveAt(i);
                 }
             }

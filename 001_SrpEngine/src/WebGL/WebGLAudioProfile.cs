@@ -257,6 +257,10 @@ namespace SrpEngine.WebGL
 
             testingState = TestingState.WaitUpload;
             curIndex = 0;
+            foreach (var item in audioItems)
+            {
+                item.state = AudioState.Unkonwn;
+            }
         }
 
         private void OnClickLastTestBtn()

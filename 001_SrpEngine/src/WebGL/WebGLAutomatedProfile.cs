@@ -4,6 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using SrpEngine.Modules;
 
 namespace SrpEngine.WebGL
@@ -47,6 +48,7 @@ namespace SrpEngine.WebGL
             if (!isViewCreated)
             {
                 CreateView();
+                isViewCreated = true;
                 return;
             }
 
@@ -87,7 +89,7 @@ namespace SrpEngine.WebGL
 
         public static void TrackClick(GameObject gameObject)
         {
-            if (!isOpen || null == gameObject)
+            if (!isOpen || state != State.Recording || null == gameObject)
             {
                 return;
             }
@@ -141,6 +143,7 @@ namespace SrpEngine.WebGL
             if (state == State.None)
             {
                 state = State.Recording;
+                recordList.Clear();
                 startRecordTime = SRPTime.GetFrameTime();
                 recordObj.GetComponentInChildren<Text>().text = "结束录制";
                 return;
@@ -197,7 +200,7 @@ namespace SrpEngine.WebGL
                     {
                        var item = new RecordItem();
                        item.path = arr2[0];
-                       item.time = Convert.ToSingle(arr2[1]);
+                       item.time = Convert.ToSingle(arr2[1], CultureInfo.InvariantCulture);
                        recordList.Add(item);
                     }
                 }
@@ -217,7 +220,7 @@ namespace SrpEngine.WebGL
             StringBuilder sb = new StringBuilder();
             foreach (var kv in recordList)
             {
-                sb.Append(string.Format("{0},{1}", kv.path, kv.time));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "{0},{1}", kv.path, kv.time));
                 sb.AppendLine();
             }
 
@@ -300,7 +303,12 @@ namespace SrpEngine.WebGL
 
             var arr = path.Split("/");
             // The root is found by name only; its sibling index is ignored.
-            var next = GameObject.Find(arr[0].Split("|")[0]).transform;
+            var root = GameObject.Find(arr[0].Split("|")[0]);
+            if (null == root)
+            {
+                return null;
+            }
+            var next = root.transform;
             int index = 1;
             bool succ = false;
             while (index < arr.Length)

@@ -108,6 +108,7 @@ namespace SrpEngine.WebGL
 			isLoadingEnterGameSceneRes = false;
 			curLoadingEnterScenePreloadAssetCount = 0;
 			curLoadingEnterScenePreloadAssetIndex = 0;
+			enterScenePreloadAssets.Clear();
 
 			donotDestroyGoAndAttachDic.Clear();
 
@@ -163,12 +164,9 @@ namespace SrpEngine.WebGL
 
 		public void TryAddBornScenePreloadAsset(int roleProf, int roleSex)
 		{
-			// Runs only once per queue: a second call, even with another class or gender, adds
-			// nothing while items remain.
-			if (enterScenePreloadAssets.Count > 0)
-			{
-				return;
-			}
+			// Each call rebuilds the queue for the given class and gender and restarts it.
+			enterScenePreloadAssets.Clear();
+			curLoadingEnterScenePreloadAssetIndex = 0;
 
 			foreach (var str in enterBornScenePreloadAsset)
 			{
@@ -316,7 +314,7 @@ namespace SrpEngine.WebGL
 						{
 							// Referenced textures and meshes are protected by asset name only, so
 							// the same name in any bundle is also kept.
-							assetUnloadPolicyDic.TryAdd(assetName, WebGLMemory.AssetUnloadPolicy.NotUnload);
+							assetUnloadPolicyDic[assetName] = WebGLMemory.AssetUnloadPolicy.NotUnload;
 							NotifyAssetChangePolicy(abName, assetName, WebGLMemory.AssetUnloadPolicy.NotUnload);
 						}
 					}
@@ -330,7 +328,7 @@ namespace SrpEngine.WebGL
 				{
 					if (WebGLDatabase.GuidToPath(mi.guidStrId, out var abName, out var assetName))
 					{
-						assetUnloadPolicyDic.TryAdd(assetName, WebGLMemory.AssetUnloadPolicy.NotUnload);
+						assetUnloadPolicyDic[assetName] = WebGLMemory.AssetUnloadPolicy.NotUnload;
 						NotifyAssetChangePolicy(abName, assetName, WebGLMemory.AssetUnloadPolicy.NotUnload);
 					}
 				}

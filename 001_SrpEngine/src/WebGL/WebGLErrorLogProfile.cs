@@ -30,7 +30,8 @@ namespace SrpEngine.WebGL
 
         public override void Stop(Action<bool, string> callback)
         {
-            // isOpen is not reset here, so ConsoleErrorLog still records entries after Stop.
+            // isOpen is reset here, so ConsoleErrorLog stops recording entries after Stop.
+            this.isOpen = false;
             Application.logMessageReceived -= OnLogCallback;
 
             this.ReportLog(callback);
@@ -181,7 +182,7 @@ namespace SrpEngine.WebGL
                         bool isMatch = false;
                         foreach (var historyData in this.historyRecordList)
                         {
-                            if (historyData.logMsg == newData.logMsg)
+                            if (historyData.logMsg.Replace("\n", "【换行】").Replace("\r", "【换行】") == newData.logMsg.Replace("\n", "【换行】").Replace("\r", "【换行】"))
                             {
                                 historyData.reportTimes++;
                                 isMatch = true;
@@ -198,7 +199,7 @@ namespace SrpEngine.WebGL
                     for (int i = this.historyRecordList.Count - 1; i >= 0; i--)
                     {
                         var data = this.historyRecordList[i];
-                        if (this.ignoreSet.Contains(data.logMsg))
+                        if (this.ignoreSet.Contains(data.logMsg.Replace("\n", "【换行】").Replace("\r", "【换行】")))
                         {
                             this.historyRecordList.RemoveAt(i);
                         }
@@ -220,8 +221,8 @@ namespace SrpEngine.WebGL
                         stringBuilder.AppendLine(string.Format("{0},{1},{2},{3}", data.timeStr, logMsg, stackTrace, data.reportTimes));
                     }
 
-                    // The upload name adds the game id, but the download names use only the
-                    // platform. Their contents must line up for the merge to see earlier data.
+                    // The upload name adds the game id, and the download names use the same
+                    // platform and game id. Their contents must line up for the merge to see earlier data.
                     var fileName = "alldevice_errorlog_summary_" + WebGLProfiles.GetPlatformName() + "_" + WebGLProfiles.GetReportGameId() + ".csv";
                     WebGLLoadUtility.iWebglLoad.UploadFile(fileName, stringBuilder.ToString(), "application/csv", (bool t, string info1) =>
                      {
@@ -254,7 +255,7 @@ namespace SrpEngine.WebGL
 
         private void DownloadIgnoreFile(Action<bool, string> callback)
         {
-            WebGLProfiles.DownloadFile("alldevice_errorlog_ignore_" + WebGLProfiles.GetPlatformName() + ".csv", (bool isSucc, string content) =>
+            WebGLProfiles.DownloadFile("alldevice_errorlog_ignore_" + WebGLProfiles.GetPlatformName() + "_" + WebGLProfiles.GetReportGameId() + ".csv", (bool isSucc, string content) =>
              {
                  // The ignore set is rebuilt from the downloaded file each time. The first line is
                  // the header and is skipped, and blank lines are ignored.
@@ -276,7 +277,7 @@ namespace SrpEngine.WebGL
 
         private void DownloadAllRecordFile(Action<bool, string> callback)
         {
-            WebGLProfiles.DownloadFile("alldevice_errorlog_summary_" + WebGLProfiles.GetPlatformName() + ".csv", (bool isSucc, string content) =>
+            WebGLProfiles.DownloadFile("alldevice_errorlog_summary_" + WebGLProfiles.GetPlatformName() + "_" + WebGLProfiles.GetReportGameId() + ".csv", (bool isSucc, string content) =>
             {
                 this.historyRecordList.Clear();
                 if (isSucc)

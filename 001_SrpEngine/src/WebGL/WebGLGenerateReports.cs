@@ -90,12 +90,13 @@ namespace SrpEngine.WebGL
 
         private static void OnClickGenerateReporstBtn()
         {
-            // This check runs before the battery call, but the flag is set only inside the
-            // callback, so two quick clicks can both start a report.
+            // The flag is set before the battery call, so a second request while one is pending
+            // is ignored.
             if (isGenerating)
             {
                 return;
             }
+            isGenerating = true;
 
             WebGLProfiles.GetSystemBatteryAsync((int battery) =>
             {

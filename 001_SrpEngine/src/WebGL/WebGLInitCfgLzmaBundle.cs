@@ -18,10 +18,11 @@ namespace SrpEngine.WebGL
             int _inSize;
             bool _header;
             // Rejects the input if the header cannot be read or the size it records differs from
-            // the buffer length; the caller's buffer is then not released here.
+            // the buffer length; the caller's buffer is then released here.
             if (!MemoryStreamUtility.TryReadLzmaHeader(sharedBuffer, out _inSize, out _header, out outSize) || _inSize != sharedBuffer.Length)
             {
                 Debug.LogErrorFormat("[WebGLInitCfgLzmaBundle] ReadLzma Fail, 大小不一致， {0}, {1}", sharedBuffer.Length, _inSize);
+                WebGLSharedBuffers.Release(sharedBuffer, WebGLSharedBuffers.DestroyType.Delay);
                 return;
             }
 

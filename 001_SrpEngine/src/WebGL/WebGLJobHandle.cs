@@ -16,11 +16,12 @@ namespace SrpEngine.WebGL
             if (curIndex >= length)
                 return;
 
-            // curIndex is not advanced here, so IsCompleted stays unchanged after Complete.
+            // curIndex is advanced to length here, so IsCompleted is true after Complete.
             for (int i = curIndex; i < length; i++)
             {
                 webGLJobParallelFor.Execute(i);
             }
+            curIndex = length;
         }
 
         public bool IsCompleted { get { return curIndex >= length; } }

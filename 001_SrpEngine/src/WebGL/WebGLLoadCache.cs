@@ -166,10 +166,12 @@ namespace SrpEngine.WebGL
             try
             {
                 FilesUtility.InsureDirectory(writePath);
-                var fs = File.Create(writePath);
-                fs.Write(writeMemBuffer, 0, count);
-                fs.Dispose();
-                fs.Close();
+                using (var fs = File.Create(writePath))
+                {
+                    fs.Write(writeMemBuffer, 0, count);
+                    fs.Dispose();
+                    fs.Close();
+                }
             }
             catch (Exception)
             {

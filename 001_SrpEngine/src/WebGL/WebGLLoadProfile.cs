@@ -54,6 +54,9 @@ namespace SrpEngine.WebGL
 
         public override void Start()
         {
+            abAssetLoadDic.Clear();
+            loadList.Clear();
+            eventSet.Clear();
             this.isOpen = true;
         }
 
@@ -163,7 +166,7 @@ namespace SrpEngine.WebGL
                 if (item.recordType == RecordType.LoadAsset)
                 {
                     sb.AppendFormat("{0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, Lv.{8}, {9}\n", i,
-                    item.assetName, item.bundleName, item.time.ToString("0.000"),
+                    item.assetName, item.bundleName, item.time.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture),
                         item.waitDownloadFrame, item.waitLoadFrame,
                         item.isAsync, item.loadPriority.ToString(),
                         item.roleLevel, item.count);
@@ -171,7 +174,7 @@ namespace SrpEngine.WebGL
                 else if (item.recordType == RecordType.Event)
                 {
                     sb.AppendFormat("{0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, Lv.{8}, {9}\n", i,
-                    item.assetName, "-", item.time.ToString("0.000"),
+                    item.assetName, "-", item.time.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture),
                         "-", "-",
                         "-", "-",
                         item.roleLevel, "-");

@@ -362,9 +362,9 @@ namespace SrpEngine.WebGL
                 if (checkProfileIsNeedComplete())
                 {
                     this.StopAndReport();
-                    // Restarts with 0, which is LuaProfileType.CPU, whatever type was running;
-                    // state and profileType are left as they were.
-                    startProfileLuaAction(0);
+                    // Restarts with the type that was running; state and profileType are left as
+                    // they were.
+                    startProfileLuaAction((int)profileType);
                 }
             }
         }
@@ -442,6 +442,7 @@ namespace SrpEngine.WebGL
                 string fileName = $"{WebGLProfiles.GetTitle()}_luasummary.csv";
 
                 string[] lines = content.Split("\n");
+                generateData.summaryCount = lines.Length;
                 StringBuilder stringBuilder = new StringBuilder();
                 stringBuilder.Append("tag, name, costTime(ms), totalCostTime(ms), costMem, totalCostMem(ms), totalCount\n");
                 foreach (string item in lines)
@@ -578,8 +579,7 @@ namespace SrpEngine.WebGL
                     {
                         sb.Append($"{item.tag},{item.name},{item.costTime},{item.totalCostTime},{item.costMem},{item.totalCostMem},{item.totalCount},{item.reportTimes}\n");
                     }
-                    // The upload name adds the game id, but DownloadAllRecordFile reads a name
-                    // without it, so the two refer to different files.
+                    // The upload name adds the game id, the same name DownloadAllRecordFile reads.
                     string fileName = "alldevice_lua_summary_" + WebGLProfiles.GetPlatformName() + "_" + WebGLProfiles.GetReportGameId() + ".csv";
                     // The caller learns only how the summary upload went; the ignore upload below
                     // has no callback.
@@ -616,7 +616,7 @@ namespace SrpEngine.WebGL
         {
             // On failure the content is still split and recordList still cleared, so it holds only
             // what parses from that text.
-            WebGLProfiles.DownloadFile("alldevice_lua_summary_" + WebGLProfiles.GetPlatformName() + ".csv", (bool isSucc, string content) =>
+            WebGLProfiles.DownloadFile("alldevice_lua_summary_" + WebGLProfiles.GetPlatformName() + "_" + WebGLProfiles.GetReportGameId() + ".csv", (bool isSucc, string content) =>
             {
       
                 string[] lines = content.Split("\n");
@@ -654,7 +654,7 @@ namespace SrpEngine.WebGL
         /// <param name="callback"></param>
         private static void DownloadIgnoreFile(Action<bool, string> callback)
         {
-            WebGLProfiles.DownloadFile("alldevice_lua_ignore_" + WebGLProfiles.GetPlatformName() + ".csv", (bool isSucc, string content) =>
+            WebGLProfiles.DownloadFile("alldevice_lua_ignore_" + WebGLProfiles.GetPlatformName() + "_" + WebGLProfiles.GetReportGameId() + ".csv", (bool isSucc, string content) =>
             {
                 //清空原缓存
                 ignoreSet.Clear();
@@ -702,8 +702,8 @@ namespace SrpEngine.WebGL
         {
             stringBuilder.AppendLine();
             stringBuilder.AppendLine("【LuaSummaryProfile】");
-            // summaryCount is set only by memory reports, so this prints the line count of the
-            // most recent memory upload.
+            // summaryCount is set by memory and summary reports, so this prints the line count of
+            // the most recent such upload.
             if (profileType == LuaProfileType.Summary)
             {
                 stringBuilder.AppendLine(string.Format("热点函数个数：{0}, ", this.generateData.summaryCount));

@@ -275,7 +275,7 @@ namespace SrpEngine.WebGL
         int downloadIndex;
         int downloadingCount;
         int totalDownloadCount;
-        int totalDownloadSize;
+        long totalDownloadSize;
         private void OnClickDownloadBtn()
         {
             isDownloading = !isDownloading;
@@ -358,31 +358,36 @@ namespace SrpEngine.WebGL
                 return;
             }
 
+            bool isRetry = testingState == TestingState.UploadFail;
+            testingState = TestingState.Uploading;
             WebGLProfiles.GetSystemBatteryAsync((int battery) =>
             {
                 RecordItem item = recordList[recordList.Count - 1];
-                item.endTime = SRPTime.GetFrameTime();
-                item.endTimeStr = DateTime.Now.ToLongTimeString();
-                item.endPower = battery;
-                item.desc = string.Format("PixelRatio:{0}; ", WebGLProfiles.GetPixelRatio());
-                if (!sceneVisible)
+                if (!isRetry)
                 {
-                    item.desc += "隐藏场景; ";
-                }
+                    item.endTime = SRPTime.GetFrameTime();
+                    item.endTimeStr = DateTime.Now.ToLongTimeString();
+                    item.endPower = battery;
+                    item.desc = string.Format("PixelRatio:{0}; ", WebGLProfiles.GetPixelRatio());
+                    if (!sceneVisible)
+                    {
+                        item.desc += "隐藏场景; ";
+                    }
 
-                if (!roleVisible)
-                {
-                    item.desc += "隐藏角色; ";
-                }
+                    if (!roleVisible)
+                    {
+                        item.desc += "隐藏角色; ";
+                    }
 
-                if (!effectVisible)
-                {
-                    item.desc += "隐藏特效; ";
-                }
+                    if (!effectVisible)
+                    {
+                        item.desc += "隐藏特效; ";
+                    }
 
-                if (!uiVisible)
-                {
-                    item.desc += "隐藏UI; ";
+                    if (!uiVisible)
+                    {
+                        item.desc += "隐藏UI; ";
+                    }
                 }
 
                 testingState = TestingState.Uploading;

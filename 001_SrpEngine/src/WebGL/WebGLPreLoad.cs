@@ -347,12 +347,13 @@ namespace SrpEngine.WebGL
                         case WebGLSrpTrackType.AnimationTrack:
                             loadAttachItem.assetType = typeof(AnimationClip);
                             break;
-                        // An unsupported track type still adds the item, with whatever assetType
-                        // it had before, and that type is then used for the load.
+                        // An unsupported track type is logged and its item goes back to the pool
+                        // without being added.
                         default:
                             Debug.LogError(
                                 $"[WebGLPreload] TryPreloadTimeAssetAttach，暂不支持资源类型！{tracks[i].trackType}");
-                            break;
+                            loadAttachItemObjPool.Release(loadAttachItem);
+                            continue;
                     }
 
                     preloadItem.attachAsseList.Add(loadAttachItem);

@@ -285,12 +285,12 @@ namespace SrpEngine.WebGL
                     }
                 }
 
-                // The whole active time of the object is added here. Calling CalcSkins again for
-                // the same item, as happens when Report runs and the object is later destroyed,
-                // adds that time again.
+                // The active time gathered since the last call is added here; it is cleared after
+                // the loop so a later call for the same item only adds newer time.
                 skinRecordItem.totalActiveTime += goItem.totalActiveTime;
             }
             
+            goItem.totalActiveTime = 0f;
             ListPool<SkinnedMeshRenderer>.Release(skinnedMeshRenderers);
         }
         

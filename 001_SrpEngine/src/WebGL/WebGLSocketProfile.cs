@@ -166,7 +166,7 @@ namespace SrpEngine.WebGL
                     typeInfo = "R";
                 }
 
-                fileContent.AppendFormat("{0}, {1}, {2}, {3}, {4}\n", i, typeInfo, msgCodeList[i], timeList[i], kb.ToString("0.0"));
+                fileContent.AppendFormat("{0}, {1}, {2}, {3}, {4}\n", i, typeInfo.Replace(',', ';'), msgCodeList[i], timeList[i], kb.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture));
             }
             msgCodeList.Clear();
             timeList.Clear();

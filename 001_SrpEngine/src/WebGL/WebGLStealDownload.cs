@@ -161,6 +161,7 @@ namespace SrpEngine.WebGL
 
         private static void OnDownloadComplete(string bundleName, bool isSucc)
         {
+            if (abList == null) return;
             if (isSucc)
             {
                 stealDownloadSize += WebGLAssetBundleManifest.TryGetABSize(bundleName);

@@ -17,10 +17,11 @@ namespace SrpEngine.WebGL
         /// </summary>
         private static ObjectPool<UIItem> uiItemPool = new ObjectPool<UIItem>((UIItem l) =>{ l.Clear(); });
         /// <summary>
-        /// Static, so all instances share one stack of open views; the last entry is treated as the
+        /// Each instance keeps its own stack of open views; the last entry is treated as the
         /// top view.
         /// </summary>
-        private static List<UIItem> openViewList = new List<UIItem>();
+        private List<UIItem> openViewList = new List<UIItem>();
+        private List<string> stoppedViewNames = new List<string>();
 
         private Dictionary<string, RecordItem> recordDic = new Dictionary<string, RecordItem>();
         private Dictionary<string, UIItem> openUIDic = new Dictionary<string, UIItem>();
@@ -30,10 +31,20 @@ namespace SrpEngine.WebGL
         public override void Start()
         {
             isOpen = true;
+            foreach (var name in stoppedViewNames)
+            {
+                OnOpenView(name);
+            }
+            stoppedViewNames.Clear();
         }
         public override void Stop(Action<bool, string> callback)
         {
             isOpen = false;
+            stoppedViewNames.AddRange(openUIDic.Keys);
+            foreach (var name in stoppedViewNames)
+            {
+                OnCloseView(name);
+            }
             Report(callback);
         }
 
@@ -68,6 +79,7 @@ namespace SrpEngine.WebGL
         }
         private void OnCloseView(string viewName)
         {
+            stoppedViewNames.Remove(viewName);
             if(!openUIDic.TryGetValue(viewName, out var item))
             {
                 return;

@@ -90,10 +90,9 @@ namespace SrpEngine.WebGL
             {
                 FileDataItem fileData = kvp.Value;
                 fileData.bytes = new byte[fileData.size];
-                // These reads come from the source stream at headLen + offset, not from
-                // destStream.
-                stream.Seek(headLen + fileData.contentOffset, 0);
-                stream.Read(fileData.bytes, 0, fileData.size);
+                // These reads come from destStream at the entry offset.
+                destStream.Seek(fileData.contentOffset, 0);
+                destStream.Read(fileData.bytes, 0, fileData.size);
             }
         }
 

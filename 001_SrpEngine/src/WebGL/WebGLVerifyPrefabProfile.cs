@@ -98,6 +98,10 @@ namespace SrpEngine.WebGL
             waitDownloadABQueue.Clear();
             waitLoadPrefabQueue.Clear();
             waitCreateGoQueue.Clear();
+            foreach (GameObject go in waitDestroyGoQueue)
+            {
+                GameObject.Destroy(go);
+            }
             waitDestroyGoQueue.Clear();
 
             Debug.LogErrorFormat("======================结束Prefab检测======================");
@@ -155,7 +159,14 @@ namespace SrpEngine.WebGL
             // bundle is skipped rather than retried.
             if (null == ab || WebGLLoadUtility.LoadResult.Success != loadResult)
             {
-                state = State.WaitDownload;
+                if (verifyCount >= verifyMaxCount)
+                {
+                    OnVerifyComplete();
+                }
+                else
+                {
+                    state = State.WaitDownload;
+                }
                 return;
             }
 
@@ -181,7 +192,18 @@ namespace SrpEngine.WebGL
                 waitCreateGoQueue.Enqueue(goArr[i]);
             }
 
-            state = State.PrefabLoaded;
+            if (goArr.Length > 0)
+            {
+                state = State.PrefabLoaded;
+            }
+            else if (verifyCount >= verifyMaxCount)
+            {
+                OnVerifyComplete();
+            }
+            else
+            {
+                state = State.WaitDownload;
+            }
         }
 
         private void UpdateCreateGo()
@@ -246,9 +268,25 @@ namespace SrpEngine.WebGL
             nextDestoryGoTime = SRPTime.GetFrameTime() + 0.25f;
             GameObject.Destroy(go);
 
-            // Completion is checked after each destroy, based on bundles taken rather than objects
-            // left.
-            if (verifyCount >= verifyMaxCount)
+            // After each destroy, the next object of this bundle is created; once none is left,
+            // completion is checked based on bundles taken.
+            if (waitCreateGoQueue.Count > 0)
+            {
+                state = State.PrefabLoaded;
+            }
+            else if (verifyCount >= verifyMaxCount)
+            {
+                OnVerifyComplete();
+            }
+            else
+            {
+                // All objects of this bundle are done; the next bundle is downloaded.
+                state = State.WaitDownload;
+            }
+        }
+
+        private void OnVerifyComplete()
+        {
             {
                 state = State.None;
                 completeCallback();
@@ -263,12 +301,6 @@ namespace SrpEngine.WebGL
                     WebGLErrorLogProfile errorLog1 = WebGLProfiles.GetProfile(WebGLProfileType.WebGLErrorLogProfile) as WebGLErrorLogProfile;
                     errorLog1.Start();
                 });
-            }
-            else
-            {
-                // Any object still queued is destroyed only after the next bundle reaches
-                // GoCreated.
-                state = State.WaitDownload;
             }
         }
        

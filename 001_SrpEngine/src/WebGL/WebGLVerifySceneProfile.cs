@@ -134,7 +134,8 @@ namespace SrpEngine.WebGL
                 {
                     // A failed load still counts toward verifyCount and the loop moves on to the
                     // next queued scene.
-                    this.state = State.WaitLoadScene;
+                    this.state = State.SceneEnvLoaded;
+                    this.waitCloseSceneQueue.Enqueue(abName);
                 }
                 else
                 {
@@ -155,23 +156,29 @@ namespace SrpEngine.WebGL
                 return;
             }
             // Set before the lookups so that a missing "Main/Models" or ISceneOptimize skips this
-            // scene and goes back to WaitLoadScene.
+            // scene and passes on to the close step.
             this.state = State.SceneEnvLoading;
+            var abName = this.waitLoadLoadEnvQueue.Dequeue();
             var models = GameObject.Find("Main/Models");
             if(null == models)
             {
-                this.state = State.WaitLoadScene;
+                this.state = State.SceneEnvLoaded;
+                this.waitCloseSceneQueue.Enqueue(abName);
                 return;
             }
             var scene = models.transform.GetComponentInParent<ISceneOptimize>();
             if(scene == null)
             {
-                this.state = State.WaitLoadScene;
+                this.state = State.SceneEnvLoaded;
+                this.waitCloseSceneQueue.Enqueue(abName);
                 return;
             }
-            var abName = this.waitLoadLoadEnvQueue.Dequeue();
             scene.StartLoadUnityAssets(abName, (bool isSucc) =>
             {
+                if (!isOpen)
+                {
+                    return;
+                }
                 var sceneDriverPos = scene.GetSceneDriverPos();
                 // A zero driver position is treated as unset, so the focus keeps its previous
                 // position.

@@ -306,6 +306,11 @@ namespace SrpEngine.WebGL
                     Debug.LogErrorFormat("[WebSocketNetClient] ProcessReadBuffer, 单条协议数据超过100K, 需要处理！ msgId={0}, size={1}kb", msgId, msgMaxLen / 1024);
                 }
 
+                stop = TryCompleteReadMsg();
+                if (!isUseProcessBudgetLimit)
+                {
+                    stop = false;
+                }
                 ExecuteReceiveEvent(messageBuffer, msgMaxLen);
             }
 

@@ -63,6 +63,7 @@ public class ActorRenderFadeEffect : IActorRenderEffect
         fadeinTotal = -1;
         fadeinCallback = null;
         fadeoutCallback = null;
+        isPlaying = false;
         for (int i = 0; i < renderList.Count; i++)
         {
             ActorRender.RenderItem item = renderList[i];
@@ -108,7 +109,10 @@ public class ActorRenderFadeEffect : IActorRenderEffect
                 try
                 {
                     fadeoutCallback();
-                    fadeoutCallback = null;
+                    if (fadeout <= 0)
+                    {
+                        fadeoutCallback = null;
+                    }
                 }
                 catch (Exception)
                 {
@@ -117,7 +121,10 @@ public class ActorRenderFadeEffect : IActorRenderEffect
                 }
 
             }
-            StopEffect();
+            if (fadeout <= 0 && fadein <= 0)
+            {
+                StopEffect();
+            }
         }
     }
 
@@ -140,7 +147,10 @@ public class ActorRenderFadeEffect : IActorRenderEffect
                 try
                 {
                     fadeinCallback();
-                    fadeinCallback = null;
+                    if (fadein <= 0)
+                    {
+                        fadeinCallback = null;
+                    }
                 }
                 catch (Exception)
                 {
@@ -149,7 +159,10 @@ public class ActorRenderFadeEffect : IActorRenderEffect
                 }
 
             }
-            StopEffect();
+            if (fadeout <= 0 && fadein <= 0)
+            {
+                StopEffect();
+            }
         }
     }
 

@@ -60,7 +60,7 @@ public class AnimGPUSkinPools
 
     public Texture TryGetOrLoadClip(string bundleName, string assetName, WebGLLoadUtility.LoadPriority loadPriority, bool isRetryDownloadAgain)
     {
-        return (Texture)pools.TryGetOrLoadTexture(bundleName, assetName, loadPriority, isRetryDownloadAgain, WebGLMemory.MemoryTag.Texture);
+        return (Texture)pools.TryGetOrLoadTexture(bundleName, assetName, loadPriority, isRetryDownloadAgain, WebGLMemory.MemoryTag.Animtion);
     }
     
     public void TryChangeLoadPriority(string bundleName, string assetName, WebGLLoadUtility.LoadPriority loadPriority)

@@ -50,6 +50,7 @@ public class BackgroundDome : MonoBehaviour, ISkybox
         }
         // With isChangeSky false, curTexture keeps its current value.
         curTexture = isChangeSky ? preTexture : curTexture;
+        UpdateMaterial();
     }
     public void RecoverSceneAtmosphere()
     {
@@ -57,7 +58,8 @@ public class BackgroundDome : MonoBehaviour, ISkybox
         {
             return;
         }
-        curTexture = showTexture;
+        curTexture = null;
+        UpdateMaterial();
     }
     public void ChangeMesh(Mesh mesh)
     {
@@ -145,7 +147,7 @@ public class BackgroundDome : MonoBehaviour, ISkybox
         {
             return false;
         }
-        material.mainTexture = texture;
+        material.mainTexture = null != curTexture ? curTexture : texture;
         material.SetVector("_MainTex_ST", MainTexST);
         return true;
     }

@@ -33,7 +33,8 @@ public class BindBones : MonoBehaviour
 
 				if (value)
 				{
-					totalWaitPlaneTestCount++;
+					if (isActiveAndEnabled)
+						totalWaitPlaneTestCount++;
 					
 					// Each tester waits as many frames as there are testers, so on average about
 					// one frustum test runs per frame across all characters.
@@ -41,7 +42,8 @@ public class BindBones : MonoBehaviour
 				}
 				else
 				{
-					totalWaitPlaneTestCount--;
+					if (isActiveAndEnabled)
+						totalWaitPlaneTestCount--;
 					
 					// With testing off the character counts as visible, so animation is never left
 					// culled.

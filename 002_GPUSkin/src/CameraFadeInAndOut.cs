@@ -46,6 +46,12 @@ public class CameraFadeInAndOut : MonoBehaviour
 
     void OnDestroy()
     {
+        if (tweener != null)
+        {
+            tweener.Kill(false);
+            tweener = null;
+        }
+
         if (null != mat)
         {
             // allowDestroyingAssets is true, so the material is destroyed even if it is treated as

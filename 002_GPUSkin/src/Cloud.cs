@@ -93,11 +93,11 @@ public class Cloud : MonoBehaviour {
     void Update()
     {
         // Runs in edit mode too; Graphics.DrawMesh queues the mesh for one frame only, so it must
-        // be called every frame. It is drawn on layer 0.
+        // be called every frame. It is drawn on DrawLayer.
         if (_mesh && _material)
         {
             updateMaterial();
-            Graphics.DrawMesh(_mesh, Vector3.zero, Quaternion.identity, _material, 0);
+            Graphics.DrawMesh(_mesh, Vector3.zero, Quaternion.identity, _material, DrawLayer);
         }
     }
 

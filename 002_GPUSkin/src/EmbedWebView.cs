@@ -78,7 +78,11 @@ public static class EmbedWebView
                 webViewObj = new GameObject("EmbedWebView");
             }
             // Reuses a WWebView already on the host object, or adds one.
-            webView = webViewObj.GetComponent<WWebView>() ?? webViewObj.AddComponent<WWebView>();
+            webView = webViewObj.GetComponent<WWebView>();
+            if (webView == null)
+            {
+                webView = webViewObj.AddComponent<WWebView>();
+            }
         } 
         webView.Navigate(url);
         webView.OnNavigationCompleted -= OnStartNavigation;

@@ -464,7 +464,7 @@ namespace EmojiTextSpace
         private bool IsClickButton(Vector2 pressPosition, out int index)
         {
             index = -1;
-            if (null == canvas || null == canvas.worldCamera)
+            if (null == canvas)
             {
                 return false;
             }
@@ -526,6 +526,7 @@ namespace EmojiTextSpace
             if (vertCount <= 0)
             {
                 toFill.Clear();
+                m_DisableFontTextureRebuiltCallback = false;
                 ListPool<UIVertex>.Release(verts);
                 return;
             }
@@ -535,6 +536,7 @@ namespace EmojiTextSpace
             toFill.Clear();
             if (!EmojiTextUtil.SetTextGenerator(emojiHandleID, cachedTextGenerator))
             {
+                m_DisableFontTextureRebuiltCallback = false;
                 ListPool<UIVertex>.Release(verts);
                 return;
             }

@@ -449,7 +449,7 @@ namespace EmojiTextSpace
             // index 12 the result is 1.
             for (int i = curHandle.offsetList.Count - 1; i >= 0; --i)
             {
-                if (index > curHandle.offsetList[i])
+                if (index >= curHandle.offsetList[i])
                 {
                     return i + 1;
                 }

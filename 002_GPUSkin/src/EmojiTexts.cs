@@ -83,6 +83,12 @@ public class EmojiTexts
         
         WebGLLoadUtility.DownloadAssetBundle(bundleName, delegate(AssetBundle assetBundle, WebGLLoadUtility.LoadResult loadResult)
         {
+            // OnGameStop ran while this download was pending; the session's state is gone.
+            if (LoadState.Loading != loadState)
+            {
+                return;
+            }
+
             if (null == assetBundle)
             {
                 Debug.LogErrorFormat("[EmojiTexts] TryLoadEmoj 失败: {0}", bundleName);

@@ -11,6 +11,7 @@ public class FloatTween : MonoBehaviour
     public float distance = 10f;
     private static float floatValue = 0;
     private static int behaviourCount = 0;
+    private static Tween floatTween;
     Vector3 originalPos;
     public bool is_hor = false;
 
@@ -35,7 +36,7 @@ public class FloatTween : MonoBehaviour
             }
             // One sweep from -1 to 1 takes 1/speed seconds, then reverses forever. Example: speed
             // 2 gives 0.5 s each way.
-            DOTween.To( x => { floatValue = x; }, -1, 1, 1f / speed).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+            floatTween = DOTween.To( x => { floatValue = x; }, -1, 1, 1f / speed).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
         }
         behaviourCount = behaviourCount + 1;
     }
@@ -43,6 +44,11 @@ public class FloatTween : MonoBehaviour
     void OnDisable()
     {
         behaviourCount = behaviourCount - 1;
+        if (behaviourCount == 0 && floatTween != null)
+        {
+            floatTween.Kill();
+            floatTween = null;
+        }
     }
 
     void Update()

@@ -155,7 +155,7 @@ namespace GPUSkin
             GPUSkinMaterialData gpuSkinMatData = layerControllers[0].GetMaterialData();
             int startIndex = 0;
             int endIndex = 0;
-            for (int i = layerControllers.Length - 1; i >= 0; i--)
+            for (int i = 0; i < layerControllers.Length; i++)
             {
                 if (startIndex < i && layerControllers[i].IsReadlyRender())
                 {

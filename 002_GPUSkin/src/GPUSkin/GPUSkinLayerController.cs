@@ -473,8 +473,8 @@ namespace GPUSkin
                         // Lerps from next to current, so blendProgress 0 gives the next state's
                         // pose.
                         attachPointTrs.localScale = Vector3.Lerp(nextAttachPointData.localScale, attachPointData.localScale, animState.blendProgress);
-                        attachPointTrs.transform.SetLocalPositionAndRotation(Vector3.Lerp(nextAttachPointData.localPosition, attachPointData.localPosition, animState.blendProgress)
-                            , SLerpQuaternion(nextAttachPointData.localEulerAngles, attachPointData.localEulerAngles, animState.blendProgress));
+                        attachPointTrs.localPosition = Vector3.Lerp(nextAttachPointData.localPosition, attachPointData.localPosition, animState.blendProgress);
+                        attachPointTrs.localEulerAngles = LerpEuler(nextAttachPointData.localEulerAngles, attachPointData.localEulerAngles, animState.blendProgress);
                     }
                     else if (hasTrs)
                     {

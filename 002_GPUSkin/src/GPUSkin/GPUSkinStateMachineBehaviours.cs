@@ -25,7 +25,10 @@ namespace GPUSkin
             {
                 return;
             }
-            playerDic.Remove(player.animator);
+            if (playerDic.TryGetValue(player.animator, out var registered) && ReferenceEquals(registered, player))
+            {
+                playerDic.Remove(player.animator);
+            }
         }
         
         public static void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo,int layerIndex, AnimatorControllerPlayable controller)

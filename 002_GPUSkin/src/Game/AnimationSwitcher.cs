@@ -21,6 +21,7 @@ namespace Game
 
         void Awake()
         {
+            animationCom = GetComponent<Animation>();
 
         }
 
@@ -61,7 +62,7 @@ namespace Game
             var random = Random.Range(0f, runWeight[weights.Length - 1]);
             for (int i = 0; i < runWeight.Count; i++)
             {
-                if (random < runWeight[i])
+                if (random < runWeight[i] || i == runWeight.Count - 1)
                 {
                     Play(i);
                     break;

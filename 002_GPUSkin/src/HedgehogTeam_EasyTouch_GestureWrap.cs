@@ -170,9 +170,9 @@ public class HedgehogTeam_EasyTouch_GestureWrap
 			obj = ToLua.ToObject(L, 1);
 			ToLua.IsNull(obj);
 			HedgehogTeam.EasyTouch.Gesture self = (HedgehogTeam.EasyTouch.Gesture)obj;
-			// The getter pushes a plain integer, but the setter takes the new value through a
-			// checked object conversion keyed by a type id and then casts it to EvtType.
-			HedgehogTeam.EasyTouch.EasyTouch.EvtType arg0 = (HedgehogTeam.EasyTouch.EasyTouch.EvtType)ToLua.CheckObject(L, 2, 838180779);
+			// The getter pushes a plain integer offset by 190000; the check against the enum type
+			// reads such a number back as EvtType.
+			HedgehogTeam.EasyTouch.EasyTouch.EvtType arg0 = (HedgehogTeam.EasyTouch.EasyTouch.EvtType)ToLua.CheckObject(L, 2, typeof(HedgehogTeam.EasyTouch.EasyTouch.EvtType));
 			self.type = arg0;
 			ToLuaProfile.AddProfileEndSample("l2c:set HedgehogTeam.EasyTouch.Gesture type");
 			return 0;

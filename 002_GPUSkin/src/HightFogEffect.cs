@@ -51,7 +51,8 @@ public class HightFogEffect : PostEffectBase
         m.SetFloat("_NoiseIntensity", noiseIntensity);
         m.SetFloat("_NoiseRate", noiseRate);
 
-        _material = null;
+        if (_material != null)
+            Destroy(_material);
         _material = m;
     }
 }

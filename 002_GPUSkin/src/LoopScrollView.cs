@@ -270,7 +270,7 @@ public class LoopScrollView : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 
         childCount = showChildCount + 4;
 
-        var total = childCount * childSize + (childCount - 1) * contentGroup.spacing + contentGroup.padding.top + contentGroup.padding.bottom;
+        var total = childCount * childSize + (childCount - 1) * contentGroup.spacing + (isVertical ? contentGroup.padding.vertical : contentGroup.padding.horizontal);
         moveDistance = total - viewSize;
 
         for (int i = 0; i < childCount; i++)
@@ -318,7 +318,8 @@ public class LoopScrollView : MonoBehaviour, IBeginDragHandler, IEndDragHandler
         int curPageIndex = 0;
         if (isVertical)
         {
-            curPageIndex = Mathf.RoundToInt(scrollRect.verticalNormalizedPosition / GetSingleChildNormalizePos());
+            curPageIndex = Mathf.RoundToInt((1 - scrollRect.verticalNormalizedPosition) / GetSingleChildNormalizePos());
+            return 1 - curPageIndex * GetSingleChildNormalizePos();
         }
         else
         {

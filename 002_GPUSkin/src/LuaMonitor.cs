@@ -59,15 +59,28 @@ public class LuaMonitor
 
     public static bool Profiling { get; private set; }
 
+    private static LinkedListNode<System.Action> updateHandle;
+
     public static void Start()
     {
         GameRoot.Instance.LuaState.LuaSetHook(TraceHandler, LuaMonitor.ProfileMask, 0);
-        Scheduler.AddFrameListener(Update);
+        // List is null once the node was removed or Scheduler.Clear emptied the list.
+        if (updateHandle == null || updateHandle.List == null)
+        {
+            updateHandle = Scheduler.AddFrameListener(Update);
+        }
+        Profiling = true;
     }
 
     public static void Stop()
     {
         GameRoot.Instance.LuaState.LuaSetHook(null, LuaMonitor.ProfileMask, 0);
+        if (updateHandle != null && updateHandle.List != null)
+        {
+            updateHandle.List.Remove(updateHandle);
+        }
+        updateHandle = null;
+        Profiling = false;
     }
 
     private static void TraceHandler(System.IntPtr L, ref Lua_Debug debugInfo)

@@ -36,12 +36,14 @@ public static class MD5
     {
         try
         {
-            var file = new FileStream(filePath, FileMode.Open);
-            var md5Obj = new MD5CryptoServiceProvider();
-            var md5Hash = md5Obj.ComputeHash(file);
-            file.Close();
+            using (var file = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                var md5Obj = new MD5CryptoServiceProvider();
+                var md5Hash = md5Obj.ComputeHash(file);
+                file.Close();
 
-            return (((uint)md5Hash[0] & 0xff) | (((uint)md5Hash[1] & 0xff) << 8) | (((uint)md5Hash[2] & 0xff) << 16) | (((uint)md5Hash[3] & 0xff) << 24));
+                return (((uint)md5Hash[0] & 0xff) | (((uint)md5Hash[1] & 0xff) << 8) | (((uint)md5Hash[2] & 0xff) << 16) | (((uint)md5Hash[3] & 0xff) << 24));
+            }
         }
         catch (Exception ex)
         {

@@ -26,6 +26,7 @@ public class MeshSprite : MonoBehaviour
 
     MeshFilter meshFilter;
     MeshRenderer meshRenderer;
+    Mesh m_mesh;
     /// <summary>
     /// Static and created on first use, so every instance shares one material; each sprite's
     /// texture goes through a property block instead of changing it.
@@ -77,8 +78,10 @@ public class MeshSprite : MonoBehaviour
     {
         if (null == m_sprite) return;
         // Sprite vertices are 2D, so each is copied with z = 0, and triangle indices are widened
-        // to int; every call builds a new mesh.
-        Mesh msh = new Mesh();
+        // to int; the mesh built on the first call is cleared and reused after that.
+        if (null == m_mesh) m_mesh = new Mesh();
+        else m_mesh.Clear();
+        Mesh msh = m_mesh;
         Vector3[] vertics = new Vector3[m_sprite.vertices.Length];
         int[] triangles = new int[m_sprite.triangles.Length];
         for (int i = 0; i < vertics.Length; i++)
@@ -92,6 +95,7 @@ public class MeshSprite : MonoBehaviour
         msh.vertices = vertics;
         msh.triangles = triangles;
         msh.uv = m_sprite.uv;
+        meshFilter = this.GetComponent<MeshFilter>();
         meshFilter.mesh = msh;
     }
 

@@ -30,6 +30,12 @@ public class OptimizeShaderKeywordAsset : ScriptableObject
     /// </summary>
     public static bool TryGetMask(string key, out int mask)
     {
+        if (null == Instance)
+        {
+            mask = 0;
+            return false;
+        }
+
         if (!Instance.key2IndexMap.TryGetValue(key, out mask))
         {
             Debug.LogErrorFormat("EnableKeyword Fail! Not Exist Key:{0}", key);

@@ -220,6 +220,7 @@ namespace PCChannelExtra
         {
             if (!string.IsNullOrEmpty(paramStr))
             {
+                PlayerPrefs.SetString("360_launch_arguments", paramStr);
                 return;
             }
             StringBuilder parame = default;

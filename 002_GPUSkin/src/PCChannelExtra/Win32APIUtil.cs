@@ -14,7 +14,7 @@ namespace PCChannelExtra
         /// <summary>
         /// Passed to SetWindowPos together with SWP_NOSIZE and SWP_NOMOVE.
         /// </summary>
-        public static uint SWP_FRAMECHANGED = 20u;
+        public static uint SWP_FRAMECHANGED = 32u;
 
         public static readonly nint HWND_TOPMOST = new nint(-1);
 
@@ -237,10 +237,9 @@ namespace PCChannelExtra
             else
             {
                 lParam.lpData = JsonUtility.ToJson(structure);
-                // cbData counts the ASCII bytes of the JSON plus the terminating zero, matching
-                // the LPStr marshalling of lpData. For "{}" it is 3. Characters outside ASCII each
-                // become one byte here.
-                lParam.cbData = Encoding.ASCII.GetBytes(lParam.lpData).Length + 1;
+                // cbData counts the ANSI bytes of the JSON plus the terminating zero, matching
+                // the LPStr marshalling of lpData. For "{}" it is 3.
+                lParam.cbData = AnsiByteCount(lParam.lpData) + 1;
             }
 
             // SendMessage blocks until the target window has handled WM_COPYDATA, so the
@@ -250,6 +249,22 @@ namespace PCChannelExtra
                 Debug.Log("SendMessage msgID " + msgID + ", " + lParam.cbData + " bytes");
             else
                 Debug.Log("SendMessage null");
+        }
+
+        private static int AnsiByteCount(string s)
+        {
+            nint p = Marshal.StringToHGlobalAnsi(s);
+            try
+            {
+                int n = 0;
+                while (Marshal.ReadByte(p, n) != 0)
+                    n++;
+                return n;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(p);
+            }
         }
 
         /// <summary>

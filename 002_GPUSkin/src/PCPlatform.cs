@@ -172,7 +172,7 @@ public class PCPlatform
         {
             PlayerPrefs.SetString("ralnodor_launch_arguments", args[2]);
         }
-        else if (IsFeiHuo())
+        else if (IsFeiHuo() && args.Length > 1)
         {
             PlayerPrefs.SetString("ralnodor_launch_arguments", args[1]);
         }

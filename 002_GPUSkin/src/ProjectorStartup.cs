@@ -32,6 +32,7 @@ public class ProjectorStartup : MonoBehaviour
     void OnDisable()
     {
         Features.Instance.RemoveFeature(projectorEx);
+        CancelInvoke("NextFrame");
     }
 
     private ProjectorEx projectorEx;

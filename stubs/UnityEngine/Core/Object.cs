@@ -204,6 +204,7 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in m_coroutines.ToArray()) c.Stop(); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
+        public void CancelInvoke(string methodName) => PlayerLoop.CancelInvoke(this, methodName);
 
     }
 

@@ -95,6 +95,9 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat) =>
             s_invokes.Add(new InvokeEntry { target = target, method = method, time = Time.time + time, repeat = repeat });
 
+        internal static void CancelInvoke(MonoBehaviour target, string method) =>
+            s_invokes.RemoveAll(i => i.target == target && i.method == method);
+
         static void StepInvokes()
         {
             foreach (var i in s_invokes.ToArray())

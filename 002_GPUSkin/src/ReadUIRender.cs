@@ -17,6 +17,7 @@ public class ReadUIRender : MonoBehaviour
     public RectTransform m_UIRectRender;
 
     private RawImage m_rawImage;
+    private Texture2D m_texture;
 
     private Camera m_UICamera;
     private WaitForEndOfFrame m_WaitForEndOfFrame;
@@ -62,6 +63,9 @@ public class ReadUIRender : MonoBehaviour
         // pivot, with sizes truncated to whole pixels; each capture makes a new texture.
         texture.ReadPixels(new Rect(x, y, (float)width, (float)height), 0, 0);
         texture.Apply();
+        if (m_texture != null)
+            Destroy(m_texture);
+        m_texture = texture;
         m_rawImage.texture = texture;
         m_rawImage.SetMaterialDirty();
     }

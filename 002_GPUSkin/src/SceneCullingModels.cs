@@ -179,6 +179,7 @@ public class SceneCullingModels
     public void SetCullingDistanceFactor(float factor)
     {
         cullingDistanceFactor = factor;
+        lastCheckCullingLoop = curCheckCullingLoop;
     }
 
     public void SetGrassTreeDistance(float grassDistance, float treeDistance)
@@ -266,6 +267,8 @@ public class SceneCullingModels
                 renderer.SetIsActive(false);
             }
         }
+        curCheckCullingIndex = 0;
+        lastCheckCullingLoop = curCheckCullingLoop;
         // A limit this large covers the whole list in one pass.
         UpdateCull(99999);
         UpdateAssetLoader();
@@ -318,6 +321,7 @@ public class SceneCullingModels
     public void SetCullEnable(bool enable, bool immediately)
     {
         isCullEnable = enable;
+        lastCheckCullingLoop = curCheckCullingLoop;
         if (!isCullEnable && immediately)
         {
             var count = cullingList.Count;
@@ -455,7 +459,7 @@ public class SceneCullingModels
     }
 
     /// <summary>
-    /// Works on squared distances. A zero or negative squared range means always visible, and
+    /// Works on squared distances. A zero or negative squared range from the table means always visible, and
     /// anything within distanceLimit is visible whatever its range.
     /// </summary>
     private bool CalcDistanceVisible(SceneOptimize.CameraCullingDisType cullingDisType, Vector3 itemPosition, Vector3 centerPosition, RenderType renderType, int distanceLimit = 0)
@@ -472,6 +476,11 @@ public class SceneCullingModels
             cullingDistanceSqr = cullingDistance[(int)cullingDisType] * cullingDistanceFactor * (cullingDistance[(int)cullingDisType] * cullingDistanceFactor);
         }
 
+        if (cullingDistanceSqr <= 0)
+        {
+            return true;
+        }
+
         // The grass and tree limits only shorten a range; they never lengthen it and never apply
         // to MAX or CullNone.
         if (cullingDisType != SceneOptimize.CameraCullingDisType.MAX && cullingDisType != SceneOptimize.CameraCullingDisType.CullNone)
@@ -484,11 +493,6 @@ public class SceneCullingModels
             {
                 cullingDistanceSqr = System.Math.Min(cullingDistanceSqr, treeDistance * treeDistance);
             }
-        }
-
-        if (cullingDistanceSqr <= 0)
-        {
-            return true;
         }
 
         var diffSqr = diff.sqrMagnitude;

@@ -90,7 +90,7 @@ public class SceneLightmap
                 }
             }
             // The Lod shadow mask array is read only when the full one is non-empty.
-            for (int index = 0; index < shadowMaskGuidStrIdsLod.Length; ++index)
+            for (int index = 0; shadowMaskGuidStrIdsLod != null && index < shadowMaskGuidStrIdsLod.Length; ++index)
             {
                 if (SrpEngine.WebGL.WebGLDatabase.GuidToPath(shadowMaskGuidStrIdsLod[index], out var ab, out var asset))
                 {
@@ -156,6 +156,7 @@ public class SceneLightmap
         if (!isUseLod && loadState != LoadState.LoadSucc)
         {
             Debug.LogErrorFormat("[SceneLightmap] LoadLightmaps失败，清晰图必须在LOD加载完成后才能启动, {0}, {1}", unitySceneBundleName, loadState);
+            loadCompleteCallback?.Invoke(false);
             return;
         }
         this.isUseLod = isUseLod;

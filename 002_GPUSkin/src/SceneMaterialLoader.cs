@@ -26,6 +26,7 @@ public class SceneMaterialLoader
             return false;
         }
 
+        this.materialAttach = materialAttach;
         // Set before the material id check, so a failed call still blocks a second initialization.
         isInitialized = true;
         
@@ -135,6 +136,7 @@ public class SceneMaterialLoader
         if (!isUseLod && lodLoadState != LoadState.LoadSucc)
         {
             Debug.LogErrorFormat("[SceneMaterialLoader] LoadMaterials失败，清晰图必须在LOD加载完成后才能启动");
+            loadCompleteCallback?.Invoke(false);
             return;
         }
 
@@ -355,7 +357,7 @@ public class SceneMaterialLoader
             if (isOnlyHighPriority && !matItem.highPriority)
                 continue;
             
-            if (matItem.loadState == LoadState.LoadBeCancel)
+            if (matItem.loadState == LoadState.LoadBeCancel || matItem.loadState == LoadState.LoadSucc)
             {
                 waitLoadMaterialList.Remove(tempNode);
                 continue;

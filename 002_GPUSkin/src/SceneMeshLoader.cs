@@ -331,7 +331,7 @@ public class SceneMeshLoader
             // Rendering layer bit 15 marks an urgent renderer.
             bool isHighBuild = (renderer.renderingLayerMask & (1u << 15)) != 0;
             // An urgent bundle is queued on the high queue only once, on first urgent request.
-            if(!abItem.highPriority && isHighBuild && !waitDownloadingABHighQueue.Contains(abItem))
+            if(!abItem.highPriority && isHighBuild && abItem.loadState == LoadState.WaitLoad && !waitDownloadingABHighQueue.Contains(abItem))
             {
                 abItem.highPriority = isHighBuild;
                 waitDownloadingABHighQueue.Enqueue(abItem);
@@ -527,8 +527,8 @@ public class SceneMeshLoader
         
 
         /// <summary>
-        /// Walks backwards so RemoveAt does not skip entries; retries go back on the normal queue
-        /// even for urgent bundles.
+        /// Walks backwards so RemoveAt does not skip entries; retries go back on the queue that
+        /// matches their priority.
         /// </summary>
         private void UpdateRetryReqDownload()
         {
@@ -544,7 +544,14 @@ public class SceneMeshLoader
                 {
                     item.loadState = LoadState.WaitLoad;
                     downloadFailList.RemoveAt(i);
-                    waitDownloadingABQueue.Enqueue(item);
+                    if(item.highPriority)
+                    {
+                        waitDownloadingABHighQueue.Enqueue(item);
+                    }
+                    else
+                    {
+                        waitDownloadingABQueue.Enqueue(item);
+                    }
                 }
             }
         }

@@ -111,9 +111,8 @@ public class SceneOptimizeHelper
             var renderers = go.GetComponentsInChildren<Renderer>();
             for (int i = 0; i < renderers.Length; i++)
             {
-                // Assumes every renderer under Waters has a shared material; a renderer with none
-                // would throw here.
-                if (renderers[i].sharedMaterial.shader.name == "Water/RefractWaveWater")
+                // A renderer under Waters without a shared material is skipped.
+                if (null != renderers[i].sharedMaterial && renderers[i].sharedMaterial.shader.name == "Water/RefractWaveWater")
                 {
                     Debug.LogErrorFormat("场景中的水请不要再使用RefractWaveWater, {0},   {1}", renderers[i].name, SceneManager.GetActiveScene().name);
                 }

@@ -160,15 +160,16 @@ public class SceneSkybox
         if (!isUseLod && loadState != LoadState.LoadSucc)
         {
             Debug.LogErrorFormat("[SceneSkybox] LoadSkyboxAsset失败，清晰图必须在LOD加载完成后才能启动, {0}, {1}", unitySceneBundleName, this.loadState);
+            loadCompleteCallback?.Invoke(false);
             return;
         }
 
         this.isUseLod = isUseLod;
 
         this.unitySceneBundleName = unitySceneBundleName;
-        // An empty LOD list is marked LoadSucc anyway so the sharp phase can still start; the
+        // An empty list is marked LoadSucc anyway so the sharp phase can still start; the
         // callback reports false.
-        if (isUseLod && loadLodAssetList.Count <= 0)
+        if ((isUseLod ? loadLodAssetList : loadAssetList).Count <= 0)
         {
             //资源需要重新提取
             Debug.LogErrorFormat("[SceneSkybox] 资源需要重新提取, 否则将影响渲染效果! {0}", unitySceneBundleName);
@@ -229,7 +230,7 @@ public class SceneSkybox
             }
         }
 
-        // An empty list never completes, so it stays in Loading and keeps returning early.
+        // An empty list is settled when the load is requested, so it does not get here.
         if (loadList.Count > 0 && loaderSuccCount >= loadList.Count)
         {
             loadState = LoadState.LoadSucc;

@@ -130,6 +130,7 @@ public class ShowFPS : MonoBehaviour
         canvas.enabled = false;
         safeAreaAdpater.enabled = false;
         timePassed = 0f;
+        isProfiling = false;
     }
 
     /// <summary>

@@ -83,7 +83,7 @@ public class ShrinkButton : MonoBehaviour {
             GameObject rPointObj = testList.GetRedPointObj();
             // An entry counts only if its red point is active itself and its object is active in
             // the hierarchy. The first match returns 1; otherwise the result is 0.
-            if (rPointObj != null && rPointObj.activeSelf && obj.activeInHierarchy) {
+            if (rPointObj != null && rPointObj.activeSelf && obj != null && obj.activeInHierarchy) {
                 result = 1;
                 break;
             }

@@ -45,8 +45,9 @@ namespace SrpEngine.WebGL
         }
 
         /// <summary>
-        /// Texts wait in a dirty set and stay hidden until their font arrives; a Loaded type
-        /// returns early, leaving the caller's current font as is.
+        /// Texts wait in a dirty set and stay hidden until their font arrives; a Loaded default
+        /// type gets the loaded font, other Loaded types return early, leaving the caller's
+        /// current font as is.
         /// </summary>
         public static void TryLoadFont(FontAttach.FontType fontType, FontAttach fontAttach)
         {
@@ -66,6 +67,15 @@ namespace SrpEngine.WebGL
             // type.
             if (fontLoadStates[(int)fontType] == LoadState.Loaded)
             {
+                if (FontAttach.FontType.Default == fontType && null != FontData.defaultFont)
+                {
+                    var loadedText = fontAttach.GetComponent<Text>();
+                    if (null != loadedText)
+                    {
+                        loadedText.font = FontData.defaultFont;
+                        loadedText.SetAllDirty();
+                    }
+                }
                 return;
             }
 
@@ -284,11 +294,11 @@ namespace SrpEngine.WebGL
                     return;
                 }
 
+                // Assigned before the loop, so the material gets the sharp texture even with no
+                // waiting texts.
+                mat.mainTexture = artFonTexture;
                 foreach (var artFontDirtyText in artFontDirtyTextSet)
                 {
-                    // Assigned inside the loop, so with no waiting texts the material keeps the
-                    // low-res texture.
-                    mat.mainTexture = artFonTexture;
                     if (null != artFontDirtyText)
                     {
                         artFontDirtyText.SetAllDirty();

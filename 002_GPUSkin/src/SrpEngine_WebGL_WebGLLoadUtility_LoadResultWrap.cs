@@ -11,8 +11,8 @@ public class SrpEngine_WebGL_WebGLLoadUtility_LoadResultWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginEnum(typeof(SrpEngine.WebGL.WebGLLoadUtility.LoadResult));
-		// Only Cancel is registered as a readable name; get_Succ exists but is not reachable by
-		// name from Lua.
+		// Succ and Cancel are registered as readable names.
+		L.RegVar("Succ", get_Succ, null);
 		L.RegVar("Cancel", get_Cancel, null);
 		L.RegFunction("IntToEnum", IntToEnum);
 		L.EndEnum();

@@ -56,6 +56,7 @@ public class TextIndent : Text
         if (vertCount <= 0)
         {
             toFill.Clear();
+            m_DisableFontTextureRebuiltCallback = false;
             return;
         }
 
@@ -75,7 +76,10 @@ public class TextIndent : Text
             // and indentValue is the x distance from that vertex to the marker's first vertex.
             startVertIndex = indentIndex * 4;
             endVertIndex = startVertIndex - 2;
-            indentValue = verts[startVertIndex].position.x - verts[endVertIndex].position.x;
+            if (startVertIndex + 3 < vertCount)
+                indentValue = verts[startVertIndex].position.x - verts[endVertIndex].position.x;
+            else
+                hasIndentCharacter = false;
         }
 
         toFill.Clear();

@@ -75,6 +75,13 @@ public class UITweener : MonoBehaviour
             return;
         }
 
+        // Tweens left running by the last play are finished first, so each element is back at its
+        // resting spot and fully shown before it is offset again.
+        for (int i = tweenerList.Count - 1; i >= 0; i--)
+        {
+            tweenerList[i].Complete(true);
+        }
+
         for (int i = 0; i < itemList.Length; i++)
         {
             StartTween(itemList[i]);

@@ -1,6 +1,6 @@
 /// <summary>
 /// Maps UnityEngine.AnimationBlendMode to Lua as integers offset by 350000, in the same way as the
-/// joystick enum binding but with its own offset. Register exposes Additive and IntToEnum, and
+/// joystick enum binding but with its own offset. Register exposes Blend, Additive and IntToEnum, and
 /// installs Push and CheckType for other bindings to use.
 /// </summary>
 public class UnityEngine_AnimationBlendModeWrap
@@ -8,6 +8,7 @@ public class UnityEngine_AnimationBlendModeWrap
 	public static void Register(LuaInterface.LuaState L)
 	{
 		L.BeginEnum(typeof(UnityEngine.AnimationBlendMode));
+		L.RegVar("Blend", new LuaInterface.LuaCSFunction(get_Blend), null);
 		L.RegVar("Additive", new LuaInterface.LuaCSFunction(get_Additive), null);
 		L.RegFunction("IntToEnum", IntToEnum);
 		L.EndEnum();

@@ -248,9 +248,10 @@ namespace VALDELOR
             }
 
             Action<string> callback = option;
-            // The JS copy call is made only when a handler is supplied.
+            // Without a handler the text is still copied, with no callback id passed.
             if (callback == null)
             {
+                JS_YY_CopyToClipboard(txt, "");
                 return;
             }
 

@@ -51,9 +51,12 @@ public class WebGLEmbedLuaProfile
             sb.Append(pl);
             sb.AppendLine();
         }
-        // Cuts the last three characters, which include the line break after the final entry,
-        // before the array is closed.
-        sb.Remove(sb.Length - 3, 3);
+        // Cuts the line breaks and the comma after the final entry, whichever line break the
+        // entry or the platform ends with, before the array is closed.
+        int end = sb.Length;
+        while (end > 0 && char.IsWhiteSpace(sb[end - 1])) end--;
+        if (end > 0 && sb[end - 1] == ',') end--;
+        sb.Length = end;
         sb.Append("]}");
         // Only the chosen list is emptied; the other keeps its entries for a later report.
         profileList.Clear();

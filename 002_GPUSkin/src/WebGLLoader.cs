@@ -391,7 +391,7 @@ public class WebGLLoader
             WebGLLoadUtility.Initialize(clientIp);
             this.SaveFallbackQueryUrl(this.queryContentTab.GetArrayValue("param_list", "fallback_url"));
 
-            string version = this.queryContentTab.GetValue("version_info", "assets_info", "version").ToString();
+            string version = this.queryContentTab.GetValue("version_info", "assets_info", "version")?.ToString();
             UnityEngine.Debug.LogFormat("[WebGLLoader] RequestQueryUrl Success {0}, UpdateUrl = {1}, UpdateUrl2 = {2}, version = {3}", queryUrl, updateUrl, updateUrl2, version);
 
             if (string.IsNullOrEmpty(version) || overrideUpdateUrl || !string.IsNullOrEmpty(this.loadParams.overrideUpdateUrl))
@@ -1114,7 +1114,7 @@ public class WebGLLoader
         luaAbItem.state = State.DecompressEnd;
         this.decompressLuaLzmaIndex++;
         
-        if(luaAbItem.abName == WebGLLoader.gameCfgLuaLzmaName)
+        if(key == WebGLLoader.gameCfgLuaLzmaName)
         {
             this.RequireAllLuaFiles (luaAbItem);
             this.luaBundleLoader.ReleaseLuaAbBuffer(WebGLLoader.gameCfgLuaLzmaName, DestroyType.CLUA);
@@ -1302,6 +1302,10 @@ public class WebGLLoader
                         {
                             this.OnCompletePreloadStep(stepType);
                         }, 60);
+                    }
+                    else
+                    {
+                        this.OnCompletePreloadStep(stepType);
                     }
                 }
                 else if (stepType == PreLoadStepType.GameAttachLzma)

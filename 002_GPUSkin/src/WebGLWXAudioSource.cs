@@ -108,7 +108,8 @@ public class WebGLWXAudioSource : MonoBehaviour
 
     private void Update()
     {
-        if (!this.isPlaying && this.startTime > 0 && SRPTime.GetFrameTime() - this.cgEnableTime >= this.startTime)
+        if (!this.isPlaying && this.startTime > 0 && SRPTime.GetFrameTime() - this.cgEnableTime >= this.startTime
+            && (this.endTime <= 0 || SRPTime.GetFrameTime() - this.cgEnableTime < this.endTime))
         {
             this.isPlaying = true;
             // Delayed starts pass no start callback, which is why autoSeek needs startTime 0.

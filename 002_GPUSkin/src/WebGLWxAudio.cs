@@ -288,6 +288,7 @@ public class WebGLWXAudio
         }
         audioClipPool.Clear();
         badErrorAudioClipSet.Clear();
+        muteBgmPath = string.Empty;
         audioMixerDic.Clear();
         audioSettingDic.Clear();
         waitCreateClipQueue.Clear();
@@ -479,7 +480,7 @@ public class WebGLWXAudio
         if (audioClipVolume <= 0.0f)
             return  null;
 
-        if (badErrorAudioClipSet.Contains(path))
+        if (badErrorAudioClipSet.Contains(GetAudioQualityPath(path)))
         {
             return null;
         }

@@ -66,7 +66,7 @@ namespace Json.Analysis {
         private static string ConvertJsonStr(JsonElement element) {
             // As in JsonObject: only JsonString prints bare, so it gets the quotes here.
             if (element is JsonString) {
-                return "\"" + element.ToString() + "\"";
+                return "\"" + JsonObject.EscapeJsonStr(element.ToString()) + "\"";
             } else {
                 return element.ToString();
             }
@@ -83,7 +83,7 @@ namespace Json.Analysis {
                 return false;
             }
             for (int i = 0; i < _elements.Count; i++) {
-                if (!_elements[i].Equals(other._elements[i])) {
+                if (!Equals(_elements[i], other._elements[i])) {
                     return false;
                 }
             }
@@ -104,7 +104,7 @@ namespace Json.Analysis {
         }
 
         public override int GetHashCode() {
-            return _elements.Aggregate(Count, (current, element) => current * 31 + element.GetHashCode());
+            return _elements.Aggregate(Count, (current, element) => current * 31 + (element?.GetHashCode() ?? 0));
         }
 
         #endregion

@@ -105,6 +105,7 @@ public class SceneCullingEffects
     public void SetCullingDistanceFactor(float factor)
     {
         this.cullingDistanceFactor = factor;
+        lastCheckCullingLoop = curCheckCullingLoop;
     }
 
 

@@ -578,6 +578,7 @@ namespace SrpEngine.WebGL
 
                 WebGLPreLoad.LoadAsset(abFileName, assetName, type, () =>
                 {
+                    if (null == assetList) return;
                     // Once the walk has passed the end of the list, the list is dropped and
                     // loading ends for good; CalcTargetLoadIndex must not run after this.
                     if (stealLoadIndex >= assetList.Count)

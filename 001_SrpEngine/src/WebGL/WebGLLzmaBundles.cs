@@ -259,7 +259,7 @@ namespace SrpEngine.WebGL
         /// Ownership: sharedBuffer is released here, or kept as the data buffer when it is stored
         /// uncompressed. The decompressed buffer and the bundle buffer are released only in the
         /// completion callback, after the last bundle has been read. On a header failure
-        /// sharedBuffer is not released here.
+        /// sharedBuffer is released here too.
         /// </summary>
         private static void InternalReadLzmaAndLoadAB(string lzmaName, string md5, WebGLSharedBuffers.SharedBuffer sharedBuffer, string filePath, bool isAsync, Action readCompleteCallback)
         {
@@ -273,6 +273,7 @@ namespace SrpEngine.WebGL
                 || sizeInLzmaHeader != sharedBuffer.Length)
             {
                 UnityEngine.Debug.LogErrorFormat("[WebGLLzmaBundles] ReadLzmaAndLoadAB Fail, 大小不一致， {0}, {1}", sharedBuffer.Length, sizeInLzmaHeader);
+                WebGLSharedBuffers.Release(sharedBuffer, WebGLSharedBuffers.DestroyType.Delay);
                 return;
             }
 

@@ -215,7 +215,7 @@ namespace SrpEngine.WebGL
                 count++;
 
                 MemItem memItem = memList[currIndex];
-                reportStringBuilder.Append($"{memItem.mono.ToString("0.0")},{memItem.reserve.ToString("0.0")},{memItem.graphic.ToString("0.0")},{memItem.lua.ToString("0.0")},");
+                reportStringBuilder.Append($"{memItem.mono.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture)},{memItem.reserve.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture)},{memItem.graphic.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture)},{memItem.lua.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture)},");
 
                 List<string> eventList;
                 if (eventDic.TryGetValue(memItem.time, out eventList))

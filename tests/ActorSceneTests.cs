@@ -148,6 +148,20 @@ public class ActorSceneTests : PlayerTest
     }
 
     [Fact]
+    public void ActorRenderFade_StartedFromAFadeOutCallbackPlaysToItsEnd()
+    {
+        var fade = new ActorRenderFadeEffect(new List<ActorRender.RenderItem>());
+        bool done = false;
+        fade.PlayEffect(false, 0.01f, () => fade.PlayEffect(true, 0.01f, () => done = true));
+        for (int i = 0; i < 10 && !done; i++)
+        {
+            PlayerLoop.RunFrame();
+            fade.UpdateEffect();
+        }
+        Assert.True(done);
+    }
+
+    [Fact]
     public void SceneOptimize_StreamsAMeshFromItsBundleIntoTheMeshFilter()
     {
         Start(new[] { ("town/scenemeshs/1_42", "1_42.asset:Mesh\n") });

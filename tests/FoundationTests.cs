@@ -28,6 +28,17 @@ public class JsonTests
     }
 
     [Fact]
+    public void WritesQuotesAndBackslashesSoTheTextReadsBack()
+    {
+        var root = (JsonObject)JsonConvert.AnalysisJson("{\"k\\\"\": \"a\\\"b\\\\c\\n\", \"arr\": [\"x\\\"y\", 1.5]}");
+
+        var again = (JsonObject)JsonConvert.AnalysisJson(root.ToString());
+
+        Assert.Equal("a\"b\\c\n", again.GetValue("k\"").ToString());
+        Assert.Equal("x\"y", again.GetArrayValue("arr")[0].ToString());
+    }
+
+    [Fact]
     public void RejectsMalformedText()
     {
         Assert.ThrowsAny<Exception>(() => JsonConvert.AnalysisJson("{\"a\": [1, 2}"));

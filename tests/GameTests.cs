@@ -189,6 +189,11 @@ public class GameTests : PlayerTest
         PlayerLoop.RunFrames(2);
         Assert.True(near.forceRenderingOff);
         Assert.False(far.forceRenderingOff);
+
+        PlayerLoop.RunFrames(6); // the camera stands still
+        SceneOptimizeMgr.SetCullDistanceFactor(3f);
+        PlayerLoop.RunFrames(4);
+        Assert.False(near.forceRenderingOff);
     }
 
     [Fact]

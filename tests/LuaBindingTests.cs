@@ -37,6 +37,19 @@ public class LuaBindingTests : PlayerTest
     }
 
     [Fact]
+    public void GestureTypeReadInLuaCanBeSetBack()
+    {
+        LuaState L = Bound();
+        L.DoString("function copy(a, b) b.type = a.type end");
+        var from = new HedgehogTeam.EasyTouch.Gesture { type = HedgehogTeam.EasyTouch.EasyTouch.EvtType.On_Swipe };
+        var to = new HedgehogTeam.EasyTouch.Gesture();
+
+        L.GetFunction("copy").Call(from, to);
+
+        Assert.Equal(HedgehogTeam.EasyTouch.EasyTouch.EvtType.On_Swipe, to.type);
+    }
+
+    [Fact]
     public void LuaFunctionPassedAsDelegateIsCalledBackFromCSharp()
     {
         LuaState L = Bound();

@@ -37,6 +37,19 @@ public class PipelineTests : PlayerTest
         public AttributeFlag GetAttributeFlag(PipelineContext context) => AttributeFlag.None;
     }
 
+    class SelfReAddingFeature : IFeature
+    {
+        public int runs;
+        public void Execute(PassEvent passEvent, PipelineContext context)
+        {
+            runs++;
+            Features.Instance.RemoveFeature(this);
+            Features.Instance.AddFeature(this, CameraTagFlag.MainCamera, PassEvent.AfterRenderingOpaques, false, null, true);
+        }
+        public void Execute(ProcessStep processStep, PipelineContext context) { }
+        public AttributeFlag GetAttributeFlag(PipelineContext context) => AttributeFlag.None;
+    }
+
     class Observer : IBoundsCullingObserver
     {
         public readonly List<bool> calls = new List<bool>();
@@ -105,6 +118,16 @@ public class PipelineTests : PlayerTest
         Assert.Single(feature.calls);
         Assert.Empty(gated.calls);
         Features.Instance.RemoveFeature(gated);
+    }
+
+    [Fact]
+    public void FeatureRemovedAndAddedAgainWhileRunningStaysRegistered()
+    {
+        var feature = new SelfReAddingFeature();
+        Features.Instance.AddFeature(feature, CameraTagFlag.MainCamera, PassEvent.AfterRenderingOpaques, false, null, true);
+        PlayerLoop.RunFrames(3);
+        Assert.Equal(3, feature.runs);
+        Features.Instance.RemoveFeature(feature);
     }
 
     [Fact]

@@ -240,6 +240,12 @@ public class WebGLTests : PlayerTest
         GameObjects.Create("effects/fire", "fire.prefab", true, (i, go) => second = go, WebGLLoadUtility.LoadPriority.High);
         RunUntil(() => second != null);
         Assert.Same(first, second);
+
+        int loading = GameObjects.Create("effects/fire", "fire.prefab", false, (i, go) => { }, WebGLLoadUtility.LoadPriority.Normal);
+        GameObjects.Release(loading);
+        GameObjects.Release(loading);
+        PlayerLoop.RunFrames(3);
+        Assert.Equal(0, GameObjects.waitLoadCount);
     }
 
     [Fact]

@@ -9,6 +9,7 @@ public class UnityEngine_LightTypeWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginEnum(typeof(UnityEngine.LightType));
+		L.RegVar("Spot", get_Spot, null);
 		L.RegVar("Point", get_Point, null);
 		L.RegFunction("IntToEnum", IntToEnum);
 		L.EndEnum();
@@ -30,8 +31,7 @@ public class UnityEngine_LightTypeWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_Spot(IntPtr L)
 	{
-		// This getter pushes value 0 plus the offset, but it is not registered, so Lua cannot
-		// reach it by name.
+		// This getter pushes value 0 plus the offset.
 		ToLua.Push(L, 300000);
 		return 1;
 	}

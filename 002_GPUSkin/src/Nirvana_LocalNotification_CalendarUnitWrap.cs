@@ -12,6 +12,7 @@ public class Nirvana_LocalNotification_CalendarUnitWrap
 	public static void Register(LuaState L)
 	{
         L.BeginEnum(typeof(Nirvana.LocalNotification.CalendarUnit));
+		L.RegVar("Era", get_Era, null);
 		L.RegVar("Day", get_Day, null);
 		L.RegVar("Hour", get_Hour, null);
 		L.RegVar("Week", get_Week, null);

@@ -37,6 +37,15 @@ public class LuaBindingTests : PlayerTest
     }
 
     [Fact]
+    public void EnumValuesReadByNameInLua()
+    {
+        LuaState L = Bound();
+        L.DoString("function names() return LoadResult.Succ .. ' ' .. UnityEngine.LightType.Spot end");
+
+        Assert.Equal("20000 300000", L.GetFunction("names").Invoke<string>());
+    }
+
+    [Fact]
     public void GestureTypeReadInLuaCanBeSetBack()
     {
         LuaState L = Bound();

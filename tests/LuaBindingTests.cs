@@ -37,6 +37,28 @@ public class LuaBindingTests : PlayerTest
     }
 
     [Fact]
+    public void EnumValuesReadByNameInLua()
+    {
+        LuaState L = Bound();
+        L.DoString("function names() return LoadResult.Succ .. ' ' .. UnityEngine.LightType.Spot end");
+
+        Assert.Equal("20000 300000", L.GetFunction("names").Invoke<string>());
+    }
+
+    [Fact]
+    public void GestureTypeReadInLuaCanBeSetBack()
+    {
+        LuaState L = Bound();
+        L.DoString("function copy(a, b) b.type = a.type end");
+        var from = new HedgehogTeam.EasyTouch.Gesture { type = HedgehogTeam.EasyTouch.EasyTouch.EvtType.On_Swipe };
+        var to = new HedgehogTeam.EasyTouch.Gesture();
+
+        L.GetFunction("copy").Call(from, to);
+
+        Assert.Equal(HedgehogTeam.EasyTouch.EasyTouch.EvtType.On_Swipe, to.type);
+    }
+
+    [Fact]
     public void LuaFunctionPassedAsDelegateIsCalledBackFromCSharp()
     {
         LuaState L = Bound();

@@ -393,32 +393,32 @@ namespace EmojiTextSpace
             var paddingX = this.Padding.x;
             var paddingY = this.Padding.y;
             var sizeNow = this.rectTransform.rect.size;
-            float num = this.cachedTextGeneratorForLayout.GetPreferredWidth(emojiText, this.GetGenerationSettings(sizeNow)) / this.pixelsPerUnit;
-            num = Mathf.Clamp(num, _minRowWidth, _workingRowWidth);
-            num++;
+            float width = this.cachedTextGeneratorForLayout.GetPreferredWidth(emojiText, this.GetGenerationSettings(sizeNow)) / this.pixelsPerUnit;
+            width = Mathf.Clamp(width, _minRowWidth, _workingRowWidth);
+            width++;
             bool sizeChange = false;//是否改变大小
-            if (sizeNow.x != (num + paddingX))
+            if (sizeNow.x != (width + paddingX))
             {
-                sizeNow.x = num + paddingX;
+                sizeNow.x = width + paddingX;
                 sizeChange=true;
 
             }
-            float num1 = 0;
+            float height = 0;
             if (!_notChangeHeight)
             {
-                num1 = this.cachedTextGeneratorForLayout.GetPreferredHeight
+                height = this.cachedTextGeneratorForLayout.GetPreferredHeight
                      (emojiText, this.GetGenerationSettings(sizeNow)) / this.pixelsPerUnit;
 
-                num1++;
+                height++;
             }
             else{
                 var dest = Regex.Replace(emojiText, "</size>", "");
                 dest = Regex.Replace(dest, @"<size=\d+>", "");
-                num1 = cachedTextGeneratorForLayout.GetPreferredHeight(dest, GetGenerationSettings(sizeNow)) / pixelsPerUnit;
+                height = cachedTextGeneratorForLayout.GetPreferredHeight(dest, GetGenerationSettings(sizeNow)) / pixelsPerUnit;
             }
-            if (sizeNow.y != (num1 + paddingY))
+            if (sizeNow.y != (height + paddingY))
             {
-                sizeNow.y = num1 + paddingY;
+                sizeNow.y = height + paddingY;
                 sizeChange=true;
             }
             if (sizeChange)

@@ -63,27 +63,27 @@ public sealed class MsgHandler : INamedPipeClientCallBack
         }
         // Expects one argument such as "ID=a,Key=b,PROCPARA=c". If a name appears twice, the later
         // value wins.
-        string[] array = commandLineArgs[1].Split(',');
-        foreach (string text in array)
+        string[] pairs = commandLineArgs[1].Split(',');
+        foreach (string pair in pairs)
         {
-            string[] array2 = text.Split('=');
+            string[] nameAndValue = pair.Split('=');
             // Pieces without exactly one '=' are skipped, so a value that contains '=' is never
             // read.
-            if (array2.Length != 2)
+            if (nameAndValue.Length != 2)
             {
                 continue;
             }
-            if (array2[0] == "ID")
+            if (nameAndValue[0] == "ID")
             {
-                openID = array2[1];
+                openID = nameAndValue[1];
             }
-            else if (array2[0] == "Key")
+            else if (nameAndValue[0] == "Key")
             {
-                openKey = array2[1];
+                openKey = nameAndValue[1];
             }
-            else if (array2[0] == "PROCPARA")
+            else if (nameAndValue[0] == "PROCPARA")
             {
-                pipeName = array2[1];
+                pipeName = nameAndValue[1];
             }
         }
         if (openID == "" || openKey == "" || pipeName == "")

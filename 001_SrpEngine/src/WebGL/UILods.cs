@@ -17,7 +17,7 @@ namespace SrpEngine.WebGL
         /// Pooled items are cleared on release, so a reused item never carries names or queued
         /// assets from its previous bundle.
         /// </summary>
-        private static ObjectPool<LoadABAssetsItem> loadABAssetsItemObjPool = new ObjectPool<LoadABAssetsItem>((UnityAction<LoadABAssetsItem>) ((l) => { l.Clear();}));
+        private static ObjectPool<LoadABAssetsItem> loadABAssetsItemObjPool = new ObjectPool<LoadABAssetsItem>((l) => { l.Clear();});
 
         private static bool isInitialized = false;
         private static bool isUse = false;

@@ -210,11 +210,15 @@ public class WebGLTests : PlayerTest
     [Fact]
     public void AssetLoadsByIdThroughThePoolsAndUnloadsAfterRelease()
     {
-        using var cdn = new CdnServer(("uis/bg", "bg:Texture2D\n"));
+        using var cdn = new CdnServer(("uis/bg", "bg:Texture2D\nfg:Texture2D\n"));
         Boot(cdn);
-        UnityEngine.Object asset = null;
+        UnityEngine.Object asset = null, fg = null;
+        // The first callback's own load of a ready asset completes inside it; the second callback still runs.
+        AssetLoadPools.LoadAsset("uis/bg", "bg", typeof(Texture), (i, o) => AssetLoadPools.LoadAsset("uis/bg", "fg", typeof(Texture), (j, f) => fg = f, WebGLLoadUtility.LoadPriority.RenderSync), WebGLLoadUtility.LoadPriority.High);
         int id = AssetLoadPools.LoadAssetInId(StringPool.LuaStringToId("uis/bg"), StringPool.LuaStringToId("bg"), typeof(Texture), (i, o) => asset = o, WebGLLoadUtility.LoadPriority.High, false);
         RunUntil(() => asset != null);
+        Assert.Equal("fg", fg.name);
+        AssetLoadPools.Release(id);
         Assert.Equal("bg", asset.name);
         Assert.Same(asset, AssetLoadPools.TryGetAsset("uis/bg", "bg", typeof(Texture)));
         AssetLoadPools.Release(id);

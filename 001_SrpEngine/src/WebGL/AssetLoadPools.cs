@@ -57,14 +57,13 @@ namespace SrpEngine.WebGL
                 isPreloadAttach = false;
             }
 
-            static List<Action<int, UnityEngine.Object>> tempCompletes = new List<Action<int, UnityEngine.Object>>();
             /// <summary>
-            /// Callbacks are copied into a shared static list before running, so a callback that
-            /// re-enters a load and adds to completes cannot change the list being iterated.
+            /// Callbacks are copied into a pooled list of this call before running, so a callback
+            /// that re-enters a load and adds to completes cannot change the list being iterated.
             /// </summary>
             public void LoadCallback()
             {
-                tempCompletes.Clear();
+                var tempCompletes = ListPool<Action<int, UnityEngine.Object>>.Get();
                 foreach (var callback in completes)
                 {
                     tempCompletes.Add(callback);
@@ -75,7 +74,7 @@ namespace SrpEngine.WebGL
                 {
                     tempCompletes[i](id, asset);
                 }
-                tempCompletes.Clear();
+                ListPool<Action<int, UnityEngine.Object>>.Release(tempCompletes);
             }
         }
 

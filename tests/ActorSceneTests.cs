@@ -145,6 +145,14 @@ public class ActorSceneTests : PlayerTest
         Assert.Equal("hero", filter.sharedMesh.name);
         Assert.Same(materialAttach.materials[0].material, renderer.sharedMaterial);
         Assert.Equal("hero_d", renderer.sharedMaterial.GetTexture("_MainTex").name);
+
+        // A second trigger keeps the material's textures after the first lets go; the last one releases them.
+        int count = MaterialPools.Instance.GetMaterialCount();
+        materialAttach.EnableMaterial(renderer.sharedMaterial, MaterialAttach.EnableTriggerFlag.SRPEffect, false);
+        materialAttach.DisableMaterial(renderer.sharedMaterial, MaterialAttach.EnableTriggerFlag.LOD);
+        Assert.Equal(count, MaterialPools.Instance.GetMaterialCount());
+        materialAttach.DisableMaterial(renderer.sharedMaterial, MaterialAttach.EnableTriggerFlag.SRPEffect);
+        Assert.Equal(count - 1, MaterialPools.Instance.GetMaterialCount());
     }
 
     [Fact]

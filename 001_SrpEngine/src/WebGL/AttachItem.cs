@@ -146,12 +146,11 @@ namespace SrpEngine.WebGL
             }
 
             MaterialAttach.MaterialItem item = this.materials[index];
-            // A second enable while already Enabled does not add its flag, so the first trigger's
-            // DisableMaterial releases the material.
+            // Every trigger's flag is kept, so the material stays until the last of them disables it.
+            enableTriggerFlags[index] |= flag;
             if (enableStates[index] != MatState.Enable)
             {
                 enableStates[index] = MatState.Enable;
-                enableTriggerFlags[index] |= flag;
                 TrySyncUseLodPlaceHolder(material, item.properties, isUseLod);
                 MaterialPools.Instance.TryGetMatAssets(item.material, item.properties, loadPriority, isUseLod, memoryTag);
              }

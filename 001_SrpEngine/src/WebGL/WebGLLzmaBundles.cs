@@ -319,9 +319,16 @@ namespace SrpEngine.WebGL
             else
             {
                 // The cached copy replaces the download, so the compressed bytes are dropped
-                // before the cache is read.
+                // before the cache is read into a buffer sized as for decompression.
                 WebGLSharedBuffers.Release(sharedBuffer, WebGLSharedBuffers.DestroyType.Delay);
-                decompressBuffer = WebGLSharedBuffers.Allocate(WebGLSharedBuffers.BufferSizeType.ABDecompressBr, $"Decompress_{lzmaName}");
+                if (decompressSize > WebGLSharedBuffers.GetBufferSize(WebGLSharedBuffers.BufferSizeType.ABDecompressBr))
+                {
+                    decompressBuffer = WebGLSharedBuffers.Allocate(decompressSize, $"Decompress_{lzmaName}");
+                }
+                else
+                {
+                    decompressBuffer = WebGLSharedBuffers.Allocate(WebGLSharedBuffers.BufferSizeType.ABDecompressBr, $"Decompress_{lzmaName}");
+                }
                 decompressBuffer.Length = WebGLLoadUtility.iWebglLoad.TryLoadLzmaDecompressInWxCache(filePath, decompressBuffer);
                 decompressStream = MemoryStreamUtility.CreateMemoryStream(decompressBuffer);
             }

@@ -350,15 +350,10 @@ namespace SrpEngine.WebGL
         /// <param name="renderer"></param>
         public static void OnMeshAttachRemove(Renderer renderer)
         {
+            // Removed even while collection is stopped, so a destroyed renderer does not stay in the set.
             if (null != renderer)
             {
-                if (isOpen)
-                {
-                    if (isOpen)
-                    {
-                        meshAttaches.Remove(renderer);
-                    }
-                }
+                meshAttaches.Remove(renderer);
             }
         }
         

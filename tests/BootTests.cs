@@ -63,6 +63,7 @@ public class BootTests : PlayerTest
         Shared.RunUntil(() => item.audioSource.clip != null);
         Assert.Equal(0.1f, item.audioSource.clip.length, 3);
         Assert.Equal(downloaded + 1, WebGLWebAudio.totalDownloadAudioClipCount);
+        Assert.True(WebGLWebAudio.PlayAudioClip(CdnServer.AudioPath, true, null).audioSource.loop);   // a new source, as the first still plays
     }
 
     [Fact]

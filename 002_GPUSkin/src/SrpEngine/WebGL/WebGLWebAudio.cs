@@ -436,7 +436,6 @@ namespace SrpEngine.WebGL
             {
                 item = audioSourcePool.Pop();
                 item.audioSource.gameObject.SetActive(true);
-                item.audioSource.loop = isLoop;
             }
             else
             {
@@ -447,6 +446,7 @@ namespace SrpEngine.WebGL
                 item.audioSource = audioSource.AddComponent<AudioSource>();
                 item.audioSource.playOnAwake = false;
             }
+            item.audioSource.loop = isLoop;
             item.isBgm = isBgm;
             item.path = path;
             item.SetVolume(GetMixVolume(path, isBgm));

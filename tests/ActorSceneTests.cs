@@ -223,5 +223,15 @@ public class ActorSceneTests : PlayerTest
 
         group.Clear();
         Assert.Equal(0, go.transform.childCount);
+
+        // With a pool the spacer is reused, with its one layout element set to the new width.
+        RichTextGroup2.SetPool(new GameObject("Pool").transform, null);
+        group.AddText("a\nb");
+        var spacer = go.transform.GetChild(1).gameObject;
+        group.Clear();
+        group.AddText("a\nb");
+        Assert.Same(spacer, go.transform.GetChild(1).gameObject);
+        Assert.Single(spacer.GetComponents<LayoutElement>());
+        RichTextGroup2.SetPool(null, null);
     }
 }

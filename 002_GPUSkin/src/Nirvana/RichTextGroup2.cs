@@ -368,7 +368,7 @@ namespace Nirvana
             {
                 newLineObject = new GameObject("RichTextNewLine", typeof(RectTransform));
             }
-            LayoutElement layoutElement = newLineObject.AddComponent<LayoutElement>();
+            LayoutElement layoutElement = newLineObject.GetOrAddComponent<LayoutElement>();
             layoutElement.preferredWidth = width;
             newLineObject.transform.SetParent(flowLayout.transform, false);
             childrens.Add(newLineObject);

@@ -1,6 +1,6 @@
 /*
  * Builds a render-texture descriptor from the camera's pixel width and height: a single-sample 2D
- * colour target in the default format, with no depth buffer and no automatic mips.
+ * colour target in the requested format and depth bits, with no automatic mips.
  */
 using UnityEngine.Rendering;
 using UnityEngine;
@@ -25,8 +25,8 @@ public class YYRTUtil
                 msaaSamples = 1,
                 volumeDepth = 1, //关闭分层渲染
                 dimension = TextureDimension.Tex2D,
-                colorFormat = RenderTextureFormat.Default, 
-                depthBufferBits = 0,
+                colorFormat = format, 
+                depthBufferBits = depth,
                 autoGenerateMips = false,
             };
 

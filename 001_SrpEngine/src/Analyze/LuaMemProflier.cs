@@ -127,6 +127,7 @@ namespace SrpEngine.Analyze
 
             var pipelineAsset = SRPEngine.GetPipelineAsset();
 			var setting = pipelineAsset.analyzeSetting.luaMemorySetting;
+            runCount = setting.runCount;
             precision = (int)Mathf.Lerp(setting.precisionRange.min,setting.precisionRange.max,((float)totalMemCount - setting.memoryRange.min)/(setting.memoryRange.max - setting.memoryRange.min));
             while (completeQueue.Count > 0)
             {

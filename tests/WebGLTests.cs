@@ -231,6 +231,24 @@ public class WebGLTests : PlayerTest
     }
 
     [Fact]
+    public void RawImageAttachShowsALoadedTextureAndReleasesItOnClear()
+    {
+        using var cdn = new CdnServer(("uis/bg", "bg:Texture2D\n"));
+        Boot(cdn);
+        var image = new GameObject("Bg", typeof(RectTransform)).AddComponent<RawImage>();
+        var attach = image.gameObject.AddComponent<RawImageAttach>();
+        attach.LoadTexture("uis/bg", "bg", () => { });
+        RunUntil(() => image.texture != null, RawImageAttachs.Update);
+        Assert.Equal("bg", image.texture.name);
+
+        attach.Clear();
+        WebGLMemory.SetMemoryThreshold(0, 0, 0, 0);
+        RunUntil(() => !TexturePools.Instance.IsExistsTexture("uis/bg", "bg"), seconds: 40);
+        Assert.False(TexturePools.Instance.IsExistsTexture("uis/bg", "bg"));
+        RawImageAttachs.OnGameStop();
+    }
+
+    [Fact]
     public void GameObjectsCreatesAPooledInstanceAndReusesIt()
     {
         using var cdn = new CdnServer(("effects/fire", "fire.prefab:GameObject\n"));

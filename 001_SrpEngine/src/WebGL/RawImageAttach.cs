@@ -116,13 +116,13 @@ namespace SrpEngine.WebGL
         public void Clear()
         {
             this.loadComplete = null;
+            TryReleaseTexture();
             if (isDynamicLoad)
             {
                 bundleName = string.Empty;
                 assetName = string.Empty;
                 isDynamicLoad = false;
             }
-            TryReleaseTexture();
         }
 
         /// <summary>

@@ -146,6 +146,18 @@ public class NirvanaUiTests : PlayerTest
         Assert.Same(own, image.material);
     }
 
+    // The UI calls the modifier on each material rebuild; the clip copy is made once per base material.
+    [Fact]
+    public void UIClipModifier_KeepsOneClipCopyOfTheBaseMaterial()
+    {
+        var modifier = new GameObject("Clip").AddComponent<UIClipModifier>();
+        var baseMaterial = new Material(Shader.Find("UI/Default"));
+        var clip = modifier.GetModifiedMaterial(baseMaterial);
+        Assert.True(clip.IsKeywordEnabled("ENABLE_UI_CLIP"));
+        Assert.False(baseMaterial.IsKeywordEnabled("ENABLE_UI_CLIP"));
+        Assert.Same(clip, modifier.GetModifiedMaterial(baseMaterial));
+    }
+
     [Fact]
     public void FlowLayoutGroup2_CentresTheLastRowByItsOwnWidth()
     {

@@ -149,6 +149,24 @@ public class WebGLTests : PlayerTest
     }
 
     [Fact]
+    public void ShaderProfileReportsAndStartsAgainAfterAnUpload()
+    {
+        var host = StartLoads();
+        var profile = WebGLProfiles.GetProfile(WebGLProfileType.WebGLShaderProfiles);
+        for (int run = 0; run < 2; run++)
+        {
+            profile.Start();
+            WebGLShaderProfile.OnShaderResource("void main() {}");
+            bool? result = null;
+            profile.Stop((ok, info) => result = ok);
+            while (result == null) profile.Update();
+            Assert.True(result);
+            Assert.Contains(host.uploads, u => u.Key.EndsWith("_shaderresource.txt") && u.Value.EndsWith("|#|voidmain(){}\n"));
+            host.uploads.Clear();
+        }
+    }
+
+    [Fact]
     public void WebSocketNetClientExchangesAFramedMessage()
     {
         // The server echoes one message, then stays until the client leaves.

@@ -250,9 +250,11 @@ namespace SrpEngine.WebGL
                         if (succ)
                         {
                             // The records are kept when the upload fails and sent again by a later report.
+                            // Spans still open point into them, so they are dropped with them.
                             recordNameIndexList.Clear();
                             recordCallTimeStampList.Clear();
                             recordCostTimeList.Clear();
+                            callStacks.Clear();
                         }
 
                         reportCallback.Invoke(succ, info);

@@ -219,10 +219,20 @@ public class ActorSceneTests : PlayerTest
         var pieces = Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).gameObject).ToList();
         Assert.Equal(new[] { "RichTextItem", "RichTextItem", "RichTextNewLine", "RichTextItem" }, pieces.Select(p => p.name));
         Assert.Equal(new[] { "<b>abcdefghi</b>", "<b>jkl</b>", "<b>xy</b>" }, pieces.Select(p => p.GetComponent<Text>()).Where(t => t).Select(t => t.text));
-        Assert.Equal(100f - 0.001f, pieces[2].GetComponent<LayoutElement>().preferredWidth, 3);
+        // The spacer fills what "jkl" leaves of its row, so it does not wrap into a blank row.
+        Assert.Equal(70f - 0.001f, pieces[2].GetComponent<LayoutElement>().preferredWidth, 3);
 
         group.Clear();
         Assert.Equal(0, go.transform.childCount);
+
+        // After an object and a new line, text is measured against a whole row again.
+        var icon = new GameObject("Icon", typeof(RectTransform));
+        icon.GetComponent<RectTransform>().sizeDelta = new Vector2(60f, 20f);
+        group.AddObject(icon);
+        group.AddNewLine();
+        group.AddText("abcde");
+        Assert.Equal("abcde", go.transform.GetChild(2).GetComponent<Text>().text);
+        group.Clear();
 
         // With a pool the spacer is reused, with its one layout element set to the new width.
         RichTextGroup2.SetPool(new GameObject("Pool").transform, null);

@@ -69,8 +69,7 @@ namespace Nirvana
             get { return workingRowWidth; }
         }
         /// <summary>
-        /// Width of the final row after the latest pass, which RichTextGroup2 reads to size
-        /// new-line spacers.
+        /// Width of the final row after the latest pass; RichTextGroup2.Clear resets it.
         /// </summary>
         public float LastRowWidth { get; set; }
 

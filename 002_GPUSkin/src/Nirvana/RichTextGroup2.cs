@@ -251,7 +251,6 @@ namespace Nirvana
                         stringBuilder.Append(">");
                     }
                     AddTextObject(stringBuilder.ToString(), width);
-                    lastRowWidth = 0;
                     AddNewLine();
                     stringBuilder = new StringBuilder();
                     width = 0;
@@ -356,8 +355,8 @@ namespace Nirvana
                 flowLayout = GetComponent<FlowLayoutGroup2>();
             }
             float rowMaxWidth = flowLayout.WorkingRowWidth;
-            // LastRowWidth comes from the last layout pass, not from pieces added since then.
-            float lastWidth = flowLayout.LastRowWidth;
+            // The running estimate, which counts pieces added since the last layout pass.
+            float lastWidth = lastRowWidth;
             // Subtracting 0.001 keeps the spacer inside the row, since the flow layout wraps only
             // when the width is exceeded; for example, working width 200 with a 150 row gives
             // 49.999.
@@ -372,6 +371,7 @@ namespace Nirvana
             layoutElement.preferredWidth = width;
             newLineObject.transform.SetParent(flowLayout.transform, false);
             childrens.Add(newLineObject);
+            lastRowWidth = 0;
         }
 
         private void AddTextObject(string text, float width)

@@ -242,6 +242,21 @@ public class ActorSceneTests : PlayerTest
         group.AddText("a\nb");
         Assert.Same(spacer, go.transform.GetChild(1).gameObject);
         Assert.Single(spacer.GetComponents<LayoutElement>());
+
+        // A piece pooled by a group with another prefab takes this group's style and colour.
+        group.Clear();
+        var other = new GameObject("Other", typeof(RectTransform));
+        other.AddComponent<FlowLayoutGroup2>();
+        var boldPrefab = new GameObject("BoldPrefab", typeof(RectTransform)).AddComponent<Text>();
+        boldPrefab.font = prefab.font;
+        boldPrefab.fontStyle = FontStyle.Bold;
+        boldPrefab.color = Color.green;
+        var otherGroup = other.AddComponent<RichTextGroup2>();
+        Shared.SetField(otherGroup, "textPrefab", boldPrefab);
+        Shared.SetField(other.GetComponent<FlowLayoutGroup2>(), "workingRowWidth", 100f);
+        otherGroup.AddText("c");
+        var piece = other.transform.GetChild(0).GetComponent<Text>();
+        Assert.Equal((FontStyle.Bold, Color.green), (piece.fontStyle, piece.color));
         RichTextGroup2.SetPool(null, null);
     }
 }

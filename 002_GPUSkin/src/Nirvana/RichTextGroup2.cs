@@ -385,7 +385,7 @@ namespace Nirvana
                 t = go.GetComponent<Text>();
             }
 
-            // A pooled piece is reset from the prefab's size, font size, alignment and font; a new
+            // A pooled piece is reset from the prefab's size, font, style, colour and material; a new
             // piece is named "RichTextItem" so PushPool recognizes it later.
             if (null == t)
             {
@@ -399,6 +399,9 @@ namespace Nirvana
                 t.fontSize = textPrefab.fontSize;
                 t.alignment = textPrefab.alignment;
                 t.font = textPrefab.font;
+                t.fontStyle = textPrefab.fontStyle;
+                t.color = textPrefab.color;
+                t.material = textPrefab.material;
             }
             t.text = text;
             // Overflow on both axes stops the Text from wrapping or clipping itself; wrapping

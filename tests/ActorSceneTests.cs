@@ -146,6 +146,16 @@ public class ActorSceneTests : PlayerTest
         Assert.Same(materialAttach.materials[0].material, renderer.sharedMaterial);
         Assert.Equal("hero_d", renderer.sharedMaterial.GetTexture("_MainTex").name);
 
+        // Gray and the circle mask draw with a clone; without the mask it has the shared queue again.
+        var shared = renderer.sharedMaterial;
+        render.SetIsGray(true);
+        render.SetIsCircleMask(true);
+        Assert.Equal(3000, renderer.sharedMaterial.renderQueue);
+        render.SetIsCircleMask(false);
+        Assert.NotSame(shared, renderer.sharedMaterial);
+        Assert.Equal(shared.renderQueue, renderer.sharedMaterial.renderQueue);
+        render.ClearAllPostEffect();
+
         // A second trigger keeps the material's textures after the first lets go; the last one releases them.
         int count = MaterialPools.Instance.GetMaterialCount();
         materialAttach.EnableMaterial(renderer.sharedMaterial, MaterialAttach.EnableTriggerFlag.SRPEffect, false);

@@ -192,7 +192,7 @@ public class YYPostEffectHelper : MonoBehaviour
         // The material update runs only when an entry of that type was actually removed.
         if (postEffectInfos.RemoveAll(match: (YYPostEffectHelper.PostEffectInfo match) => { return match.postEffectType == postEffectType; }) > 0)
         {
-            UpdatePostEffectParams(false);
+            UpdatePostEffectParams(false, postEffectType == PostEffectType.ClipCircleAndRect);
         }
     }
 
@@ -216,7 +216,7 @@ public class YYPostEffectHelper : MonoBehaviour
         public T value;
     }
 
-    private void UpdatePostEffectParams(bool enableAlphaBlend)
+    private void UpdatePostEffectParams(bool enableAlphaBlend, bool disableAlphaBlend = false)
     {
         // For every renderer, an active list writes effects onto its cloned material. An empty
         // list takes the restore branch instead.
@@ -233,12 +233,20 @@ public class YYPostEffectHelper : MonoBehaviour
                 // Renderers for which MaterialMgr returns no material are left untouched.
                 if (null == mat) continue;
                 // Alpha blend is written only when the calling add passes true. Later updates
-                // leave queue and blend values as they are.
+                // leave queue and blend values as they are, until removing the circle mask puts
+                // back the shared material's.
                 if (enableAlphaBlend)
                 {
                     mat.renderQueue = 3000;//半透Pass
                     mat.SetFloat("_SrcBlend", (float)UnityEngine.Rendering.BlendMode.SrcAlpha);
                     mat.SetFloat("_DstBlend", (float)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
+                }
+                else if (disableAlphaBlend)
+                {
+                    var sharedMat = MaterialMgr.Instance.GetSharedMaterial(render);
+                    mat.renderQueue = sharedMat.renderQueue;
+                    mat.SetFloat("_SrcBlend", sharedMat.GetFloat("_SrcBlend"));
+                    mat.SetFloat("_DstBlend", sharedMat.GetFloat("_DstBlend"));
                 }
                 // Materials without _PostEffectType receive neither the type nor any parameters,
                 // though they still hold the clone.

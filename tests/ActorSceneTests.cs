@@ -154,6 +154,9 @@ public class ActorSceneTests : PlayerTest
         render.SetIsCircleMask(false);
         Assert.NotSame(shared, renderer.sharedMaterial);
         Assert.Equal(shared.renderQueue, renderer.sharedMaterial.renderQueue);
+        // Leaving the children out of the helper's scope gives them back their shared material.
+        YYPostEffectHelper.Get(actor, false);
+        Assert.Same(shared, renderer.sharedMaterial);
         render.ClearAllPostEffect();
 
         // A second trigger keeps the material's textures after the first lets go; the last one releases them.

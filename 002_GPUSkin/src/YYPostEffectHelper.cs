@@ -150,8 +150,8 @@ public class YYPostEffectHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// Only drops the cache. The next read of renderList rebuilds it, and no material update runs
-    /// here.
+    /// Drops the cache, and the next read of renderList rebuilds it. While effects are on, the
+    /// renderers that leave the scope get their shared materials back; no other update runs here.
     /// </summary>
     public void SetApplyChildren(bool isApplyChildren)
     {
@@ -159,6 +159,13 @@ public class YYPostEffectHelper : MonoBehaviour
         {
             if (null != this._renderList)
             {
+                if (this._keywordEnable && !isApplyChildren)
+                {
+                    foreach (var render in this._renderList)
+                    {
+                        if (render != base.GetComponent<Renderer>()) MaterialMgr.Instance.ResumeSharedMaterials(render);
+                    }
+                }
                 this._renderList = null;
             }
             this.isApplyChildren = isApplyChildren;

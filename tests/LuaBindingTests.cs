@@ -66,12 +66,22 @@ public class LuaBindingTests : PlayerTest
             function listen(client)
                 return WebGLSocketNetClient.ListenMessage(client, function(buf, len) got = buf .. ':' .. len end)
             end
-            function received() return got end");
+            function received() return got end
+            function unlisten(client, handle, onDisconnect)
+                WebGLSocketNetClient.UnlistenMessage(client, handle)
+                WebGLSocketNetClient.UnlistenDisconnect(client, WebGLSocketNetClient.ListenDisconnect(client, onDisconnect))
+            end");
 
-        var handle = L.GetFunction("listen").Invoke<BaseNetClient.ReceiveDelegate>(new BaseNetClient());
+        var client = new BaseNetClient();
+        var handle = L.GetFunction("listen").Invoke<BaseNetClient.ReceiveDelegate>(client);
         handle(Encoding.ASCII.GetBytes("ping!"), 4);
 
         Assert.Equal("ping:4", L.GetFunction("received").Invoke<string>());
+
+        // Lua takes both handlers off again.
+        L.GetFunction("unlisten").Call(client, handle, (BaseNetClient.DisconnectDelegate)(() => { }));
+        foreach (var name in new[] { "ReceiveEvent", "DisconnectEvent" })
+            Assert.Null(typeof(BaseNetClient).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(client));
     }
 
     [Fact]

@@ -13,7 +13,9 @@ public class WebGLSocketNetClientWrap
 		L.RegFunction("IsUseWebSocket", IsUseWebSocket);
 		L.RegFunction("CreateNetClient", CreateNetClient);
 		L.RegFunction("ListenMessage", ListenMessage);
+		L.RegFunction("UnlistenMessage", UnlistenMessage);
 		L.RegFunction("ListenDisconnect", ListenDisconnect);
+		L.RegFunction("UnlistenDisconnect", UnlistenDisconnect);
 		L.RegFunction("ReceiveMessageDelegate", WebGLSocketNetClient_ReceiveMessageDelegate);
 		L.EndClass();
 	}
@@ -78,6 +80,25 @@ public class WebGLSocketNetClientWrap
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int UnlistenMessage(IntPtr L)
+	{
+		try
+		{
+			ToLuaProfile.AddProfileBeginSample("l2c:UnlistenMessage");
+			ToLua.CheckArgsCount(L, 2);
+			ToLuaProfile.AddProfileEndSample("l2c:UnlistenMessage");
+			SrpEngine.WebGL.BaseNetClient arg0 = (SrpEngine.WebGL.BaseNetClient)ToLua.CheckObject<SrpEngine.WebGL.BaseNetClient>(L, 1);
+			SrpEngine.WebGL.BaseNetClient.ReceiveDelegate arg1 = (SrpEngine.WebGL.BaseNetClient.ReceiveDelegate)ToLua.CheckDelegate<SrpEngine.WebGL.BaseNetClient.ReceiveDelegate>(L, 2);
+			WebGLSocketNetClient.UnlistenMessage(arg0, arg1);
+			return 0;
+		}
+		catch(Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int ListenDisconnect(IntPtr L)
 	{
 		try
@@ -91,6 +112,25 @@ public class WebGLSocketNetClientWrap
 			SrpEngine.WebGL.BaseNetClient.DisconnectDelegate o = WebGLSocketNetClient.ListenDisconnect(arg0, arg1);
 			ToLua.Push(L, o);
 			return 1;
+		}
+		catch(Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int UnlistenDisconnect(IntPtr L)
+	{
+		try
+		{
+			ToLuaProfile.AddProfileBeginSample("l2c:UnlistenDisconnect");
+			ToLua.CheckArgsCount(L, 2);
+			ToLuaProfile.AddProfileEndSample("l2c:UnlistenDisconnect");
+			SrpEngine.WebGL.BaseNetClient arg0 = (SrpEngine.WebGL.BaseNetClient)ToLua.CheckObject<SrpEngine.WebGL.BaseNetClient>(L, 1);
+			SrpEngine.WebGL.BaseNetClient.DisconnectDelegate arg1 = (SrpEngine.WebGL.BaseNetClient.DisconnectDelegate)ToLua.CheckDelegate<SrpEngine.WebGL.BaseNetClient.DisconnectDelegate>(L, 2);
+			WebGLSocketNetClient.UnlistenDisconnect(arg0, arg1);
+			return 0;
 		}
 		catch(Exception e)
 		{

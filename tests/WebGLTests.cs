@@ -167,6 +167,26 @@ public class WebGLTests : PlayerTest
     }
 
     [Fact]
+    public void GLRenderInfoProfileReportsOnlyTheSessionSinceItsStart()
+    {
+        var host = StartLoads();
+        var profile = (WebGLGLRenderInfoProfile)WebGLProfiles.GetProfile(WebGLProfileType.WebGLGLRenderInfoProfile);
+        for (int run = 1; run <= 2; run++)
+        {
+            profile.Start();
+            SRPTime.Update();
+            profile.RecordInfo("");   // the first call only sets the frame baseline
+            SRPTime.Update();
+            profile.RecordInfo(string.Join("|", Enumerable.Repeat(run * 100, 17)));
+            profile.Stop(null);
+            var dcs = host.uploads.Single(u => u.Key.EndsWith("_dc_graph.csv")).Value.Split('\n', StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(2, dcs.Length);
+            Assert.StartsWith($"{run * 100},", dcs[1]);
+            host.uploads.Clear();
+        }
+    }
+
+    [Fact]
     public void WebSocketNetClientExchangesAFramedMessage()
     {
         // The server echoes one message, then stays until the client leaves.

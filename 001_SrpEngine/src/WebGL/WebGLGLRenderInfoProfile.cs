@@ -94,6 +94,13 @@ namespace SrpEngine.WebGL
         {
             this.isOpen = true;
             this.lastFrameCount = 0;
+            // A new session reports only its own samples, totals and events.
+            renderInfoList.Clear();
+            eventDic.Clear();
+            totalGLBufferDataSize = totalGLBufferSubDataSize = totalDcCount = totalTriangle = totalGLCmdCount = 0;
+            Array.Clear(totalShaderDcCounts, 0, totalShaderDcCounts.Length);
+            Array.Clear(totalShaderTriangleCounts, 0, totalShaderTriangleCounts.Length);
+            Array.Clear(totalShaderGLCmdCounts, 0, totalShaderGLCmdCounts.Length);
             openProfileAction?.Invoke();
         }
 

@@ -16,7 +16,7 @@ namespace SrpEngine.WebGL
         private Dictionary<string, int> nameIndexDic = new Dictionary<string, int>();
         private List<string> namePool = new List<string>();
         private List<int> recordNameIndexList = new List<int>();
-        private List<int> recordCallTimeStampList = new List<int>();
+        private List<long> recordCallTimeStampList = new List<long>();
         private List<int> recordCostTimeList = new List<int>();
 
         private bool isOpen = false;
@@ -82,9 +82,8 @@ namespace SrpEngine.WebGL
             var recordIndex = recordNameIndexList.Count;
             callStacks.Push(recordIndex);
             recordNameIndexList.Add(nameIndex);
-            // Ticks are stored as int and will wrap on long sessions at high Stopwatch
-            // frequencies.
-            recordCallTimeStampList.Add((int)startWatch.ElapsedTicks);
+            // Ticks are stored as long, since an int wraps after a few minutes at 10 MHz.
+            recordCallTimeStampList.Add(startWatch.ElapsedTicks);
             recordCostTimeList.Add(0);
         }
 
@@ -102,13 +101,13 @@ namespace SrpEngine.WebGL
             }
 
             var startTimeStamp = recordCallTimeStampList[recordIndex];
-            recordCostTimeList[recordIndex] = (int)startWatch.ElapsedTicks - startTimeStamp;
+            recordCostTimeList[recordIndex] = (int)(startWatch.ElapsedTicks - startTimeStamp);
         }
 
         public int GetEvaluateSizeKb()
         {
-            // Three 4-byte ints per record; for example 10,000 records give 117 KB.
-            return recordCostTimeList.Count * (3 * 4) / 1024;
+            // Two 4-byte ints and an 8-byte long per record; for example 10,000 records give 156 KB.
+            return recordCostTimeList.Count * (2 * 4 + 8) / 1024;
         }
 
         private void Report(Action<bool, string> callBack)

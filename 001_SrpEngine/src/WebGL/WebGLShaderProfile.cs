@@ -54,7 +54,7 @@ namespace SrpEngine.WebGL
         private static List<string> namePool = new List<string>();
 
         private static List<int> recordNameIndexList = new List<int>();
-        private static List<int> recordCallTimeStampList = new List<int>();
+        private static List<long> recordCallTimeStampList = new List<long>();
         private static List<int> recordCostTimeList = new List<int>();
 
         private static StringBuilder reportStringBuilder;
@@ -68,7 +68,7 @@ namespace SrpEngine.WebGL
         /// instead of reading the clock, so the open shader span ends where the previous call
         /// ended.
         /// </summary>
-        private static int lastElapsedTicks = 0;
+        private static long lastElapsedTicks = 0;
         /// <summary>
         /// Increments on every report, so each shader resource file name is unique within a
         /// session.
@@ -282,10 +282,8 @@ namespace SrpEngine.WebGL
             callStacks.Push(index);
 
             recordNameIndexList.Add(nameIndex);
-            // The tick count is cast to int and wraps after int.MaxValue ticks. The same cast is
-            // applied in EndCall, so the difference between the two stays consistent within that
-            // range.
-            recordCallTimeStampList.Add((int)startWatch.ElapsedTicks);
+            // Ticks are stored as long, since an int wraps after a few minutes at 10 MHz.
+            recordCallTimeStampList.Add(startWatch.ElapsedTicks);
             recordCostTimeList.Add(0);
         }
 
@@ -302,16 +300,16 @@ namespace SrpEngine.WebGL
                 return;
             }
 
-            int records = recordCallTimeStampList[index];
+            long records = recordCallTimeStampList[index];
 
             if (false == flag)
             {
-                lastElapsedTicks = (int)startWatch.ElapsedTicks;
+                lastElapsedTicks = startWatch.ElapsedTicks;
             }
 
             // Cost is the end tick minus the begin tick. With flag true, the end tick is the last
             // real end rather than the current clock.
-            recordCostTimeList[index] = lastElapsedTicks - records;
+            recordCostTimeList[index] = (int)(lastElapsedTicks - records);
         }
 
         public static string GetShaderMd5(string resource)

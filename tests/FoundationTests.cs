@@ -65,3 +65,30 @@ public class LzmaTests
         Assert.ThrowsAny<Exception>(() => WebGLUnCompress.Decompress(new byte[] { 93, 0 }));
     }
 }
+
+public class EncryptStreamTests
+{
+    [Fact]
+    public void ReadsBackInOtherChunksWhatWasWrittenInChunks()
+    {
+        var path = Path.GetTempFileName();
+        var key = new byte[] { 1, 2, 3, 4 };
+        var text = "0123456789";
+        using (var write = new EncryptStream(path, FileMode.Create))
+        {
+            write.SetEncryptKey(key);
+            write.Write(System.Text.Encoding.ASCII.GetBytes(text[..3]), 0, 3);
+            write.Write(System.Text.Encoding.ASCII.GetBytes(text[3..]), 0, 7);
+        }
+        var read = new byte[10];
+        using (var stream = new EncryptStream(path, FileMode.Open))
+        {
+            stream.SetEncryptKey(key);
+            stream.Read(read, 0, 4);
+            stream.Read(read, 4, 6);
+        }
+        File.Delete(path);
+
+        Assert.Equal(text, System.Text.Encoding.ASCII.GetString(read));
+    }
+}

@@ -25,12 +25,13 @@ public class EncryptStream : FileStream
 
     public override int Read(byte[] array, int offset, int count)
     {
+        long position = Position;
         int result = base.Read(array, offset, count);
 
         ///自定义加密
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < result; i++)
         {
-            array[i] = (byte)(array[i] ^ encryptKey[i % encryptKey.Length]);
+            array[offset + i] = (byte)(array[offset + i] ^ encryptKey[(position + i) % encryptKey.Length]);
         }
 
         return result;
@@ -39,9 +40,9 @@ public class EncryptStream : FileStream
     public override void Write(byte[] array, int offset, int count)
     {
         ///自定义加密
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < count; i++)
         {
-            array[i] = (byte)(array[i] ^ encryptKey[i % encryptKey.Length]);
+            array[offset + i] = (byte)(array[offset + i] ^ encryptKey[(Position + i) % encryptKey.Length]);
         }
 
         base.Write(array, offset, count);

@@ -209,8 +209,7 @@ namespace GPUSkin
 
                 return false;
             }
-            // A slot is moved to the loaded list but not removed from loadingSlotList, so
-            // ReleaseAll both releases and cancels such a slot.
+            loadingSlotList.Remove(slotIndex);
             loadedSlotList.Add(slotIndex);
             assetStates[slotIndex] = GPUSkinAssetState.Override;
             AddAnimAttachPointData(assetData);

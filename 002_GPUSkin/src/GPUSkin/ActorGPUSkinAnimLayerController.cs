@@ -230,6 +230,7 @@ namespace GPUSkin
 
                 return false;
             }
+            loadingSlotList.Remove(slotIndex);
             loadedSlotList.Add(slotIndex);
             texLoadStates[slotIndex] = GPUSkinAssetState.Override;
             AddAnimTex(slotInfo.nameHash, assetData);

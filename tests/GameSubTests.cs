@@ -88,8 +88,12 @@ public class GameSubTests : PlayerTest
         Assert.False(renderer.forceRenderingOff);
         Assert.Same(AnimationClipPools.Instance.pools.DetectionAsset("anims/gpuskinanim", "gpuskin_301.anim"), skin.overrideController["idle"]);
 
+        Assert.True(skin.layerControllers[0].isAnimClipFinish);
+
         actor.SetActive(false);
         Assert.Same(baseController, animator.runtimeAnimatorController);
+        // Released with its last reference, the layer is no longer finished.
+        Assert.False(skin.layerControllers[0].isAnimClipFinish);
         UnityEngine.Object.DestroyImmediate(actor);
     }
 

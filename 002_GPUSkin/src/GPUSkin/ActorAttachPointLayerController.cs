@@ -166,6 +166,7 @@ namespace GPUSkin
             loadingSlotList.Clear();
             
             attachPointAssetDic.Clear();
+            isAttachPointFinish = false;
             for (int i = 0; i < assetStates.Length; i++)
             {
                 assetStates[i] = GPUSkinAssetState.None;

@@ -113,6 +113,7 @@ namespace GPUSkin
             loadingSlotList.Clear();
             
             nameHash2AnimTexDic.Clear();
+            isAnimClipFinish = false;
             for (int i = 0; i < texLoadStates.Length; i++)
             {
                 texLoadStates[i] = GPUSkinAssetState.None;
@@ -192,8 +193,8 @@ namespace GPUSkin
             if (!nameHash2AnimTexDic.ContainsKey(nameHash))
             {
                 nameHash2AnimTexDic.Add(nameHash, animTex);
-                // The finish flag becomes true once the texture count reaches the number of slots
-                // and is never cleared, even by ReleaseAll.
+                // The finish flag becomes true once the texture count reaches the number of slots;
+                // ReleaseAll clears it.
                 if (nameHash2AnimTexDic.Count >= animClipDatas.Length)
                 {
                     isAnimClipFinish = true;
